@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+namespace Borland.Vcl
+{
+	public partial class TColorDialog : TCommonDialog {
+[CLSCompliant(false), ComVisible(false)]
+public class ColorDialogClassInfo : TCommonDialog.CommonDialogClass
+{
+    public ColorDialogClassInfo()
+        : base()
+    {
+        FInstanceTypeHandle = typeof(TColorDialog).TypeHandle;
+        FClassParent = TCommonDialog.CommonDialogClass.commonDialogClass;
+    }
+    public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
+    {
+        return new TColorDialog(AOwner);
+    }
+
+    static ColorDialogClassInfo()
+    {
+        asr = new ColorDialogClassInfo();
+        RuntimeHelpers.RunClassConstructor(typeof(TColorDialog).TypeHandle);
+    }
+}
+}
+}

@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+namespace Borland.Vcl
+{
+	[StructLayout(LayoutKind.Auto), Borland.Delphi.TUnitName("Borland.Vcl.XmlDoc")]
+	public struct TNodeClassInfo
+	{
+		static TNodeClassInfo()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.XmlDoc).TypeHandle);
+		}
+	}
+}

@@ -1,0 +1,138 @@
+using System;
+using Borland.Delphi;
+
+using Windows = Borland.Vcl.Units.Windows;
+using Graphics = Borland.Vcl.Units.Graphics;
+
+namespace Borland.Vcl
+{
+    internal partial class BitmapCanvas : TCanvas
+    {
+        static BitmapCanvas()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);
+        }
+
+        [System.Runtime.InteropServices.ComVisibleAttribute(false)]
+        [System.CLSCompliantAttribute(false)]
+        public partial class BitmapCanvasFactory : TCanvas.CanvasClassRef
+        {
+            public BitmapCanvasFactory()
+            {
+                FInstanceTypeHandle = typeof(BitmapCanvas).TypeHandle;
+                FClassParent = TCanvas.CanvasClassRef.Instance2;
+            }
+            
+            static BitmapCanvasFactory()
+            {
+                BitmapCanvas.BitmapCanvasFactory.Instance = new BitmapCanvas.BitmapCanvasFactory();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(BitmapCanvas).TypeHandle);
+            }
+
+            public virtual object CreateCanvas(TBitmap ABitmap)
+            {
+                object __result = (new BitmapCanvas(ABitmap));
+                return __result;
+            }
+        }
+        /// <summary>
+        /// private
+        /// </summary>
+        internal void FreeContext()
+        {
+            {
+                if (FBitmapDC.Handle != 0)
+                {
+                    Lock();
+                    try
+                    {
+                        {
+                            if (FBitmapDC.OldBitmap != 0)
+                                Windows.SelectObject((uint)FBitmapDC.Handle, FBitmapDC.OldBitmap);
+                            if (FBitmapDC.OldPalette != 0)
+                                Windows.SelectPalette(unchecked((uint)FBitmapDC.Handle), FBitmapDC.OldPalette, true);
+                            Handle = 0;
+                            Windows.DeleteDC((uint)FBitmapDC.Handle);
+                            Graphics.BitmapCanvasList.Remove(this);
+                        }
+                    }
+                    finally
+                    {
+                        Unlock();
+                    };
+                }
+            }
+        }
+
+        /// <summary>
+        /// protected
+        /// </summary>
+        protected internal override void Changed()
+        {
+            base.Changed();
+            FChangeCount++;
+        }
+
+        /// <summary>
+        /// protected
+        /// </summary>
+        protected internal override void CreateHandle()
+        {
+            if (FBitmap != null)
+            {
+                {
+                    Lock();
+                    try
+                    {
+                        {
+                            FBitmap.HandleNeeded();
+                            Graphics.DeselectBitmap(FBitmap.FImage.FHandle);
+                            FBitmap.PaletteNeeded();
+                            FBitmapDC.Handle = unchecked((int)Windows.CreateCompatibleDC(0));
+                            if (FBitmap.FImage.FHandle != 0)
+                                FBitmapDC.OldBitmap = Windows.SelectObject((uint)FBitmapDC.Handle, FBitmap.FImage.FHandle);
+                            else
+                                FBitmapDC.OldBitmap = 0;
+                            Handle = unchecked((uint)FBitmapDC.Handle);
+                            Graphics.BitmapCanvasList.Add(this);
+                        }
+                    }
+                    finally
+                    {
+                        Unlock();
+                    };
+                }
+            }
+        }
+
+        public BitmapCanvas(TBitmap ABitmap)
+        {
+            FBitmapDC = new BitmapDeviceContext();
+            FBitmap = ABitmap;
+            FChangeCount = 0;
+        }
+        
+        public override void Dispose()
+        {
+            if (!Disposed_)
+            {
+                FreeContext();
+                System.GC.SuppressFinalize(FBitmapDC);
+                base.Dispose();
+                Disposed_ = true;
+            }
+        }
+
+        public override int GetHashCode()
+        {
+            int result = (base.GetHashCode()) ^ (FChangeCount << 1);
+            if (Brush != null)
+                result ^= (((TGraphicsObject)Brush).GetHashCode() << 2);
+            if (Font != null)
+                result ^= (((TGraphicsObject)Font).GetHashCode() << 3);
+            if (Pen != null)
+                result ^= (((TGraphicsObject)Pen).GetHashCode() << 4);
+            return result;
+        }
+    }
+}

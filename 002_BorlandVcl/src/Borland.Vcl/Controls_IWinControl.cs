@@ -1,0 +1,11 @@
+using Borland.Delphi;
+
+namespace Borland.Vcl
+{
+  /// <summary>Represents the Delphi IWinControl interface.</summary>
+  [TUnitName("Borland.Vcl.Controls")]
+  public interface IWinControl
+  {
+    void CreateParams(ref TCreateParams Params);
+  }
+}

@@ -1,0 +1,2 @@
+#pragma warning disable 109
+#pragma warning restore 109

@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using System.Resources;
+
+namespace GameCompleteUnit.Units
+{
+	public sealed class GameCompleteUnit
+	{
+		/// <summary>
+		/// Inicializa la clase si no ha sido utilizada antes.
+		/// </summary>
+		static GameCompleteUnit()
+		{
+			InitializeGameCompleteUnit();
+		}
+
+		public static void InitializeGameCompleteUnit()
+		{
+		}
+	}
+}

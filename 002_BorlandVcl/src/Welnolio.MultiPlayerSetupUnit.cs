@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+using System.Resources;
+
+namespace MultiPlayerSetupUnit.Units
+{
+	public sealed class MultiPlayerSetupUnit
+	{
+		/// <summary>
+		/// Inicializa la clase si no ha sido utilizada antes.
+		/// </summary>
+		static MultiPlayerSetupUnit()
+		{
+			InitializeMultiPlayerSetupUnit();
+		}
+
+		public static void InitializeMultiPlayerSetupUnit()
+		{
+		}
+	}
+}
