@@ -8,7 +8,7 @@ using System.Security;
 
 namespace Borland.Vcl.Units
 {
-	internal sealed class Windows
+	internal sealed partial class Windows
 	{
 		[DllImport("advapi32.dll", SetLastError = true)]
 		[SuppressUnmanagedCodeSecurity]

@@ -1,0 +1,371 @@
+// Replaces the Delphi for .NET runtime unit System (Borland.Delphi.dll): outside code that the first
+// commit uses and does not hold. Only the members that the first commit calls, under the names it calls.
+using System;
+using System.Reflection;
+using System.Text;
+
+namespace Borland.Delphi
+{
+	/// <summary>A Win32 BOOL: zero is false, anything else is true.</summary>
+	public struct LongBool
+	{
+		private int FValue;
+
+		public LongBool(int Value) { FValue = Value; }
+
+		public static implicit operator bool(LongBool Value) { return Value.FValue != 0; }
+		public static implicit operator LongBool(bool Value) { return new LongBool(Value ? -1 : 0); }
+		public static explicit operator LongBool(int Value) { return new LongBool(Value); }
+		public static explicit operator int(LongBool Value) { return Value.FValue; }
+		public static bool operator ==(LongBool A, LongBool B) { return (A.FValue != 0) == (B.FValue != 0); }
+		public static bool operator !=(LongBool A, LongBool B) { return !(A == B); }
+		public static bool operator ==(LongBool A, int B) { return A.FValue == B; }
+		public static bool operator !=(LongBool A, int B) { return A.FValue != B; }
+		public override bool Equals(object Obj) { return Obj is LongBool && this == (LongBool)Obj; }
+		public override int GetHashCode() { return FValue != 0 ? 1 : 0; }
+	}
+
+	/// <summary>A COM VARIANT_BOOL: zero is false, anything else is true.</summary>
+	public struct WordBool
+	{
+		private short FValue;
+
+		public WordBool(short Value) { FValue = Value; }
+
+		public static implicit operator bool(WordBool Value) { return Value.FValue != 0; }
+		public static implicit operator WordBool(bool Value) { return new WordBool((short)(Value ? -1 : 0)); }
+		public static explicit operator WordBool(int Value) { return new WordBool((short)Value); }
+		public static explicit operator int(WordBool Value) { return Value.FValue; }
+		public static bool operator ==(WordBool A, WordBool B) { return (A.FValue != 0) == (B.FValue != 0); }
+		public static bool operator !=(WordBool A, WordBool B) { return !(A == B); }
+		public override bool Equals(object Obj) { return Obj is WordBool && this == (WordBool)Obj; }
+		public override int GetHashCode() { return FValue != 0 ? 1 : 0; }
+	}
+
+	/// <summary>An 8-bit string kept as its bytes.</summary>
+	public class AnsiString
+	{
+		public byte[] Data;
+
+		public AnsiString() { Data = new byte[0]; }
+		public AnsiString(byte[] AData) { Data = AData; }
+
+		public static implicit operator AnsiString(string S) { return S == null ? null : new AnsiString(Encoding.Default.GetBytes(S)); }
+		public static implicit operator string(AnsiString S) { return S == null ? null : Encoding.Default.GetString(S.Data); }
+		public override string ToString() { return Encoding.Default.GetString(Data); }
+	}
+
+	/// <summary>A metaclass ("class of"): the class it stands for, its parent metaclass and its virtual constructors.</summary>
+	public class ClassReference
+	{
+		protected RuntimeTypeHandle FInstanceTypeHandle;
+		protected ClassReference FClassParent;
+
+		public ClassReference() { }
+		public ClassReference(Type AType) { FInstanceTypeHandle = AType.TypeHandle; }
+
+		public virtual Type InstanceType() { return Type.GetTypeFromHandle(FInstanceTypeHandle); }
+		public ClassReference ClassParent() { return FClassParent; }
+		public virtual object CreateInstance() { return Activator.CreateInstance(InstanceType(), true); }
+		public virtual object CreateInstance(params object[] Args) { return Activator.CreateInstance(InstanceType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Args, null); }
+		public static implicit operator ClassReference(Type AType) { return AType == null ? null : new ClassReference(AType); }
+		public static implicit operator Type(ClassReference AClass) { return AClass == null ? null : AClass.InstanceType(); }
+	}
+
+	/// <summary>The class of a class method's Self.</summary>
+	public class ClassHandle : ClassReference
+	{
+	}
+
+	/// <summary>The methods every Delphi object has, for objects that are plain .NET objects.</summary>
+	public static class TObjectHelper
+	{
+		private static Type TypeOf(object Self)
+		{
+			if (Self is ClassReference) return ((ClassReference)Self).InstanceType();
+			if (Self is Type) return (Type)Self;
+			return Self.GetType();
+		}
+
+		public static void Free(object Self)
+		{
+			if (Self is IDisposable) ((IDisposable)Self).Dispose();
+		}
+
+		public static bool InheritsFrom(object Self, object AClass)
+		{
+			return AClass != null && TypeOf(AClass).IsAssignableFrom(TypeOf(Self));
+		}
+
+		public static ClassReference ClassType(object Self) { return TypeOf(Self); }
+		public static Type ClassInfo(object Self) { return TypeOf(Self); }
+		public static string ClassName(object Self) { return TypeOf(Self).Name; }
+
+		public static bool ClassNameIs(object Self, string Name)
+		{
+			return string.Compare(TypeOf(Self).Name, Name, StringComparison.OrdinalIgnoreCase) == 0;
+		}
+
+		public static ClassReference ClassParent(object Self) { return TypeOf(Self).BaseType; }
+
+		// Calls the method marked with [MessageMethod] for the message's id, else DefaultHandler.
+		public static void Dispatch(object Self, ref object Message)
+		{
+			int Id = Convert.ToInt32(Message.GetType().GetField("Msg") != null ? Message.GetType().GetField("Msg").GetValue(Message) : Message.GetType().GetProperty("Msg").GetValue(Message, null));
+			for (Type T = Self.GetType(); T != null; T = T.BaseType)
+				foreach (MethodInfo M in T.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					MessageMethodAttribute A = (MessageMethodAttribute)Attribute.GetCustomAttribute(M, typeof(MessageMethodAttribute));
+					if (A == null || A.ID != Id) continue;
+					object[] Args = { Message };
+					M.Invoke(Self, Args);
+					Message = Args[0];
+					return;
+				}
+			MethodInfo Default = Self.GetType().GetMethod("DefaultHandler", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (Default != null)
+			{
+				object[] Args = { Message };
+				Default.Invoke(Self, Args);
+				Message = Args[0];
+			}
+		}
+
+		public static object FieldAddress(object Self, string Name)
+		{
+			return TypeOf(Self).GetField(Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase);
+		}
+
+		public static MemberInfo MethodAddress(object Self, string Name)
+		{
+			return TypeOf(Self).GetMethod(Name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase);
+		}
+
+		public static string MethodName(object Self, MemberInfo Code) { return Code == null ? "" : Code.Name; }
+	}
+
+	public enum MethodKind { ClassMethod = 4 }
+
+	public enum MethodFlags { StaticMethod = 8 }
+
+	/// <summary>Names the Delphi unit a class belongs to.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TUnitNameAttribute : Attribute
+	{
+		public string Name;
+		public TUnitNameAttribute() { }
+		public TUnitNameAttribute(string AName) { Name = AName; }
+	}
+
+	/// <summary>Marks a message handler with the id of the message it handles.</summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class MessageMethodAttribute : Attribute
+	{
+		public int ID;
+		public MessageMethodAttribute(int AID) { ID = AID; }
+		public MessageMethodAttribute(uint AID) { ID = (int)AID; }
+	}
+
+	/// <summary>Marks a class method or a static method.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TMethodAttribute : Attribute
+	{
+		public uint Flags;
+		public TMethodAttribute(uint AFlags) { Flags = AFlags; }
+		public TMethodAttribute(int AFlags) { Flags = (uint)AFlags; }
+		public TMethodAttribute(MethodKind AKind) { Flags = (uint)AKind; }
+		public TMethodAttribute(MethodFlags AFlags) { Flags = (uint)AFlags; }
+	}
+
+	/// <summary>Names the Delphi type a .NET type stands for.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TAliasTypeAttribute : Attribute
+	{
+		public Type AliasType;
+		public TAliasTypeAttribute(Type AType) { AliasType = AType; }
+	}
+
+	/// <summary>Names the element type of a set.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TSetElementTypeAttribute : Attribute
+	{
+		public Type ElementType;
+		public TSetElementTypeAttribute(Type AType) { ElementType = AType; }
+	}
+
+	/// <summary>A subrange type: its bounds and base type.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TSubrangeAttribute : Attribute
+	{
+		public long Low, High;
+		public Type BaseType;
+		public TSubrangeAttribute(long ALow, long AHigh, Type ABaseType) { Low = ALow; High = AHigh; BaseType = ABaseType; }
+	}
+
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TUInt32SubrangeAttribute : Attribute
+	{
+		public uint Low, High;
+		public Type BaseType;
+		public TUInt32SubrangeAttribute(uint ALow, uint AHigh, Type ABaseType) { Low = ALow; High = AHigh; BaseType = ABaseType; }
+	}
+
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TInt32SubrangeAttribute : Attribute
+	{
+		public int Low, High;
+		public Type BaseType;
+		public TInt32SubrangeAttribute(int ALow, int AHigh, Type ABaseType) { Low = ALow; High = AHigh; BaseType = ABaseType; }
+	}
+
+	/// <summary>Marks a resource string's key.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TResourceKeyStringAttribute : Attribute
+	{
+		public string Key;
+		public TResourceKeyStringAttribute(string AKey) { Key = AKey; }
+	}
+
+	/// <summary>Marks a Variant parameter or result.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public class VariantAttribute : Attribute { }
+
+	/// <summary>Marks an OleVariant parameter or result.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class OleVariantAttribute : Attribute { }
+
+	/// <summary>Marks an IInterface parameter or result.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class IInterfaceAttribute : Attribute { }
+}
+
+// The System unit under its Delphi 8 namespace, for the callers that name it so.
+namespace Borland.Delphi.System
+{
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class VariantAttribute : Borland.Delphi.VariantAttribute { }
+}
+
+namespace Borland.Delphi.Units
+{
+	/// <summary>The System unit's routines and variables.</summary>
+	public static class System
+	{
+		/// <summary>The exception being handled (set in each except block).</summary>
+		public static object LastException;
+		public static bool IsConsole;
+
+		// The resource strings: "Unit:Name" names the static field Name of the unit class AType.
+		public static string LoadResString(Type AType, string Key)
+		{
+			string Name = Key.Substring(Key.LastIndexOf(':') + 1);
+			FieldInfo F = AType.GetField(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			if (F != null) return (string)F.GetValue(null);
+			PropertyInfo P = AType.GetProperty(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			return P != null ? (string)P.GetValue(null, null) : Name;
+		}
+
+		public static string LoadResourceString(Type AType, string Key) { return LoadResString(AType, Key); }
+		public static string ResStringToString(Type AType, string Key) { return LoadResString(AType, Key); }
+		public static string ResourceStringToString(Type AType, string Key) { return LoadResString(AType, Key); }
+		public static string _GetResString(Type AType, string Key) { return LoadResString(AType, Key); }
+
+		/// <summary>Resource-string loading (LoadResString).</summary>
+		public static string __n1ed976cf218efd4876055e6d(Type AType, string Key) { return LoadResString(AType, Key); }
+
+		/// <summary>String compare, ordinal (CompareStr): 0 when equal.</summary>
+		public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return CompareStr(S1, S2); }
+
+		/// <summary>Round to the nearest whole number, halves to even (Round).</summary>
+		public static long __nc995c433d07adee8dfab3c3e(double X) { return Round(X); }
+
+		/// <summary>A char as a one-character string.</summary>
+		public static string __n52585a4b315c98648166f32b(char C) { return C.ToString(); }
+
+		/// <summary>Copy(S, Index, Count) with a 1-based index.</summary>
+		public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) { return Copy(S, Index, Count); }
+
+		/// <summary>ConvertSet: a set value moved between element offsets; the sets used here share their offsets.</summary>
+		public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Value, int FromLow, int FromHigh, int ToLow, int ToHigh) { return ConvertSet(Value, FromLow, FromHigh, ToLow, ToHigh); }
+
+		public static ulong ConvertSet(ulong Value, int FromLow, int FromHigh, int ToLow, int ToHigh)
+		{
+			return FromLow >= ToLow ? Value << (FromLow - ToLow) : Value >> (ToLow - FromLow);
+		}
+
+		private static global::System.Random FRandom = new global::System.Random();
+
+		public static int Random(int Range) { return FRandom.Next(Range); }
+		public static double Random() { return FRandom.NextDouble(); }
+		public static void Randomize() { FRandom = new global::System.Random(); }
+
+		public static long Round(double X) { return (long)Math.Round(X, MidpointRounding.ToEven); }
+		public static long Trunc(double X) { return (long)X; }
+
+		public static int Pos(string SubStr, string S)
+		{
+			if (string.IsNullOrEmpty(SubStr) || S == null) return 0;
+			return S.IndexOf(SubStr, StringComparison.Ordinal) + 1;
+		}
+
+		public static string Copy(string S, int Index, int Count)
+		{
+			if (S == null) return "";
+			if (Index < 1) Index = 1;
+			if (Index > S.Length || Count <= 0) return "";
+			return S.Substring(Index - 1, Math.Min(Count, S.Length - Index + 1));
+		}
+
+		public static void Delete(ref string S, int Index, int Count)
+		{
+			if (S == null || Index < 1 || Index > S.Length || Count <= 0) return;
+			S = S.Remove(Index - 1, Math.Min(Count, S.Length - Index + 1));
+		}
+
+		public static void Insert(string Source, ref string S, int Index)
+		{
+			if (S == null) S = "";
+			if (Index < 1) Index = 1;
+			S = S.Insert(Math.Min(Index - 1, S.Length), Source ?? "");
+		}
+
+		public static void SetStringChar(ref string S, int Index, char C)
+		{
+			char[] Chars = S.ToCharArray();
+			Chars[Index - 1] = C;
+			S = new string(Chars);
+		}
+
+		public static string StringOfChar(char C, int Count) { return Count > 0 ? new string(C, Count) : ""; }
+		public static string CharToString(char C) { return C.ToString(); }
+		public static string stringCast(Type AType, string S) { return S; }
+
+		public static int CompareStr(string S1, string S2) { return string.CompareOrdinal(S1 ?? "", S2 ?? ""); }
+		public static int _StrCmp(string S1, string S2) { return CompareStr(S1, S2); }
+		public static int stringCompare(string S1, string S2) { return CompareStr(S1, S2); }
+		public static int CompareStrings(string S1, string S2) { return CompareStr(S1, S2); }
+		public static int CompareWideStrings(string S1, string S2) { return CompareStr(S1, S2); }
+
+		public static byte[] BytesOf(string S) { return Encoding.Default.GetBytes(S ?? ""); }
+		public static byte[] PlatformBytesOf(string S) { return Encoding.Unicode.GetBytes(S ?? ""); }
+		public static byte[] WideBytesOf(string S) { return Encoding.Unicode.GetBytes(S ?? ""); }
+		public static string StringOf(byte[] B) { return Encoding.Default.GetString(B); }
+		public static string PlatformStringOf(byte[] B) { return Encoding.Unicode.GetString(B); }
+		public static string WideStringOf(byte[] B) { return Encoding.Unicode.GetString(B); }
+
+		public static string ParamStr(int Index)
+		{
+			string[] Args = Environment.GetCommandLineArgs();
+			if (Index == 0) return Assembly.GetEntryAssembly() != null ? Assembly.GetEntryAssembly().Location : Args[0];
+			return Index < Args.Length ? Args[Index] : "";
+		}
+
+		public static int ParamCount() { return Environment.GetCommandLineArgs().Length - 1; }
+
+		public static int GetLastError() { return global::System.Runtime.InteropServices.Marshal.GetLastWin32Error(); }
+
+		public static object ExceptObject() { return LastException; }
+
+		public static void Halt() { Environment.Exit(0); }
+	}
+}
