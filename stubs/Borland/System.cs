@@ -226,6 +226,14 @@ namespace Borland.Delphi
 		public TResourceKeyStringAttribute(string AKey) { Key = AKey; }
 	}
 
+	/// <summary>The Delphi name of a constructor (CreateNew, CreateSize ...).</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TIdentifierAttribute : Attribute
+	{
+		public string Name;
+		public TIdentifierAttribute(string AName) { Name = AName; }
+	}
+
 	/// <summary>Marks a Variant parameter or result.</summary>
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class VariantAttribute : Attribute { }
