@@ -11,6 +11,8 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
 using Borland.Delphi;
+using RTLConsts = Borland.Vcl.Units.RTLConsts;
+using SysUtils = Borland.Vcl.Units.SysUtils;
 
 namespace Borland.Vcl
 {
@@ -300,7 +302,7 @@ namespace Borland.Vcl
 			TComponentData D = Data(Self);
 			if (D.Name == NewName) return;
 			if (!string.IsNullOrEmpty(NewName) && !IsValidIdent(NewName))
-				throw new EComponentError(string.Format("''{0}'' is not a valid component name", NewName));
+				throw new EComponentError(SysUtils.Format(RTLConsts.SInvalidName, NewName));
 			if (D.Owner != null)
 			{
 				if (Hooks(D.Owner) != null) Hooks(D.Owner).ValidateRename((Component)Self, D.Name, NewName);
@@ -326,7 +328,7 @@ namespace Borland.Vcl
 			{
 				Component Found = FindComponent(Self, NewName);
 				if (Found != null && !ReferenceEquals(Found, AComponent))
-					throw new EComponentError(string.Format("A component named {0} already exists", NewName));
+					throw new EComponentError(SysUtils.Format(RTLConsts.SDuplicateName, NewName));
 			}
 		}
 
@@ -439,7 +441,7 @@ namespace Borland.Vcl
 		public static void AssignTo(object Self, MarshalByRefObject Dest)
 		{
 			string SourceName = Self == null ? "nil" : Self.GetType().Name;
-			throw new InvalidCastException(string.Format("Cannot assign a {0} to a {1}", SourceName, Dest == null ? "nil" : Dest.GetType().Name));
+			throw new EConvertError(SysUtils.Format(RTLConsts.SAssignError, SourceName, Dest == null ? "nil" : Dest.GetType().Name));
 		}
 
 		public static void DefineProperties(object Self, TFiler Filer) { }
@@ -482,13 +484,13 @@ namespace Borland.Vcl
 
 		private void CheckIndex(int Index)
 		{
-			if (Index < 0 || Index >= FList.Count) throw new EListError(string.Format("List index out of bounds ({0})", Index));
+			if (Index < 0 || Index >= FList.Count) throw new EListError(SysUtils.Format(RTLConsts.SListIndexError, Index));
 		}
 
 		public int Add(object Item) { FList.Add(Item); return FList.Count - 1; }
 		public void Insert(int Index, object Item)
 		{
-			if (Index < 0 || Index > FList.Count) throw new EListError(string.Format("List index out of bounds ({0})", Index));
+			if (Index < 0 || Index > FList.Count) throw new EListError(SysUtils.Format(RTLConsts.SListIndexError, Index));
 			FList.Insert(Index, Item);
 		}
 		public void Delete(int Index) { CheckIndex(Index); FList.RemoveAt(Index); }
@@ -797,14 +799,14 @@ namespace Borland.Vcl
 
 		private void CheckIndex(int Index, int Limit)
 		{
-			if (Index < 0 || Index >= Limit) throw new EStringListError(string.Format("List index out of bounds ({0})", Index));
+			if (Index < 0 || Index >= Limit) throw new EStringListError(SysUtils.Format(RTLConsts.SListIndexError, Index));
 		}
 
 		public override string get_Strings(int Index) { CheckIndex(Index, FStrings.Count); return FStrings[Index]; }
 
 		public override void set_Strings(int Index, string S)
 		{
-			if (FSorted) throw new EStringListError("Operation not allowed on sorted list");
+			if (FSorted) throw new EStringListError(RTLConsts.SSortedListError);
 			CheckIndex(Index, FStrings.Count);
 			Changing(); FStrings[Index] = S; Changed();
 		}
@@ -821,7 +823,7 @@ namespace Borland.Vcl
 			else if (Find(S, out Index))
 			{
 				if (FDuplicates == TDuplicates.dupIgnore) return Index;
-				if (FDuplicates == TDuplicates.dupError) throw new EStringListError("String list does not allow duplicates");
+				if (FDuplicates == TDuplicates.dupError) throw new EStringListError(RTLConsts.SDuplicateString);
 			}
 			InsertItem(Index, S, AObject);
 			return Index;
@@ -829,8 +831,8 @@ namespace Borland.Vcl
 
 		public override void Insert(int Index, string S)
 		{
-			if (FSorted) throw new EStringListError("Operation not allowed on sorted list");
-			if (Index < 0 || Index > FStrings.Count) throw new EStringListError(string.Format("List index out of bounds ({0})", Index));
+			if (FSorted) throw new EStringListError(RTLConsts.SSortedListError);
+			if (Index < 0 || Index > FStrings.Count) throw new EStringListError(SysUtils.Format(RTLConsts.SListIndexError, Index));
 			InsertItem(Index, S, null);
 		}
 
@@ -865,7 +867,7 @@ namespace Borland.Vcl
 
 		public override void Move(int CurIndex, int NewIndex)
 		{
-			if (FSorted) throw new EStringListError("Operation not allowed on sorted list");
+			if (FSorted) throw new EStringListError(RTLConsts.SSortedListError);
 			base.Move(CurIndex, NewIndex);
 		}
 
@@ -953,7 +955,7 @@ namespace Borland.Vcl
 
 		public void ReadBuffer(byte[] Buffer, int Count)
 		{
-			if (Count != 0 && Read(Buffer, 0, Count) != Count) throw new EReadError("Stream read error");
+			if (Count != 0 && Read(Buffer, 0, Count) != Count) throw new EReadError(RTLConsts.SReadError);
 		}
 
 		public void ReadBuffer(ref int Buffer, int Count) { byte[] B = ReadBytes(Count, 4); Buffer = BitConverter.ToInt32(B, 0); }
@@ -973,7 +975,7 @@ namespace Borland.Vcl
 
 		public void WriteBuffer(byte[] Buffer, int Count)
 		{
-			if (Count != 0 && Write(Buffer, 0, Count) != Count) throw new EWriteError("Stream write error");
+			if (Count != 0 && Write(Buffer, 0, Count) != Count) throw new EWriteError(RTLConsts.SWriteError);
 		}
 
 		public void WriteBuffer(int Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
@@ -1118,7 +1120,7 @@ namespace Borland.Vcl
 
 		private void CheckValue(TValueType Value)
 		{
-			if (ReadValue() != Value) throw new EReadError("Invalid property value");
+			if (ReadValue() != Value) throw new EReadError(RTLConsts.SInvalidPropertyValue);
 		}
 
 		public void ReadListBegin() { CheckValue(TValueType.vaList); }
@@ -1132,14 +1134,14 @@ namespace Borland.Vcl
 				case TValueType.vaInt8: { sbyte V = 0; FStream.ReadBuffer(ref V, 1); return V; }
 				case TValueType.vaInt16: { short V = 0; FStream.ReadBuffer(ref V, 2); return V; }
 				case TValueType.vaInt32: { int V = 0; FStream.ReadBuffer(ref V, 4); return V; }
-				default: throw new EReadError("Invalid property value");
+				default: throw new EReadError(RTLConsts.SInvalidPropertyValue);
 			}
 		}
 
 		public bool ReadBoolean()
 		{
 			TValueType V = ReadValue();
-			if (V != TValueType.vaTrue && V != TValueType.vaFalse) throw new EReadError("Invalid property value");
+			if (V != TValueType.vaTrue && V != TValueType.vaFalse) throw new EReadError(RTLConsts.SInvalidPropertyValue);
 			return V == TValueType.vaTrue;
 		}
 
@@ -1173,7 +1175,7 @@ namespace Borland.Vcl
 				case TValueType.vaTrue: return "True";
 				case TValueType.vaNil: return "nil";
 				case TValueType.vaNull: return "Null";
-				default: throw new EReadError("Invalid property value");
+				default: throw new EReadError(RTLConsts.SInvalidPropertyValue);
 			}
 		}
 
@@ -1593,7 +1595,7 @@ namespace Borland.Vcl.Units
 		public static Type FindClass(string AClassName)
 		{
 			Type T = GetClass(AClassName);
-			if (T == null) throw new EClassNotFound(string.Format("Class {0} not found", AClassName));
+			if (T == null) throw new EClassNotFound(SysUtils.Format(RTLConsts.SClassNotFound, AClassName));
 			return T;
 		}
 

@@ -86,7 +86,7 @@ namespace Borland.Vcl.Units
 
 		public static bool IntersectRect(out TRect Rect, TRect R1, TRect R2)
 		{
-			Rect = new TRect(Math.Max(R1.Left, R2.Left), Math.Max(R1.Top, R2.Top), Math.Min(R1.Right, R2.Right), Math.Min(R1.Bottom, R2.Bottom));
+			Rect = new TRect(global::System.Math.Max(R1.Left, R2.Left), global::System.Math.Max(R1.Top, R2.Top), global::System.Math.Min(R1.Right, R2.Right), global::System.Math.Min(R1.Bottom, R2.Bottom));
 			if (IsRectEmpty(Rect)) Rect = EmptyRect;
 			return !IsRectEmpty(Rect);
 		}
@@ -95,7 +95,7 @@ namespace Borland.Vcl.Units
 		{
 			if (IsRectEmpty(R1)) Rect = R2;
 			else if (IsRectEmpty(R2)) Rect = R1;
-			else Rect = new TRect(Math.Min(R1.Left, R2.Left), Math.Min(R1.Top, R2.Top), Math.Max(R1.Right, R2.Right), Math.Max(R1.Bottom, R2.Bottom));
+			else Rect = new TRect(global::System.Math.Min(R1.Left, R2.Left), global::System.Math.Min(R1.Top, R2.Top), global::System.Math.Max(R1.Right, R2.Right), global::System.Math.Max(R1.Bottom, R2.Bottom));
 			return !IsRectEmpty(Rect);
 		}
 	}
