@@ -2,6 +2,7 @@
 // commit uses and does not hold. Only the members that the first commit uses.
 using System;
 using System.Runtime.InteropServices;
+using System.Security;
 using Borland.Delphi;
 
 namespace Borland.Vcl
@@ -100,5 +101,30 @@ namespace Borland.Vcl
 		public ushort wDeviceOffset;
 		public ushort wOutputOffset;
 		public ushort wDefault;
+	}
+}
+
+namespace Borland.Vcl.Units
+{
+	// The dialog functions take their structure as a pointer: the dialog classes marshal it themselves.
+	public static class CommDlg
+	{
+		public const uint CC_ENABLETEMPLATE = 0x00000020;
+
+		[DllImport("comdlg32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		[SuppressUnmanagedCodeSecurity]
+		public extern static LongBool GetOpenFileName(IntPtr lpofn);
+
+		[DllImport("comdlg32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		[SuppressUnmanagedCodeSecurity]
+		public extern static LongBool GetSaveFileName(IntPtr lpofn);
+
+		[DllImport("comdlg32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		[SuppressUnmanagedCodeSecurity]
+		public extern static LongBool ChooseColor(IntPtr lpcc);
+
+		[DllImport("comdlg32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+		[SuppressUnmanagedCodeSecurity]
+		public extern static LongBool PrintDlg(IntPtr lppd);
 	}
 }

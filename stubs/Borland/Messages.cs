@@ -632,7 +632,7 @@ namespace Borland.Vcl.Units
 			{
 				ZeroMemory(Buffer, (BufferSize + 1) * 2);
 				if (CopyIn && Text != null)
-					Marshal.Copy(Text.ToCharArray(), 0, Buffer, Math.Min(Text.Length, BufferSize));
+					Marshal.Copy(Text.ToCharArray(), 0, Buffer, global::System.Math.Min(Text.Length, BufferSize));
 				int Result = Windows.SendMessage(Handle, Msg, WParam, Buffer.ToInt32());
 				Text = Marshal.PtrToStringUni(Buffer);
 				return Result;
