@@ -1270,6 +1270,13 @@ namespace Borland.Vcl
 
 		public TCollectionItem(TCollection Collection) { SetCollection(Collection); }
 
+		/// <summary>The metaclass of collection items.</summary>
+		public class ItemClassReference : ClassReference
+		{
+			public static ItemClassReference Instance = new ItemClassReference();
+			public ItemClassReference() { FInstanceTypeHandle = typeof(TCollectionItem).TypeHandle; }
+		}
+
 		public TCollection Collection { get { return FCollection; } set { SetCollection(value); } }
 		public int ID { get { return FID; } }
 
@@ -1315,6 +1322,13 @@ namespace Borland.Vcl
 		private int FUpdateCount, FNextID;
 
 		public TCollection(Type ItemClass) { FItemClass = ItemClass; }
+
+		/// <summary>The metaclass of collections.</summary>
+		public class CollectionClass2 : ClassReference
+		{
+			public static CollectionClass2 Instance = new CollectionClass2();
+			public CollectionClass2() { FInstanceTypeHandle = typeof(TCollection).TypeHandle; }
+		}
 
 		public int Count { get { return FItems.Count; } }
 		public Type ItemClass { get { return FItemClass; } }
@@ -1404,6 +1418,13 @@ namespace Borland.Vcl
 		private MarshalByRefObject FOwner;
 
 		public TOwnedCollection(MarshalByRefObject AOwner, Type ItemClass) : base(ItemClass) { FOwner = AOwner; }
+
+		/// <summary>The metaclass of owned collections.</summary>
+		public class OwnedCollectionClass : ClassReference
+		{
+			public static OwnedCollectionClass Instance = new OwnedCollectionClass();
+			public OwnedCollectionClass() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
+		}
 
 		public MarshalByRefObject Owner() { return FOwner; }
 		protected override MarshalByRefObject GetOwner() { return FOwner; }
@@ -1529,7 +1550,7 @@ namespace Borland.Vcl
 		public event TNotifyEvent OnChange { add { FOnChange += value; } remove { FOnChange -= value; } }
 
 		protected virtual void AssignClient(object AClient) { }
-		protected virtual void Change() { if (FOnChange != null) FOnChange(this); }
+		protected virtual void Change() { if (FOnChange != null) FOnChange(FAction); }
 		public virtual bool Execute(Component AComponent) { if (FAction == null) return false; FAction.ActionComponent = AComponent; try { return FAction.Execute(); } finally { if (FAction != null) FAction.ActionComponent = null; } }
 		public virtual bool Update() { return FAction != null && FAction.Update(); }
 		public void Free() { Action = null; }

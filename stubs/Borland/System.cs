@@ -42,30 +42,16 @@ namespace Borland.Delphi
 		public override int GetHashCode() { return FValue != 0 ? 1 : 0; }
 	}
 
-	/// <summary>An 8-bit string kept as its bytes.</summary>
-	public class AnsiString
+	/// <summary>An 8-bit string (a record holding its bytes).</summary>
+	public struct AnsiString
 	{
 		public byte[] Data;
 
-		public AnsiString() { Data = new byte[0]; }
 		public AnsiString(byte[] AData) { Data = AData; }
 
-		public static implicit operator AnsiString(string S) { return S == null ? null : new AnsiString(Encoding.Default.GetBytes(S)); }
-		public static implicit operator string(AnsiString S) { return S == null ? null : Encoding.Default.GetString(S.Data); }
-		public override string ToString() { return Encoding.Default.GetString(Data); }
-	}
-
-	// A date and time: days since 1899-12-30, the time as the fraction of a day (an OLE date).
-	public struct TDateTime
-	{
-		private double FValue;
-
-		public TDateTime(double AValue) { FValue = AValue; }
-
-		public static implicit operator double(TDateTime Value) { return Value.FValue; }
-		public static implicit operator TDateTime(double Value) { return new TDateTime(Value); }
-		public static implicit operator DateTime(TDateTime Value) { return DateTime.FromOADate(Value.FValue); }
-		public static implicit operator TDateTime(DateTime Value) { return new TDateTime(Value.ToOADate()); }
+		public static implicit operator AnsiString(string S) { return new AnsiString(S == null ? null : Encoding.Default.GetBytes(S)); }
+		public static implicit operator string(AnsiString S) { return S.Data == null ? "" : Encoding.Default.GetString(S.Data); }
+		public override string ToString() { return this; }
 	}
 
 	/// <summary>A metaclass ("class of"): the class it stands for, its parent metaclass and its virtual constructors.</summary>
@@ -78,6 +64,7 @@ namespace Borland.Delphi
 		public ClassReference(Type AType) { FInstanceTypeHandle = AType.TypeHandle; }
 
 		public virtual Type InstanceType() { return Type.GetTypeFromHandle(FInstanceTypeHandle); }
+		internal void SetInstanceType(Type AType) { FInstanceTypeHandle = AType.TypeHandle; }
 		public ClassReference ClassParent() { return FClassParent; }
 		public virtual object CreateInstance() { return Activator.CreateInstance(InstanceType(), true); }
 		public virtual object CreateInstance(params object[] Args) { return Activator.CreateInstance(InstanceType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Args, null); }
@@ -386,6 +373,46 @@ namespace Borland.Delphi.Units
 		public static int GetLastError() { return global::System.Runtime.InteropServices.Marshal.GetLastWin32Error(); }
 
 		public static object ExceptObject() { return LastException; }
+
+		// The thread that started the program (the one that first ran this unit).
+		private static readonly global::System.Threading.Thread FMainThread = global::System.Threading.Thread.CurrentThread;
+		public static global::System.Threading.Thread MainThread() { return FMainThread; }
+
+		// 8-bit strings as their bytes in the system code page.
+		public static byte[] _StrToStringA(string S) { return Encoding.Default.GetBytes(S ?? ""); }
+		public static string _StrFromStringA(byte[] B) { return B == null ? "" : Encoding.Default.GetString(B); }
+		public static byte[] UnicodeToAnsi(string S) { return _StrToStringA(S); }
+		public static string AnsiToUnicode(byte[] B) { return _StrFromStringA(B); }
+
+		public static byte[] AnsiCopy(byte[] B, int Index, int Count)
+		{
+			if (B == null || Index < 1 || Index > B.Length || Count <= 0) return new byte[0];
+			byte[] R = new byte[Math.Min(Count, B.Length - Index + 1)];
+			Array.Copy(B, Index - 1, R, 0, R.Length);
+			return R;
+		}
+
+		// The interface a helper class gives an object (TComponentHelper: the component's IComponentHooks).
+		public static object GetHelperInterface(object Obj, Type HelperType)
+		{
+			MethodInfo M = HelperType.GetMethod("GetHelperInterface", BindingFlags.Static | BindingFlags.Public, null, new Type[] { typeof(object) }, null);
+			return M == null ? Obj : M.Invoke(null, new object[] { Obj });
+		}
+
+		// The metaclass of an object: the nearest metaclass nested in its class or an ancestor, standing for its class.
+		public static ClassReference GetClassReference(object Obj)
+		{
+			for (Type T = Obj.GetType(); T != null; T = T.BaseType)
+				foreach (Type N in T.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
+					if (typeof(ClassReference).IsAssignableFrom(N) && !N.IsAbstract && N.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+					{
+						ClassReference R = (ClassReference)Activator.CreateInstance(N, true);
+						if (R.InstanceType() != T) continue;
+						R.SetInstanceType(Obj.GetType());
+						return R;
+					}
+			return new ClassReference(Obj.GetType());
+		}
 
 		public static void Halt() { Environment.Exit(0); }
 	}

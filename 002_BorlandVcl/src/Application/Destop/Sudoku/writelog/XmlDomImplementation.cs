@@ -1,3 +1,4 @@
+using Borland.Delphi.Units;
 namespace Borland.Vcl
 {
     using System;
@@ -9,7 +10,6 @@ namespace Borland.Vcl
     using System.Xml.XPath;
     using System.Xml.Xsl;
     using Borland.Delphi;
-    using Borland.Delphi.Units;
     using Borland.Vcl.Units;
 
     [TUnitName("Borland.Vcl.ClrXmlDom")]
