@@ -54,6 +54,19 @@ namespace Borland.Delphi
 		public override string ToString() { return this; }
 	}
 
+	// A date and time: days since 1899-12-30, the time as the fraction of a day (an OLE date).
+	public struct TDateTime
+	{
+		private double FValue;
+
+		public TDateTime(double AValue) { FValue = AValue; }
+
+		public static implicit operator double(TDateTime Value) { return Value.FValue; }
+		public static implicit operator TDateTime(double Value) { return new TDateTime(Value); }
+		public static implicit operator DateTime(TDateTime Value) { return DateTime.FromOADate(Value.FValue); }
+		public static implicit operator TDateTime(DateTime Value) { return new TDateTime(Value.ToOADate()); }
+	}
+
 	/// <summary>A metaclass ("class of"): the class it stands for, its parent metaclass and its virtual constructors.</summary>
 	public class ClassReference
 	{
