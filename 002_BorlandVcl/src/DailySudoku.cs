@@ -6,6 +6,26 @@ using Borland.Delphi;
 
 namespace Borland.Vcl {
   public abstract partial class TCustomCombo : TCustomListControl {
+    internal bool Disposed_;
+    internal TCanvas FCanvas;
+    internal TComboChildren FChildInstances;
+    internal int FDropDownCount;
+    internal uint FDropHandle;
+    internal bool FDroppingDown;
+    internal uint FEditHandle;
+    internal bool FFocusChanged;
+    internal bool FIsFocused;
+    internal int FItemHeight;
+    internal int FItemIndex;
+    internal TStrings FItems;
+    internal uint FListHandle;
+    internal int FMaxLength;
+    internal TNotifyEvent FOnChange;
+    internal TNotifyEvent FOnCloseUp;
+    internal TNotifyEvent FOnDropDown;
+    internal TNotifyEvent FOnSelect;
+    internal int FSaveIndex;
+
     internal TFNWndProc GetEditInstance() {
       TFNWndProc result;
       if (FChildInstances != null)

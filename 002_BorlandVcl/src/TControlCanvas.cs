@@ -13,6 +13,9 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Controls")]
 	public partial class TControlCanvas : TCanvas
 	{
+		internal bool Disposed_;
+		internal TControl FControl;
+
 		private const int RightToLeftReadingFlag = 128;
 
 		internal void SetControl(TControl AControl)

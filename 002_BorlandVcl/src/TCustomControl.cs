@@ -14,6 +14,10 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Controls")]
 	public partial class TCustomControl : TWinControl
 	{
+		internal bool Disposed_;
+		internal TCanvas FCanvas;
+		internal TControlState FControlState;
+
 		private const int CustomPaintFlag = 256;
 
 		internal TCanvas GetCanvas()

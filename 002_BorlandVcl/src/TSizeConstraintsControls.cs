@@ -15,6 +15,13 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Controls")]
 	public partial class TSizeConstraints : System.MarshalByRefObject, IPersistent
 	{
+		internal TControl FControl;
+		internal TConstraintSize FMaxHeight;
+		internal TConstraintSize FMaxWidth;
+		internal TConstraintSize FMinHeight;
+		internal TConstraintSize FMinWidth;
+		internal TNotifyEvent FOnChange;
+
 		internal void SetConstraints(int Index, TConstraintSize Value)
 		{
 			switch (Index)

@@ -1531,7 +1531,7 @@ namespace Borland.Vcl
 	{
 		internal TBasicAction FAction;
 		private TNotifyEvent FOnChange;
-		protected object FClient;
+		protected internal object FClient;
 
 		public TBasicActionLink(object AClient) { FClient = AClient; AssignClient(AClient); }
 

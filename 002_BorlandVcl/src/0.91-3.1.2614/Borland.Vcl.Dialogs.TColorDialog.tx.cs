@@ -4,6 +4,14 @@ using System.Runtime.InteropServices;
 namespace Borland.Vcl
 {
 	public partial class TColorDialog : TCommonDialog {
+internal bool Disposed_;
+internal TColor FColor;
+internal TStrings FCustomColors;
+internal TFNCommDlgHook FDialogHookDelegate;
+internal TColorDialogOptions FOptions;
+internal DialogRedirector FRedirector;
+internal int FTemplateModule;
+
 [CLSCompliant(false), ComVisible(false)]
 public class ColorDialogClassInfo : TCommonDialog.CommonDialogClass
 {

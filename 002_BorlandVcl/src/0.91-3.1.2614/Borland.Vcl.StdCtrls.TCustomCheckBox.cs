@@ -7,6 +7,10 @@ namespace Borland.Vcl
 {
 	[TUnitName("Borland.Vcl.StdCtrls")]
 	public partial class TCustomCheckBox : TButtonControl {
+internal TLeftRight FAlignment;
+internal bool FAllowGrayed;
+internal TCheckBoxState FState;
+
 internal void SetAlignment(TLeftRight Value)
 {
     if (FAlignment != Value)

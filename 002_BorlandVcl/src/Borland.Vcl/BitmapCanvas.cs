@@ -8,6 +8,10 @@ namespace Borland.Vcl
 {
     internal partial class BitmapCanvas : TCanvas
     {
+        internal bool Disposed_;
+        internal TBitmap FBitmap;
+        internal int FChangeCount;
+
         static BitmapCanvas()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);

@@ -12,6 +12,8 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Printers")]
 	public partial class TPrinter: IDisposable
 	{
+		internal TCanvas FCanvas;
+
 		internal int FPageNumber;
 		internal TStrings FPrinters;
 		internal int FPrinterIndex;

@@ -10,6 +10,8 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.StdCtrls")]
     public partial class TCustomEdit : TWinControl
     {
+        internal TNotifyEvent FOnChange;
+
         internal void AdjustHeight()
         {
             uint dc;

@@ -9,6 +9,15 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.ExtCtrls")]
 	public class TImage : Borland.Vcl.TGraphicControl
 	{
+		internal bool Disposed_;
+		internal bool FCenter;
+		internal bool FDrawing;
+		internal bool FIncrementalDisplay;
+		internal TProgressEvent FOnProgress;
+		internal TPicture FPicture;
+		internal bool FProportional;
+		internal bool FStretch;
+		internal bool FTransparent;
 
 		[System.ComponentModel.BrowsableAttribute(false)]
 		public TCanvas Canvas

@@ -9,6 +9,12 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Spin")]
 	public partial class TSpinButton : TWinControl
 	{
+		internal TTimerSpeedButton FDownButton;
+		internal TWinControl FFocusControl;
+		internal TTimerSpeedButton FFocusedButton;
+		internal TNotifyEvent FOnDownClick;
+		internal TNotifyEvent FOnUpClick;
+		internal TTimerSpeedButton FUpButton;
 
 		[ComVisible(false), CLSCompliant(false)]
 		public class SpinButtonFactory : TWinControl.WinControlFactory
@@ -598,6 +604,9 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Spin")]
 	public partial class TTimerSpeedButton : TSpeedButton
 	{
+		internal bool Disposed_;
+		internal TButtonState FState;
+		internal TTimeBtnState FTimeBtnState;
 
 		[ComVisible(false), CLSCompliant(false)]
 		public class TimerSpeedButtonFactory : TSpeedButton.SpeedButtonClass

@@ -10,6 +10,27 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.StdCtrls")]
 	public partial class TCustomComboBox : TCustomCombo
 	{
+		internal bool Disposed_;
+		internal bool FAutoCloseUp;
+		internal bool FAutoComplete;
+		internal uint FAutoCompleteDelay;
+		internal bool FAutoDropDown;
+		internal TCanvas FCanvas;
+		internal TEditCharCase FCharCase;
+		internal uint FDropHandle;
+		internal uint FEditHandle;
+		internal string FFilter;
+		internal int FItemHeight;
+		internal TStrings FItems;
+		internal uint FLastTime;
+		internal uint FListHandle;
+		internal TDrawItemEvent FOnDrawItem;
+		internal TMeasureItemEvent FOnMeasureItem;
+		internal int FSaveIndex;
+		internal TStringList FSaveItems;
+		internal bool FSorted;
+		internal TComboBoxStyle FStyle;
+
 		internal void SetCharCase(TEditCharCase Value)
 		{
 			if(FCharCase != Value)

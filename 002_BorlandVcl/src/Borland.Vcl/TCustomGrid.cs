@@ -9,6 +9,39 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Grids")]
 	public abstract partial class TCustomGrid : TCustomControl
 	{
+		internal bool Disposed_;
+		internal TGridCoord FAnchor;
+		internal TBorderStyle FBorderStyle;
+		internal bool FCanEditModify;
+		internal int FColCount;
+		internal int[] FColWidths;
+		internal TGridCoord FCurrent;
+		internal int FDefaultColWidth;
+		internal bool FDefaultDrawing;
+		internal int FDefaultRowHeight;
+		internal bool FEditorMode;
+		internal TColor FFixedColor;
+		internal int FFixedCols;
+		internal int FFixedRows;
+		internal int FGridLineWidth;
+		internal TGridState FGridState;
+		internal TPoint FHitTest;
+		internal int FInplaceCol;
+		internal TInplaceEdit FInplaceEdit;
+		internal int FInplaceRow;
+		internal int FMoveIndex;
+		internal int FMovePos;
+		internal TGridOptions FOptions;
+		internal int FRowCount;
+		internal int[] FRowHeights;
+		internal bool FSaveCellExtents;
+		internal TScrollStyle FScrollBars;
+		internal int FSizingIndex;
+		internal int FSizingOfs;
+		internal int FSizingPos;
+		internal int[] FTabStops;
+		internal TGridCoord FTopLeft;
+
 		private TComponentState ComponentState
 		{
 			get

@@ -12,6 +12,9 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Graphics")]
     public partial class TIcon : TGraphic, System.IDisposable
     {
+        internal bool Disposed_;
+        internal bool FTransparent;
+
         static TIcon()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Graphics).TypeHandle);

@@ -10,6 +10,13 @@ namespace Borland.Vcl
 	[TUnitNameAttribute("Borland.Vcl.Controls")]
 	public partial class TMargins : System.MarshalByRefObject, IPersistent
 	{
+		internal TMarginSize FBottom;
+		internal TControl FControl;
+		internal TMarginSize FLeft;
+		internal TNotifyEvent FOnChange;
+		internal TMarginSize FRight;
+		internal TMarginSize FTop;
+
 		internal void SetMargin(int Index, TMarginSize Value)
 		{
 			switch (Index)

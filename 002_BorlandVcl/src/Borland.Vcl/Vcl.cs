@@ -3,6 +3,9 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Forms")]
     public class TForm : TCustomForm
     {
+        internal TFormStyle FFormStyle;
+        internal TTileMode FTileMode;
+
         public void ArrangeIcons()
         {
             if ((FFormStyle == TFormStyle.fsMDIForm) && (ClientHandle != 0))

@@ -22,5 +22,13 @@ namespace Borland.Vcl
     int NestingLevel();
     void SetCollection(TXMLNodeCollection Value);
     void SetParentNode(TXMLNode Value);
+    IXMLNode AddChild(string TagName, string NamespaceURI, TXMLNode.TXMLNodeClass NodeClass, [System.Runtime.InteropServices.DefaultParameterValue(-1)] int Index);
+    TXMLNodeCollection CreateCollection(TXMLNodeCollection.XmlNodeCollectionFactory CollectionClass, Type ItemInterface, string ItemTag, [System.Runtime.InteropServices.DefaultParameterValue("")] string ItemNS);
+    IXMLNode FindHostedNode(TXMLNode.TXMLNodeClass NodeClass);
+    TNodeClassInfo[] GetChildNodeClasses();
+    TXMLNode GetHostNode();
+    IXMLNode InternalAddChild(TXMLNode.TXMLNodeClass NodeClass, string NodeName, string NamespaceURI, int Index);
+    void RegisterChildNode(string TagName, TXMLNode.TXMLNodeClass ChildNodeClass, [System.Runtime.InteropServices.DefaultParameterValue("")] string NamespaceURI);
+    void RegisterChildNodes(string[] TagNames, TXMLNode.TXMLNodeClass[] NodeClasses);
   }
 }

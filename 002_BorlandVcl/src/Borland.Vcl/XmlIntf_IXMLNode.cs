@@ -64,5 +64,27 @@ namespace Borland.Vcl
     void Resync();
     void SetAttributeNS(string AttrName, string NamespaceURI, object Value);
     void TransformNode(IXMLNode stylesheet, IXMLDocument output);
+    object GetAttribute(string AttrName);
+    IXMLNodeList GetAttributeNodes();
+    IXMLNodeList GetChildNodes();
+    IXMLNodeCollection GetCollection();
+    IDOMNode GetDOMNode();
+    bool GetHasChildNodes();
+    bool GetIsTextElement();
+    string GetLocalName();
+    string GetNamespaceURI();
+    string GetNodeName();
+    TNodeType GetNodeType();
+    object GetNodeValue();
+    IXMLDocument GetOwnerDocument();
+    IXMLNode GetParentNode();
+    string GetPrefix();
+    bool GetReadOnly();
+    string GetText();
+    string GetXML();
+    void SetAttribute(string AttrName, object Value);
+    void SetNodeValue(object Value);
+    void SetReadOnly(bool Value);
+    void SetText(string Value);
   }
 }

@@ -9,6 +9,18 @@ namespace Borland.Vcl
 	[TUnitNameAttribute("Borland.Vcl.ExtCtrls")]
 	public partial class TCustomPanel : TCustomControl
 	{
+		internal TAlignment FAlignment;
+		internal bool FAutoSizeDocking;
+		internal TBevelCut FBevelInner;
+		internal TBevelCut FBevelOuter;
+		internal TBevelWidth FBevelWidth;
+		internal TBorderStyle FBorderStyle;
+		internal TBorderWidth FBorderWidth;
+		internal bool FFullRepaint;
+		internal bool FLocked;
+		internal bool FParentBackgroundSet;
+		internal TVerticalAlignment FVerticalAlignment;
+
 		[MessageMethodAttribute(45115)]
 		public virtual void CMBorderChanged(ref TMessage Message)
 		{

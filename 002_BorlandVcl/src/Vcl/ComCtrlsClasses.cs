@@ -8,6 +8,17 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.ComCtrls")]
 	public partial class TListItem : MarshalByRefObject, IDisposable, IPersistent
 	{
+		internal bool Disposed_;
+		internal string FCaption;
+		internal bool FChecked;
+		internal bool FDeleting;
+		internal int FImageIndex;
+		internal int FIndent;
+		internal int FIndex;
+		internal int FOverlayIndex;
+		internal TListItems FOwner;
+		internal int FStateIndex;
+		internal TStrings FSubItems;
 
 		internal bool GetChecked()
 		{
@@ -947,6 +958,7 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.ComCtrls")]
 	public partial class TListColumns : TCollection
 	{
+		internal System.MarshalByRefObject FOwner;
 
 		internal TListColumn GetItem(int Index)
 		{

@@ -13,6 +13,80 @@ namespace Borland.Vcl
 	[RootDesignerSerializer("", "", false)]
 	public partial class TControl : Component, IControl, IDisposable, IComponentHooks, IPersistent
 	{
+		internal bool Disposed_;
+		internal TControlActionLink FActionLink;
+		internal TAlign FAlign;
+		internal TPoint FAnchorOrigin;
+		internal TAnchors FAnchors;
+		internal bool FAutoSize;
+		internal TBiDiMode FBiDiMode;
+		internal TColor FColor;
+		internal TSizeConstraints FConstraints;
+		internal TControlState FControlState;
+		internal TControlStyle FControlStyle;
+		internal TCursor FCursor;
+		internal bool FDesktopFont;
+		internal TDockOrientation FDockOrientation;
+		internal TCursor FDragCursor;
+		internal TDragKind FDragKind;
+		internal TDragMode FDragMode;
+		internal bool FEnabled;
+		internal int FExplicitHeight;
+		internal int FExplicitLeft;
+		internal int FExplicitTop;
+		internal int FExplicitWidth;
+		internal TWinControl.WinControlFactory FFloatingDockSiteClass;
+		internal TFont FFont;
+		internal int FHeight;
+		internal THelpContext FHelpContext;
+		internal string FHelpKeyword;
+		internal THelpType FHelpType;
+		internal string FHint;
+		internal TWinControl FHostDockSite;
+		internal bool FIsControl;
+		internal int FLRDockWidth;
+		internal int FLeft;
+		internal TMargins FMargins;
+		internal TCanResizeEvent FOnCanResize;
+		internal TNotifyEvent FOnClick;
+		internal TConstrainedResizeEvent FOnConstrainedResize;
+		internal TContextPopupEvent FOnContextPopup;
+		internal TNotifyEvent FOnDblClick;
+		internal TDragDropEvent FOnDragDrop;
+		internal TDragOverEvent FOnDragOver;
+		internal TEndDragEvent FOnEndDock;
+		internal TEndDragEvent FOnEndDrag;
+		internal TMouseActivateEvent FOnMouseActivate;
+		internal TMouseEvent FOnMouseDown;
+		internal TNotifyEvent FOnMouseEnter;
+		internal TNotifyEvent FOnMouseLeave;
+		internal TMouseMoveEvent FOnMouseMove;
+		internal TMouseEvent FOnMouseUp;
+		internal TMouseWheelEvent FOnMouseWheel;
+		internal TMouseWheelUpDownEvent FOnMouseWheelDown;
+		internal TMouseWheelUpDownEvent FOnMouseWheelUp;
+		internal TNotifyEvent FOnResize;
+		internal TStartDockEvent FOnStartDock;
+		internal TStartDragEvent FOnStartDrag;
+		internal TPoint FOriginalParentSize;
+		internal TWinControl FParent;
+		internal bool FParentBiDiMode;
+		internal bool FParentColor;
+		internal bool FParentFont;
+		internal bool FParentShowHint;
+		internal TPopupMenu FPopupMenu;
+		internal TScalingFlags FScalingFlags;
+		internal bool FShowHint;
+		internal int FTBDockHeight;
+		internal string FText;
+		internal int FTop;
+		internal int FUndockHeight;
+		internal int FUndockWidth;
+		internal bool FVisible;
+		internal int FWheelAccumulator;
+		internal int FWidth;
+		internal TWndMethod FWindowProc;
+
 		internal void CalcDockSizes()
 		{
 			if (Floating)

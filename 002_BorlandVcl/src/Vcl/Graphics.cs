@@ -8,6 +8,12 @@ namespace Borland.Vcl
     [TUnitNameAttribute("Borland.Vcl.Graphics")]
     public abstract partial class TGraphic: System.MarshalByRefObject, Borland.Vcl.IStreamPersist, Borland.Vcl.IPersistent
     {
+        internal bool FModified;
+        internal TNotifyEvent FOnChange;
+        internal TProgressEvent FOnProgress;
+        internal bool FPaletteModified;
+        internal bool FTransparent;
+
         private const System.UInt16 OpenReadShareDenyWrite = 0x0020;
         private const System.UInt16 CreateMode = 0xFFFF;
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]

@@ -8,6 +8,8 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.StdCtrls")]
     public partial class TButtonControl : TWinControl
     {
+        internal bool FClicksDisabled;
+        internal bool FWordWrap;
         
         internal bool IsCheckedStored()
         {

@@ -8,6 +8,10 @@ using Borland.Vcl.Units;
 namespace Borland.Vcl {
 	[TUnitName("Borland.Vcl.ListActns")]
 	public class TCustomListAction : TCustomAction {
+		internal TCustomImageList FImages;
+		internal TCustomImageList FLoadedImages;
+		internal TItemSelectedEvent FOnItemSelected;
+
 		internal bool FActive;
 		internal bool FActivated;
 		internal bool FInUpdate;
@@ -632,6 +636,9 @@ namespace Borland.Vcl {
 	
 	[TUnitName("Borland.Vcl.ListActns")]
 	public class TCustomStaticListAction : TCustomListAction {
+		internal bool Disposed_;
+		internal TStaticListItems FListItems;
+
 		internal TGetItemEvent FOnGetItem;
 		
 		internal void SetListitems([In] TStaticListItems Value) {

@@ -13,6 +13,8 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Forms")]
     public partial class TScrollBox : TScrollingWinControl
     {
+        internal TBorderStyle FBorderStyle;
+
         internal void SetBorderStyle(TBorderStyle Value)
         {
             if (FBorderStyle != Value)

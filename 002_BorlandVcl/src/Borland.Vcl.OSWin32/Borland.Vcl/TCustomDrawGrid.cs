@@ -13,6 +13,15 @@ namespace Borland.Vcl
 	[TUnitNameAttribute("Borland.Vcl.Grids")]
 	public partial class TCustomDrawGrid : TCustomGrid
 	{
+		internal TMovedEvent FOnColumnMoved;
+		internal TDrawCellEvent FOnDrawCell;
+		internal TGetEditEvent FOnGetEditMask;
+		internal TGetEditEvent FOnGetEditText;
+		internal TMovedEvent FOnRowMoved;
+		internal TSelectCellEvent FOnSelectCell;
+		internal TSetEditEvent FOnSetEditText;
+		internal TNotifyEvent FOnTopLeftChanged;
+
 		[BrowsableAttribute(false)]
 		protected internal event TMovedEvent OnColumnMoved {
 			[MethodImpl(MethodImplOptions.Synchronized)]

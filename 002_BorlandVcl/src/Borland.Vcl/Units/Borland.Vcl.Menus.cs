@@ -13,6 +13,17 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Menus")]
     public partial class TMenu : Component, IDisposable, IComponentHooks, IPersistent
     {
+        internal bool Disposed_;
+        internal TBiDiMode FBiDiMode;
+        internal TChangeLink FImageChangeLink;
+        internal TCustomImageList FImages;
+        internal TMenuItem FItems;
+        internal byte[] FMenuImage;
+        internal TMenuChangeEvent FOnChange;
+        internal bool FOwnerDraw;
+        internal bool FParentBiDiMode;
+        internal uint FWindowHandle;
+
         #region Internal Methods
         internal void SetBiDiMode(TBiDiMode Value)
         {

@@ -33,7 +33,7 @@ namespace Borland.Vcl
 			{
 				TBitmap Bitmap = this.FBitmap;
 				Bitmap.Handle = Windows.CreateCompatibleBitmap(ScreenDC, this.Width, this.Height);
-				Bitmap.Canvas.Brush.Color = new TColor(0);
+				Bitmap.Canvas.Brush.Color = (TColor)0;
 				Bitmap.Canvas.FillRect(Types.Rect(0, 0, Bitmap.Width, Bitmap.Height));
 			}
 			finally
@@ -109,7 +109,7 @@ namespace Borland.Vcl
 			this.FHandle.Handle = CommCtrl.ImageList_Create(this.Width, this.Height, (uint)(254 | ImageMaskTable.Mask[this.Masked ? 1 : 0]), this.AllocBy, this.AllocBy);
 			if (!this.HandleAllocated())
 				throw new EInvalidOperation(Borland.Delphi.Units.System.LoadResourceString(typeof(Consts), "Borland.Vcl.Consts:SInvalidImageList"));
-			if (this.FBkColor != new TColor(536870911))
+			if (this.FBkColor != (TColor)536870911)
 				this.BkColor = this.FBkColor;
 		}
 
@@ -233,7 +233,7 @@ namespace Borland.Vcl
 								TempList.GetImages(I, TempImage, TempMask);
 								this.Add(TempImage, TempMask);
 							}
-							if (MaskColor != new TColor(-1))
+							if (MaskColor != (TColor)(-1))
 								this.AddMasked(Image, MaskColor);
 							else
 								this.Add(Image, Mask);
@@ -568,17 +568,17 @@ namespace Borland.Vcl
 					this.FMonoBitmap.Width = this.Width;
 					this.FMonoBitmap.Height = this.Height;
 				}
-				this.FMonoBitmap.Canvas.Brush.Color = new TColor(16777215);
+				this.FMonoBitmap.Canvas.Brush.Color = (TColor)16777215;
 				this.FMonoBitmap.Canvas.FillRect(Types.Rect(0, 0, this.Width, this.Height));
 				CommCtrl.ImageList_DrawEx(this.Handle, Index, this.FMonoBitmap.Canvas.Handle, 0, 0, 0, 0, uint.MaxValue, 0, 0);
 				TRect XDest = Types.Rect(X, Y, X + this.Width, Y + this.Height);
 				uint data = this.FMonoBitmap.Canvas.Handle;
-				Canvas.Brush.Color = new TColor(-16777196);
+				Canvas.Brush.Color = (TColor)(-16777196);
 				uint DC = Canvas.Handle;
 				Windows.SetTextColor(DC, 16777215);
 				Windows.SetBkColor(DC, 0);
 				Windows.BitBlt(DC, X + 1, Y + 1, this.Width, this.Height, data, 0, 0, 14812998);
-				Canvas.Brush.Color = new TColor(-16777200);
+				Canvas.Brush.Color = (TColor)(-16777200);
 				DC = Canvas.Handle;
 				Windows.SetTextColor(DC, 16777215);
 				Windows.SetBkColor(DC, 0);
@@ -590,11 +590,11 @@ namespace Borland.Vcl
 		{
 			TRect R = Types.Rect(0, 0, this.Width, this.Height);
 			TCanvas temp0 = Image.Canvas;
-			temp0.Brush.Color /* set Brush.Color to new TColor(16777215) */ = new TColor(16777215);
+			temp0.Brush.Color /* set Brush.Color to new TColor(16777215) */ = (TColor)16777215;
 			temp0.FillRect(R);
 			CommCtrl.ImageList_Draw(this.Handle, Index, temp0.Handle, 0, 0, 0);
 			TCanvas temp1 = Mask.Canvas;
-			temp1.Brush.Color /* set Brush.Color to new TColor(16777215) */ = new TColor(16777215);
+			temp1.Brush.Color /* set Brush.Color to new TColor(16777215) */ = (TColor)16777215;
 			temp1.FillRect(R);
 			CommCtrl.ImageList_Draw(this.Handle, Index, temp1.Handle, 0, 0, 16);
 		}
@@ -614,8 +614,8 @@ namespace Borland.Vcl
 			this.Masked = true;
 			this.DrawingStyle = TDrawingStyle.dsNormal;
 			this.ImageType = TImageType.itImage;
-			this.FBkColor = new TColor(536870911);
-			this.FBlendColor = new TColor(536870911);
+			this.FBkColor = (TColor)536870911;
+			this.FBlendColor = (TColor)536870911;
 			this.FBitmap = new TBitmap();
 			this.InitBitmap();
 		}
@@ -794,7 +794,7 @@ namespace Borland.Vcl
 			TBitmap ImageDDB = new TBitmap();
 			try
 			{
-				if (this.Masked && (MaskColor != new TColor(-1)))
+				if (this.Masked && (MaskColor != (TColor)(-1)))
 				{
 					TBitmap MaskSource = new TBitmap();
 					try
@@ -944,7 +944,7 @@ namespace Borland.Vcl
 
 		public void Insert(int Index, TBitmap Image, TBitmap Mask)
 		{
-			this.InsertImage(Index, Image, Mask, new TColor(-1));
+			this.InsertImage(Index, Image, Mask, (TColor)(-1));
 		}
 
 		public void InsertIcon(int Index, TIcon Image)

@@ -10,6 +10,20 @@ namespace Borland.Vcl
   [TUnitName("Borland.Vcl.ComCtrls")]
   public partial class TToolButton : TGraphicControl
   {
+    internal bool FAllowAllUp;
+    internal bool FAutoSize;
+    internal bool FDown;
+    internal TPopupMenu FDropdownMenu;
+    internal bool FEnableDropdown;
+    internal bool FGrouped;
+    internal int FImageIndex;
+    internal bool FIndeterminate;
+    internal bool FMarked;
+    internal TMenuItem FMenuItem;
+    internal TToolButtonStyle FStyle;
+    internal TToolBar FToolBar;
+    internal bool FWrap;
+
     private const int CM_HITTEST = 45066;
     private const int CM_VISIBLECHANGED = 45067;
     private const int CM_ENABLEDCHANGED = 45068;

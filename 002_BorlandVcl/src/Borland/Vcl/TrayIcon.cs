@@ -13,6 +13,27 @@ namespace Borland.Vcl
     [System.ComponentModel.Design.Serialization.RootDesignerSerializerAttribute("", "", false)]
     public partial class TCustomTrayIcon : Component, System.IDisposable, IComponentHooks, IPersistent
     {
+        internal bool Disposed_;
+        internal bool FAnimate;
+        internal TBalloonFlags FBalloonFlags;
+        internal string FBalloonHint;
+        internal string FBalloonTitle;
+        internal TIcon FCurrentIcon;
+        internal _NOTIFYICONDATA FData;
+        internal string FHint;
+        internal TIcon FIcon;
+        internal int FIconIndex;
+        internal TImageList FIconList;
+        internal bool FIsClicked;
+        internal TNotifyEvent FOnAnimate;
+        internal TNotifyEvent FOnClick;
+        internal TNotifyEvent FOnDblClick;
+        internal TMouseEvent FOnMouseDown;
+        internal TMouseMoveEvent FOnMouseMove;
+        internal TMouseEvent FOnMouseUp;
+        internal TPopupMenu FPopupMenu;
+        internal bool FVisible;
+
         #region Property Handlers
         protected internal void SetHint([In] string Value)
         {

@@ -13,6 +13,14 @@ namespace Borland.Vcl
 {
 	[TUnitNameAttribute("Borland.Vcl.Controls")]
 	public  partial class TDragDockObject : TBaseDragControlObject, IDisposable	{
+		internal bool Disposed_;
+		internal TBrush FBrush;
+		internal TRect FDockRect;
+		internal TAlign FDropAlign;
+		internal TControl FDropOnControl;
+		internal TRect FEraseDockRect;
+		internal bool FFloating;
+
 		internal void SetBrush(TBrush Value)
 		{
 			FBrush.Assign(Value);

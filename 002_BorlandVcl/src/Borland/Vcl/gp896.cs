@@ -13,6 +13,9 @@ namespace Borland.Vcl
 {
 	[TUnitNameAttribute("Borland.Vcl.Controls")]
 	public  partial class THintWindow : TCustomControl	{
+		internal bool FActivating;
+		internal uint FLastActive;
+
 		[MessageMethod(132)]
 		public virtual void WMNCHitTest(ref TWMPosition Message)
 		{

@@ -9,6 +9,11 @@ namespace Borland.Vcl
 
 	public partial class TIconOptions : MarshalByRefObject, Borland.Vcl.IPersistent
 	{
+		internal TIconArrangement FArrangement;
+		internal bool FAutoArrange;
+		internal TCustomListView FListView;
+		internal bool FWrapText;
+
 		protected internal virtual void AssignTo( MarshalByRefObject Dest )
 		{
 			TPersistentHelper.AssignTo(this, Dest);

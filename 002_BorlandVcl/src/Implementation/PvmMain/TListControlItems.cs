@@ -7,6 +7,9 @@ namespace Borland.Vcl
 
 	public partial class TListControlItems : TOwnedCollection
 	{
+		internal bool FCaseSensitive;
+		internal TListItemsSortType FSortType;
+
 		internal void ExchangeItems( int Index1, int Index2 )
 		{
 			TListControlItem Item1 = this[Index1];

@@ -9,6 +9,11 @@ namespace Borland.Vcl
   [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Grids")]
   public partial class TStringGrid : Borland.Vcl.TDrawGrid
   {
+    internal bool Disposed_;
+    internal bool FNeedsUpdating;
+    internal TGetEditEvent FOnGetEditText;
+    internal bool FUpdating;
+
     // Internal Declarations
     // The following rely on FEditUpdate to prevent recursive calls from cell
     // editors. Use them in try..finally to prevent FEditUpdate from getting

@@ -7,6 +7,10 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Graphics")]
     public partial class TMetafile : TGraphic, System.IDisposable
     {
+        internal bool Disposed_;
+        internal bool FEnhanced;
+        internal bool FTransparent;
+
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
         public partial class MetafileClassInfo : TGraphic.GraphicClass

@@ -10,6 +10,13 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.Controls")]
 	public partial class TDragImageList : TCustomImageList
 	{
+		internal TCursor FDragCursor;
+		internal uint FDragHandle;
+		internal TPoint FDragHotspot;
+		internal int FDragIndex;
+		internal bool FDragging;
+		internal TCursor FOldCursor;
+
 		[Browsable(false)]
 		public TCursor DragCursor
 		{

@@ -10,6 +10,19 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.Menus")]
 	public partial class TPopupMenu : TMenu
 	{
+		internal bool Disposed_;
+		internal TPopupAlignment FAlignment;
+		internal bool FAutoPopup;
+		internal TBiDiMode FBiDiMode;
+		internal TMenuItem FItems;
+		internal TMenuAnimation FMenuAnimation;
+		internal TNotifyEvent FOnPopup;
+		internal bool FParentBiDiMode;
+		internal System.ComponentModel.Component FPopupComponent;
+		internal TPoint FPopupPoint;
+		internal TTrackButton FTrackButton;
+		internal uint FWindowHandle;
+
 		[DefaultValue((short)TPopupAlignment.paLeft), Browsable(true)]
 		public TPopupAlignment Alignment
 		{

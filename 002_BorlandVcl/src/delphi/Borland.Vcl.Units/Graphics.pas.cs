@@ -9,6 +9,15 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitName("Borland.Vcl.Graphics")]
     public partial class TBitmap : TGraphic, System.IDisposable
     {
+        internal bool Disposed_;
+        internal TCanvas FCanvas;
+        internal bool FIgnorePalette;
+        internal bool FMaskBitsValid;
+        internal bool FMaskValid;
+        internal bool FTransparent;
+        internal TColor FTransparentColor;
+        internal TTransparentMode FTransparentMode;
+
         private const TColor TransparentColorDefault = (TColor)0x20000000;
         private const TColor TransparentColorWhite = (TColor)0x00FFFFFF;
         private const TColor PaletteRelativeFlag = (TColor)0x02000000;

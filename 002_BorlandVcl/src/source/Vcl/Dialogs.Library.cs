@@ -11,6 +11,19 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Dialogs")]
 	public class TPrintDialog : TCommonDialog
 	{
+		internal bool FCollate;
+		internal int FCopies;
+		internal TFNCommDlgHook FDialogHookDelegate;
+		internal int FFromPage;
+		internal int FMaxPage;
+		internal int FMinPage;
+		internal TPrintDialogOptions FOptions;
+		internal TPrintRange FPrintRange;
+		internal bool FPrintToFile;
+		internal DialogRedirector FRedirector;
+		internal int FTemplateModule;
+		internal int FToPage;
+
 		internal void SetNumCopies(int Value)
 		{
 			FCopies = Value;

@@ -9,6 +9,11 @@ namespace Borland.Vcl
 
 	[Borland.Delphi.TUnitName("Borland.Vcl.ExtCtrls")]
 	public partial class TShape : Borland.Vcl.TGraphicControl {
+		internal bool Disposed_;
+		internal TBrush FBrush;
+		internal TPen FPen;
+		internal TShapeType FShape;
+
 		internal void SetBrush(Borland.Vcl.TBrush Value) {
 			FBrush.Assign((MarshalByRefObject) Value);
 		}

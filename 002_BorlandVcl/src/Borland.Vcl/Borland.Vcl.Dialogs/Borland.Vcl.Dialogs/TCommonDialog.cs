@@ -12,6 +12,11 @@ namespace Borland.Vcl
 	[RootDesignerSerializer("", "", false), TUnitName("Borland.Vcl.Dialogs")]
 	public abstract partial class TCommonDialog : Component, IDisposable, IComponentHooks, IPersistent
 	{
+		internal bool Disposed_;
+		internal uint FHandle;
+		internal uint FHelpMsg;
+		internal TWinControl FRedirector;
+
 		protected internal static uint HelpMsg
 		{
 			get

@@ -13,6 +13,70 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.ComCtrls")]
 	public partial class TToolBar: TToolWindow
 	{
+		internal bool Disposed_;
+		internal bool FAllowTextButtons;
+		internal TBitmap FBitmap;
+		internal System.Collections.Hashtable FButtonHashTable;
+		internal int FButtonHeight;
+		internal TMenuItem FButtonMenu;
+		internal int FButtonWidth;
+		internal TList FButtons;
+		internal TCanvas FCanvas;
+		internal bool FCanvasChanged;
+		internal string FCaption;
+		internal bool FCaptureChangeCancels;
+		internal bool FCustomizable;
+		internal string FCustomizeKeyName;
+		internal string FCustomizeValueName;
+		internal bool FCustomizing;
+		internal TChangeLink FDisabledImageChangeLink;
+		internal TCustomImageList FDisabledImages;
+		internal TTBDrawingStyle FDrawingStyle;
+		internal bool FFlat;
+		internal TGradientDirection FGradientDirection;
+		internal TTBGradientDrawingOptions FGradientDrawingOptions;
+		internal TColor FGradientEndColor;
+		internal TColor FGradientStartColor;
+		internal int FHeightMargin;
+		internal bool FHideClippedButtons;
+		internal TChangeLink FHotImageChangeLink;
+		internal TCustomImageList FHotImages;
+		internal TColor FHotTrackColor;
+		internal TChangeLink FImageChangeLink;
+		internal TCustomImageList FImages;
+		internal bool FInMenuLoop;
+		internal int FIndent;
+		internal int FLastQueryDeleteIndex;
+		internal bool FList;
+		internal TMainMenu FMenu;
+		internal TToolButton FMenuButton;
+		internal bool FMenuDropped;
+		internal bool FMenuResult;
+		internal bool FNewStyle;
+		internal TBitmap FNullBitmap;
+		internal uint FOldHandle;
+		internal TTBAdvancedCustomDrawEvent FOnAdvancedCustomDraw;
+		internal TTBAdvancedCustomDrawBtnEvent FOnAdvancedCustomDrawButton;
+		internal TTBCustomDrawEvent FOnCustomDraw;
+		internal TTBCustomDrawBtnEvent FOnCustomDrawButton;
+		internal TTBButtonEvent FOnCustomizeAdded;
+		internal TTBCustomizeQueryEvent FOnCustomizeCanDelete;
+		internal TTBCustomizeQueryEvent FOnCustomizeCanInsert;
+		internal TTBButtonEvent FOnCustomizeDelete;
+		internal TTBNewButtonEvent FOnCustomizeNewButton;
+		internal TNotifyEvent FOnCustomizeReset;
+		internal TNotifyEvent FOnCustomized;
+		internal TNotifyEvent FOnCustomizing;
+		internal int FOurFont;
+		internal bool FRestoring;
+		internal int FSeparators;
+		internal bool FShowCaptions;
+		internal int FStockFont;
+		internal TPopupMenu FTempMenu;
+		internal bool FTransparent;
+		internal bool FTransparentSet;
+		internal bool FWrapable;
+
 		#region Define TToolBar.ToolBarFactory
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]

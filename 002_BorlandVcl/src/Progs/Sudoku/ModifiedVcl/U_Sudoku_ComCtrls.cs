@@ -8,6 +8,7 @@ namespace Borland.Vcl {
     
     [TUnitNameAttribute("Borland.Vcl.ComCtrls")]
     public class TStatusBar : TCustomStatusBar {
+        internal TDrawPanelEvent FOnDrawPanel;
         
         internal TDrawPanelEvent GetOnDrawPanel() {
             TDrawPanelEvent result;

@@ -3,6 +3,29 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Forms")]
     public partial class TControlScrollBar : System.MarshalByRefObject, Borland.Vcl.IPersistent
     {
+		internal int FButtonSize;
+		internal int FCalcRange;
+		internal TColor FColor;
+		internal TScrollingWinControl FControl;
+		internal int FDelay;
+		internal TScrollBarInc FIncrement;
+		internal TScrollBarKind FKind;
+		internal int FLineDiv;
+		internal ushort FMargin;
+		internal int FPageDiv;
+		internal TScrollBarInc FPageIncrement;
+		internal bool FParentColor;
+		internal int FPosition;
+		internal int FRange;
+		internal bool FScaled;
+		internal int FSize;
+		internal bool FSmooth;
+		internal TScrollBarStyle FStyle;
+		internal int FThumbSize;
+		internal bool FTracking;
+		internal bool FUpdateNeeded;
+		internal bool FVisible;
+
 		internal TControlScrollBar(TScrollingWinControl AControl, TScrollBarKind AKind) {
 			TPersistentHelper.Create((System.MarshalByRefObject) this);
 			FControl = AControl;

@@ -7,6 +7,9 @@ using Borland.Vcl.Units;
 namespace Borland.Vcl {
    [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Grids")]
    public partial class TInplaceEdit : TCustomMaskEdit {
+      internal int FClickTime;
+      internal TCustomGrid FGrid;
+
       [ComVisible(false)]
       [CLSCompliant(false)]
       public partial class InplaceEditClass : TCustomMaskEdit.MaskEditClassFactory {

@@ -13,6 +13,26 @@ namespace Borland.Vcl
   [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Dialogs")]
   public partial class TOpenDialog : TCommonDialog
   {
+    internal bool Disposed_;
+    internal int FCurrentFilterIndex;
+    internal string FDefaultExt;
+    internal TFileEditStyle FFileEditStyle;
+    internal string FFileName;
+    internal TStrings FFiles;
+    internal string FFilter;
+    internal int FFilterIndex;
+    internal uint FHandle;
+    internal TStrings FHistoryList;
+    internal string FInitialDir;
+    internal TCloseQueryEvent FOnCanClose;
+    internal TNotifyEvent FOnFolderChange;
+    internal TIncludeItemEvent FOnIncludeItem;
+    internal TNotifyEvent FOnSelectionChange;
+    internal TNotifyEvent FOnTypeChange;
+    internal TOpenOptions FOptions;
+    internal TOpenOptionsEx FOptionsEx;
+    internal string FTitle;
+
     private const int WM_NOTIFY = 0x004E;
     private const int WM_INITDIALOG = 0x0110;
     private const uint CDM_GETFILEPATH = 0x0465;

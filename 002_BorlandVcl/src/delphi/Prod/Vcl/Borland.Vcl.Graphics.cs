@@ -5,6 +5,12 @@ using Borland.Delphi;
 namespace Borland.Vcl {
   [TUnitName("Borland.Vcl.Graphics")]
   public partial class TPicture : MarshalByRefObject, IStreamPersist, System.IDisposable, Borland.Vcl.IPersistent {
+    internal bool Disposed_;
+    internal TGraphic FGraphic;
+    internal IChangeNotifier FNotify;
+    internal TNotifyEvent FOnChange;
+    internal TProgressEvent FOnProgress;
+
     internal void ForceType(TGraphic.GraphicClass GraphicType) {
       if (!GraphicType.InstanceType().IsInstanceOfType(Graphic)) {
         FGraphic.Free();

@@ -15,6 +15,26 @@ namespace Borland.Vcl {
 [TUnitNameAttribute("Borland.Vcl.ComCtrls")]
 public partial class TCustomComboBoxEx : TCustomCombo
 {
+	internal bool Disposed_;
+	internal TAutoCompleteOptions FAutoCompleteOptions;
+	internal IntPtr FComboBoxExDefProc;
+	internal uint FComboBoxExHandle;
+	internal TComboExInstance FComboBoxExInstance;
+	internal IntPtr FDefEditProc;
+	internal IntPtr FDefListProc;
+	internal uint FDropHandle;
+	internal uint FEditHandle;
+	internal TChangeLink FImageChangeLink;
+	internal TCustomImageList FImages;
+	internal TComboExItems FItemsEx;
+	internal uint FListHandle;
+	internal TNotifyEvent FOnBeginEdit;
+	internal TNotifyEvent FOnEndEdit;
+	internal bool FReading;
+	internal int FSaveIndex;
+	internal TComboBoxExStyle FStyle;
+	internal TComboBoxExStyles FStyleEx;
+
 	internal String GetSelText()
 	{
 		string b = "";

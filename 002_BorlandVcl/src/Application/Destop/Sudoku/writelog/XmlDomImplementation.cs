@@ -401,7 +401,7 @@ namespace Borland.Vcl
     }
 
     [TUnitName("Borland.Vcl.ClrXmlDom")]
-    public class TCLRDOMNodeList : TCLRDOMInterface, IDOMNodeList
+    public partial class TCLRDOMNodeList : TCLRDOMInterface, IDOMNodeList
     {
         internal System.Xml.XmlNodeList FCLRNodeList;
 

@@ -13,6 +13,10 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitNameAttribute("Borland.Vcl.ComCtrls")]
 	public partial class TListItems : MarshalByRefObject, IDisposable, IPersistent
 	{
+        internal bool Disposed_;
+        internal System.Collections.Hashtable FItemHashTable;
+        internal bool FNoRedraw;
+        internal TCustomListView FOwner;
         
         static TListItems()
         {

@@ -10,6 +10,7 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Controls")]
 	public abstract partial class TCustomMultiSelectListControl : TCustomListControl
 	{
+        internal bool FMultiSelect;
         
         static TCustomMultiSelectListControl()
         {

@@ -22,6 +22,65 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Forms")]
     public partial class TApplication : Component, IDisposable, IComponentHooks, IPersistent
     {
+        internal bool Disposed_;
+        internal int FActionUpdateDelay;
+        internal bool FActive;
+        internal bool FAllowTesting;
+        internal bool FAutoDragDocking;
+        internal string FBiDiKeyboard;
+        internal TBiDiMode FBiDiMode;
+        internal uint FDialogHandle;
+        internal bool FHandleCreated;
+        internal string FHelpFile;
+        internal IHelpSystem FHelpSystem;
+        internal string FHint;
+        internal bool FHintActive;
+        internal TColor FHintColor;
+        internal TControl FHintControl;
+        internal int FHintHidePause;
+        internal int FHintPause;
+        internal bool FHintShortCuts;
+        internal int FHintShortPause;
+        internal THintWindow FHintWindow;
+        internal TIcon FIcon;
+        internal TForm FMainForm;
+        internal int FModalLevel;
+        internal TPopupMode FModalPopupMode;
+        internal TControl FMouseControl;
+        internal string FNonBiDiKeyboard;
+        internal TActionEvent FOnActionExecute;
+        internal TActionEvent FOnActionUpdate;
+        internal TNotifyEvent FOnActivate;
+        internal TNotifyEvent FOnDeactivate;
+        internal TExceptionEvent FOnException;
+        internal TGetHandleEvent FOnGetActiveFormHandle;
+        internal TGetHandleEvent FOnGetMainFormHandle;
+        internal THelpEvent FOnHelp;
+        internal TNotifyEvent FOnHint;
+        internal TIdleEvent FOnIdle;
+        internal TMessageEvent FOnMessage;
+        internal TNotifyEvent FOnMinimize;
+        internal TNotifyEvent FOnModalBegin;
+        internal TNotifyEvent FOnModalEnd;
+        internal TNotifyEvent FOnRestore;
+        internal TSettingChangeEvent FOnSettingChange;
+        internal TShortCutEvent FOnShortCut;
+        internal TShowHintEvent FOnShowHint;
+        internal TNotifyEvent FOnShutDown;
+        internal TList FPopupOwners;
+        internal TApplicationResources FResources;
+        internal bool FRunning;
+        internal bool FShowHint;
+        internal bool FShowMainForm;
+        internal bool FTerminate;
+        internal ushort FTimerHandle;
+        internal TTimerMode FTimerMode;
+        internal string FTitle;
+        internal TList FTopMostList;
+        internal bool FUpdateFormatSettings;
+        internal bool FUpdateMetricSettings;
+        internal TList FWindowHooks;
+
         internal bool CheckIniChange(ref TMessage Message)
         {
             if (Message.Msg == FormsUnit.RM_TaskbarCreated || Message.Msg == 26)

@@ -9,6 +9,14 @@ namespace Borland.Vcl
 	[TUnitNameAttribute("Borland.Vcl.Mask")]
 	public partial class TCustomMaskEdit : TCustomEdit
 	{
+		internal int FCaretPos;
+		internal string FEditMask;
+		internal char FMaskBlank;
+		internal TMaskedState FMaskState;
+		internal int FMaxChars;
+		internal string FOldValue;
+		internal bool FSettingCursor;
+
 		private const int WM_SETFOCUS = 0x0007;
 		private const int WM_LBUTTONDOWN = 0x0201;
 		private const int WM_LBUTTONUP = 0x0202;

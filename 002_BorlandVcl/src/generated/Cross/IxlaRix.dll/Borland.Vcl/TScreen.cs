@@ -15,6 +15,30 @@ namespace Borland.Vcl
     [RootDesignerSerializerAttribute("System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design", "System.ComponentModel.Design.Serialization.IDesignerSerializationManager, System.Design", false)]
     public partial class TScreen : System.ComponentModel.Component, System.IDisposable, IComponentHooks, IPersistent
     {
+        internal bool Disposed_;
+        internal TWinControl FActiveControl;
+        internal TCustomForm FActiveCustomForm;
+        internal TForm FActiveForm;
+        internal int FAlignLevel;
+        internal TCursor FCursor;
+        internal int FCursorCount;
+        internal TCursorInfo FCursorList;
+        internal TList FCustomForms;
+        internal TList FDataModules;
+        internal string FDefaultIme;
+        internal uint FDefaultKbLayout;
+        internal TCustomForm FFocusedForm;
+        internal TStrings FFonts;
+        internal TList FForms;
+        internal TFont FHintFont;
+        internal TFont FIconFont;
+        internal TStrings FImes;
+        internal TFont FMenuFont;
+        internal TList FMonitors;
+        internal TNotifyEvent FOnActiveControlChange;
+        internal TNotifyEvent FOnActiveFormChange;
+        internal int FPixelsPerInch;
+        internal TList FSaveFocusedList;
 
         internal void AlignForms(TCustomForm AForm, ref TRect Rect)
         {
