@@ -7,6 +7,46 @@ namespace Borland.Vcl {
 
 [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Controls")]
 public partial class TWinControl : TControl, IWinControl {
+internal TBevelEdges FBevelEdges;
+internal TBevelCut FBevelInner;
+internal TBevelKind FBevelKind;
+internal TBevelCut FBevelOuter;
+internal TBevelWidth FBevelWidth;
+internal TBorderWidth FBorderWidth;
+internal TBrush FBrush;
+internal TList FControls;
+internal bool FCtl3D;
+internal TFNWndProc FDefWndProc;
+internal TPoint FDesignSize;
+internal TList FDockClients;
+internal IDockManager FDockManager;
+internal bool FDockSite;
+internal bool FDoubleBuffered;
+internal uint FHandle;
+internal TImeMode FImeMode;
+internal string FImeName;
+internal bool FInImeComposition;
+internal bool FMouseInClient;
+internal TAlignInsertBeforeEvent FOnAlignInsertBefore;
+internal TAlignPositionEvent FOnAlignPosition;
+internal TDockDropEvent FOnDockDrop;
+internal TDockOverEvent FOnDockOver;
+internal TNotifyEvent FOnEnter;
+internal TNotifyEvent FOnExit;
+internal TGetSiteInfoEvent FOnGetSiteInfo;
+internal TKeyEvent FOnKeyDown;
+internal TKeyPressEvent FOnKeyPress;
+internal TKeyEvent FOnKeyUp;
+internal TUnDockEvent FOnUnDock;
+internal TPadding FPadding;
+internal bool FParentCtl3D;
+internal uint FParentWindow;
+internal bool FShowing;
+internal TList FTabList;
+internal TTabOrder FTabOrder;
+internal bool FTabStop;
+internal bool FUseDockManager;
+internal TList FWinControls;
 
 internal void CalcConstraints(ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight) {
 

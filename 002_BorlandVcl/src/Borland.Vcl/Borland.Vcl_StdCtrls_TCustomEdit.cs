@@ -10,6 +10,18 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.StdCtrls")]
     public partial class TCustomEdit : TWinControl
     {
+        internal bool FAutoSelect;
+        internal TBorderStyle FBorderStyle;
+        internal TEditCharCase FCharCase;
+        internal bool FCreating;
+        internal bool FHideSelection;
+        internal int FMaxLength;
+        internal bool FModified;
+        internal bool FOEMConvert;
+        internal int FOldSelLength;
+        internal int FOldSelStart;
+        internal char FPasswordChar;
+        internal bool FReadOnly;
         internal TNotifyEvent FOnChange;
 
         internal void AdjustHeight()

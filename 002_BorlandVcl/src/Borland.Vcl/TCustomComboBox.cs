@@ -10,6 +10,8 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.StdCtrls")]
 	public partial class TCustomComboBox : TCustomCombo
 	{
+		internal IntPtr FDefEditProc;
+		internal IntPtr FDefListProc;
 		internal bool Disposed_;
 		internal bool FAutoCloseUp;
 		internal bool FAutoComplete;

@@ -9,6 +9,7 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Grids")]
 	public abstract partial class TCustomGrid : TCustomControl
 	{
+		internal int FColOffset;
 		internal bool Disposed_;
 		internal TGridCoord FAnchor;
 		internal TBorderStyle FBorderStyle;

@@ -3,6 +3,7 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Forms")]
     public class TForm : TCustomForm
     {
+        internal TWindowState FWindowState;
         internal TFormStyle FFormStyle;
         internal TTileMode FTileMode;
 

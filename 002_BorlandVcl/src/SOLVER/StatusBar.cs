@@ -9,6 +9,18 @@ namespace Borland.Vcl
   [TUnitNameAttribute("Borland.Vcl.ComCtrls")]
   public partial class TCustomStatusBar : TWinControl
   {
+    internal bool FAutoHint;
+    internal TCanvas FCanvas;
+    internal TSBCreatePanelClassEvent FOnCreatePanelClass;
+    internal TCustomDrawPanelEvent FOnDrawPanel;
+    internal TNotifyEvent FOnHint;
+    internal TStatusPanels FPanels;
+    internal bool FSimplePanel;
+    internal string FSimpleText;
+    internal bool FSizeGrip;
+    internal bool FSizeGripValid;
+    internal bool FUseSystemFont;
+
     internal void DoRightToLeftAlignment(ref string Str, TAlignment AAlignment, bool ARTLAlignment)
     {
       if (ARTLAlignment)
@@ -699,6 +711,8 @@ namespace Borland.Vcl
   [TUnitNameAttribute("Borland.Vcl.ComCtrls")]
   public partial class TStatusPanels : TCollection
   {
+    internal System.MarshalByRefObject FStatusBar;
+
     internal TStatusPanel GetItem(int Index)
     {
       return base.GetItem(Index) as TStatusPanel;

@@ -8,6 +8,7 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.ComCtrls")]
 	public partial class TListItem : MarshalByRefObject, IDisposable, IPersistent
 	{
+		internal bool FProcessedDeleting;
 		internal bool Disposed_;
 		internal string FCaption;
 		internal bool FChecked;

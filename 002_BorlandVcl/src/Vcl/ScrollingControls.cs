@@ -9,6 +9,11 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Forms")]
     public partial class TScrollingWinControl : TWinControl
     {
+        internal bool FAutoScroll;
+        internal TControlScrollBar FHorzScrollBar;
+        internal bool FUpdatingScrollBars;
+        internal TControlScrollBar FVertScrollBar;
+
         #region Fields
         #region Constructors
         public TScrollingWinControl(Component AOwner)

@@ -7,6 +7,7 @@ namespace Borland.Vcl
    [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.ComCtrls")]
    public partial class TCustomListView : TCustomMultiSelectListControl
    {
+      internal TSortType FSavedSort;
       internal bool Disposed_;
       internal int FAllocBy;
       internal TBorderStyle FBorderStyle;

@@ -759,6 +759,8 @@ namespace Borland.Vcl {
 	
 	[TUnitName("Borland.Vcl.ListActns")]
 	public partial class TListControlItem : TCollectionItem {
+		internal TListControlItems FListControlItems;
+
 		protected internal string FCaption;
 		protected internal object FData;
 		protected internal int FImageIndex;

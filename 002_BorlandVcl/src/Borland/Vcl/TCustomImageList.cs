@@ -10,6 +10,23 @@ namespace Borland.Vcl
 	public partial class TCustomImageList 
 		: Component, IDisposable, IComponentHooks, IPersistent
 	{
+		internal bool Disposed_;
+		internal int FAllocBy;
+		internal TBitmap FBitmap;
+		internal TColor FBkColor;
+		internal TColor FBlendColor;
+		internal bool FChanged;
+		internal TList FClients;
+		internal TDrawingStyle FDrawingStyle;
+		internal int FHandle;
+		internal int FHeight;
+		internal TImageType FImageType;
+		internal bool FMasked;
+		internal TBitmap FMonoBitmap;
+		internal TNotifyEvent FOnChange;
+		internal bool FShareImages;
+		internal int FWidth;
+
 		internal void BeginUpdate()
 		{
 			this.FUpdateCount++;

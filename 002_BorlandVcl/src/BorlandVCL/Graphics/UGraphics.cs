@@ -9,6 +9,7 @@ namespace Borland.Vcl
   [TUnitName("Borland.Vcl.Graphics")]
   public partial class TGraphicsObject : MarshalByRefObject, IPersistent
   {
+    internal TNotifyEvent FOnChange;
 
     protected internal virtual void Changed()
     {
@@ -235,6 +236,9 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Graphics")]
   public partial class TFont : TGraphicsObject
   {
+    internal TColor FColor;
+    internal IChangeNotifier FNotify;
+    internal int FPixelsPerInch;
 
     internal TFontData GetFontData()
         {
@@ -728,6 +732,7 @@ namespace Borland.Vcl
   [TUnitName("Borland.Vcl.Graphics")]
   public partial class TPen : TGraphicsObject
   {
+    internal TPenMode FMode;
 
     internal TPenData GetPenData()
         {

@@ -7,6 +7,8 @@ namespace Borland.Vcl
 
 	public partial class TStaticListItems : TListControlItems
 	{
+		internal TCustomStaticListAction FStaticListAction;
+
 		protected internal override void Notify( TCollectionItem Item, TCollectionNotification Action )
 		{
 			switch (Action)

@@ -9,6 +9,11 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.StdCtrls")]
     public partial class TButton : Borland.Vcl.TButtonControl
     {
+        internal bool FActive;
+        internal bool FCancel;
+        internal bool FDefault;
+        internal TModalResult FModalResult;
+
         internal void SetDefault(System.Boolean Value)
         {
             this.FDefault = Value;

@@ -9,6 +9,8 @@ namespace Borland.Vcl
   [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Grids")]
   public partial class TStringGrid : Borland.Vcl.TDrawGrid
   {
+    internal int FTempFrom;
+    internal int FTempTo;
     internal bool Disposed_;
     internal bool FNeedsUpdating;
     internal TGetEditEvent FOnGetEditText;

@@ -12,6 +12,19 @@ namespace Borland.Vcl
 	[Borland.Delphi.TUnitName("Borland.Vcl.Buttons")]
 	public partial class TSpeedButton : TGraphicControl
 	{
+		internal bool FAllowAllUp;
+		internal bool FDown;
+		internal bool FDragging;
+		internal bool FFlat;
+		internal TBitmap FGlyph;
+		internal int FGroupIndex;
+		internal TButtonLayout FLayout;
+		internal int FMargin;
+		internal bool FMouseInControl;
+		internal int FSpacing;
+		internal TButtonState FState;
+		internal bool FTransparent;
+
 		internal void GlyphChanged(object Sender)
 		{
 			this.Invalidate();

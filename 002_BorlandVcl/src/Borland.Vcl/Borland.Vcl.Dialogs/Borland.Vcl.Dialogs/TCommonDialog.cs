@@ -12,6 +12,14 @@ namespace Borland.Vcl
 	[RootDesignerSerializer("", "", false), TUnitName("Borland.Vcl.Dialogs")]
 	public abstract partial class TCommonDialog : Component, IDisposable, IComponentHooks, IPersistent
 	{
+		internal bool FCtl3D;
+		internal TFNCommDlgHook FDialogHookDelegate;
+		internal THelpContext FHelpContext;
+		internal TFNWndProc FObjectInstance;
+		internal TNotifyEvent FOnClose;
+		internal TNotifyEvent FOnShow;
+		internal string FTemplate;
+		internal int FTemplateModule;
 		internal bool Disposed_;
 		internal uint FHandle;
 		internal uint FHelpMsg;
@@ -710,6 +718,9 @@ namespace Borland.Vcl
 	}
 	internal partial class DialogRedirector : TWinControl
 	{
+		internal TColorDialog FCommonDialog;
+		internal int FFormHandle;
+
 		[MessageMethod(0xb021)]
 		public virtual void CMRelease(ref object Message)
 		{

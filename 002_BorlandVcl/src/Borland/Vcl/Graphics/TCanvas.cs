@@ -9,6 +9,16 @@ using Borland.Vcl.Units;
 namespace Borland.Vcl {
   [TUnitName("Borland.Vcl.Graphics")]
   public partial class TCanvas : MarshalByRefObject, IDisposable, IPersistent {
+    internal bool Disposed_;
+    internal TBrush FBrush;
+    internal int FCopyMode;
+    internal TFont FFont;
+    internal uint FHandle;
+    internal TNotifyEvent FOnChange;
+    internal TNotifyEvent FOnChanging;
+    internal TPen FPen;
+    internal int FTextFlags;
+
     internal void CreateBrush() {
       Windows.UnrealizeObject(this.FBrush.Handle);
       Windows.SelectObject((uint)(this.FHandle), (uint)(this.FBrush.Handle));

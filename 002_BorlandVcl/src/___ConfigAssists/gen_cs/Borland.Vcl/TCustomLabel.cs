@@ -11,6 +11,14 @@ namespace Borland.Vcl
 {
         [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.StdCtrls")]
         public partial class TCustomLabel : TGraphicControl  {
+                internal TAlignment FAlignment;
+                internal TEllipsisPosition FEllipsisPosition;
+                internal TWinControl FFocusControl;
+                internal TTextLayout FLayout;
+                internal bool FShowAccelChar;
+                internal bool FTransparentSet;
+                internal bool FWordWrap;
+
                 private const int DT_EXPANDTABS = 0x40;
                 private const int DT_CALCRECT = 0x400;
                 private const int DT_NOPREFIX = 0x800;

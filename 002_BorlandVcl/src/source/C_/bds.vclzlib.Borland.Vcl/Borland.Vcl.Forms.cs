@@ -11,6 +11,65 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Forms")]
 	public partial class TCustomForm : TScrollingWinControl, IMDIForm, IServiceProvider
 	{
+		internal bool FActive;
+		internal TWinControl FActiveControl;
+		internal TWinControl FActiveOleControl;
+		internal bool FAlphaBlend;
+		internal byte FAlphaBlendValue;
+		internal TBorderIcons FBorderIcons;
+		internal TFormBorderStyle FBorderStyle;
+		internal TCanvas FCanvas;
+		internal uint FClientHandle;
+		internal int FClientHeight;
+		internal int FClientWidth;
+		internal TFNWndProc FDefClientProc;
+		internal TDefaultMonitor FDefaultMonitor;
+		internal IDesignerHook FDesigner;
+		internal bool FDropTarget;
+		internal TWinControl FFocusedControl;
+		internal TFormState FFormState;
+		internal TFormStyle FFormStyle;
+		internal uint FHandle;
+		internal string FHelpFile;
+		internal TIcon FIcon;
+		internal bool FInCMParentBiDiModeChanged;
+		internal TCustomForm FInternalPopupParent;
+		internal uint FInternalPopupParentWnd;
+		internal bool FKeyPreview;
+		internal TMainMenu FMenu;
+		internal TModalResult FModalResult;
+		internal TMenuItem FObjectMenuItem;
+		internal IOleForm FOleForm;
+		internal TNotifyEvent FOnActivate;
+		internal TCloseEvent FOnClose;
+		internal TCloseQueryEvent FOnCloseQuery;
+		internal TNotifyEvent FOnCreate;
+		internal TNotifyEvent FOnDeactivate;
+		internal TNotifyEvent FOnDestroy;
+		internal THelpEvent FOnHelp;
+		internal TNotifyEvent FOnHide;
+		internal TNotifyEvent FOnPaint;
+		internal TShortCutEvent FOnShortCut;
+		internal TNotifyEvent FOnShow;
+		internal int FPixelsPerInch;
+		internal TList FPopupChildren;
+		internal TPopupMode FPopupMode;
+		internal TCustomForm FPopupParent;
+		internal System.Array FPopupWnds;
+		internal TPosition FPosition;
+		internal TPrintScale FPrintScale;
+		internal TList FRecreateChildren;
+		internal TFormBorderStyle FSavedBorderStyle;
+		internal bool FScreenSnap;
+		internal TShowAction FShowAction;
+		internal int FSnapBuffer;
+		internal int FTextHeight;
+		internal TTileMode FTileMode;
+		internal bool FTransparentColor;
+		internal TColor FTransparentColorValue;
+		internal TMenuItem FWindowMenu;
+		internal TWindowState FWindowState;
+
 		internal void RefreshMDIMenu()
 		{
 			UInt32 VClientMenu;

@@ -13,6 +13,16 @@ namespace Borland.Vcl
     [RootDesignerSerializer("", "", false)]
     public partial class TCustomActionList : Component, IComponentHooks, IPersistent, IDisposable
     {
+        internal bool Disposed_;
+        internal TList FActions;
+        internal TChangeLink FImageChangeLink;
+        internal TCustomImageList FImages;
+        internal TNotifyEvent FOnChange;
+        internal TActionEvent FOnExecute;
+        internal TNotifyEvent FOnStateChange;
+        internal TActionEvent FOnUpdate;
+        internal TActionListState FState;
+
         static TCustomActionList()
         {
             RuntimeHelpers.RunClassConstructor(typeof(ActnList).TypeHandle);

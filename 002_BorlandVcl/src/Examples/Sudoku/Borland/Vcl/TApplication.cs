@@ -22,6 +22,7 @@ namespace Borland.Vcl
     [TUnitName("Borland.Vcl.Forms")]
     public partial class TApplication : Component, IDisposable, IComponentHooks, IPersistent
     {
+        internal int FTestLib;
         internal bool Disposed_;
         internal int FActionUpdateDelay;
         internal bool FActive;

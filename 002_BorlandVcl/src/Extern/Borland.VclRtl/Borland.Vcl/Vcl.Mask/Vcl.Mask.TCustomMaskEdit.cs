@@ -9,6 +9,8 @@ namespace Borland.Vcl
 	[TUnitNameAttribute("Borland.Vcl.Mask")]
 	public partial class TCustomMaskEdit : TCustomEdit
 	{
+		internal short FBtnDownX;
+		internal bool FMaskSave;
 		internal int FCaretPos;
 		internal string FEditMask;
 		internal char FMaskBlank;

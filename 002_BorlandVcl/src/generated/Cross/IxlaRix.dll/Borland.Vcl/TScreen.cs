@@ -15,6 +15,8 @@ namespace Borland.Vcl
     [RootDesignerSerializerAttribute("System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design", "System.ComponentModel.Design.Serialization.IDesignerSerializationManager, System.Design", false)]
     public partial class TScreen : System.ComponentModel.Component, System.IDisposable, IComponentHooks, IPersistent
     {
+        internal TWinControl FLastActiveControl;
+        internal TCustomForm FLastActiveCustomForm;
         internal bool Disposed_;
         internal TWinControl FActiveControl;
         internal TCustomForm FActiveCustomForm;
