@@ -500,6 +500,15 @@ namespace Borland.Vcl
 		}
 	}
 
+	/// <summary>The action the application sends to its action targets (a status bar) when the hint changes.</summary>
+	public class THintAction : TCustomAction
+	{
+		public THintAction(Component AOwner) : base(AOwner)
+		{
+			DisableIfNoHandler = false;
+		}
+	}
+
 	/// <summary>Joins a client to an action: the action calls its Set* methods when a property changes.</summary>
 	public class TActionLink : TBasicActionLink
 	{

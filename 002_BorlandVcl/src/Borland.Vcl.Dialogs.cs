@@ -6,13 +6,19 @@ namespace Borland.Vcl
 {
 	internal partial class ClipboardCopyForm : Borland.Vcl.TForm
 	{
+		internal TLabel Message;
+		// The options of the CreateNew constructor.
+		public enum CreateFormOptions : byte
+		{
+			fnCreate = 0
+		}
 		internal void HelpButtonClick(object Sender)
 		{
 			Borland.Vcl.Units.Forms.Application.HelpContext(this.HelpContext);
 		}
 		protected internal void CustomKeyDown(object Sender, ref ushort Key, TShiftState Shift)
 		{
-			if (Shift == TShiftState.Create(TShiftStateEnum.ssCtrl) && Key == (ushort)(sbyte)'C')
+			if (Shift == TShiftState.ssCtrl && Key == (ushort)(sbyte)'C')
 			{
 				Borland.Vcl.Units.Windows.MessageBeep(0);
 				WriteToClipBoard(GetFormText());
@@ -145,17 +151,18 @@ namespace Borland.Vcl
 		[ System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false) ]
 		public partial class CopyableFormFactory : TForm.FormFactory
 		{
+			public static CopyableFormFactory Instance;
 			public CopyableFormFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(ClipboardCopyForm).TypeHandle;
-				FClassParent = TForm.FormFactory.Instance;
+				FClassParent = TForm.FormFactory.agv;
 			}
 			static CopyableFormFactory()
 			{
 				Instance = new ClipboardCopyForm.CopyableFormFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ClipboardCopyForm).TypeHandle);
 			}
-			public override object CreateInstance(System.ComponentModel.Component AOwner, [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.DefaultParameterValue((ClipboardCopyForm.CreateFormOptions)0)] ClipboardCopyForm.CreateFormOptions Options) { return new global::Borland.Vcl.ClipboardCopyForm(AOwner, Dummy, Options); }
+			public virtual object CreateInstance(System.ComponentModel.Component AOwner, [global::System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [global::System.Runtime.InteropServices.In, global::System.Runtime.InteropServices.DefaultParameterValue((ClipboardCopyForm.CreateFormOptions)0)] ClipboardCopyForm.CreateFormOptions Options) { return new global::Borland.Vcl.ClipboardCopyForm(AOwner, Dummy, Options); }
 			public override object CreateInstance(System.ComponentModel.Component AOwner) { return new global::Borland.Vcl.ClipboardCopyForm(AOwner); }
 		}
 		#endregion Nested

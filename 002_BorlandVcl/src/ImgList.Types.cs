@@ -46,6 +46,21 @@ namespace Borland.Vcl
 		}
 	}
 
+	/// <summary>An image list handle (HIMAGELIST). Unless the list shares its images with another owner, the image
+	/// list is destroyed when the handle object is collected without its owner having freed it.</summary>
+	[TUnitName("Borland.Vcl.ImgList")]
+	public class TImageListHandle
+	{
+		public int Handle;
+		public bool ShareImages;
+
+		~TImageListHandle()
+		{
+			if ((Handle != 0) && !ShareImages)
+				Borland.Vcl.Units.CommCtrl.ImageList_Destroy(Handle);
+		}
+	}
+
 	public partial class TCustomImageList
 	{
 		// The flag of the (AWidth, AHeight) constructors, which only sets them apart from the others.

@@ -6,7 +6,6 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Classes;
 
 namespace Borland.Vcl
 {
@@ -15,6 +14,7 @@ namespace Borland.Vcl
 	{
 		internal bool Disposed_;
 		internal TControl FControl;
+		internal TCanvasDC FDeviceContext;
 
 		private const int RightToLeftReadingFlag = 128;
 
@@ -122,6 +122,9 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class ControlCanvasClass : global::Borland.Vcl.TCanvas.CanvasClassRef
 		{
+			// The class reference of TControlCanvas (obfuscated name).
+			public static TControlCanvas.ControlCanvasClass ahg;
+
 			public ControlCanvasClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TControlCanvas).TypeHandle;
@@ -140,6 +143,30 @@ namespace Borland.Vcl
 				return RESULT;
 			}
 
+		}
+	}
+
+	// The device context a control canvas draws on, and the window handle it was taken from. When that window
+	// handle is collected first, the context is given back.
+	public class TCanvasDC
+	{
+		[HDC] internal uint FDC;
+		internal THwndWrapper FWindowHandle;
+		internal TNotifyEvent FNotifyDelegate;
+
+		public TCanvasDC()
+		{
+			FNotifyDelegate = new TNotifyEvent(HandleFinalized);
+		}
+
+		private void HandleFinalized(object Sender)
+		{
+			if (FDC != 0)
+			{
+				Windows.ReleaseDC(((THwndWrapper)Sender).Handle, FDC);
+				FDC = 0;
+			}
+			FWindowHandle = null;
 		}
 	}
 }

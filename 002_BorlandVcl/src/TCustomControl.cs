@@ -7,7 +7,6 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Classes;
 
 namespace Borland.Vcl
 {
@@ -114,6 +113,9 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class CustomControlClass : global::Borland.Vcl.TWinControl.WinControlFactory
 		{
+			// The class reference of TCustomControl.
+			public static CustomControlClass ahf;
+
 			public CustomControlClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomControl).TypeHandle;

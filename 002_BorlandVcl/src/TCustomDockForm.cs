@@ -6,7 +6,6 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Classes;
 
 namespace Borland.Vcl
 {
@@ -237,6 +236,9 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class CustomDockFormClass : global::Borland.Vcl.TCustomForm.FormClassFactory
 		{
+			// The class reference of TCustomDockForm.
+			public static CustomDockFormClass ahc;
+
 			public CustomDockFormClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomDockForm).TypeHandle;

@@ -5,7 +5,6 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Classes;
 
 namespace Borland.Vcl
 {
@@ -22,6 +21,9 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class CustomPanningWindowClass : TCustomControl.CustomControlClass
 		{
+			// The class reference of TCustomPanningWindow.
+			public static CustomPanningWindowClass ahe;
+
 			public CustomPanningWindowClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPanningWindow).TypeHandle;

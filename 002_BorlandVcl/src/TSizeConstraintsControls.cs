@@ -6,11 +6,9 @@ using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Units;
-using Borland.Delphi.Classes;
 
 namespace Borland.Vcl
 {
-	using Borland.Vcl.Design.DesignIntf;
 
 	[TUnitName("Borland.Vcl.Controls")]
 	public partial class TSizeConstraints : System.MarshalByRefObject, IPersistent
@@ -76,7 +74,7 @@ namespace Borland.Vcl
 		protected internal virtual void Change()
 		{
 			if (FOnChange != null)
-				(FOnChange)((Object)this);
+				FOnChange((Object)this);
 		}
 
 		protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
@@ -319,6 +317,9 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class SizeConstraintsClass : global::Borland.Delphi.ClassReference
 		{
+			// The class reference of TSizeConstraints.
+			public static SizeConstraintsClass ahb;
+
 			public SizeConstraintsClass()
 			{
 				FInstanceTypeHandle = typeof(TSizeConstraints).TypeHandle;

@@ -65,6 +65,8 @@ namespace Borland.Vcl
 	{
 		public int Value;
 		public string Name;
+
+		public TIdentMapEntry(int AValue, string AName) { Value = AValue; Name = AName; }
 	}
 
 	/// <summary>Marks a component-name string.</summary>
@@ -81,6 +83,7 @@ namespace Borland.Vcl
 
 	public interface IPersistent
 	{
+		void Assign(MarshalByRefObject Source);
 		void AssignTo(MarshalByRefObject Dest);
 		void DefineProperties(TFiler Filer);
 		MarshalByRefObject GetOwner();
@@ -476,6 +479,7 @@ namespace Borland.Vcl
 		protected List<object> FList = new List<object>();
 
 		public int Count { get { return FList.Count; } set { while (FList.Count < value) FList.Add(null); if (value < FList.Count) FList.RemoveRange(value, FList.Count - value); } }
+		public List<object> List { get { return FList; } }
 		public int Capacity { get { return FList.Capacity; } set { if (value >= FList.Count) FList.Capacity = value; } }
 		public object this[int Index] { get { return get_Items(Index); } set { set_Items(Index, value); } }
 
@@ -952,6 +956,15 @@ namespace Borland.Vcl
 		public int Read(byte[] Buffer, int Count) { return Read(Buffer, 0, Count); }
 		public int Write(byte[] Buffer, int Count) { return Write(Buffer, 0, Count); }
 		public int Read(ref byte Buffer, int Count) { byte[] B = new byte[1]; int N = Read(B, 0, 1); Buffer = B[0]; return N; }
+		public int Read(ref byte[] Buffer, int Count)
+		{
+			if (Buffer == null || Buffer.Length < Count) Array.Resize(ref Buffer, Count);
+			return Read(Buffer, 0, Count);
+		}
+		public int Read(ref int Buffer, int Count) { byte[] B = new byte[4]; int N = Read(B, 0, Count); Buffer = BitConverter.ToInt32(B, 0); return N; }
+		public int Write(int Buffer, int Count) { return Write(BitConverter.GetBytes(Buffer), 0, Count); }
+
+		public static implicit operator Stream(TStream AStream) { return AStream == null ? null : TStreamToCLRStream.GetStream(AStream); }
 
 		public void ReadBuffer(byte[] Buffer, int Count)
 		{
@@ -1055,6 +1068,59 @@ namespace Borland.Vcl
 			Read(B, 0, B.Length);
 			return Encoding.Default.GetString(B);
 		}
+	}
+
+	/// <summary>A COM stream over a Delphi stream, for the image-list streaming functions.</summary>
+	public class TStreamAdapter : System.Runtime.InteropServices.ComTypes.IStream, IStream
+	{
+		private TStream FStream;
+		private TStreamOwnership FOwnership;
+
+		public TStreamAdapter(TStream Stream, TStreamOwnership Ownership) { FStream = Stream; FOwnership = Ownership; }
+
+		public void Read(byte[] pv, int cb, IntPtr pcbRead)
+		{
+			int N = FStream.Read(pv, 0, cb);
+			if (pcbRead != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt32(pcbRead, N);
+		}
+
+		public void Write(byte[] pv, int cb, IntPtr pcbWritten)
+		{
+			int N = FStream.Write(pv, 0, cb);
+			if (pcbWritten != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt32(pcbWritten, N);
+		}
+
+		public void Seek(long dlibMove, int dwOrigin, IntPtr plibNewPosition)
+		{
+			long P = FStream.Seek(dlibMove, (TSeekOrigin)dwOrigin);
+			if (plibNewPosition != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt64(plibNewPosition, P);
+		}
+
+		public void SetSize(long libNewSize) { FStream.Size = libNewSize; }
+
+		public void CopyTo(System.Runtime.InteropServices.ComTypes.IStream pstm, long cb, IntPtr pcbRead, IntPtr pcbWritten)
+		{
+			byte[] B = new byte[(int)cb];
+			int N = FStream.Read(B, 0, B.Length);
+			pstm.Write(B, N, pcbWritten);
+			if (pcbRead != IntPtr.Zero) System.Runtime.InteropServices.Marshal.WriteInt64(pcbRead, N);
+		}
+
+		public void Commit(int grfCommitFlags) { }
+		public void Revert() { }
+		public void LockRegion(long libOffset, long cb, int dwLockType) { }
+		public void UnlockRegion(long libOffset, long cb, int dwLockType) { }
+
+		public void Stat(out System.Runtime.InteropServices.ComTypes.STATSTG pstatstg, int grfStatFlag)
+		{
+			pstatstg = new System.Runtime.InteropServices.ComTypes.STATSTG();
+			pstatstg.type = 2;
+			pstatstg.cbSize = FStream.Size;
+		}
+
+		public void Clone(out System.Runtime.InteropServices.ComTypes.IStream ppstm) { ppstm = new TStreamAdapter(FStream, TStreamOwnership.soReference); }
+
+		public void Free() { if (FOwnership == TStreamOwnership.soOwned) FStream.Free(); }
 	}
 
 	/// <summary>A .NET stream over a Delphi stream.</summary>
@@ -1468,6 +1534,7 @@ namespace Borland.Vcl
 		public virtual void ExecuteTarget(object Target) { }
 		public virtual void UpdateTarget(object Target) { }
 
+		public virtual void Assign(MarshalByRefObject Source) { TPersistentHelper.Assign(this, Source); }
 		public void RegisterChanges(TBasicActionLink Value) { Value.FAction = this; FClients.Add(Value); }
 		public void UnRegisterChanges(TBasicActionLink Value) { FClients.Remove(Value); Value.FAction = null; }
 
@@ -1513,6 +1580,13 @@ namespace Borland.Vcl
 	/// <summary>A container of non-visual components; the screen lists the ones that exist.</summary>
 	public class TDataModule : Component
 	{
+		/// <summary>The metaclass of data modules.</summary>
+		public class DataModuleClass : ClassReference
+		{
+			public static DataModuleClass Instance = new DataModuleClass();
+			public DataModuleClass() { FInstanceTypeHandle = typeof(TDataModule).TypeHandle; }
+		}
+
 		public TDataModule(Component AOwner)
 		{
 			TComponentHelper.Create(this, AOwner);

@@ -57,7 +57,7 @@ namespace Borland.Vcl
 		public TWMNoParams(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMKey : TMessageCracker
+	public class TWMKey : TWMNoParams
 	{
 		public TWMKey() { }
 		public TWMKey(TMessage Message) : base(Message) { }
@@ -65,7 +65,7 @@ namespace Borland.Vcl
 		public int KeyData { get { return LParam; } set { LParam = value; } }
 	}
 
-	public class TWMPosition : TMessageCracker
+	public class TWMPosition : TWMNoParams
 	{
 		public TWMPosition() { }
 		public TWMPosition(TMessage Message) : base(Message) { }
@@ -103,7 +103,7 @@ namespace Borland.Vcl
 		public short WheelDelta { get { return HiWord(WParam); } set { WParam = (WParam & 0xFFFF) | ((ushort)value << 16); } }
 	}
 
-	public class TWMScroll : TMessageCracker
+	public class TWMScroll : TWMNoParams
 	{
 		public TWMScroll() { }
 		public TWMScroll(TMessage Message) : base(Message) { }
@@ -112,21 +112,21 @@ namespace Borland.Vcl
 		public uint ScrollBar { get { return (uint)LParam; } set { LParam = (int)value; } }
 	}
 
-	public class TWMEraseBkgnd : TMessageCracker
+	public class TWMEraseBkgnd : TWMNoParams
 	{
 		public TWMEraseBkgnd() { }
 		public TWMEraseBkgnd(TMessage Message) : base(Message) { }
 		public uint DC { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
-	public class TWMPaint : TMessageCracker
+	public class TWMPaint : TWMNoParams
 	{
 		public TWMPaint() { }
 		public TWMPaint(TMessage Message) : base(Message) { }
 		public uint DC { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
-	public class TWMPrint : TMessageCracker
+	public class TWMPrint : TWMNoParams
 	{
 		public TWMPrint() { }
 		public TWMPrint(TMessage Message) : base(Message) { }
@@ -134,14 +134,14 @@ namespace Borland.Vcl
 		public int Flags { get { return LParam; } set { LParam = value; } }
 	}
 
-	public class TWMNCPaint : TMessageCracker
+	public class TWMNCPaint : TWMNoParams
 	{
 		public TWMNCPaint() { }
 		public TWMNCPaint(TMessage Message) : base(Message) { }
 		public uint RGN { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
-	public class TWMSize : TMessageCracker
+	public class TWMSize : TWMNoParams
 	{
 		public TWMSize() { }
 		public TWMSize(TMessage Message) : base(Message) { }
@@ -150,7 +150,7 @@ namespace Borland.Vcl
 		public short Height { get { return HiWord(LParam); } }
 	}
 
-	public class TWMSysCommand : TMessageCracker
+	public class TWMSysCommand : TWMNoParams
 	{
 		public TWMSysCommand() { }
 		public TWMSysCommand(TMessage Message) : base(Message) { }
@@ -160,7 +160,7 @@ namespace Borland.Vcl
 		public ushort Key { get { return (ushort)LParam; } set { LParam = value; } }
 	}
 
-	public class TWMCommand : TMessageCracker
+	public class TWMCommand : TWMNoParams
 	{
 		public TWMCommand() { }
 		public TWMCommand(TMessage Message) : base(Message) { }
@@ -169,7 +169,7 @@ namespace Borland.Vcl
 		public uint Ctl { get { return (uint)LParam; } set { LParam = (int)value; } }
 	}
 
-	public class TWMSetFocus : TMessageCracker
+	public class TWMSetFocus : TWMNoParams
 	{
 		public TWMSetFocus() { }
 		public TWMSetFocus(TMessage Message) : base(Message) { }
@@ -182,7 +182,7 @@ namespace Borland.Vcl
 		public TWMKillFocus(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMCtlColor : TMessageCracker
+	public class TWMCtlColor : TWMNoParams
 	{
 		public TWMCtlColor() { }
 		public TWMCtlColor(TMessage Message) : base(Message) { }
@@ -190,7 +190,7 @@ namespace Borland.Vcl
 		public uint ChildWnd { get { return (uint)LParam; } set { LParam = (int)value; } }
 	}
 
-	public class TWMParentNotify : TMessageCracker
+	public class TWMParentNotify : TWMNoParams
 	{
 		public TWMParentNotify() { }
 		public TWMParentNotify(TMessage Message) : base(Message) { }
@@ -201,7 +201,7 @@ namespace Borland.Vcl
 		public short YPos { get { return HiWord(LParam); } }
 	}
 
-	public class TWMCharToItem : TMessageCracker
+	public class TWMCharToItem : TWMNoParams
 	{
 		public TWMCharToItem() { }
 		public TWMCharToItem(TMessage Message) : base(Message) { }
@@ -210,7 +210,7 @@ namespace Borland.Vcl
 		public uint ListBox { get { return (uint)LParam; } }
 	}
 
-	public class TWMSetCursor : TMessageCracker
+	public class TWMSetCursor : TWMNoParams
 	{
 		public TWMSetCursor() { }
 		public TWMSetCursor(TMessage Message) : base(Message) { }
@@ -219,7 +219,7 @@ namespace Borland.Vcl
 		public short MouseMsg { get { return HiWord(LParam); } }
 	}
 
-	public class TWMMenuChar : TMessageCracker
+	public class TWMMenuChar : TWMNoParams
 	{
 		public TWMMenuChar() { }
 		public TWMMenuChar(TMessage Message) : base(Message) { }
@@ -228,7 +228,7 @@ namespace Borland.Vcl
 		public uint Menu { get { return (uint)LParam; } }
 	}
 
-	public class TWMMenuSelect : TMessageCracker
+	public class TWMMenuSelect : TWMNoParams
 	{
 		public TWMMenuSelect() { }
 		public TWMMenuSelect(TMessage Message) : base(Message) { }
@@ -237,7 +237,7 @@ namespace Borland.Vcl
 		public uint Menu { get { return (uint)LParam; } }
 	}
 
-	public class TWMInitMenuPopup : TMessageCracker
+	public class TWMInitMenuPopup : TWMNoParams
 	{
 		public TWMInitMenuPopup() { }
 		public TWMInitMenuPopup(TMessage Message) : base(Message) { }
@@ -246,7 +246,7 @@ namespace Borland.Vcl
 		public bool SystemMenu { get { return HiWord(LParam) != 0; } }
 	}
 
-	public class TWMGetText : TMessageCracker
+	public class TWMGetText : TWMNoParams
 	{
 		public TWMGetText() { }
 		public TWMGetText(TMessage Message) : base(Message) { }
@@ -264,14 +264,14 @@ namespace Borland.Vcl
 		}
 	}
 
-	public class TWMSetText : TMessageCracker
+	public class TWMSetText : TWMNoParams
 	{
 		public TWMSetText() { }
 		public TWMSetText(TMessage Message) : base(Message) { }
 		public string Text { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
 	}
 
-	public class TWMSetFont : TMessageCracker
+	public class TWMSetFont : TWMNoParams
 	{
 		public TWMSetFont() { }
 		public TWMSetFont(TMessage Message) : base(Message) { }
@@ -279,20 +279,20 @@ namespace Borland.Vcl
 		public bool Redraw { get { return LParam != 0; } }
 	}
 
-	public class TWMEndSession : TMessageCracker
+	public class TWMEndSession : TWMNoParams
 	{
 		public TWMEndSession() { }
 		public TWMEndSession(TMessage Message) : base(Message) { }
 		public LongBool EndSession { get { return (LongBool)WParam; } }
 	}
 
-	public class TWMQueryEndSession : TMessageCracker
+	public class TWMQueryEndSession : TWMNoParams
 	{
 		public TWMQueryEndSession() { }
 		public TWMQueryEndSession(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMActivate : TMessageCracker
+	public class TWMActivate : TWMNoParams
 	{
 		public TWMActivate() { }
 		public TWMActivate(TMessage Message) : base(Message) { }
@@ -301,7 +301,7 @@ namespace Borland.Vcl
 		public uint ActiveWindow { get { return (uint)LParam; } }
 	}
 
-	public class TWMActivateApp : TMessageCracker
+	public class TWMActivateApp : TWMNoParams
 	{
 		public TWMActivateApp() { }
 		public TWMActivateApp(TMessage Message) : base(Message) { }
@@ -309,7 +309,7 @@ namespace Borland.Vcl
 		public int ThreadId { get { return LParam; } }
 	}
 
-	public class TWMMouseActivate : TMessageCracker
+	public class TWMMouseActivate : TWMNoParams
 	{
 		public TWMMouseActivate() { }
 		public TWMMouseActivate(TMessage Message) : base(Message) { }
@@ -318,14 +318,14 @@ namespace Borland.Vcl
 		public short MouseMsg { get { return HiWord(LParam); } }
 	}
 
-	public class TWMEnable : TMessageCracker
+	public class TWMEnable : TWMNoParams
 	{
 		public TWMEnable() { }
 		public TWMEnable(TMessage Message) : base(Message) { }
 		public LongBool Enabled { get { return (LongBool)WParam; } }
 	}
 
-	public class TWMShowWindow : TMessageCracker
+	public class TWMShowWindow : TWMNoParams
 	{
 		public TWMShowWindow() { }
 		public TWMShowWindow(TMessage Message) : base(Message) { }
@@ -333,7 +333,7 @@ namespace Borland.Vcl
 		public int Status { get { return LParam; } }
 	}
 
-	public class TWMMDIActivate : TMessageCracker
+	public class TWMMDIActivate : TWMNoParams
 	{
 		public TWMMDIActivate() { }
 		public TWMMDIActivate(TMessage Message) : base(Message) { }
@@ -341,7 +341,7 @@ namespace Borland.Vcl
 		public uint ActiveWnd { get { return (uint)LParam; } }
 	}
 
-	public class TWMNextDlgCtl : TMessageCracker
+	public class TWMNextDlgCtl : TWMNoParams
 	{
 		public TWMNextDlgCtl() { }
 		public TWMNextDlgCtl(TMessage Message) : base(Message) { }
@@ -349,14 +349,14 @@ namespace Borland.Vcl
 		public WordBool Handle { get { return (WordBool)LParam; } }
 	}
 
-	public class TWMWinIniChange : TMessageCracker
+	public class TWMWinIniChange : TWMNoParams
 	{
 		public TWMWinIniChange() { }
 		public TWMWinIniChange(TMessage Message) : base(Message) { }
 		public string Section { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
 	}
 
-	public class TWMSettingChange : TMessageCracker
+	public class TWMSettingChange : TWMNoParams
 	{
 		public TWMSettingChange() { }
 		public TWMSettingChange(TMessage Message) : base(Message) { }
@@ -364,32 +364,32 @@ namespace Borland.Vcl
 		public string Section { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
 	}
 
-	public class TWMTimer : TMessageCracker
+	public class TWMTimer : TWMNoParams
 	{
 		public TWMTimer() { }
 		public TWMTimer(TMessage Message) : base(Message) { }
 		public int TimerID { get { return WParam; } }
 	}
 
-	public class TWMCreate : TMessageCracker
+	public class TWMCreate : TWMNoParams
 	{
 		public TWMCreate() { }
 		public TWMCreate(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMNCCreate : TMessageCracker
+	public class TWMNCCreate : TWMNoParams
 	{
 		public TWMNCCreate() { }
 		public TWMNCCreate(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMInitDialog : TMessageCracker
+	public class TWMInitDialog : TWMNoParams
 	{
 		public TWMInitDialog() { }
 		public TWMInitDialog(TMessage Message) : base(Message) { }
 	}
 
-	public class TWMNotifyFormat : TMessageCracker
+	public class TWMNotifyFormat : TWMNoParams
 	{
 		public TWMNotifyFormat() { }
 		public TWMNotifyFormat(TMessage Message) : base(Message) { }
@@ -397,7 +397,7 @@ namespace Borland.Vcl
 		public int Command { get { return LParam; } }
 	}
 
-	public class TWMWindowPosMsg : TMessageCracker
+	public class TWMWindowPosMsg : TWMNoParams
 	{
 		public TWMWindowPosMsg() { }
 		public TWMWindowPosMsg(TMessage Message) : base(Message) { }
@@ -405,7 +405,7 @@ namespace Borland.Vcl
 		public tagWINDOWPOS WindowPos { get { return GetLParamStruct<tagWINDOWPOS>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMDrawItem : TMessageCracker
+	public class TWMDrawItem : TWMNoParams
 	{
 		public TWMDrawItem() { }
 		public TWMDrawItem(TMessage Message) : base(Message) { }
@@ -413,7 +413,7 @@ namespace Borland.Vcl
 		public tagDRAWITEMSTRUCT DrawItemStruct { get { return GetLParamStruct<tagDRAWITEMSTRUCT>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMMeasureItem : TMessageCracker
+	public class TWMMeasureItem : TWMNoParams
 	{
 		public TWMMeasureItem() { }
 		public TWMMeasureItem(TMessage Message) : base(Message) { }
@@ -421,35 +421,35 @@ namespace Borland.Vcl
 		public tagMEASUREITEMSTRUCT MeasureItemStruct { get { return GetLParamStruct<tagMEASUREITEMSTRUCT>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMDeleteItem : TMessageCracker
+	public class TWMDeleteItem : TWMNoParams
 	{
 		public TWMDeleteItem() { }
 		public TWMDeleteItem(TMessage Message) : base(Message) { }
 		public tagDELETEITEMSTRUCT DeleteItemStruct { get { return GetLParamStruct<tagDELETEITEMSTRUCT>(); } }
 	}
 
-	public class TWMCompareItem : TMessageCracker
+	public class TWMCompareItem : TWMNoParams
 	{
 		public TWMCompareItem() { }
 		public TWMCompareItem(TMessage Message) : base(Message) { }
 		public tagCOMPAREITEMSTRUCT CompareItemStruct { get { return GetLParamStruct<tagCOMPAREITEMSTRUCT>(); } }
 	}
 
-	public class TWMHelp : TMessageCracker
+	public class TWMHelp : TWMNoParams
 	{
 		public TWMHelp() { }
 		public TWMHelp(TMessage Message) : base(Message) { }
 		public tagHELPINFO HelpInfo { get { return GetLParamStruct<tagHELPINFO>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMGetMinMaxInfo : TMessageCracker
+	public class TWMGetMinMaxInfo : TWMNoParams
 	{
 		public TWMGetMinMaxInfo() { }
 		public TWMGetMinMaxInfo(TMessage Message) : base(Message) { }
 		public tagMINMAXINFO MinMaxInfo { get { return GetLParamStruct<tagMINMAXINFO>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMNCCalcSize : TMessageCracker
+	public class TWMNCCalcSize : TWMNoParams
 	{
 		public TWMNCCalcSize() { }
 		public TWMNCCalcSize(TMessage Message) : base(Message) { }
@@ -457,7 +457,7 @@ namespace Borland.Vcl
 		public tagNCCALCSIZE_PARAMS CalcSize_Params { get { return GetLParamStruct<tagNCCALCSIZE_PARAMS>(); } set { SetLParamStruct(value); } }
 	}
 
-	public class TWMNotify : TMessageCracker
+	public class TWMNotify : TWMNoParams
 	{
 		public TWMNotify() { }
 		public TWMNotify(TMessage Message) : base(Message) { }

@@ -23,6 +23,41 @@ namespace Borland.Vcl
 		public EConvertError(string Message) : base(Message) { }
 	}
 
+	/// <summary>Exception's constructors as class methods: they create an instance of the class Self stands for.</summary>
+	public static class ExceptionHelper
+	{
+		public static Exception CreateFmt(ClassReference Self, string Msg, object[] Args)
+		{
+			return (Exception)Self.CreateInstance(Borland.Vcl.Units.SysUtils.Format(Msg, Args));
+		}
+
+		public static Exception CreateHelp(ClassReference Self, string Msg, int AHelpContext)
+		{
+			Exception E = (Exception)Self.CreateInstance(Msg);
+			E.HelpLink = AHelpContext.ToString();
+			return E;
+		}
+
+		public static Exception CreateFmtHelp(ClassReference Self, string Msg, object[] Args, int AHelpContext)
+		{
+			return CreateHelp(Self, Borland.Vcl.Units.SysUtils.Format(Msg, Args), AHelpContext);
+		}
+	}
+
+	/// <summary>Marks a file-name string.</summary>
+	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+	public sealed class TFileNameAttribute : Attribute { }
+
+	public class EOutOfResources : Exception
+	{
+		public EOutOfResources(string Message) : base(Message) { }
+	}
+
+	public class EAbstractError : Exception
+	{
+		public EAbstractError() : base("Abstract Error") { }
+	}
+
 	public class EOSError : Exception
 	{
 		public uint ErrorCode;

@@ -36,6 +36,7 @@ namespace Borland.Delphi
 		public static implicit operator WordBool(bool Value) { return new WordBool((short)(Value ? -1 : 0)); }
 		public static explicit operator WordBool(int Value) { return new WordBool((short)Value); }
 		public static explicit operator int(WordBool Value) { return Value.FValue; }
+		public static explicit operator uint(WordBool Value) { return (uint)Value.FValue; }
 		public static bool operator ==(WordBool A, WordBool B) { return (A.FValue != 0) == (B.FValue != 0); }
 		public static bool operator !=(WordBool A, WordBool B) { return !(A == B); }
 		public override bool Equals(object Obj) { return Obj is WordBool && this == (WordBool)Obj; }
@@ -83,6 +84,12 @@ namespace Borland.Delphi
 		public virtual object CreateInstance(params object[] Args) { return Activator.CreateInstance(InstanceType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Args, null); }
 		public static implicit operator ClassReference(Type AType) { return AType == null ? null : new ClassReference(AType); }
 		public static implicit operator Type(ClassReference AClass) { return AClass == null ? null : AClass.InstanceType(); }
+	}
+
+	/// <summary>Conversions of .NET values to and from Variant (an object).</summary>
+	public static class VariantHelper
+	{
+		public static object op_Implicit(string Value) { return Value; }
 	}
 
 	/// <summary>The class of a class method's Self.</summary>
@@ -212,6 +219,7 @@ namespace Borland.Delphi
 	{
 		public long Low, High;
 		public Type BaseType;
+		public TSubrangeAttribute() { }
 		public TSubrangeAttribute(long ALow, long AHigh, Type ABaseType) { Low = ALow; High = AHigh; BaseType = ABaseType; }
 	}
 
@@ -236,6 +244,7 @@ namespace Borland.Delphi
 	public sealed class TResourceKeyStringAttribute : Attribute
 	{
 		public string Key;
+		public TResourceKeyStringAttribute() { }
 		public TResourceKeyStringAttribute(string AKey) { Key = AKey; }
 	}
 

@@ -63,7 +63,7 @@ public override Boolean Execute( /*hWnd*/UInt32 ParentWnd)
         if (Template != null && Template.Length > 0)
         {
             LOption.Flags |= CommDlg.CC_ENABLETEMPLATE;
-            if (FTemplateModule != IntPtr.Zero)
+            if (FTemplateModule != 0)
             {
                 LOption.hInstance = ((UInt32)(FTemplateModule));
             }
@@ -173,5 +173,17 @@ private static void ReleaseCustomColors([In] ref CustomColorsHolder ColorsHolder
 {
     Marshal.FreeHGlobal(ColorsHolder.CustomColorsArray);
 }
+}
+
+// The custom colors (16 COLORREFs in unmanaged memory) that Execute lends to ChooseColor.
+internal struct CustomColorsHolder
+{
+    public IntPtr CustomColorsArray;
+}
+
+// The CHOOSECOLOR flag of each TColorDialogOption (CC_FULLOPEN, CC_PREVENTFULLOPEN, CC_SHOWHELP, CC_SOLIDCOLOR, CC_ANYCOLOR).
+internal static class ColorDialogStyles
+{
+    public static readonly uint[] DialogOptions = { 0x2, 0x4, 0x8, 0x80, 0x100 };
 }
 }

@@ -7,14 +7,14 @@ namespace Borland.Vcl
 internal bool Disposed_;
 internal TColor FColor;
 internal TStrings FCustomColors;
-internal TFNCommDlgHook FDialogHookDelegate;
 internal TColorDialogOptions FOptions;
-internal DialogRedirector FRedirector;
-internal int FTemplateModule;
 
 [CLSCompliant(false), ComVisible(false)]
 public class ColorDialogClassInfo : TCommonDialog.CommonDialogClass
 {
+    // The class reference of TColorDialog (obfuscated name).
+    public static ColorDialogClassInfo asr;
+
     public ColorDialogClassInfo()
         : base()
     {

@@ -177,6 +177,24 @@ namespace Borland.Vcl
 		internal object FDragTarget;
 		internal bool FDropped;
 		internal bool FRightClickCancels;
+		internal double FMouseDeltaX;
+		internal double FMouseDeltaY;
+
+		// Where the mouse took the dragged rectangle, as a fraction of its width and height.
+		public double MouseDeltaX
+		{
+			get { return FMouseDeltaX; }
+		}
+
+		public double MouseDeltaY
+		{
+			get { return FMouseDeltaY; }
+		}
+
+		public void Free()
+		{
+			TObjectHelper.Free(this);
+		}
 
 		public bool AlwaysShowDragImages
 		{
@@ -405,6 +423,7 @@ namespace Borland.Vcl
 		internal TDockOrientation FOrientation;
 		internal TDockZone FParentZone;
 		internal TDockTree FTree;
+		internal TRect FZoneRect;
 
 		public TDockZone(TDockTree Tree)
 		{
@@ -827,6 +846,630 @@ namespace Borland.Vcl
 			[return: HWND] get { return (uint)LParam; }
 		}
 	}
+	/// <summary>What a drag message carries: where the mouse is, what is dragged and what is under it.</summary>
+	public class TDragRec
+	{
+		public TPoint Pos;
+		public TDragObject Source;
+		public object Target;
+		public bool Docking;
+	}
+
+	/// <summary>What a control is asked to show as its hint (CM_HINTSHOW).</summary>
+	public struct THintInfo
+	{
+		public TControl HintControl;
+		public THintWindow.HintWindowFactory HintWindowClass;
+		public TPoint HintPos;
+		public int HintMaxWidth;
+		public TColor HintColor;
+		public TRect CursorRect;
+		public TPoint CursorPos;
+		public int ReshowTimeout;
+		public int HideTimeout;
+		public string HintStr;
+		public object HintData;
+	}
+
+	/// <summary>A mouse click that activates a control (CM_MOUSEACTIVATE).</summary>
+	public struct TMouseActivateRec
+	{
+		public TPoint MousePos;
+		public int HitTest;
+		public TMouseButton Button;
+		public TShiftState ShiftState;
+		[HWND] public uint TopLevel;
+	}
+
+	/// <summary>A popup form whose window goes, as its owner window is told (CM_POPUPHWNDDESTROY).</summary>
+	[StructLayout(LayoutKind.Sequential)]
+	public struct TPopupFormInfo
+	{
+		public int PopupID;
+		[HWND] public uint PopupWnd;
+		[MarshalAs(UnmanagedType.U1)] public bool IsPopup;
+	}
+
+	/// <summary>A message a docked control passes on to its dock site (CM_DOCKNOTIFICATION).</summary>
+	public struct TDockNotifyRec
+	{
+		public uint ClientMsg;
+		public int MsgWParam;
+		public int MsgLParam;
+	}
+
+	/// <summary>An operation a control cannot do in its state (no parent, cannot focus, ...).</summary>
+	public class EInvalidOperation : Exception
+	{
+		public EInvalidOperation(string Msg) : base(Msg)
+		{
+		}
+
+		// Delphi's CreateFmt: the exception of class AClass with the formatted message.
+		public static EInvalidOperation CreateFmt(ClassReference AClass, string Msg, object[] Args)
+		{
+			return (EInvalidOperation)AClass.CreateInstance(SysUtils.Format(Msg, Args));
+		}
+
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class ExceptionClassReference : ClassReference
+		{
+			public static ExceptionClassReference Instance = new ExceptionClassReference();
+			public static ExceptionClassReference DefaultInstance = Instance;
+			// The class reference of EInvalidOperation.
+			public static ExceptionClassReference __nb235c1e93c71e7796b98d39c = Instance;
+
+			public ExceptionClassReference()
+			{
+				FInstanceTypeHandle = typeof(EInvalidOperation).TypeHandle;
+			}
+		}
+
+		// The same class reference under the name the Forms unit gives it.
+		public class InvalidOperationClass : ExceptionClassReference
+		{
+		}
+	}
+
+	/// <summary>A drag object that drags a control: the control gives the cursor and the drag images.</summary>
+	public class TDragControlObject : TBaseDragControlObject
+	{
+		public TDragControlObject(TControl AControl) : base(AControl)
+		{
+		}
+
+		protected internal override TCursor GetDragCursor(bool Accepted, int X, int Y)
+		{
+			return Accepted ? Control.DragCursor : TCursor.crNoDrop;
+		}
+
+		protected internal override TDragImageList GetDragImages()
+		{
+			return Control.GetDragImages();
+		}
+
+		public override void HideDragImage()
+		{
+			if (Control.GetDragImages() != null)
+				Control.GetDragImages().HideDragImage();
+		}
+
+		public override void ShowDragImage()
+		{
+			if (Control.GetDragImages() != null)
+				Control.GetDragImages().ShowDragImage();
+		}
+	}
+
+	/// <summary>The default dock manager: the controls docked on a site share it in a tree of zones, each
+	/// control under a grabber.</summary>
+	public class TDockTree : IDockManager
+	{
+		private const int TreeStreamVersion = 0x00040000;
+		internal TWinControl FDockSite;
+		internal TDockZone FTopZone;
+		internal TDockZone FReplacementZone;
+		internal int FBorderWidth;
+		internal int FGrabberSize = 12;
+		internal int FUpdateCount;
+		internal TRect FOldRect;
+
+		public TDockTree(TWinControl DockSite)
+		{
+			FDockSite = DockSite;
+			FTopZone = new TDockZone(this);
+			BeginUpdate();
+			try
+			{
+				for (int I = 0; I < DockSite.DockClientCount; I++)
+					InsertControl(DockSite.GetDockClients(I), TAlign.alLeft, null);
+			}
+			finally
+			{
+				EndUpdate();
+			}
+		}
+
+		public TWinControl DockSite
+		{
+			get { return FDockSite; }
+		}
+
+		public TDockZone TopZone
+		{
+			get { return FTopZone; }
+		}
+
+		// A site aligned to the top or bottom puts its grabbers at the left of each control, any other on top.
+		protected bool GrabbersOnTop
+		{
+			get { return FDockSite.Align != TAlign.alTop && FDockSite.Align != TAlign.alBottom; }
+		}
+
+		public void BeginUpdate()
+		{
+			FUpdateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			if (--FUpdateCount <= 0)
+			{
+				FUpdateCount = 0;
+				ResetBounds(true);
+			}
+		}
+
+		public TDockZone FindControlZone(TControl Control)
+		{
+			return FindZone(FTopZone, Control);
+		}
+
+		private static TDockZone FindZone(TDockZone Zone, TControl Control)
+		{
+			if (Zone == null || Control == null)
+				return null;
+			if (Zone.FChildControl == Control)
+				return Zone;
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+			{
+				TDockZone Result = FindZone(Child, Control);
+				if (Result != null)
+					return Result;
+			}
+			return null;
+		}
+
+		// Calls Proc for Zone and every zone below it.
+		public void ForEachAt(TDockZone Zone, TForEachZoneProc Proc)
+		{
+			if (Zone == null)
+				Zone = FTopZone;
+			Proc(Zone);
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+				ForEachAt(Child, Proc);
+		}
+
+		// Docks Control beside DropCtl (or at the site's edge) on the InsertAt side.
+		public virtual void InsertControl(TControl Control, TAlign InsertAt, TControl DropCtl)
+		{
+			if (FindControlZone(Control) != null)
+				RemoveZone(FindControlZone(Control));
+			if (FReplacementZone != null)
+			{
+				FReplacementZone.FChildControl = Control;
+				FReplacementZone = null;
+			}
+			else
+			{
+				if (InsertAt == TAlign.alClient || InsertAt == TAlign.alNone || InsertAt == TAlign.alCustom)
+					InsertAt = TAlign.alRight;
+				TDockOrientation Orient = (InsertAt == TAlign.alLeft || InsertAt == TAlign.alRight) ? TDockOrientation.doVertical : TDockOrientation.doHorizontal;
+				bool Before = InsertAt == TAlign.alLeft || InsertAt == TAlign.alTop;
+				TDockZone NewZone = new TDockZone(this);
+				NewZone.FChildControl = Control;
+				TDockZone DropZone = FindControlZone(DropCtl);
+				if (DropZone == null)
+				{
+					// At the edge of the whole site: the old zones go under one zone beside the new one.
+					if (FTopZone.FChildZones != null && FTopZone.FChildZones.FNextSibling != null && FTopZone.FOrientation != Orient)
+					{
+						TDockZone Old = new TDockZone(this);
+						Old.FOrientation = FTopZone.FOrientation;
+						Old.FChildZones = FTopZone.FChildZones;
+						for (TDockZone Child = Old.FChildZones; Child != null; Child = Child.FNextSibling)
+							Child.FParentZone = Old;
+						FTopZone.FChildZones = null;
+						AddChild(FTopZone, Old, null, false);
+					}
+					FTopZone.FOrientation = Orient;
+					AddChild(FTopZone, NewZone, null, Before);
+				}
+				else
+				{
+					TDockZone Parent = DropZone.FParentZone;
+					if (Parent.FOrientation != Orient && Parent.FChildZones.FNextSibling != null)
+					{
+						// DropZone and the new zone share a new zone of the wanted orientation, where DropZone was.
+						TDockZone Pair = new TDockZone(this);
+						Pair.FOrientation = Orient;
+						AddChild(Parent, Pair, DropZone, true);
+						Unlink(DropZone);
+						AddChild(Pair, DropZone, null, false);
+						Parent = Pair;
+					}
+					Parent.FOrientation = Orient;
+					AddChild(Parent, NewZone, DropZone, Before);
+				}
+			}
+			Control.DockOrientation = FindControlZone(Control).FParentZone.FOrientation;
+			ResetBounds(true);
+		}
+
+		// Puts Zone among Parent's children, before or after Sibling (or first or last when Sibling is nil).
+		private static void AddChild(TDockZone Parent, TDockZone Zone, TDockZone Sibling, bool Before)
+		{
+			Zone.FParentZone = Parent;
+			Zone.FNextSibling = null;
+			if (Parent.FChildZones == null)
+			{
+				Parent.FChildZones = Zone;
+				return;
+			}
+			if (Sibling == null)
+				Sibling = Before ? Parent.FChildZones : LastChild(Parent);
+			if (!Before)
+			{
+				Zone.FNextSibling = Sibling.FNextSibling;
+				Sibling.FNextSibling = Zone;
+			}
+			else if (Parent.FChildZones == Sibling)
+			{
+				Zone.FNextSibling = Sibling;
+				Parent.FChildZones = Zone;
+			}
+			else
+			{
+				TDockZone Prev = Parent.FChildZones;
+				while (Prev.FNextSibling != Sibling)
+					Prev = Prev.FNextSibling;
+				Zone.FNextSibling = Sibling;
+				Prev.FNextSibling = Zone;
+			}
+		}
+
+		private static TDockZone LastChild(TDockZone Parent)
+		{
+			TDockZone Result = Parent.FChildZones;
+			while (Result != null && Result.FNextSibling != null)
+				Result = Result.FNextSibling;
+			return Result;
+		}
+
+		private static void Unlink(TDockZone Zone)
+		{
+			TDockZone Parent = Zone.FParentZone;
+			if (Parent.FChildZones == Zone)
+				Parent.FChildZones = Zone.FNextSibling;
+			else
+			{
+				TDockZone Prev = Parent.FChildZones;
+				while (Prev.FNextSibling != Zone)
+					Prev = Prev.FNextSibling;
+				Prev.FNextSibling = Zone.FNextSibling;
+			}
+			Zone.FParentZone = null;
+			Zone.FNextSibling = null;
+		}
+
+		public virtual void RemoveControl(TControl Control)
+		{
+			TDockZone Zone = FindControlZone(Control);
+			if (Zone == null)
+				return;
+			Control.DockOrientation = TDockOrientation.doNoOrient;
+			if (Zone == FReplacementZone)
+				Zone.FChildControl = null;
+			else
+				RemoveZone(Zone);
+			ResetBounds(true);
+		}
+
+		// Takes Zone out; a zone left with one child gives way to that child.
+		private void RemoveZone(TDockZone Zone)
+		{
+			TDockZone Parent = Zone.FParentZone;
+			Unlink(Zone);
+			if (Parent.FChildZones != null && Parent.FChildZones.FNextSibling == null)
+			{
+				TDockZone Only = Parent.FChildZones;
+				if (Parent != FTopZone)
+				{
+					AddChild(Parent.FParentZone, Only, Parent, true);
+					Unlink(Parent);
+				}
+				else if (Only.FChildControl == null)
+				{
+					FTopZone.FOrientation = Only.FOrientation;
+					FTopZone.FChildZones = Only.FChildZones;
+					for (TDockZone Child = FTopZone.FChildZones; Child != null; Child = Child.FNextSibling)
+						Child.FParentZone = FTopZone;
+				}
+			}
+			if (FTopZone.FChildZones == null)
+				FTopZone.FOrientation = TDockOrientation.doNoOrient;
+		}
+
+		// The next InsertControl puts its control in Control's zone (a control replaced by another).
+		public void SetReplacingControl(TControl Control)
+		{
+			FReplacementZone = FindControlZone(Control);
+		}
+
+		// Lays the zones out over the site's client area and moves the docked controls into them.
+		public virtual void ResetBounds(bool Force)
+		{
+			if (FUpdateCount > 0 || (TComponentHelper.get_ComponentState(FDockSite) & TComponentState.csLoading) != 0)
+				return;
+			TRect R = FDockSite.ClientRect;
+			Windows.InflateRect(ref R, -FBorderWidth, -FBorderWidth);
+			if (!Force && Types.EqualRect(R, FOldRect))
+				return;
+			FOldRect = R;
+			LayoutZone(FTopZone, R);
+			FDockSite.Invalidate();
+		}
+
+		private void LayoutZone(TDockZone Zone, TRect R)
+		{
+			Zone.FZoneRect = R;
+			if (Zone.FChildControl != null)
+			{
+				if (GrabbersOnTop)
+					R.Top = System.Math.Min(R.Top + FGrabberSize, R.Bottom);
+				else
+					R.Left = System.Math.Min(R.Left + FGrabberSize, R.Right);
+				if (Zone.FChildControl.Parent == FDockSite)
+					Zone.FChildControl.BoundsRect = R;
+				return;
+			}
+			int Count = 0;
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+				if (Child.Visible)
+					Count++;
+			if (Count == 0)
+				return;
+			bool Stacked = Zone.FOrientation == TDockOrientation.doHorizontal;
+			int Start = Stacked ? R.Top : R.Left;
+			int Size = Stacked ? R.Bottom - R.Top : R.Right - R.Left;
+			int I = 0;
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+			{
+				if (!Child.Visible)
+					continue;
+				TRect ChildRect = R;
+				int From = Start + Size * I / Count;
+				int To = Start + Size * (I + 1) / Count;
+				if (Stacked)
+				{
+					ChildRect.Top = From;
+					ChildRect.Bottom = To;
+				}
+				else
+				{
+					ChildRect.Left = From;
+					ChildRect.Right = To;
+				}
+				LayoutZone(Child, ChildRect);
+				I++;
+			}
+		}
+
+		// The zone of Control, grabber included, in the site's client coordinates.
+		public void GetControlBounds(TControl Control, out TRect CtlBounds)
+		{
+			TDockZone Zone = FindControlZone(Control);
+			CtlBounds = Zone != null ? Zone.FZoneRect : Control.BoundsRect;
+		}
+
+		// Where Client would go, in screen coordinates, if dropped on the DropAlign side of DropCtl (or of the site).
+		public virtual void PositionDockRect(TControl Client, TControl DropCtl, TAlign DropAlign, ref TRect DockRect)
+		{
+			TDockZone Zone = FindControlZone(DropCtl);
+			if (Zone == null || DropCtl == Client)
+			{
+				DockRect = FDockSite.ClientRect;
+				if (FDockSite.VisibleDockClientCount == 0)
+					DropAlign = TAlign.alClient;
+			}
+			else
+				DockRect = Zone.FZoneRect;
+			int MidX = (DockRect.Left + DockRect.Right) / 2;
+			int MidY = (DockRect.Top + DockRect.Bottom) / 2;
+			switch (DropAlign)
+			{
+				case TAlign.alLeft: DockRect.Right = MidX; break;
+				case TAlign.alRight: DockRect.Left = MidX; break;
+				case TAlign.alTop: DockRect.Bottom = MidY; break;
+				case TAlign.alBottom: DockRect.Top = MidY; break;
+			}
+			Windows.MapWindowPoints(FDockSite.Handle, 0, ref DockRect, 2);
+		}
+
+		// Paints the grabber of each docked control that shows.
+		public virtual void PaintSite([HDC] uint DC)
+		{
+			ForEachAt(null, delegate(TDockZone Zone)
+			{
+				if (Zone.FChildControl == null || !Zone.FChildControl.Visible)
+					return;
+				TRect R = Zone.FZoneRect;
+				if (GrabbersOnTop)
+				{
+					R.Bottom = R.Top + FGrabberSize;
+					Windows.InflateRect(ref R, -2, -3);
+				}
+				else
+				{
+					R.Right = R.Left + FGrabberSize;
+					Windows.InflateRect(ref R, -3, -2);
+				}
+				Windows.DrawEdge(DC, ref R, Windows.BDR_RAISEDINNER, Windows.BF_RECT);
+			});
+		}
+
+		// The tree as a stream: the version, then each zone: its orientation, then the docked control's
+		// name, or the number of its child zones followed by them.
+		public virtual void SaveToStream(TStream Stream)
+		{
+			Stream.WriteBuffer(TreeStreamVersion, 4);
+			WriteZone(Stream, FTopZone);
+		}
+
+		private static void WriteZone(TStream Stream, TDockZone Zone)
+		{
+			Stream.WriteBuffer((byte)Zone.FOrientation, 1);
+			if (Zone.FChildControl != null)
+			{
+				byte[] Name = System.Text.Encoding.UTF8.GetBytes(Zone.FChildControl.Name);
+				Stream.WriteBuffer(-1, 4);
+				Stream.WriteBuffer(Name.Length, 4);
+				Stream.WriteBuffer(Name, Name.Length);
+				return;
+			}
+			int Count = 0;
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+				Count++;
+			Stream.WriteBuffer(Count, 4);
+			for (TDockZone Child = Zone.FChildZones; Child != null; Child = Child.FNextSibling)
+				WriteZone(Stream, Child);
+		}
+
+		public virtual void LoadFromStream(TStream Stream)
+		{
+			int Version = 0;
+			Stream.ReadBuffer(ref Version, 4);
+			if (Version != TreeStreamVersion)
+				return;
+			BeginUpdate();
+			try
+			{
+				FTopZone = new TDockZone(this);
+				ReadZone(Stream, FTopZone);
+			}
+			finally
+			{
+				EndUpdate();
+			}
+		}
+
+		private void ReadZone(TStream Stream, TDockZone Zone)
+		{
+			byte Orientation = 0;
+			int Count = 0;
+			Stream.ReadBuffer(ref Orientation, 1);
+			Stream.ReadBuffer(ref Count, 4);
+			Zone.FOrientation = (TDockOrientation)Orientation;
+			if (Count < 0)
+			{
+				int Length = 0;
+				Stream.ReadBuffer(ref Length, 4);
+				byte[] Name = new byte[Length];
+				Stream.ReadBuffer(Name, Length);
+				Zone.FChildControl = FindDockedControl(System.Text.Encoding.UTF8.GetString(Name));
+				return;
+			}
+			for (int I = 0; I < Count; I++)
+			{
+				TDockZone Child = new TDockZone(this);
+				AddChild(Zone, Child, null, false);
+				ReadZone(Stream, Child);
+			}
+		}
+
+		// A control docked on the site, or one of its owner's, by name.
+		private TControl FindDockedControl(string Name)
+		{
+			for (int I = 0; I < FDockSite.DockClientCount; I++)
+				if (string.Compare(FDockSite.GetDockClients(I).Name, Name, StringComparison.OrdinalIgnoreCase) == 0)
+					return FDockSite.GetDockClients(I);
+			Component Owner = TComponentHelper.get_Owner(FDockSite);
+			return Owner != null ? TComponentHelper.FindComponent(Owner, Name) as TControl : null;
+		}
+
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class DockTreeClassRef : ClassReference
+		{
+			// The class reference of TDockTree.
+			public static DockTreeClassRef afd;
+
+			public DockTreeClassRef()
+			{
+				FInstanceTypeHandle = typeof(TDockTree).TypeHandle;
+			}
+
+			static DockTreeClassRef()
+			{
+				afd = new DockTreeClassRef();
+			}
+
+			public virtual object CreateInstance(TWinControl DockSite)
+			{
+				return new TDockTree(DockSite);
+			}
+		}
+	}
+
+	/// <summary>The dock sites under the mouse while a control is dragged to dock (the Controls unit's site list).</summary>
+	internal class ListHost
+	{
+		private const uint GW_HWNDNEXT = 2;
+		private readonly TList FSites = new TList();
+
+		public int Count
+		{
+			get { return FSites.Count; }
+		}
+
+		public void Clear()
+		{
+			FSites.Clear();
+		}
+
+		public void AddSite(TWinControl ASite)
+		{
+			FSites.Add(ASite);
+		}
+
+		// The site whose top-level window is the highest in z-order.
+		public TWinControl GetTopSite()
+		{
+			if (FSites.Count == 0)
+				return null;
+			if (FSites.Count == 1)
+				return FSites.get_Items(0) as TWinControl;
+			for (uint Wnd = Windows.GetTopWindow(Windows.GetDesktopWindow()); Wnd != 0; Wnd = Windows.GetWindow(Wnd, GW_HWNDNEXT))
+			{
+				for (int I = 0; I < FSites.Count; I++)
+				{
+					TWinControl TopParent = FSites.get_Items(I) as TWinControl;
+					while (TopParent.Parent != null)
+						TopParent = TopParent.Parent;
+					if (TopParent.Handle == Wnd)
+						return FSites.get_Items(I) as TWinControl;
+				}
+			}
+			return null;
+		}
+
+		public void Free()
+		{
+			FSites.Clear();
+		}
+	}
+
 }
 
 namespace Borland.Vcl.Units
@@ -886,6 +1529,9 @@ namespace Borland.Vcl.Units
 			DragThreshold = Threshold;
 			if (ADragObject is Borland.Vcl.TDragDockObject)
 			{
+				Borland.Vcl.TRect R = ((Borland.Vcl.TDragDockObject)ADragObject).DockRect;
+				DragObject.FMouseDeltaX = R.Right > R.Left ? (double)(DragObject.DragPos.X - R.Left) / (R.Right - R.Left) : 0;
+				DragObject.FMouseDeltaY = R.Bottom > R.Top ? (double)(DragObject.DragPos.Y - R.Top) / (R.Bottom - R.Top) : 0;
 				if (Immediate)
 				{
 					ActiveDrag = Borland.Vcl.DragOperation.dopDock;

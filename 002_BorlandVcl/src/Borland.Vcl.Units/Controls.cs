@@ -937,3 +937,53 @@ namespace Borland.Vcl.Units {
         }
     }
 }
+
+namespace Borland.Vcl {
+
+    // The frame of GetDockSiteAtPos: the dragged control, the mouse and the site looked at.
+    internal struct DockDragArgs {
+        public Borland.Vcl.TControl Client;
+        public Borland.Vcl.TPoint MousePos;
+        public Borland.Vcl.TWinControl Site;
+        public bool CanDock;
+    }
+
+    // The frame of DragDone: whether the drag ends with a drop.
+    internal struct DropHolder {
+        public bool Drop;
+    }
+
+    // The frame of IsDockTargetClear: walks the thread's top-level windows in z-order; Found tells that the
+    // window under the mouse comes before (covers) the target's top window.
+    internal class PanelHost {
+        [Borland.Vcl.HWND] public uint CurrentWnd;
+        [Borland.Vcl.HWND] public uint TargetWnd;
+        [Borland.Vcl.HWND] public uint ClientWnd;
+        public bool Found;
+        public Borland.Vcl.TPoint MousePos;
+
+        public Borland.Delphi.LongBool IsBeforeTargetWindow([Borland.Vcl.HWND] uint Window, int Data) {
+            if (Window == TargetWnd) {
+                return (Borland.Delphi.LongBool)0;
+            }
+            if (Window == CurrentWnd && Window != ClientWnd && (int)Borland.Vcl.Units.Windows.IsWindowVisible(Window) != 0) {
+                Found = true;
+                return (Borland.Delphi.LongBool)0;
+            }
+            return (Borland.Delphi.LongBool)1;
+        }
+    }
+
+    // A native window procedure called as a TFNWndProc.
+    internal class WndProcHost {
+        private IntPtr FWndProc;
+
+        public WndProcHost(IntPtr WndProc) {
+            FWndProc = WndProc;
+        }
+
+        public int WndProc([Borland.Vcl.HWND] uint hWnd, uint Msg, int wParam, int lParam) {
+            return Borland.Vcl.Units.Controls.CallWindowProc(FWndProc, hWnd, Msg, wParam, lParam);
+        }
+    }
+}

@@ -35,7 +35,7 @@ namespace Borland.Vcl.Units
 		
 		static Forms()
 		{
-			HintWindowClass = global::Borland.Vcl.THintWindow.HintWindowFactory.Instance;
+			HintWindowClass = global::Borland.Vcl.THintWindow.HintWindowFactory.ajx;
 			SupportsLayeredWindowAttributes = false;
 			FocusMessages = true;
 			FocusCount = 0;
@@ -787,5 +787,15 @@ namespace Borland.Vcl.Units
 			Classes.RegisterFindGlobalComponentProc(new TFindGlobalComponent(FindGlobalComponent));
 			IdleTimerHandle = 0;
 		}
+	}
+}
+
+namespace Borland.Vcl
+{
+	// A window that DisableTaskWindows disabled, in the list EnableTaskWindows enables again.
+	internal class ImageHost
+	{
+		public ImageHost Next;
+		[HWND] public uint Window;
 	}
 }

@@ -11,6 +11,7 @@ namespace Borland.Vcl
         internal bool Disposed_;
         internal TBitmap FBitmap;
         internal int FChangeCount;
+        internal BitmapDeviceContext FBitmapDC;
 
         static BitmapCanvas()
         {
@@ -21,6 +22,8 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public partial class BitmapCanvasFactory : TCanvas.CanvasClassRef
         {
+            public static BitmapCanvas.BitmapCanvasFactory Instance;
+
             public BitmapCanvasFactory()
             {
                 FInstanceTypeHandle = typeof(BitmapCanvas).TypeHandle;
@@ -57,6 +60,7 @@ namespace Borland.Vcl
                                 Windows.SelectPalette(unchecked((uint)FBitmapDC.Handle), FBitmapDC.OldPalette, true);
                             Handle = 0;
                             Windows.DeleteDC((uint)FBitmapDC.Handle);
+                            FBitmapDC.Handle = 0;
                             Graphics.BitmapCanvasList.Remove(this);
                         }
                     }
@@ -137,6 +141,21 @@ namespace Borland.Vcl
             if (Pen != null)
                 result ^= (((TGraphicsObject)Pen).GetHashCode() << 4);
             return result;
+        }
+    }
+
+    // The memory DC of a bitmap canvas and what it held before the bitmap was selected into it; it is deleted
+    // when the canvas is collected without having freed it.
+    internal class BitmapDeviceContext
+    {
+        public int Handle;
+        [HBITMAP] public uint OldBitmap;
+        [HPALETTE] public uint OldPalette;
+
+        ~BitmapDeviceContext()
+        {
+            if (Handle != 0)
+                Windows.DeleteDC((uint)Handle);
         }
     }
 }

@@ -353,6 +353,82 @@ namespace Borland.Vcl
 			Borland.Vcl.Units.Printers.RaiseError(Borland.Delphi.Units.System.@stringCast(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SNoDefaultPrinter"));
 		}
 		
+		internal void SetState(TPrinterState Value)
+		{
+			if (Value != State)
+			{
+				bool CreateIC = false;
+				switch (Value)
+				{
+					case TPrinterState.psNoHandle:
+						CheckPrinting(false);
+						if (FCanvas != null)
+						{
+							FCanvas.Handle = 0;
+						}
+						Borland.Vcl.Units.Windows.DeleteDC(DC);
+						DC = 0;
+						break;
+					case TPrinterState.psHandleIC:
+						if (State == TPrinterState.psHandleDC)
+						{
+							return;
+						}
+						CreateIC = true;
+						break;
+					case TPrinterState.psHandleDC:
+						if (FCanvas != null)
+						{
+							FCanvas.Handle = 0;
+						}
+						if (DC != 0)
+						{
+							Borland.Vcl.Units.Windows.DeleteDC(DC);
+						}
+						break;
+				}
+				if (Value != TPrinterState.psNoHandle)
+				{
+					PrinterDevice device = Printers.get_Objects(PrinterIndex) as PrinterDevice;
+					if (CreateIC)
+					{
+						DC = Borland.Vcl.Units.Windows.CreateIC(device.Driver, device.Device, IntPtr.Zero, DeviceMode);
+					}
+					else
+					{
+						DC = Borland.Vcl.Units.Windows.CreateDC(device.Driver, device.Device, IntPtr.Zero, DeviceMode);
+					}
+					if (DC == 0)
+					{
+						Borland.Vcl.Units.Printers.RaiseError(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SInvalidPrinter"));
+					}
+					if (FCanvas != null)
+					{
+						FCanvas.Handle = DC;
+					}
+				}
+				State = Value;
+			}
+		}
+		
+		// The capabilities the device mode's dmFields names.
+		internal void SetPrinterCapabilities(int Value)
+		{
+			FCapabilities = 0;
+			if ((Value & 0x1 /*DM_ORIENTATION*/) != 0)
+			{
+				FCapabilities |= TPrinterCapabilities.pcOrientation;
+			}
+			if ((Value & 0x100 /*DM_COPIES*/) != 0)
+			{
+				FCapabilities |= TPrinterCapabilities.pcCopies;
+			}
+			if ((Value & 0x8000 /*DM_COLLATE*/) != 0)
+			{
+				FCapabilities |= TPrinterCapabilities.pcCollation;
+			}
+		}
+		
 		internal void CheckPrinting(bool Value)
 		{
 			if (Printing != Value)
@@ -829,5 +905,11 @@ namespace Borland.Vcl
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(Units.Printers).TypeHandle);
 		}
+	}
+
+	// The device mode orientation of each TPrinterOrientation.
+	internal static class PrinterOrientationMap
+	{
+		internal static readonly int[] Orientations = new int[] { 1 /*DMORIENT_PORTRAIT*/, 2 /*DMORIENT_LANDSCAPE*/ };
 	}
 }

@@ -208,6 +208,8 @@ namespace Borland.Vcl
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class BrushFactory : TGraphicsObject.GraphicsObjectMetaclass
         {
+            public static new TBrush.BrushFactory Instance;
+
             public BrushFactory()
             {
                 FInstanceTypeHandle = typeof(TBrush).TypeHandle;

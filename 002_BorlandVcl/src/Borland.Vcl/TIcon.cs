@@ -14,6 +14,8 @@ namespace Borland.Vcl
     {
         internal bool Disposed_;
         internal bool FTransparent;
+        internal TIconImage FImage;
+        internal TPoint FRequestedSize;
 
         static TIcon()
         {
@@ -24,6 +26,8 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public partial class IconFactory : TGraphic.GraphicClass
         {
+            public static new TIcon.IconFactory Instance;
+
             public IconFactory()
             {
                 FInstanceTypeHandle = typeof(TIcon).TypeHandle;

@@ -150,6 +150,33 @@ namespace Borland.Vcl
 		{
 			SetControlBounds(ARect.Left, ARect.Top, ARect.Right - ARect.Left, ARect.Bottom - ARect.Top, Aligning);
 		}
+		// Sets the control's bounds from the bounds of its margin box; aligning moves it without touching its anchors.
+		public void SetControlBounds(int ALeft, int ATop, int AWidth, int AHeight, [DefaultParameterValue(false)] bool Aligning)
+		{
+			if (FControl != null)
+			{
+				if (Aligning)
+				{
+					FControl.FAnchorMove = true;
+					FControl.FControlState |= TControlState.csAligning;
+				}
+				try
+				{
+					if (FControl.AlignWithMargins && (FControl.Parent != null))
+						FControl.SetBounds(ALeft + (int)FLeft, ATop + (int)FTop, AWidth - ((int)FLeft + (int)FRight), AHeight - ((int)FTop + (int)FBottom));
+					else
+						FControl.SetBounds(ALeft, ATop, AWidth, AHeight);
+				}
+				finally
+				{
+					if (Aligning)
+					{
+						FControl.FAnchorMove = false;
+						FControl.FControlState &= ~TControlState.csAligning;
+					}
+				}
+			}
+		}
 		public void SetBounds(int ALeft, int ATop, int ARight, int ABottom)
 		{
 			if (((int)FLeft != ALeft) || ((int)FTop != ATop) || ((int)FRight != ARight) || ((int)FBottom != ABottom))

@@ -83,5 +83,14 @@ namespace Borland.Vcl
         {
             TObjectHelper.Dispatch((Object) this, ref Message);
         }
+
+        // The class reference (metaclass) of FocusWindowFinder: the Self of its class methods.
+        public class ObjectRef : ClassReference
+        {
+            public ObjectRef()
+            {
+                FInstanceTypeHandle = typeof(FocusWindowFinder).TypeHandle;
+            }
+        }
     }
 }

@@ -87,5 +87,14 @@ namespace Borland.Vcl
         {
             TObjectHelper.Dispatch((Object) this, ref Message);
         }
+
+        // The class reference (metaclass) of ControlHost: the Self of its class methods.
+        public class ControlHostFactory : ClassReference
+        {
+            public ControlHostFactory()
+            {
+                FInstanceTypeHandle = typeof(ControlHost).TypeHandle;
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 // The Graphics unit's types, colour constants and bitmap routines that the first commit uses and does not declare.
 using System;
+using System.Collections;
 using System.Runtime.InteropServices;
+using System.Threading;
 using Borland.Delphi;
 using Borland.Vcl.Units;
 
@@ -187,6 +189,405 @@ namespace Borland.Vcl
 		public override int GetHashCode()
 		{
 			return (int)Color ^ ((int)Style << 24) ^ ((Bitmap == null) ? 0 : Bitmap.GetHashCode());
+		}
+	}
+
+	[TUnitName("Borland.Vcl.Graphics")]
+	public class EInvalidGraphic : Exception
+	{
+		// How the caller raises it: Exception.CreateFmt, the message formatted with its arguments.
+		public enum GraphicErrorKind
+		{
+			Create,
+			CreateFmt
+		}
+
+		public EInvalidGraphic(string Msg) : base(Msg) { }
+
+		public static EInvalidGraphic CreateFmt(GraphicErrorKind Kind, string Msg, object[] Args)
+		{
+			return new EInvalidGraphic(SysUtils.Format(Msg, Args));
+		}
+	}
+
+	[TUnitName("Borland.Vcl.Graphics")]
+	public class EInvalidGraphicOperation : Exception
+	{
+		public EInvalidGraphicOperation(string Msg) : base(Msg) { }
+	}
+
+	/// <summary>The font, pen or brush resources (Delphi's TResourceManager): equal data is one shared resource,
+	/// counted by the graphics objects that use it; the last one to let it go deletes its handle.</summary>
+	internal class ResourceManager2
+	{
+		// The resources, each its own key.
+		internal class ResourceTable : Hashtable
+		{
+			public object GetAtomicValueFromEntry(DictionaryEntry Entry)
+			{
+				return Entry.Value;
+			}
+		}
+
+		internal readonly ResourceTable Resources = new ResourceTable();
+
+		public void Lock()
+		{
+			Monitor.Enter(this);
+		}
+
+		public void Unlock()
+		{
+			Monitor.Exit(this);
+		}
+
+		// The resource equal to ResData with one more user; ResData itself becomes it when there is none yet.
+		public TResHandleWrapper EnterResource(TResHandleWrapper ResData)
+		{
+			Lock();
+			try
+			{
+				TResHandleWrapper Result = (TResHandleWrapper)Resources[ResData];
+				if (Result == null)
+				{
+					Result = ResData;
+					Resources.Add(Result, Result);
+				}
+				Result.RefCount++;
+				return Result;
+			}
+			finally
+			{
+				Unlock();
+			}
+		}
+
+		// One user fewer: the last one drops the resource and deletes its handle.
+		public void ReleaseResource(TResHandleWrapper Resource)
+		{
+			if (Resource == null)
+				return;
+			Lock();
+			try
+			{
+				Resource.RefCount--;
+				if (Resource.RefCount <= 0)
+				{
+					if (Resources[Resource] == Resource)
+						Resources.Remove(Resource);
+					Resource.Free();
+				}
+			}
+			finally
+			{
+				Unlock();
+			}
+		}
+
+		// GraphicsObject takes the resource equal to ResData and lets its old one go; it is told when that changes it.
+		public void ChangeResource(TGraphicsObject GraphicsObject, TResHandleWrapper ResData)
+		{
+			Lock();
+			try
+			{
+				TResHandleWrapper OldResource = GraphicsObject.FResource;
+				GraphicsObject.FResource = EnterResource(ResData);
+				if (GraphicsObject.FResource != OldResource)
+					GraphicsObject.Changed();
+				ReleaseResource(OldResource);
+			}
+			finally
+			{
+				Unlock();
+			}
+		}
+	}
+
+	/// <summary>The 8x8 dither bitmaps of two colours that AllocPatternBitmap hands out (Delphi's TPatternManager).</summary>
+	internal class PatternBrushFactory
+	{
+		internal class TPattern
+		{
+			public TBitmap Bitmap;
+			public uint BkColorRef;
+			public uint FgColorRef;
+		}
+
+		private readonly ArrayList FList = new ArrayList();
+
+		public TPattern AllocPattern(uint BkColor, uint FgColor)
+		{
+			lock (FList)
+			{
+				foreach (TPattern Pattern in FList)
+				{
+					if ((Pattern.BkColorRef == BkColor) && (Pattern.FgColorRef == FgColor))
+						return Pattern;
+				}
+				TPattern Result = new TPattern();
+				Result.BkColorRef = BkColor;
+				Result.FgColorRef = FgColor;
+				Result.Bitmap = CreateBitmap(BkColor, FgColor);
+				FList.Add(Result);
+				return Result;
+			}
+		}
+
+		// BkColor with FgColor on every other pixel, in a checkerboard.
+		private static TBitmap CreateBitmap(uint BkColor, uint FgColor)
+		{
+			TBitmap Result = new TBitmap();
+			try
+			{
+				Result.Width = 8;
+				Result.Height = 8;
+				TCanvas Canvas = Result.Canvas;
+				Canvas.Brush.Style = TBrushStyle.bsSolid;
+				Canvas.Brush.Color = (TColor)BkColor;
+				Canvas.FillRect(new TRect(0, 0, Result.Width, Result.Height));
+				for (int Y = 0; Y < 8; Y++)
+					for (int X = 0; X < 8; X++)
+						if ((Y % 2) == (X % 2))
+							Canvas[X, Y] = (TColor)FgColor;
+			}
+			catch
+			{
+				Result.Free();
+				throw;
+			}
+			return Result;
+		}
+	}
+
+	/// <summary>The graphic classes that the clipboard formats load into (Delphi's TClipboardFormats).</summary>
+	internal class ClipboardFormatList
+	{
+		private class TClipboardFormat
+		{
+			public ushort Format;
+			public TGraphic.GraphicClass GraphicClass;
+		}
+
+		private readonly ArrayList FList = new ArrayList();
+
+		public ClipboardFormatList()
+		{
+			Add(3 /*CF_METAFILEPICT*/, TMetafile.MetafileClassInfo.Instance);
+			Add(14 /*CF_ENHMETAFILE*/, TMetafile.MetafileClassInfo.Instance);
+			Add(2 /*CF_BITMAP*/, TBitmap.BitmapFactory.Instance);
+		}
+
+		// The newest registration of a format comes first.
+		public void Add(ushort AFormat, TGraphic.GraphicClass AClass)
+		{
+			TClipboardFormat Format = new TClipboardFormat();
+			Format.Format = AFormat;
+			Format.GraphicClass = AClass;
+			FList.Insert(0, Format);
+		}
+
+		public TGraphic.GraphicClass FindFormat(ushort AFormat)
+		{
+			foreach (TClipboardFormat Format in FList)
+			{
+				if (Format.Format == AFormat)
+					return Format.GraphicClass;
+			}
+			return null;
+		}
+
+		// Drops the formats of AClass and of its descendants.
+		public void Remove(TGraphic.GraphicClass AClass)
+		{
+			for (int I = FList.Count - 1; I >= 0; I--)
+			{
+				if (AClass.InstanceType().IsAssignableFrom(((TClipboardFormat)FList[I]).GraphicClass.InstanceType()))
+					FList.RemoveAt(I);
+			}
+		}
+	}
+
+	/// <summary>The graphic classes that the file extensions load into (Delphi's TFileFormatsList).</summary>
+	internal class FileFormatList
+	{
+		private class TFileFormat
+		{
+			public string Extension;
+			public string Description;
+			public string DescResID;
+			public TGraphic.GraphicClass GraphicClass;
+		}
+
+		private readonly ArrayList FList = new ArrayList();
+
+		public FileFormatList()
+		{
+			Add("wmf", "", Consts.SVMetafiles, TMetafile.MetafileClassInfo.Instance);
+			Add("emf", "", Consts.SVEnhMetafiles, TMetafile.MetafileClassInfo.Instance);
+			Add("ico", "", Consts.SVIcons, TIcon.IconFactory.Instance);
+			Add("bmp", "", Consts.SVBitmaps, TBitmap.BitmapFactory.Instance);
+			// A TBitmap reads and writes the other formats System.Drawing knows.
+			Add("jpg", "", Consts.SVJPGImages, TBitmap.BitmapFactory.Instance);
+			Add("jpeg", "", Consts.SVJPGImages, TBitmap.BitmapFactory.Instance);
+			Add("png", "", Consts.SVPNGImages, TBitmap.BitmapFactory.Instance);
+			Add("gif", "", Consts.SVGIFImages, TBitmap.BitmapFactory.Instance);
+			Add("tif", "", Consts.SVTIFFImages, TBitmap.BitmapFactory.Instance);
+			Add("tiff", "", Consts.SVTIFFImages, TBitmap.BitmapFactory.Instance);
+		}
+
+		// ADescription, or else the resource string ADescResID, describes the files of extension AExtension.
+		public void Add(string AExtension, string ADescription, string ADescResID, TGraphic.GraphicClass AClass)
+		{
+			TFileFormat Format = new TFileFormat();
+			Format.Extension = SysUtils.LowerCase(AExtension);
+			Format.Description = ADescription;
+			Format.DescResID = ADescResID;
+			Format.GraphicClass = AClass;
+			FList.Add(Format);
+		}
+
+		// The newest registration wins.
+		public TGraphic.GraphicClass FindExt(string Ext)
+		{
+			Ext = SysUtils.LowerCase(Ext);
+			for (int I = FList.Count - 1; I >= 0; I--)
+			{
+				TFileFormat Format = (TFileFormat)FList[I];
+				if (string.CompareOrdinal(Format.Extension, Ext) == 0)
+					return Format.GraphicClass;
+			}
+			return null;
+		}
+
+		public TGraphic.GraphicClass FindClassName(string ClassName)
+		{
+			for (int I = FList.Count - 1; I >= 0; I--)
+			{
+				TGraphic.GraphicClass Result = ((TFileFormat)FList[I]).GraphicClass;
+				if (SysUtils.CompareText(TObjectHelper.ClassName(Result), ClassName) == 0)
+					return Result;
+			}
+			return null;
+		}
+
+		// Drops the formats of AClass and of its descendants.
+		public void Remove(TGraphic.GraphicClass AClass)
+		{
+			for (int I = FList.Count - 1; I >= 0; I--)
+			{
+				if (AClass.InstanceType().IsAssignableFrom(((TFileFormat)FList[I]).GraphicClass.InstanceType()))
+					FList.RemoveAt(I);
+			}
+		}
+	}
+
+	/// <summary>The header of a placeable (Aldus) Windows metafile.</summary>
+	[StructLayout(LayoutKind.Sequential, Pack = 1)]
+	internal struct MetafileHeader
+	{
+		public int Key;
+		public short Handle;
+		public _SMALL_RECT Box;
+		public ushort Inch;
+		public int Reserved;
+		public ushort CheckSum;
+	}
+
+	/// <summary>An image that graphics share by assignment, counting them (Delphi's TSharedImage).</summary>
+	[TUnitName("Borland.Vcl.Graphics")]
+	public abstract class TSharedImage
+	{
+		internal int FRefCount;
+
+		internal void Reference()
+		{
+			FRefCount++;
+		}
+
+		// The last user frees the image's handles.
+		internal void Release()
+		{
+			FRefCount--;
+			if (FRefCount == 0)
+				FreeHandle();
+		}
+
+		protected abstract void FreeHandle();
+
+		public void Free()
+		{
+			FreeHandle();
+		}
+	}
+
+	/// <summary>A TBitmap's image: its DDB and DIB handles, mask, palette, and the stream it was read from.</summary>
+	[TUnitName("Borland.Vcl.Graphics")]
+	public class TBitmapImage : TSharedImage
+	{
+		[HBITMAP] internal uint FHandle;
+		[HBITMAP] internal uint FMaskHandle;
+		[HPALETTE] internal uint FPalette;
+		[HBITMAP] internal uint FDIBHandle;
+		internal tagDIBSECTION FDIB;
+		internal TMemoryStream FSaveStream;
+		internal bool FHalftone;
+		internal System.Drawing.Imaging.ImageFormat FImageFormat;
+
+		public TBitmapImage()
+		{
+			FDIB.__Initialize__();
+		}
+
+		protected override void FreeHandle()
+		{
+			if ((FHandle != 0) && (FHandle != FDIBHandle))
+			{
+				Graphics.DeselectBitmap(FHandle);
+				Windows.DeleteObject(FHandle);
+			}
+			if (FMaskHandle != 0)
+			{
+				Graphics.DeselectBitmap(FMaskHandle);
+				Windows.DeleteObject(FMaskHandle);
+			}
+			if (FDIBHandle != 0)
+			{
+				Graphics.DeselectBitmap(FDIBHandle);
+				Windows.DeleteObject(FDIBHandle);
+			}
+			Graphics.InternalDeletePalette(FPalette);
+			FHandle = 0;
+			FMaskHandle = 0;
+			FDIBHandle = 0;
+			FPalette = 0;
+			if (FSaveStream != null)
+			{
+				FSaveStream.Free();
+				FSaveStream = null;
+			}
+		}
+	}
+
+	/// <summary>A TIcon's image: the icon, or the icon file it was read from, and its size.</summary>
+	[TUnitName("Borland.Vcl.Graphics")]
+	public class TIconImage : TSharedImage
+	{
+		internal System.Drawing.Icon FIcon;
+		internal TMemoryStream FMemoryImage;
+		internal TPoint FSize;
+
+		protected override void FreeHandle()
+		{
+			if (FIcon != null)
+			{
+				FIcon.Dispose();
+				FIcon = null;
+			}
+			if (FMemoryImage != null)
+			{
+				FMemoryImage.Free();
+				FMemoryImage = null;
+			}
 		}
 	}
 }

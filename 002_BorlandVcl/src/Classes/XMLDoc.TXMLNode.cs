@@ -2,13 +2,14 @@
 using System;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
+using Borland.Vcl.Units;
 
 namespace Borland.Vcl
 {
 	public partial class TXMLNode
 	{
 		internal TNodeClassInfo[] FChildNodeClasses;
-		internal IXMLDocument FDocument;
+		internal TXMLDocument FDocument;
 		// The class reference of TXMLNode ("class of TXMLNode"): it creates nodes of the class it stands for.
 		[ComVisible(false)]
 		[CLSCompliant(false)]
@@ -122,6 +123,22 @@ namespace Borland.Vcl
 		TXMLNode IXMLNodeAccess.HostNode
 		{
 			get { return GetHostNode(); }
+		}
+
+		// A node of the class registered for its name (RegisterChildNode), or a plain TXMLNode.
+		protected internal virtual IXMLNode CreateChildNode(IDOMNode ADOMNode)
+		{
+			TNodeClassInfo[] NodeClasses = ChildNodeClasses;
+			if (NodeClasses != null)
+				for (int I = 0; I < NodeClasses.Length; I++)
+					if (XmlDom.NodeMatches(ADOMNode, NodeClasses[I].NodeName, NodeClasses[I].NamespaceURI))
+						return NodeClasses[I].NodeClass.CreateInstance(ADOMNode, this, OwnerDocument) as TXMLNode;
+			return new TXMLNode(ADOMNode, this, OwnerDocument);
+		}
+
+		IXMLNode IXMLNodeAccess.CreateChildNode(IDOMNode ADOMNode)
+		{
+			return this.CreateChildNode(ADOMNode);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // The XmlDoc unit's types that the first commit uses and does not declare.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
@@ -605,6 +606,245 @@ namespace Borland.Vcl
 		public void SetOnAsyncLoad(TAsyncEventHandler Value)
 		{
 			FOnAsyncLoad = Value;
+		}
+	}
+
+	[TUnitNameAttribute("Borland.Vcl.XmlDoc")]
+	public class EXMLDocError : Exception
+	{
+		public EXMLDocError(string Msg) : base(Msg) { }
+
+		// Exception.CreateFmt: an exception of the class Self stands for, with Msg formatted with Args.
+		public static Exception CreateFmt(EXMLDocErrorFactory Self, string Msg, params object[] Args)
+		{
+			return (Exception)Self.CreateInstance(SysUtils.Format(Msg, Args));
+		}
+
+		// The class reference of EXMLDocError.
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class EXMLDocErrorFactory : ClassReference
+		{
+			// The class XMLDocError raises its formatted messages with.
+			public static readonly EXMLDocErrorFactory MessageFormat = new EXMLDocErrorFactory();
+
+			public EXMLDocErrorFactory()
+			{
+				FInstanceTypeHandle = typeof(EXMLDocError).TypeHandle;
+			}
+		}
+	}
+
+	// The child or attribute nodes of a node. Each change is told to the owner (NotificationProc) before and after
+	// it is made, so that the DOM follows the list.
+	[TUnitNameAttribute("Borland.Vcl.XmlDoc")]
+	public class TXMLNodeList : IXMLNodeList
+	{
+		internal string FDefaultNamespaceURI;
+		internal List<IXMLNode> FList;
+		internal TNodeListNotification FNotificationProc;
+		internal TXMLNode FOwner;
+		internal int FUpdateCount;
+
+		public TXMLNodeList(TXMLNode Owner, string DefaultNamespaceURI, TNodeListNotification NotificationProc)
+		{
+			FList = new List<IXMLNode>();
+			FOwner = Owner;
+			FNotificationProc = NotificationProc;
+			FDefaultNamespaceURI = DefaultNamespaceURI;
+		}
+
+		protected internal List<IXMLNode> List
+		{
+			get { return FList; }
+		}
+
+		protected internal TXMLNode Owner
+		{
+			get { return FOwner; }
+		}
+
+		protected internal string DefaultNamespaceURI
+		{
+			get { return FDefaultNamespaceURI; }
+		}
+
+		protected internal IXMLNode DoNotify(TNodeListOperation Operation, IXMLNode Node, object IndexOrName, bool BeforeOperation)
+		{
+			IXMLNode Result = Node;
+			if (FNotificationProc != null)
+				FNotificationProc(Operation, ref Result, IndexOrName, BeforeOperation);
+			return Result;
+		}
+
+		protected internal int InternalInsert(int Index, IXMLNode Node)
+		{
+			int Result;
+			DoNotify(TNodeListOperation.nlInsert, Node, Index, true);
+			if (Index != -1)
+			{
+				FList.Insert(Index, Node);
+				Result = Index;
+			}
+			else
+			{
+				FList.Add(Node);
+				Result = FList.Count - 1;
+			}
+			DoNotify(TNodeListOperation.nlInsert, Node, Index, false);
+			return Result;
+		}
+
+		public int Count
+		{
+			get { return FList.Count; }
+		}
+
+		// A node by its index (an ordinal) or by its name; an unknown name creates the node when the document
+		// has doNodeAutoCreate.
+		[System.Runtime.CompilerServices.IndexerName("Nodes")]
+		public IXMLNode this[object IndexOrName]
+		{
+			get
+			{
+				TypeCode Code = Convert.GetTypeCode(IndexOrName);
+				if (Code >= TypeCode.SByte && Code <= TypeCode.UInt64)
+					return Get(Convert.ToInt32(IndexOrName));
+				IXMLNode Result = FindNode(Variants.VarToWideStr(IndexOrName));
+				if (Result == null && FOwner != null && FOwner.OwnerDocument != null
+					&& (FOwner.OwnerDocument.Options & TXMLDocOptions.doNodeAutoCreate) != 0)
+					Result = DoNotify(TNodeListOperation.nlCreateNode, null, IndexOrName, true);
+				if (Result == null)
+					XmlDoc.XMLDocError(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.XmlConst), "Borland.Vcl.XmlConst:SNodeNotFound"), IndexOrName);
+				return Result;
+			}
+		}
+
+		public int UpdateCount
+		{
+			get { return FUpdateCount; }
+		}
+
+		public int Add(IXMLNode Node)
+		{
+			return InternalInsert(-1, Node);
+		}
+
+		public void BeginUpdate()
+		{
+			FUpdateCount++;
+		}
+
+		public void EndUpdate()
+		{
+			FUpdateCount--;
+		}
+
+		public void Clear()
+		{
+			while (FList.Count > 0)
+				Remove(FList[FList.Count - 1]);
+		}
+
+		public int Delete(int Index)
+		{
+			Remove(Get(Index));
+			return Index;
+		}
+
+		public int Delete(string Name)
+		{
+			return Delete(Name, FDefaultNamespaceURI);
+		}
+
+		public int Delete(string Name, string NamespaceURI)
+		{
+			IXMLNode Node = FindNode(Name, NamespaceURI);
+			return Node != null ? Remove(Node) : -1;
+		}
+
+		public IXMLNode First()
+		{
+			return FList.Count > 0 ? FList[0] : null;
+		}
+
+		public IXMLNode Last()
+		{
+			return FList.Count > 0 ? FList[FList.Count - 1] : null;
+		}
+
+		public IXMLNode FindNode(string NodeName)
+		{
+			return FindNode(NodeName, FDefaultNamespaceURI);
+		}
+
+		public IXMLNode FindNode(string NodeName, string NamespaceURI)
+		{
+			int Index = IndexOf(NodeName, NamespaceURI);
+			return Index >= 0 ? FList[Index] : null;
+		}
+
+		// The first node that supports the interface (or is of the class) ChildNodeType.
+		public IXMLNode FindNode(Type ChildNodeType)
+		{
+			foreach (IXMLNode Node in FList)
+				if (ChildNodeType.IsInstanceOfType(Node))
+					return Node;
+			return null;
+		}
+
+		public IXMLNode FindSibling(IXMLNode Node, int Delta)
+		{
+			int Index = IndexOf(Node) + Delta;
+			return Index >= 0 && Index < FList.Count ? FList[Index] : null;
+		}
+
+		public IXMLNode Get(int Index)
+		{
+			return FList[Index];
+		}
+
+		public int IndexOf(IXMLNode Node)
+		{
+			return FList.IndexOf(Node);
+		}
+
+		public int IndexOf(string Name)
+		{
+			return IndexOf(Name, FDefaultNamespaceURI);
+		}
+
+		public int IndexOf(string Name, string NamespaceURI)
+		{
+			for (int I = 0; I < FList.Count; I++)
+				if (XmlDom.NodeMatches(FList[I].DOMNode, Name, NamespaceURI))
+					return I;
+			return -1;
+		}
+
+		public void Insert(int Index, IXMLNode Node)
+		{
+			InternalInsert(Index, Node);
+		}
+
+		public int Remove(IXMLNode Node)
+		{
+			int Result = IndexOf(Node);
+			if (Result >= 0)
+			{
+				DoNotify(TNodeListOperation.nlRemove, Node, Result, true);
+				FList.RemoveAt(Result);
+				DoNotify(TNodeListOperation.nlRemove, Node, Result, false);
+			}
+			return Result;
+		}
+
+		// Puts NewNode where OldNode was; returns OldNode.
+		public IXMLNode ReplaceNode(IXMLNode OldNode, IXMLNode NewNode)
+		{
+			int Index = Remove(OldNode);
+			Insert(Index, NewNode);
+			return OldNode;
 		}
 	}
 }

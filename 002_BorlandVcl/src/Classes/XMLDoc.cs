@@ -1391,4 +1391,16 @@ namespace Borland.Vcl
 			Default = 0,
 		}
 	}
+
+	// The node change each attribute list operation (nlInsert, nlRemove, nlCreateNode) makes.
+	internal static class AttributeNotifyMap
+	{
+		internal static readonly TNodeChange[] NodeChangeMap = { TNodeChange.ncAddAttribute, TNodeChange.ncRemoveAttribute, TNodeChange.ncAddAttribute };
+	}
+
+	// The node change each child list operation (nlInsert, nlRemove, nlCreateNode) makes.
+	internal static class ChildNotifyMap
+	{
+		internal static readonly TNodeChange[] NodeChangeMap = { TNodeChange.ncInsertChild, TNodeChange.ncRemoveChild, TNodeChange.ncInsertChild };
+	}
 }

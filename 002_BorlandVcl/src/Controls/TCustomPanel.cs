@@ -141,6 +141,9 @@ namespace Borland.Vcl
 		[CLSCompliantAttribute(false)]
 		public class PanelClassFactory : TCustomControl.CustomControlClass
 		{
+			// The class reference of TCustomPanel.
+			public static PanelClassFactory aow;
+
 			static PanelClassFactory()
 			{
 				aow = new PanelClassFactory();
@@ -226,7 +229,7 @@ namespace Borland.Vcl
 		{
 			int Indent;
 			base.AdjustClientRect(ref Rect);
-			Windows.InflateRect(ref Rect, (int) (-this.BorderWidth), (int) (-this.BorderWidth));
+			Windows.InflateRect(ref Rect, -(int) (this.BorderWidth), -(int) (this.BorderWidth));
 			Indent = 0;
 			if (BevelOuter!=0) {
 				Indent += (int) BevelWidth;
@@ -277,7 +280,7 @@ namespace Borland.Vcl
 			}
 			else
 			{
-				Windows.InflateRect(ref Rect, (int) (-this.BorderWidth), (int) (-this.BorderWidth));
+				Windows.InflateRect(ref Rect, -(int) (this.BorderWidth), -(int) (this.BorderWidth));
 			}
 			if (BevelInner != 0)
 			{
@@ -535,5 +538,25 @@ namespace Borland.Vcl
 		}
 
 		#endregion
+	}
+
+	// The frame of Paint: the colours of a bevel's top-left and bottom-right edges.
+	internal struct BevelColors
+	{
+		public TColor TopColor;
+		public TColor BottomColor;
+	}
+
+	// The window style of each TBorderStyle: none, WS_BORDER.
+	internal static class BorderStyleTables
+	{
+		public static readonly uint[] BorderStyles = { 0, 0x800000 };
+	}
+
+	// The DrawText flags of each TAlignment (DT_LEFT, DT_RIGHT, DT_CENTER) and TVerticalAlignment (DT_TOP, DT_BOTTOM, DT_VCENTER).
+	internal static class AlignmentTables
+	{
+		public static readonly int[] Alignments = { 0, 2, 1 };
+		public static readonly int[] VerticalAlignments = { 0, 8, 4 };
 	}
 }

@@ -4,7 +4,7 @@ using System.Xml.Schema;
 using Borland.Delphi;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Borland.Vcl.Types;
+using Borland.Vcl.Units;
 
 namespace Borland.Vcl
 {

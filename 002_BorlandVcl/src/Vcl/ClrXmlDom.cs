@@ -975,3 +975,62 @@ namespace Borland.Vcl
         }
     }
 }
+
+namespace Borland.Vcl.Units
+{
+    // The ClrXmlDom unit: the IDOM* wrappers of System.Xml nodes, and back.
+    public sealed class ClrXmlDom
+    {
+        // The wrapper of the node's kind (nil for nil).
+        public static IDOMNode MakeNode(XmlNode ANode)
+        {
+            if (ANode == null)
+                return null;
+            switch (ANode.NodeType)
+            {
+                case XmlNodeType.Element:
+                    return new TCLRDOMElement(ANode);
+                case XmlNodeType.Attribute:
+                    return new TCLRDOMAttr(ANode);
+                case XmlNodeType.Text:
+                    return new TCLRDOMText(ANode);
+                case XmlNodeType.CDATA:
+                    return new TCLRDOMCDATASection(ANode);
+                case XmlNodeType.Whitespace:
+                case XmlNodeType.SignificantWhitespace:
+                    return new TCLRDOMCharacterData(ANode);
+                case XmlNodeType.EntityReference:
+                    return new TCLRDOMEntityReference(ANode);
+                case XmlNodeType.ProcessingInstruction:
+                    return new TCLRDOMProcessingInstruction(ANode);
+                case XmlNodeType.Comment:
+                    return new TCLRDOMComment(ANode);
+                case XmlNodeType.Document:
+                    return new TCLRDOMDocument(ANode);
+                case XmlNodeType.DocumentType:
+                    return new TCLRDOMDocumentType(ANode);
+                case XmlNodeType.DocumentFragment:
+                    return new TCLRDOMDocumentFragment(ANode);
+                default:
+                    return new TCLRDOMNode(ANode);
+            }
+        }
+
+        public static XmlNode GetCLRNode(IDOMNode ANode)
+        {
+            if (ANode == null)
+                return null;
+            return ((XmlNodeRef) ANode).GetXMLDOMNode();
+        }
+
+        public static IDOMNodeList MakeNodeList(XmlNodeList ANodeList)
+        {
+            return ANodeList == null ? null : new TCLRDOMNodeList(ANodeList);
+        }
+
+        public static IDOMNamedNodeMap MakeNamedNodeMap(XmlNamedNodeMap ANamedNodeMap)
+        {
+            return ANamedNodeMap == null ? null : new TCLRDOMNamedNodeMap(ANamedNodeMap);
+        }
+    }
+}

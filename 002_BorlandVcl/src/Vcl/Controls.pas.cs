@@ -86,6 +86,9 @@ namespace Borland.Vcl
 		internal int FWheelAccumulator;
 		internal int FWidth;
 		internal TWndMethod FWindowProc;
+		internal bool FAnchorMove;
+		internal TPoint FAnchorRules;
+		internal int FFontHeight;
 
 		internal void CalcDockSizes()
 		{
@@ -720,6 +723,36 @@ namespace Borland.Vcl
 			DefaultHandler(ref LocalMessage);
 			Message = LocalMessage as TWMNCHitMessage;
 		}
+		[MessageMethod((uint)(Messages.WM_LBUTTONDOWN))]
+		public virtual void WMLButtonDown(ref TWMMouse Message)
+		{
+			SendCancelMode(this);
+			object LocalMessage = Message;
+			DefaultHandler(ref LocalMessage);
+			Message = LocalMessage as TWMMouse;
+			if ((ControlStyle & TControlStyle.csCaptureMouse) != 0)
+				MouseCapture = true;
+			if ((ControlStyle & TControlStyle.csClickEvents) != 0)
+				FControlState |= TControlState.csClicked;
+			DoMouseDown(ref Message, TMouseButton.mbLeft, (TShiftState)0);
+		}
+		// A click is a left button pressed and released over the control.
+		[MessageMethod((uint)(Messages.WM_LBUTTONUP))]
+		public virtual void WMLButtonUp(ref TWMMouse Message)
+		{
+			object LocalMessage = Message;
+			DefaultHandler(ref LocalMessage);
+			Message = LocalMessage as TWMMouse;
+			if ((ControlStyle & TControlStyle.csCaptureMouse) != 0)
+				MouseCapture = false;
+			if ((ControlState & TControlState.csClicked) != 0)
+			{
+				FControlState &= ~TControlState.csClicked;
+				if (Types.PtInRect(ClientRect, Types.Point(Message.XPos, Message.YPos)))
+					Click();
+			}
+			DoMouseUp(ref Message, TMouseButton.mbLeft);
+		}
 		[MessageMethod((uint)(Messages.WM_RBUTTONDOWN))]
 		public virtual void WMRButtonDown(ref TWMMouse Message)
 		{
@@ -1224,7 +1257,7 @@ namespace Borland.Vcl
 		protected internal virtual void Click()
 		{
 			if ((FOnClick != null) && (Action != null) &&
-				( !Classes.DelegatesEqual(FOnClick as Delegate, Action.OnExecute as Delegate) ))
+				( !Classes.DelegatesEqual(FOnClick as Delegate, Action.get_OnExecute() as Delegate) ))
 				FOnClick(this);
 			else
 				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) && (ActionLink != null))
@@ -3982,10 +4015,179 @@ namespace Borland.Vcl
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Controls).TypeHandle);
 		}
+		// Every message of the control passes here: the parent form sees the keys first, mouse messages
+		// start automatic drags and show hints, then the message goes to its [MessageMethod] handler.
+		// (No designer runs here, so no message goes to one.)
+		protected internal virtual void WndProc(ref TMessage Message)
+		{
+			// WM_KEYFIRST..WM_KEYLAST
+			if ((Message.Msg >= 256) && (Message.Msg <= 264))
+			{
+				TCustomForm Form = Forms.GetParentForm(this, true);
+				if ((Form != null) && Form.WantChildKey(this, ref Message))
+					return;
+			}
+			// WM_MOUSEFIRST..WM_MOUSELAST
+			else if ((Message.Msg >= 512) && (Message.Msg <= 522))
+			{
+				if ((ControlStyle & TControlStyle.csDoubleClicks) == 0)
+				{
+					switch (Message.Msg)
+					{
+						case Messages.WM_LBUTTONDBLCLK:
+						case Messages.WM_RBUTTONDBLCLK:
+						case Messages.WM_MBUTTONDBLCLK:
+							Message.Msg = Message.Msg - (Messages.WM_LBUTTONDBLCLK - Messages.WM_LBUTTONDOWN);
+							break;
+					}
+				}
+				switch (Message.Msg)
+				{
+					case Messages.WM_MOUSEMOVE:
+						Forms.Application.HintMouseMessage(this, ref Message);
+						break;
+					case Messages.WM_LBUTTONDOWN:
+					case Messages.WM_LBUTTONDBLCLK:
+						if (FDragMode == TDragMode.dmAutomatic)
+						{
+							BeginAutoDrag();
+							return;
+						}
+						FControlState |= TControlState.csLButtonDown;
+						break;
+					case Messages.WM_LBUTTONUP:
+						FControlState &= ~TControlState.csLButtonDown;
+						break;
+				}
+			}
+			else if (Message.Msg == Controls.CM_VISIBLECHANGED)
+				SendDockNotification((uint)Message.Msg, Message.WParam, Message.LParam);
+			object Msg = Message;
+			Dispatch(ref Msg);
+			Message = Msg as TMessage;
+		}
+		void IControl.WndProc(ref TMessage Msg)
+		{
+			this.WndProc(ref Msg);
+		}
+		TDragMode IControl.DragMode
+		{
+			get { return this.GetDragMode(); }
+			set { this.SetDragMode(value); }
+		}
+		bool IControl.MouseCapture
+		{
+			get { return this.GetMouseCapture(); }
+			set { this.SetMouseCapture(value); }
+		}
+		// Moves the control onto NewDockSite (nil: no site; NullDockSite: undocked) at ARect.
+		public virtual void Dock(TWinControl NewDockSite, TRect ARect)
+		{
+			if ( !object.Equals(HostDockSite, NewDockSite) )
+			{
+				if ((FHostDockSite != null) && (FHostDockSite.FDockClients != null))
+					FHostDockSite.FDockClients.Remove(this);
+				if ((NewDockSite != null) && !object.Equals(NewDockSite, Controls.NullDockSite) && (NewDockSite.FDockClients != null))
+					NewDockSite.FDockClients.Add(this);
+			}
+			FControlState |= TControlState.csDocking;
+			try
+			{
+				if ( !object.Equals(NewDockSite, Controls.NullDockSite) )
+					DoDock(NewDockSite, ref ARect);
+				if ( !object.Equals(FHostDockSite, NewDockSite) )
+				{
+					TWinControl PrevDockSite = FHostDockSite;
+					if ( !object.Equals(NewDockSite, Controls.NullDockSite) )
+					{
+						FHostDockSite = NewDockSite;
+						if (NewDockSite != null)
+							NewDockSite.DoAddDockClient(this, ARect);
+					}
+					else
+						FHostDockSite = null;
+					if (PrevDockSite != null)
+						PrevDockSite.DoRemoveDockClient(this);
+				}
+			}
+			finally
+			{
+				FControlState &= ~TControlState.csDocking;
+			}
+		}
+		internal void FontChanged(object Sender)
+		{
+			FParentFont = false;
+			FDesktopFont = false;
+			if (Font.Height != FFontHeight)
+			{
+				FScalingFlags |= TScalingFlags.sfFont;
+				FFontHeight = Font.Height;
+			}
+			this.Perform((uint)(Controls.CM_FONTCHANGED), 0, 0);
+		}
+		protected internal virtual void SetAction(TBasicAction Value)
+		{
+			if (Value == null)
+			{
+				if (FActionLink != null)
+					FActionLink.Free();
+				FActionLink = null;
+				FControlStyle &= ~TControlStyle.csActionClient;
+			}
+			else
+			{
+				FControlStyle |= TControlStyle.csActionClient;
+				if (FActionLink == null)
+					FActionLink = GetActionLinkClass().CreateInstance(this) as TControlActionLink;
+				FActionLink.Action = Value;
+				FActionLink.OnChange = new TNotifyEvent(DoActionChange);
+				ActionChange(Value, (TComponentHelper.get_ComponentState(Value) & TComponentState.csLoading) != 0);
+				Value.FreeNotification(this);
+			}
+		}
+		internal void SetAlignWithMargins(bool Value)
+		{
+			if (GetAlignWithMargins() != Value)
+			{
+				if (Value)
+					FControlStyle |= TControlStyle.csAlignWithMargins;
+				else
+					FControlStyle &= ~TControlStyle.csAlignWithMargins;
+				RequestAlign();
+			}
+		}
+		// Where the dragged control would go: its undocked size at the mouse, or what the target's dock manager says.
+		protected internal virtual void PositionDockRect(TDragDockObject DragDockObject)
+		{
+			TWinControl Target = DragDockObject.DragTarget as TWinControl;
+			if ((Target == null) || !Target.UseDockManager)
+			{
+				int NewWidth = DragDockObject.Control.UndockWidth;
+				int NewHeight = DragDockObject.Control.UndockHeight;
+				TRect R;
+				R.Left = (int)System.Math.Round(DragDockObject.DragPos.X - NewWidth * DragDockObject.MouseDeltaX);
+				R.Top = (int)System.Math.Round(DragDockObject.DragPos.Y - NewHeight * DragDockObject.MouseDeltaY);
+				R.Right = R.Left + NewWidth;
+				R.Bottom = R.Top + NewHeight;
+				DragDockObject.DockRect = R;
+				DragDockObject.AdjustDockRect(DragDockObject.DockRect);
+			}
+			else
+			{
+				TRect R;
+				Windows.GetWindowRect(Target.Handle, out R);
+				if (Target.DockManager != null)
+					Target.DockManager.PositionDockRect(DragDockObject.Control, DragDockObject.DropOnControl, DragDockObject.DropAlign, ref R);
+				DragDockObject.DockRect = R;
+			}
+		}
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[System.CLSCompliant(false)]
 		public partial class ControlClass : Borland.Delphi.ClassReference
 		{
+			// The class reference of TControl.
+			public static ControlClass agi;
 			public ControlClass()
 				: base()
 			{
@@ -4095,5 +4297,32 @@ namespace Borland.Vcl
 			}
 			return Result;
 		}
+	}
+
+	// The frame of InvalidateControl: the rectangle to redraw.
+	internal struct RectHolder
+	{
+		public TRect Rect;
+	}
+
+	// The frame of DefineProperties: the filer the properties are defined with.
+	internal struct ComponentFilerWriter
+	{
+		public TFiler Filer;
+	}
+
+	// The explicit bound a stream keeps beside Left, Top, Width and Height.
+	internal enum ExplicitDimension
+	{
+		edLeft,
+		edTop,
+		edWidth,
+		edHeight
+	}
+
+	// The frame of FloatControl: the dock object of the control set floating.
+	internal struct FloatContext
+	{
+		public TDragDockObject DockSource;
 	}
 }

@@ -6,7 +6,7 @@ namespace Borland.Vcl
     using System.Runtime.InteropServices;
     using Borland.Delphi;
     [TUnitNameAttribute("Borland.Vcl.Graphics")]
-    public abstract partial class TGraphic: System.MarshalByRefObject, Borland.Vcl.IStreamPersist, Borland.Vcl.IPersistent
+    public partial class TGraphic: System.MarshalByRefObject, Borland.Vcl.IStreamPersist, Borland.Vcl.IPersistent
     {
         internal bool FModified;
         internal TNotifyEvent FOnChange;
@@ -20,6 +20,10 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public partial class GraphicClass: Borland.Delphi.ClassReference
         {
+            // The class reference of TGraphic (obfuscated name).
+            public static TGraphic.GraphicClass afg;
+            public static TGraphic.GraphicClass Instance { get { return afg; } }
+
             public virtual object CreateInstance()
             {
                 object result = new TGraphic();
@@ -101,6 +105,47 @@ namespace Borland.Vcl
                 }
             }
             return result;
+        }
+        // The abstract methods of Delphi's TGraphic: each descendant (TBitmap, TIcon, TMetafile) overrides them.
+        protected internal virtual void Draw(Borland.Vcl.TCanvas ACanvas, [In]Borland.Vcl.TRect Rect)
+        {
+            throw new EAbstractError();
+        }
+        protected internal virtual bool GetEmpty()
+        {
+            throw new EAbstractError();
+        }
+        protected internal virtual System.Int32 GetHeight()
+        {
+            throw new EAbstractError();
+        }
+        protected internal virtual System.Int32 GetWidth()
+        {
+            throw new EAbstractError();
+        }
+        protected internal virtual void SetHeight(System.Int32 Value)
+        {
+            throw new EAbstractError();
+        }
+        protected internal virtual void SetWidth(System.Int32 Value)
+        {
+            throw new EAbstractError();
+        }
+        public virtual void LoadFromStream(Borland.Vcl.TStream Stream)
+        {
+            throw new EAbstractError();
+        }
+        public virtual void SaveToStream(Borland.Vcl.TStream Stream)
+        {
+            throw new EAbstractError();
+        }
+        public virtual void LoadFromClipboardFormat(System.UInt16 AFormat, System.Int32 AData, [HPALETTE] System.UInt32 APalette)
+        {
+            throw new EAbstractError();
+        }
+        public virtual void SaveToClipboardFormat(ref System.UInt16 AFormat, ref System.Int32 AData, [HPALETTE] ref System.UInt32 APalette)
+        {
+            throw new EAbstractError();
         }
         /// VCL.Graphics.TGraphic.GetPalette
         [return: HPALETTE]
@@ -375,5 +420,11 @@ namespace Borland.Vcl
             }
             return result;
         }
+    }
+
+    // The filer that TGraphic.DefineProperties hands to DoWrite.
+    internal struct FilerHolder
+    {
+        public Borland.Vcl.TFiler Filer;
     }
 }

@@ -13,6 +13,7 @@ namespace Borland.Vcl
         internal TControlScrollBar FHorzScrollBar;
         internal bool FUpdatingScrollBars;
         internal TControlScrollBar FVertScrollBar;
+        internal int FAutoRangeCount;
 
         #region Fields
         #region Constructors
@@ -595,4 +596,9 @@ namespace Borland.Vcl
         #endregion
     }
 
+    // The component states the scrolling control tests, as numbers.
+    internal enum ComponentStates
+    {
+        csLoading = (int)TComponentState.csLoading
+    }
 }

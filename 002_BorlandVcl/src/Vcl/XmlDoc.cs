@@ -373,4 +373,24 @@ namespace Borland.Vcl.Units
     public static void InitializeXmlDoc() {
     }
   }
+
+  // The XmlConst unit: the resource strings of the XML units.
+  public sealed class XmlConst {
+    public static string SMissingNode = "IDOMNode required";
+    public static string SNoAttributes = "Attributes are not supported on this node type";
+    public static string SInvalidNodeType = "Invalid node type";
+    public static string SMismatchedRegItems = "Mismatched paramaters to RegisterChildNodes";
+    public static string SNotSingleTextNode = "Element \"%s\" does not contain a single text node";
+    public static string SNotActive = "No active document";
+    public static string SNodeNotFound = "Node \"%s\" not found";
+    public static string SNodeReadOnly = "Node is readonly";
+    public static string SNotOnHostedNode = "Invalid operation on a hosted node";
+  }
+
+  // The bytes DetectCharEncoding reads at one position of the stream S.
+  internal struct ReadBufferState {
+    public TStream S;
+    public byte[] ARead;
+    public int AIndex;
+  }
 }

@@ -885,10 +885,13 @@ namespace Borland.Vcl
         CLSCompliant(false)]
         public partial class ScrollBoxClassInfo : TScrollingWinControl.ScrollingWinControlClassInfo
         {
+            // The class reference of TScrollBox.
+            public static ScrollBoxClassInfo ScrollBoxInstance;
+
             public ScrollBoxClassInfo()
             {
                 FInstanceTypeHandle = typeof(TScrollBox).TypeHandle;
-                FClassParent = TScrollingWinControl.ScrollingWinControlClassInfo.ScrollingWinControlInstance;
+                FClassParent = TScrollingWinControl.ScrollingWinControlClassInfo.DefaultInstance;
             }
 
             public override object CreateInstance(System.ComponentModel.Component AOwner)
@@ -909,5 +912,11 @@ namespace Borland.Vcl
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Forms).TypeHandle);
         }
+    }
+
+    // The window style of each TBorderStyle: none, WS_BORDER.
+    internal static class WindowStyleLookup
+    {
+        public static readonly uint[] BorderStyles = { 0u, 0x00800000u };
     }
 }

@@ -24,6 +24,9 @@ namespace Borland.Vcl
         internal bool FParentBiDiMode;
         internal uint FWindowHandle;
 
+        // IsShortCut's outcome of clicking an item by its short cut (Delphi's TClickResult).
+        public enum ShortCutResult : byte { crDisabled, crClicked, crShortCutMoved, crShortCutFreed }
+
         #region Internal Methods
         internal void SetBiDiMode(TBiDiMode Value)
         {
@@ -1306,6 +1309,9 @@ namespace Borland.Vcl
         [CLSCompliant(false), ComVisible(false)]
         public class MenuClass : ClassReference
         {
+            // The class reference of TMenu (obfuscated name).
+            public static MenuClass aif;
+
             public MenuClass()
                 : base()
             {
@@ -1541,5 +1547,35 @@ namespace Borland.Vcl
             return Result;
         }
         #endregion
+    }
+
+    // FindItem's iterator: looks for the item whose Kind (command, handle, short cut) is Value.
+    internal class ListBoxHost
+    {
+        internal int Value;
+        internal TFindItemKind Kind;
+        internal TMenuItem FoundItem;
+
+        internal bool Find(TMenuItem Item)
+        {
+            if ((Kind == TFindItemKind.fkCommand && Value == Item.Command)
+                || (Kind == TFindItemKind.fkHandle && Item.FHandle != null && Value == (int)Item.FHandle.Value)
+                || (Kind == TFindItemKind.fkShortCut && Value == (ushort)Item.ShortCut))
+            {
+                FoundItem = Item;
+                return true;
+            }
+            for (int I = 0; I < Item.Count; I++)
+                if (Find(Item[I]))
+                    return true;
+            return false;
+        }
+    }
+
+    // IsShortCut's short cut and the item found for it (a reference cleared if the item is freed).
+    internal struct ShortCutBinding
+    {
+        internal TShortCut ShortCut;
+        internal MenuItemHost ShortCutItem;
     }
 }

@@ -18,7 +18,7 @@ namespace Borland.Vcl
 		internal bool FChanged;
 		internal TList FClients;
 		internal TDrawingStyle FDrawingStyle;
-		internal int FHandle;
+		internal TImageListHandle FHandle;
 		internal int FHeight;
 		internal TImageType FImageType;
 		internal bool FMasked;
@@ -26,6 +26,7 @@ namespace Borland.Vcl
 		internal TNotifyEvent FOnChange;
 		internal bool FShareImages;
 		internal int FWidth;
+		internal int FUpdateCount;
 
 		internal void BeginUpdate()
 		{
@@ -817,7 +818,7 @@ namespace Borland.Vcl
 					try
 					{
 						MaskSource.Assign(Image);
-						MaskSource.TransparentColor = MaskColor;
+						MaskSource.set_TransparentColor(MaskColor);
 						this.HandleNeeded();
 						result = CommCtrl.ImageList_Add(this.FHandle.Handle, this.GetImageHandle(Image, ImageDDB), this.GetBitmapHandle(MaskSource.MaskHandle));
 					}
@@ -1640,6 +1641,8 @@ namespace Borland.Vcl
 		[CLSCompliantAttribute(false), System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class ClassReference : Borland.Delphi.ClassReference
 		{
+			public static TCustomImageList.ClassReference Instance2;
+
 			public ClassReference()
 			{
 				this.FInstanceTypeHandle = typeof(TCustomImageList).TypeHandle;
@@ -1745,5 +1748,23 @@ namespace Borland.Vcl
 			}
 			return result;
 		}
+	}
+
+	// The image list flag of the Masked property: ILC_MASK when masked.
+	internal static class ImageMaskTable
+	{
+		internal static readonly int[] Mask = new int[] { 0, 1 /*ILC_MASK*/ };
+	}
+
+	// The LoadImage image type of each TResType.
+	internal static class ResourceMap
+	{
+		internal static readonly int[] ResMap = new int[] { 0 /*IMAGE_BITMAP*/, 2 /*IMAGE_CURSOR*/, 1 /*IMAGE_ICON*/ };
+	}
+
+	// The filer that TCustomImageList.DefineProperties hands to HasBitmapData.
+	internal struct PropertyFilerHolder
+	{
+		public TFiler Filer;
 	}
 }

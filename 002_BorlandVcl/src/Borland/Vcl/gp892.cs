@@ -1,7 +1,6 @@
 using System;
 using Borland.Delphi;
 using Borland;
-using Borland.Utils;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using System.Runtime.CompilerServices;
@@ -215,7 +214,7 @@ namespace Borland.Vcl
 		static Int32 abw(Int32 Value1, Int32 Value2)
 		{
 			Int32 result = default(Int32);
-			if (Math.Abs(Value1) < Math.Abs(Value2))
+			if (System.Math.Abs(Value1) < System.Math.Abs(Value2))
 			{
 				result = Value1;
 			}
@@ -230,6 +229,9 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class DragDockObjectFactory : TBaseDragControlObject.BaseDragControlObjectFactory
 		{
+			// The class reference of TDragDockObject.
+			public static DragDockObjectFactory aiv;
+
 			public DragDockObjectFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TDragDockObject).TypeHandle;

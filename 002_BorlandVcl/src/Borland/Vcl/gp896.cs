@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
 using Borland;
-using Borland.Utils;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using System.Runtime.CompilerServices;
@@ -313,6 +312,9 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class HintWindowFactory : TCustomControl.CustomControlClass
 		{
+			// The class reference of THintWindow.
+			public static HintWindowFactory ajx;
+
 			public HintWindowFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(THintWindow).TypeHandle;
@@ -333,5 +335,19 @@ namespace Borland.Vcl
 			}
 		}
 
+	}
+
+	// How a hint window comes into view.
+	internal enum HintAnimation
+	{
+		atSlideNeg,
+		atSlidePos,
+		atBlend
+	}
+
+	// The AnimateWindow flag of each HintAnimation: AW_VER_NEGATIVE, AW_VER_POSITIVE, AW_BLEND.
+	internal static class AnimationStyleTable
+	{
+		public static readonly int[] AnimationStyle = { 8, 4, 0x80000 };
 	}
 }

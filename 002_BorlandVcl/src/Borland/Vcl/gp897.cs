@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using Borland.Delphi;
 using Borland;
-using Borland.Utils;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using System.Runtime.CompilerServices;

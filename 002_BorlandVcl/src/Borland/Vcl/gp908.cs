@@ -1,7 +1,6 @@
 using System;
 using Borland.Delphi;
 using Borland;
-using Borland.Utils;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using System.Runtime.CompilerServices;
@@ -90,6 +89,9 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class PaddingFactory : TMargins.MarginsClass
 		{
+			// The class reference of TPadding.
+			public static PaddingFactory aiu;
+
 			public PaddingFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPadding).TypeHandle;

@@ -10,6 +10,8 @@ namespace Borland.Vcl
   public partial class TGraphicsObject : MarshalByRefObject, IPersistent
   {
     internal TNotifyEvent FOnChange;
+    internal TResHandleWrapper FResource;
+    internal object FOwnerLock;
 
     protected internal virtual void Changed()
     {
@@ -212,6 +214,8 @@ namespace Borland.Vcl
     [ComVisible(false)]
     public partial class GraphicsObjectMetaclass : ClassReference
     {
+      public static TGraphicsObject.GraphicsObjectMetaclass Instance;
+
       public GraphicsObjectMetaclass()
       {
         this.FInstanceTypeHandle = typeof (TGraphicsObject).TypeHandle;
@@ -705,6 +709,8 @@ namespace Borland.Vcl
         [ComVisible(false)]
         public partial class FontMetaclass : TGraphicsObject.GraphicsObjectMetaclass
         {
+            public static new TFont.FontMetaclass Instance;
+
             public FontMetaclass()
             {
                 this.FInstanceTypeHandle = typeof(TFont).TypeHandle;
@@ -976,6 +982,8 @@ namespace Borland.Vcl
         [ComVisible(false)]
         public partial class PenMetaclass : TGraphicsObject.GraphicsObjectMetaclass
         {
+            public static new TPen.PenMetaclass Instance;
+
             public PenMetaclass()
             {
                 this.FInstanceTypeHandle = typeof(TPen).TypeHandle;
@@ -995,4 +1003,12 @@ namespace Borland.Vcl
             }
         }
     }
+
+  // The LOGPEN style of each TPenStyle.
+  internal static class PenStyleTable
+  {
+    internal static readonly uint[] PenStyles = new uint[] {
+      0 /*PS_SOLID*/, 1 /*PS_DASH*/, 2 /*PS_DOT*/, 3 /*PS_DASHDOT*/, 4 /*PS_DASHDOTDOT*/, 5 /*PS_NULL*/,
+      6 /*PS_INSIDEFRAME*/, 7 /*PS_USERSTYLE*/, 8 /*PS_ALTERNATE*/ };
+  }
 }

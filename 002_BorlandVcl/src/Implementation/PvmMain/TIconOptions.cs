@@ -220,6 +220,9 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class IconOptionsClass : ClassReference
 		{
+			// The class reference of TIconOptions (obfuscated name).
+			public static TIconOptions.IconOptionsClass aqx;
+
 			public IconOptionsClass() : base()
 			{
 				FInstanceTypeHandle = typeof( TIconOptions ).TypeHandle;

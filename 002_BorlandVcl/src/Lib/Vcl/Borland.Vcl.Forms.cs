@@ -13,6 +13,9 @@ namespace Borland.Vcl
     [System.CLSCompliantAttribute(false)]
     public partial class FrameMetaclass : Borland.Vcl.TCustomFrame.FrameClassInfo
     {
+      // The class reference of TFrame.
+      public static FrameMetaclass SharedInstance;
+
       public FrameMetaclass ()
       {
         FInstanceTypeHandle = typeof(TFrame).TypeHandle;

@@ -13,17 +13,17 @@ namespace Borland.Vcl
   public class TMenuItem : Component, IMenuItem, IDisposable, IComponentHooks, IPersistent
   {
     ushort FCommand;
-    TMenuHandle FHandle;
+    internal TMenuHandle FHandle;
     TList FItems;
-    TMenuItem FParent;
+    internal TMenuItem FParent;
     internal TMenu FMenu;
-    TMenuItem FMerged;
+    internal TMenuItem FMerged;
     TMenuItem FMergedWith;
     bool FStreamedRebuild;
     TBasicAction FAction;
     bool FAutoCheck;
-    TMenuItemAutoFlag FAutoHotkeys;
-    TMenuItemAutoFlag FAutoLineReduction;
+    internal TMenuItemAutoFlag FAutoHotkeys;
+    internal TMenuItemAutoFlag FAutoLineReduction;
     TBitmap FBitmap;
     TMenuBreak FBreak;
     string FCaption;
@@ -32,13 +32,13 @@ namespace Borland.Vcl
     bool FDefault;
     bool FEnabled;
     byte FGroupIndex;
-    THelpContext FHelpContext;
+    internal THelpContext FHelpContext;
     string FHint;
     int FImageIndex;
     bool FRadioItem;
     TShortCut FShortCut;
     bool FVisible;
-    TMenuChangeEvent FOnChange;
+    internal TMenuChangeEvent FOnChange;
     TNotifyEvent FOnClick;
     TMenuDrawItemEvent FOnDrawItem;
     TAdvancedMenuDrawItemEvent FOnAdvancedDrawItem;
@@ -1344,7 +1344,7 @@ namespace Borland.Vcl
       {
         if (((ActionLink == null) && AutoCheck) || ((ActionLink != null) && !ActionLink.IsAutoCheckLinked() && AutoCheck))
           Checked = !Checked;
-        if ((FOnClick != null) && (Action != null) && !(object.Equals(FOnClick, Action.OnExecute)))
+        if ((FOnClick != null) && (Action != null) && !(object.Equals(FOnClick, Action.get_OnExecute())))
           FOnClick(this);
         else
         {
@@ -2950,6 +2950,8 @@ namespace Borland.Vcl
     public class MenuItemMetaclass : ClassReference
     {
       public static MenuItemMetaclass Instance;
+      // The class reference of TMenuItem under its obfuscated name (Instance).
+      public static MenuItemMetaclass agm { get { return Instance; } }
 
       public MenuItemMetaclass()
       {
@@ -2973,5 +2975,81 @@ namespace Borland.Vcl
         TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
       }
     }
+  }
+
+  // The MENUITEMINFO type (MFT_*) and state (MFS_*) flags AppendTo gives an item.
+  internal static class MenuFlags
+  {
+    internal static readonly uint[] IBreaks = { 0, 0x40, 0x20 };
+    internal static readonly uint[] IChecks = { 0, 0x8 };
+    internal static readonly uint[] IDefaults = { 0, 0x1000 };
+    internal static readonly uint[] IEnables = { 0x3, 0 };
+    internal static readonly uint[] IRadios = { 0, 0x200 };
+    internal static readonly uint[] ISeparators = { 0, 0x800 };
+    internal static readonly uint[] IRTL = { 0, 0x2000 | 0x4000 };
+    internal static readonly uint[] IOwnerDraw = { 0, 0x100 };
+  }
+
+  // The DrawText alignment (DT_LEFT, DT_RIGHT, DT_CENTER) of each TPopupAlignment, for MeasureItem.
+  internal static class TextTables
+  {
+    internal static readonly int[] Alignments = { 0, 2, 1 };
+  }
+
+  // The DrawText alignment of each TPopupAlignment, and the edge (BDR_RAISEDINNER, BDR_SUNKENOUTER) of the glyph
+  // of an unchecked and a checked item, for DrawLTRItem and DrawRTLItem.
+  internal static class DrawTables
+  {
+    internal static readonly int[] Alignments = { 0, 2, 1 };
+    internal static readonly int[] EdgeStyle = { 4, 2 };
+  }
+
+  // PopulateMenu's iterator: appends each item to the menu FHandle.
+  internal class GridHost
+  {
+    [HMENU]
+    internal uint FHandle;
+    internal bool MenuRightToLeft;
+
+    internal bool AddIn(TMenuItem MenuItem)
+    {
+      MenuItem.AppendTo(FHandle, MenuRightToLeft);
+      return false;
+    }
+  }
+
+  // InternalRethinkHotkeys' search for the captions' hotkeys: the keys still free and the best lists so far.
+  internal struct LayoutSearchState
+  {
+    internal string LAvailable;
+    internal int LBestCount;
+    internal TStringList LDid;
+    internal TStringList LDoing;
+    internal TStringList LBest;
+    internal string LBestAvailable;
+  }
+
+  // What AdvancedDrawItem draws an item with (DrawLTRItem, DrawRTLItem).
+  internal struct PopupMenuDrawState
+  {
+    internal TCanvas ACanvas;
+    internal TRect ARect;
+    internal TOwnerDrawState State;
+    internal bool TopLevel;
+    internal bool Selected;
+    internal TMenu ParentMenu;
+    internal TCustomImageList ImageList;
+    internal bool Win98Plus;
+    internal bool Win2K;
+    internal bool WinXP;
+    internal bool WinXPFlatMenus;
+    internal TPopupAlignment Alignment;
+    internal TRect GlyphRect;
+    internal TRect SaveRect;
+    internal bool DrawGlyph;
+    internal bool DrawImage;
+    internal TBitmap Glyph;
+    internal TColor OldBrushColor;
+    internal int DrawStyle;
   }
 }

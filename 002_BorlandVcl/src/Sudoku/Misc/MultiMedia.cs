@@ -10,11 +10,20 @@ namespace Borland.Vcl
         internal bool Disposed_;
         internal bool FEnhanced;
         internal bool FTransparent;
+        internal TMetafile.TMetafileImage FImage;
+
+        private const int WMFKey = unchecked((int)0x9AC6CDD7);
+        private const int HundredthMMPerInch = 2540;
+        private const int MM_ANISOTROPIC = 8;
 
         [System.Runtime.InteropServices.ComVisible(false)]
         [System.CLSCompliant(false)]
         public partial class MetafileClassInfo : TGraphic.GraphicClass
         {
+            // The class reference of TMetafile (obfuscated name).
+            public static TMetafile.MetafileClassInfo aff;
+            public static new TMetafile.MetafileClassInfo Instance { get { return aff; } }
+
             public MetafileClassInfo() : base()
             {
                 FInstanceTypeHandle = typeof(TMetafile).TypeHandle;
@@ -47,7 +56,7 @@ namespace Borland.Vcl
             string Result = "";
             if (FImage != null && FImage.FHandle != 0)
             {
-                BufSize = (int)Units.Windows.GetEnhMetaFileDescription((uint)FImage.FHandle, 0, null);
+                BufSize = (int)Units.Windows.GetEnhMetaFileDescription((uint)FImage.FHandle, 0, (byte[])null);
                 if (BufSize > 0)
                 {
                     System.Text.StringBuilder Buffer = new System.Text.StringBuilder(BufSize);
@@ -67,7 +76,7 @@ namespace Borland.Vcl
             string Result = "";
             if (FImage != null && FImage.FHandle != 0)
             {
-                BufSize = (int)Units.Windows.GetEnhMetaFileDescription((uint)FImage.FHandle, 0, null);
+                BufSize = (int)Units.Windows.GetEnhMetaFileDescription((uint)FImage.FHandle, 0, (byte[])null);
                 if (BufSize > 0)
                 {
                     byte[] buf = new byte[BufSize * System.Runtime.InteropServices.Marshal.SystemDefaultCharSize];
@@ -407,6 +416,130 @@ namespace Borland.Vcl
             }
         }
 
+        internal void SetHandle(int Value)
+        {
+            tagENHMETAHEADER EnhHeader = new tagENHMETAHEADER();
+            if ((Value != 0) && (Units.Windows.GetEnhMetaFileHeader((uint)Value, (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagENHMETAHEADER)), out EnhHeader) == 0))
+                Units.Graphics.InvalidMetafile();
+            UniqueImage();
+            if (FImage.FHandle != 0)
+                Units.Windows.DeleteEnhMetaFile((uint)FImage.FHandle);
+            Units.Graphics.InternalDeletePalette(FImage.FPalette);
+            FImage.FPalette = 0;
+            FImage.FHandle = Value;
+            FImage.FTempWidth = 0;
+            FImage.FTempHeight = 0;
+            if (Value != 0)
+            {
+                FImage.FWidth = EnhHeader.rclFrame.Right - EnhHeader.rclFrame.Left;
+                FImage.FHeight = EnhHeader.rclFrame.Bottom - EnhHeader.rclFrame.Top;
+            }
+            PaletteModified = Palette != 0;
+            Changed(this);
+        }
+
+        protected internal void ReadEMFStream(TStream Stream)
+        {
+            const uint ENHMETA_SIGNATURE = 0x464D4520;
+            int HeaderSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagENHMETAHEADER));
+            byte[] HeaderBytes = new byte[HeaderSize];
+            NewImage();
+            Stream.ReadBuffer(HeaderBytes, HeaderSize);
+            tagENHMETAHEADER EnhHeader = (tagENHMETAHEADER)Units.WinUtils.BytesToStructure(HeaderBytes, typeof(tagENHMETAHEADER));
+            if ((EnhHeader.dSignature != ENHMETA_SIGNATURE) || (EnhHeader.nBytes < (uint)HeaderSize))
+                Units.Graphics.InvalidMetafile();
+            byte[] Buf = new byte[EnhHeader.nBytes];
+            Array.Copy(HeaderBytes, Buf, HeaderSize);
+            byte[] Rest = new byte[EnhHeader.nBytes - HeaderSize];
+            Stream.ReadBuffer(Rest, Rest.Length);
+            Array.Copy(Rest, 0, Buf, HeaderSize, Rest.Length);
+            FImage.FHandle = (int)Units.Windows.SetEnhMetaFileBits(EnhHeader.nBytes, Buf);
+            if (FImage.FHandle == 0)
+                Units.Graphics.InvalidMetafile();
+            FImage.FInch = 0;
+            FImage.FWidth = EnhHeader.rclFrame.Right - EnhHeader.rclFrame.Left;
+            FImage.FHeight = EnhHeader.rclFrame.Bottom - EnhHeader.rclFrame.Top;
+            Enhanced = true;
+        }
+
+        // A placeable WMF of Length bytes, header included.
+        protected internal void ReadWMFStream(TStream Stream, int Length)
+        {
+            int HeaderSize = System.Runtime.InteropServices.Marshal.SizeOf(typeof(MetafileHeader));
+            byte[] HeaderBytes = new byte[HeaderSize];
+            NewImage();
+            Stream.ReadBuffer(HeaderBytes, HeaderSize);
+            MetafileHeader WMF = (MetafileHeader)Units.WinUtils.BytesToStructure(HeaderBytes, typeof(MetafileHeader));
+            if ((WMF.Key != WMFKey) || (Units.Graphics.ComputeAldusChecksum(ref WMF) != WMF.CheckSum))
+                Units.Graphics.InvalidMetafile();
+            Length -= HeaderSize;
+            if (Length <= 0)
+                Units.Graphics.InvalidMetafile();
+            byte[] BitMem = new byte[Length];
+            Stream.ReadBuffer(BitMem, Length);
+            FImage.FInch = WMF.Inch;
+            if (WMF.Inch == 0)
+                WMF.Inch = 96;
+            FImage.FWidth = Units.Windows.MulDiv(WMF.Box.Right - WMF.Box.Left, HundredthMMPerInch, WMF.Inch);
+            FImage.FHeight = Units.Windows.MulDiv(WMF.Box.Bottom - WMF.Box.Top, HundredthMMPerInch, WMF.Inch);
+            tagMETAFILEPICT MFP = new tagMETAFILEPICT();
+            MFP.mm = MM_ANISOTROPIC;
+            FImage.FHandle = (int)Units.Windows.SetWinMetaFileBits((uint)Length, BitMem, 0, ref MFP);
+            if (FImage.FHandle == 0)
+                Units.Graphics.InvalidMetafile();
+            // Made again with the extent the metafile really draws in, which keeps its margins.
+            tagENHMETAHEADER EMFHeader;
+            Units.Windows.GetEnhMetaFileHeader((uint)FImage.FHandle, (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagENHMETAHEADER)), out EMFHeader);
+            MFP.mm = MM_ANISOTROPIC;
+            MFP.xExt = EMFHeader.rclFrame.Right;
+            MFP.yExt = EMFHeader.rclFrame.Bottom;
+            MFP.hMF = 0;
+            Units.Windows.DeleteEnhMetaFile((uint)FImage.FHandle);
+            FImage.FHandle = (int)Units.Windows.SetWinMetaFileBits((uint)Length, BitMem, 0, ref MFP);
+            if (FImage.FHandle == 0)
+                Units.Graphics.InvalidMetafile();
+            Enhanced = false;
+        }
+
+        // A placeable WMF: the Aldus header, then the Windows metafile bits.
+        protected internal void WriteWMFStream(TStream Stream)
+        {
+            if (FImage == null)
+                return;
+            MetafileHeader WMF = new MetafileHeader();
+            WMF.Key = WMFKey;
+            WMF.Inch = (FImage.FInch == 0) ? (ushort)96 : FImage.FInch;
+            WMF.Box.Right = (short)Units.Windows.MulDiv(FImage.FWidth, WMF.Inch, HundredthMMPerInch);
+            WMF.Box.Bottom = (short)Units.Windows.MulDiv(FImage.FHeight, WMF.Inch, HundredthMMPerInch);
+            WMF.CheckSum = Units.Graphics.ComputeAldusChecksum(ref WMF);
+            uint RefDC = Units.Windows.GetDC(0);
+            try
+            {
+                uint Length = Units.Windows.GetWinMetaFileBits((uint)FImage.FHandle, 0, IntPtr.Zero, MM_ANISOTROPIC, RefDC);
+                byte[] Bits = new byte[Length];
+                if (Units.Windows.GetWinMetaFileBits((uint)FImage.FHandle, Length, Bits, MM_ANISOTROPIC, RefDC) < Length)
+                    Units.Graphics.GDIError();
+                byte[] Header = Units.WinUtils.StructureToBytes(WMF);
+                Stream.WriteBuffer(Header, Header.Length);
+                Stream.WriteBuffer(Bits, (int)Length);
+            }
+            finally
+            {
+                Units.Windows.ReleaseDC(0, RefDC);
+            }
+        }
+
+        public override void LoadFromClipboardFormat(ushort AFormat, int AData, [HPALETTE] uint APalette)
+        {
+            if (AData == 0)
+                Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.LoadResString(typeof(Units.Consts), "Borland.Vcl.Consts:SUnknownClipboardFormat"));
+            uint EnhMF = Units.Windows.CopyEnhMetaFile((uint)AData, IntPtr.Zero);
+            if (EnhMF == 0)
+                Units.Graphics.GDIError();
+            Enhanced = true;
+            SetHandle((int)EnhMF);
+        }
+
         public TMetafile() : base()
         { 
 			FEnhanced = true;
@@ -651,6 +784,27 @@ namespace Borland.Vcl
         static TMetafile()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Graphics).TypeHandle);
+        }
+
+        /// <summary>A TMetafile's image: its enhanced metafile, its size in 0.01 mm and its units per inch.</summary>
+        public class TMetafileImage : TSharedImage
+        {
+            internal int FHandle;
+            internal int FWidth;
+            internal int FHeight;
+            [HPALETTE] internal uint FPalette;
+            internal ushort FInch;
+            internal int FTempWidth;
+            internal int FTempHeight;
+
+            protected override void FreeHandle()
+            {
+                if (FHandle != 0)
+                    Units.Windows.DeleteEnhMetaFile((uint)FHandle);
+                Units.Graphics.InternalDeletePalette(FPalette);
+                FHandle = 0;
+                FPalette = 0;
+            }
         }
     }
 }

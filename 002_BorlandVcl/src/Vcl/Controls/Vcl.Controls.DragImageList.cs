@@ -211,6 +211,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class TDragImageListFactory : TCustomImageList.ClassReference
 		{
+			public static TDragImageList.TDragImageListFactory Instance;
+
 			public TDragImageListFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TDragImageList).TypeHandle;

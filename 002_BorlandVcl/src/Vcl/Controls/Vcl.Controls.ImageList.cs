@@ -182,6 +182,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class TImageListFactory : TDragImageList.TDragImageListFactory
 		{
+			public static new TImageList.TImageListFactory Instance;
+
 			public TImageListFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TImageList).TypeHandle;

@@ -13,15 +13,11 @@ namespace Borland.Vcl
 		internal bool Disposed_;
 		internal TPopupAlignment FAlignment;
 		internal bool FAutoPopup;
-		internal TBiDiMode FBiDiMode;
-		internal TMenuItem FItems;
 		internal TMenuAnimation FMenuAnimation;
 		internal TNotifyEvent FOnPopup;
-		internal bool FParentBiDiMode;
 		internal System.ComponentModel.Component FPopupComponent;
 		internal TPoint FPopupPoint;
 		internal TTrackButton FTrackButton;
-		internal uint FWindowHandle;
 
 		[DefaultValue((short)TPopupAlignment.paLeft), Browsable(true)]
 		public TPopupAlignment Alignment
@@ -376,6 +372,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class TPopupMenuFactory : TMenu.MenuClass
 		{
+			public static TPopupMenuFactory Instance;
+
 			public TPopupMenuFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TPopupMenu).TypeHandle;
@@ -392,5 +390,13 @@ namespace Borland.Vcl
 				return result;
 			}
 		}
+	}
+
+	// Popup's TrackPopupMenu flags (obfuscated name): the alignment (TPM_LEFTALIGN, TPM_RIGHTALIGN, TPM_CENTERALIGN)
+	// by right-to-left reading and TPopupAlignment, and the button (TPM_RIGHTBUTTON, TPM_LEFTBUTTON) by TTrackButton.
+	internal static class bk
+	{
+		internal static readonly int[,] Flags = { { 0x0, 0x8, 0x4 }, { 0x8, 0x0, 0x4 } };
+		internal static readonly int[] Buttons = { 0x2, 0x0 };
 	}
 }

@@ -11,6 +11,7 @@ namespace Borland.Vcl
     {
         internal bool Disposed_;
         internal TCanvas FCanvas;
+        internal TBitmapImage FImage;
         internal bool FIgnorePalette;
         internal bool FMaskBitsValid;
         internal bool FMaskValid;
@@ -442,6 +443,228 @@ namespace Borland.Vcl
                     }
                 }
             }
+        }
+
+        // Gives the bitmap a DIB section of its DDB when it has none.
+        internal void DIBNeeded()
+        {
+            TBitmapImage image = FImage;
+            if (image.FHandle == 0u || image.FDIBHandle != 0u)
+            {
+                return;
+            }
+            PaletteNeeded();
+            if (image.FDIB.dsBmih.biSize == 0u)
+            {
+                tagDIBSECTION ddb;
+                Borland.Vcl.Units.Windows.GetObject(image.FHandle, System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagDIBSECTION)), out ddb);
+                image.FDIB = default(tagDIBSECTION);
+                image.FDIB.__Initialize__();
+                image.FDIB.dsBm = ddb.dsBm;
+                image.FDIB.dsBmih.biSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
+                image.FDIB.dsBmih.biWidth = ddb.dsBm.bmWidth;
+                image.FDIB.dsBmih.biHeight = ddb.dsBm.bmHeight;
+                image.FDIB.dsBmih.biPlanes = 1;
+                image.FDIB.dsBmih.biBitCount = (ushort)(ddb.dsBm.bmPlanes * ddb.dsBm.bmBitsPixel);
+            }
+            image.FDIBHandle = Borland.Vcl.Units.Graphics.CopyBitmap(image.FHandle, image.FPalette, image.FPalette, ref image.FDIB, null);
+        }
+
+        // A DIB section holding Bitmap's pixels: 32 bits when it has alpha, else 24. DIB describes it.
+        internal void InternalLoadFromBitmap(System.Drawing.Bitmap Bitmap, ref uint AHandle, ref uint APalette, ref tagDIBSECTION DIB)
+        {
+            DIB = default(tagDIBSECTION);
+            DIB.__Initialize__();
+            AHandle = 0u;
+            APalette = 0u;
+            if (Bitmap == null || Bitmap.Width == 0 || Bitmap.Height == 0)
+            {
+                return;
+            }
+            int width = Bitmap.Width;
+            int height = Bitmap.Height;
+            bool alpha = System.Drawing.Image.IsAlphaPixelFormat(Bitmap.PixelFormat);
+            ushort bitCount = (ushort)(alpha ? 32 : 24);
+            DIB.dsBmih.biSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
+            DIB.dsBmih.biWidth = width;
+            DIB.dsBmih.biHeight = height;
+            DIB.dsBmih.biPlanes = 1;
+            DIB.dsBmih.biBitCount = bitCount;
+            AHandle = Borland.Vcl.Units.Graphics.CopyBitmap(0u, 0u, 0u, ref DIB, null);
+            if (AHandle == 0u || DIB.dsBm.bmBits == System.IntPtr.Zero)
+            {
+                return;
+            }
+            Borland.Vcl.Units.Windows.GdiFlush();
+            System.Drawing.Imaging.BitmapData data = Bitmap.LockBits(new System.Drawing.Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.ReadOnly,
+                alpha ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            try
+            {
+                // A DIB's rows run bottom up.
+                byte[] row = new byte[width * bitCount / 8];
+                int scanline = Borland.Vcl.Units.Graphics.BytesPerScanline(width, bitCount, 32);
+                for (int y = 0; y < height; y++)
+                {
+                    System.Runtime.InteropServices.Marshal.Copy(new System.IntPtr(data.Scan0.ToInt64() + (long)y * data.Stride), row, 0, row.Length);
+                    System.Runtime.InteropServices.Marshal.Copy(row, 0, new System.IntPtr(DIB.dsBm.bmBits.ToInt64() + (long)(height - 1 - y) * scanline), row.Length);
+                }
+            }
+            finally
+            {
+                Bitmap.UnlockBits(data);
+            }
+        }
+
+        // The bitmap takes a new image of its own, made of these handles and data.
+        internal void NewImage([HBITMAP] uint NewHandle, [HPALETTE] uint NewPalette, tagDIBSECTION NewDIB, System.Drawing.Imaging.ImageFormat NewImageFormat, TMemoryStream NewSaveStream)
+        {
+            NewDIB.__nc8d204cec111633a37a5c28c();
+            TBitmapImage image = new TBitmapImage();
+            image.FHandle = NewHandle;
+            image.FPalette = NewPalette;
+            image.FDIB = NewDIB;
+            image.FImageFormat = NewImageFormat;
+            if (NewDIB.dsBm.bmBits != System.IntPtr.Zero)
+            {
+                image.FDIBHandle = NewHandle;
+            }
+            image.FSaveStream = NewSaveStream;
+            System.Threading.Monitor.Enter(Borland.Vcl.Units.Graphics.BitmapImageLock);
+            try
+            {
+                FImage.Release();
+                FImage = image;
+                FImage.Reference();
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(Borland.Vcl.Units.Graphics.BitmapImageLock);
+            }
+            FMaskValid = false;
+        }
+
+        internal void SetMonochrome(bool Value)
+        {
+            if (Value != GetMonochrome())
+            {
+                HandleNeeded();
+                TBitmapImage image = FImage;
+                tagDIBSECTION dib = image.FDIB;
+                dib.__nc8d204cec111633a37a5c28c();
+                // A DDB: monochrome, or else of the screen's format.
+                dib.dsBmih.biSize = 0u;
+                dib.dsBmih.biPlanes = (ushort)(Value ? 1 : 0);
+                dib.dsBmih.biBitCount = (ushort)(Value ? 1 : 0);
+                dib.dsBm.bmPlanes = (ushort)(Value ? 1 : 0);
+                dib.dsBm.bmBitsPixel = (ushort)(Value ? 1 : 0);
+                CopyImage(image.FHandle, image.FPalette, dib);
+                Changed(this);
+            }
+        }
+
+        internal TPixelFormat GetPixelFormat()
+        {
+            TPixelFormat result = TPixelFormat.pfCustom;
+            if (HandleType == TBitmapHandleType.bmDDB)
+            {
+                result = TPixelFormat.pfDevice;
+            }
+            else
+            {
+                tagDIBSECTION dib = FImage.FDIB;
+                switch (dib.dsBmih.biBitCount)
+                {
+                    case 1:
+                        result = TPixelFormat.pf1bit;
+                        break;
+                    case 4:
+                        result = TPixelFormat.pf4bit;
+                        break;
+                    case 8:
+                        result = TPixelFormat.pf8bit;
+                        break;
+                    case 16:
+                        if (dib.dsBmih.biCompression == 0u /*BI_RGB*/)
+                        {
+                            result = TPixelFormat.pf15bit;
+                        }
+                        else if (dib.dsBmih.biCompression == 3u /*BI_BITFIELDS*/ && dib.dsBitfields != null && dib.dsBitfields[1] == 0x7E0u)
+                        {
+                            result = TPixelFormat.pf16bit;
+                        }
+                        break;
+                    case 24:
+                        result = TPixelFormat.pf24bit;
+                        break;
+                    case 32:
+                        if (dib.dsBmih.biCompression == 0u)
+                        {
+                            result = TPixelFormat.pf32bit;
+                        }
+                        break;
+                }
+            }
+            return result;
+        }
+
+        internal void SetPixelFormat(TPixelFormat Value)
+        {
+            if (Value == GetPixelFormat())
+            {
+                return;
+            }
+            if (Value == TPixelFormat.pfDevice)
+            {
+                HandleType = TBitmapHandleType.bmDDB;
+                return;
+            }
+            if (Value == TPixelFormat.pfCustom)
+            {
+                Borland.Vcl.Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SInvalidPixelFormat"));
+            }
+            ushort[] bitCounts = new ushort[] { 0, 1, 4, 8, 16, 16, 24, 32 };
+            tagDIBSECTION dib = default(tagDIBSECTION);
+            dib.__Initialize__();
+            dib.dsBm = FImage.FDIB.dsBm;
+            dib.dsBm.bmBits = System.IntPtr.Zero;
+            dib.dsBmih.biSize = (uint)System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagBITMAPINFOHEADER));
+            dib.dsBmih.biWidth = dib.dsBm.bmWidth;
+            dib.dsBmih.biHeight = dib.dsBm.bmHeight;
+            dib.dsBmih.biPlanes = 1;
+            dib.dsBmih.biBitCount = bitCounts[(int)Value];
+            uint palette = FImage.FPalette;
+            bool killPalette = false;
+            switch (Value)
+            {
+                case TPixelFormat.pf4bit:
+                    palette = (uint)Borland.Vcl.Units.Graphics.SystemPalette16.Handle;
+                    break;
+                case TPixelFormat.pf8bit:
+                    uint dc = (uint)Borland.Vcl.Units.Graphics.GDICheck((int)Borland.Vcl.Units.Windows.GetDC(0u));
+                    palette = Borland.Vcl.Units.Windows.CreateHalftonePalette(dc);
+                    killPalette = true;
+                    Borland.Vcl.Units.Windows.ReleaseDC(0u, dc);
+                    break;
+                case TPixelFormat.pf16bit:
+                    dib.dsBmih.biCompression = 3u /*BI_BITFIELDS*/;
+                    dib.dsBitfields[0] = 0xF800u;
+                    dib.dsBitfields[1] = 0x07E0u;
+                    dib.dsBitfields[2] = 0x001Fu;
+                    break;
+            }
+            try
+            {
+                CopyImage(Handle, palette, dib);
+                PaletteModified = palette != 0u;
+            }
+            finally
+            {
+                if (killPalette)
+                {
+                    Borland.Vcl.Units.Windows.DeleteObject(palette);
+                }
+            }
+            Changed(this);
         }
 
         protected internal override void Changed(object Sender)
@@ -1140,6 +1363,14 @@ namespace Borland.Vcl
         public class BitmapFactory : TGraphic.GraphicClass
         {
             private static BitmapFactory instance;
+
+            public static new BitmapFactory Instance
+            {
+                get
+                {
+                    return instance;
+                }
+            }
             
             public BitmapFactory()
             {

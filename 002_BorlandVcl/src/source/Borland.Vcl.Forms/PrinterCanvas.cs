@@ -8,19 +8,21 @@ namespace Borland.Vcl
 {
     class PrinterCanvas : TCanvas
     {
+        internal TPrinter Printer;
+
         public PrinterCanvas(TPrinter APrinter)
         {
             Printer = APrinter;
         }
  
-        public override void CreateHandle()
+        protected internal override void CreateHandle()
         {
             Printer.SetState(TPrinterState.psHandleIC);
             UpdateFont();
             Handle = Printer.DC;
         }
  
-        public override void Changing()
+        protected internal override void Changing()
         {
             Printer.CheckPrinting(true);
             base.Changing();
@@ -47,6 +49,9 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public class PrinterCanvasFactory : TCanvas.CanvasClassRef
         {
+            // The class reference of PrinterCanvas (obfuscated name).
+            public static PrinterCanvas.PrinterCanvasFactory aia;
+
             public PrinterCanvasFactory()
             {
                 FInstanceTypeHandle = typeof(PrinterCanvas).TypeHandle;

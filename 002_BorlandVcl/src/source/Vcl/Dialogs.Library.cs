@@ -13,15 +13,12 @@ namespace Borland.Vcl
 	{
 		internal bool FCollate;
 		internal int FCopies;
-		internal TFNCommDlgHook FDialogHookDelegate;
 		internal int FFromPage;
 		internal int FMaxPage;
 		internal int FMinPage;
 		internal TPrintDialogOptions FOptions;
 		internal TPrintRange FPrintRange;
 		internal bool FPrintToFile;
-		internal DialogRedirector FRedirector;
-		internal int FTemplateModule;
 		internal int FToPage;
 
 		internal void SetNumCopies(int Value)
@@ -287,6 +284,9 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public class PrintDialogFactory : TCommonDialog.CommonDialogClass
 		{
+			// The class reference of TPrintDialog (obfuscated name).
+			public static PrintDialogFactory asm;
+
 			public PrintDialogFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TPrintDialog).TypeHandle;
@@ -305,5 +305,30 @@ namespace Borland.Vcl
 				return result;
 			}
 		}
+	}
+
+	// The PRINTDLG flags (commdlg.h).
+	internal static class PD
+	{
+		public const uint PD_ALLPAGES = 0x0;
+		public const uint PD_SELECTION = 0x1;
+		public const uint PD_PAGENUMS = 0x2;
+		public const uint PD_NOSELECTION = 0x4;
+		public const uint PD_NOPAGENUMS = 0x8;
+		public const uint PD_COLLATE = 0x10;
+		public const uint PD_PRINTTOFILE = 0x20;
+		public const uint PD_NOWARNING = 0x80;
+		public const uint PD_SHOWHELP = 0x800;
+		public const uint PD_ENABLEPRINTHOOK = 0x1000;
+		public const uint PD_ENABLESETUPHOOK = 0x2000;
+		public const uint PD_ENABLEPRINTTEMPLATE = 0x4000;
+		public const uint PD_DISABLEPRINTTOFILE = 0x80000;
+		public const uint PD_HIDEPRINTTOFILE = 0x100000;
+	}
+
+	// The PRINTDLG range flag of each TPrintRange (prAllPages, prSelection, prPageNums).
+	internal static class PrintRangeTable
+	{
+		public static readonly uint[] PrintRanges = { PD.PD_ALLPAGES, PD.PD_SELECTION, PD.PD_PAGENUMS };
 	}
 }

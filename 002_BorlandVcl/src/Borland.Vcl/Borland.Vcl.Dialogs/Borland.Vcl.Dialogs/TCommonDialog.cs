@@ -22,7 +22,8 @@ namespace Borland.Vcl
 		internal int FTemplateModule;
 		internal bool Disposed_;
 		internal uint FHandle;
-		internal uint FHelpMsg;
+		internal static uint FHelpMsg;
+		internal IntPtr FDefWndProc;
 		internal TWinControl FRedirector;
 
 		protected internal static uint HelpMsg
@@ -195,7 +196,7 @@ namespace Borland.Vcl
 		}
 		protected internal virtual LongBool LaunchDialog(nint DialogData)
 		{
-			LongBool result = 0;
+			LongBool result = false;
 			return result;
 		}
 		protected internal virtual LongBool TaskModalDialog(nint DialogData)
@@ -353,6 +354,8 @@ namespace Borland.Vcl
 				Disposed_ = true;
 			}
 		}
+		// Shows the dialog owned by ParentWnd; true when the user chose OK.
+		public abstract bool Execute([HWND] uint ParentWnd);
 		public virtual bool Execute()
 		{
 			uint H;
@@ -696,6 +699,8 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class CommonDialogClass : ClassReference
 		{
+			// The class reference of TCommonDialog.
+			public static CommonDialogClass commonDialogClass;
 			public CommonDialogClass()
 			{
 				this.FInstanceTypeHandle = typeof(TCommonDialog).TypeHandle;
@@ -718,7 +723,7 @@ namespace Borland.Vcl
 	}
 	internal partial class DialogRedirector : TWinControl
 	{
-		internal TColorDialog FCommonDialog;
+		internal TCommonDialog FCommonDialog;
 		internal int FFormHandle;
 
 		[MessageMethod(0xb021)]
@@ -761,6 +766,8 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class DialogRedirectorClass : TWinControl.WinControlFactory
 		{
+			// The class reference of DialogRedirector.
+			public static DialogRedirectorClass dialogRedirectorClass;
 			public DialogRedirectorClass()
 			{
 				this.FInstanceTypeHandle = typeof(Borland.Vcl.DialogRedirector).TypeHandle;
@@ -796,6 +803,8 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class SaveDialogClass : TOpenDialog.OpenDialogFactory
 		{
+			// The class reference of TSaveDialog.
+			public static SaveDialogClass saveDialogClass;
 			public SaveDialogClass()
 			{
 				this.FInstanceTypeHandle = typeof(TSaveDialog).TypeHandle;

@@ -18,6 +18,7 @@ namespace Borland.Vcl {
     internal TNotifyEvent FOnChanging;
     internal TPen FPen;
     internal int FTextFlags;
+    internal TCanvasState State;
 
     internal void CreateBrush() {
       Windows.UnrealizeObject(this.FBrush.Handle);
@@ -39,6 +40,24 @@ namespace Borland.Vcl {
     internal void CreatePen() {
       Windows.SelectObject((uint)(this.FHandle), (uint)(this.FPen.GetHandle()));
       Windows.SetROP2((uint)(this.FHandle), PenModeTable.PenModes[(int)(this.FPen.Mode)]);
+    }
+    internal void BrushChanged(object ABrush) {
+      if ((this.State & TCanvasState.csBrushValid) != 0) {
+        this.State &= ~TCanvasState.csBrushValid;
+        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockBrush));
+      }
+    }
+    internal void FontChanged(object AFont) {
+      if ((this.State & TCanvasState.csFontValid) != 0) {
+        this.State &= ~TCanvasState.csFontValid;
+        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockFont));
+      }
+    }
+    internal void PenChanged(object APen) {
+      if ((this.State & TCanvasState.csPenValid) != 0) {
+        this.State &= ~TCanvasState.csPenValid;
+        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockPen));
+      }
     }
     internal void DeselectHandles() {
       if ((this.FHandle != 0) && ((byte)(this.State & ~(TCanvasState.csPenValid | TCanvasState.csBrushValid | TCanvasState.csFontValid))) != ((byte)(this.State))) {
@@ -90,6 +109,19 @@ namespace Borland.Vcl {
     }
     internal void SetPen(TPen Value) {
       this.FPen.Assign(Value);
+    }
+    internal void SetHandle([HDC] uint Value) {
+      if (this.FHandle != Value) {
+        if (this.FHandle != 0) {
+          this.DeselectHandles();
+          this.FHandle = 0;
+          this.State &= ~TCanvasState.csHandleValid;
+        }
+        if (Value != 0) {
+          this.State |= TCanvasState.csHandleValid;
+          this.FHandle = Value;
+        }
+      }
     }
     internal void SetPenPos(TPoint Value) {
       this.MoveTo(Value.X, Value.Y);
@@ -172,7 +204,7 @@ namespace Borland.Vcl {
               int w = Dest.Right - Dest.Left, h = Dest.Bottom - Dest.Top;
               {
                 int bw = Source.Right - Source.Left, bh = Source.Bottom - Source.Top;
-                if (Bitmap.TransparentColor == Color) {
+                if (Bitmap.get_TransparentColor() == Color) {
                   Temp = null;
                   OldBitmap = (uint)(Bitmap.MaskHandle);
                   BmpDC = Windows.CreateCompatibleDC(0);
@@ -620,6 +652,7 @@ namespace Borland.Vcl {
     }
     [CLSCompliant(false), ComVisible(false)]
     public partial class CanvasClassRef : ClassReference {
+      public static TCanvas.CanvasClassRef Instance2;
       public CanvasClassRef() {
         this.FInstanceTypeHandle = typeof(TCanvas).TypeHandle;
       }
@@ -632,5 +665,27 @@ namespace Borland.Vcl {
         return _result;
       }
     }
+  }
+
+  // The ROP2 code of each TPenMode.
+  internal static class PenModeTable {
+    internal static readonly int[] PenModes = new int[] {
+      1 /*R2_BLACK*/, 16 /*R2_WHITE*/, 11 /*R2_NOP*/, 6 /*R2_NOT*/, 13 /*R2_COPYPEN*/, 4 /*R2_NOTCOPYPEN*/,
+      14 /*R2_MERGEPENNOT*/, 5 /*R2_MASKPENNOT*/, 12 /*R2_MERGENOTPEN*/, 3 /*R2_MASKNOTPEN*/, 15 /*R2_MERGEPEN*/,
+      2 /*R2_NOTMERGEPEN*/, 9 /*R2_MASKPEN*/, 8 /*R2_NOTMASKPEN*/, 7 /*R2_XORPEN*/, 10 /*R2_NOTXORPEN*/ };
+  }
+
+  // The ExtFloodFill mode of each TFillStyle.
+  internal static class FillStyleTable {
+    internal static readonly uint[] FillStyles = new uint[] { 1 /*FLOODFILLSURFACE*/, 0 /*FLOODFILLBORDER*/ };
+  }
+
+  // The DrawText flag of each TTextFormats element.
+  internal static class TextFormatTable {
+    internal static readonly int[] cTextFormats = new int[] {
+      0x8 /*DT_BOTTOM*/, 0x400 /*DT_CALCRECT*/, 0x1 /*DT_CENTER*/, 0x2000 /*DT_EDITCONTROL*/, 0x8000 /*DT_END_ELLIPSIS*/,
+      0x4000 /*DT_PATH_ELLIPSIS*/, 0x40 /*DT_EXPANDTABS*/, 0x200 /*DT_EXTERNALLEADING*/, 0 /*DT_LEFT*/,
+      0x10000 /*DT_MODIFYSTRING*/, 0x100 /*DT_NOCLIP*/, 0x800 /*DT_NOPREFIX*/, 0x2 /*DT_RIGHT*/, 0x20000 /*DT_RTLREADING*/,
+      0x20 /*DT_SINGLELINE*/, 0 /*DT_TOP*/, 0x4 /*DT_VCENTER*/, 0x10 /*DT_WORDBREAK*/ };
   }
 }

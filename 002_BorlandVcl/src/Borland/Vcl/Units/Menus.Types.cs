@@ -10,6 +10,8 @@ namespace Borland.Vcl
 	public delegate void TMenuDrawItemEvent(object Sender, TCanvas ACanvas, TRect ARect, bool Selected);
 	public delegate void TAdvancedMenuDrawItemEvent(object Sender, TCanvas ACanvas, TRect ARect, TOwnerDrawState State);
 	public delegate void TMenuMeasureItemEvent(object Sender, TCanvas ACanvas, ref int Width, ref int Height);
+	// Called for each menu item by Menus.IterateMenus; true stops the walk.
+	public delegate bool TIterator(TMenuItem MenuItem);
 
 	[TUnitName("Borland.Vcl.Menus")]
 	public class EMenuError : Exception
@@ -59,16 +61,31 @@ namespace Borland.Vcl
 		}
 	}
 
-	/// <summary>The menu items that Menus.ShortCutItems holds while a menu looks for a short cut.</summary>
+	/// <summary>The references to menu items (MenuItemHost) that Menus.ShortCutItems holds while a menu looks for a short cut.</summary>
 	[TUnitName("Borland.Vcl.Menus")]
 	public class TMenuItemStack : TStack
 	{
-		// A menu item being freed is taken out of the stack (its place stays, empty).
+		// A menu item being freed is taken out of the references on the stack (their Value becomes nil).
 		public void ClearItem(TMenuItem AItem)
 		{
 			for (int I = 0; I < List.Count; I++)
-				if (List.get_Items(I) == AItem)
-					List.set_Items(I, null);
+			{
+				MenuItemHost Host = List.get_Items(I) as MenuItemHost;
+				if ((Host != null) && (Host.Value == AItem))
+					Host.Value = null;
+			}
+		}
+	}
+
+	/// <summary>A reference to a menu item that TMenu.IsShortCut pushes on Menus.ShortCutItems, so that it
+	/// becomes nil when the item is freed while its short cut runs.</summary>
+	public class MenuItemHost
+	{
+		public TMenuItem Value;
+
+		public MenuItemHost(TMenuItem AValue)
+		{
+			Value = AValue;
 		}
 	}
 

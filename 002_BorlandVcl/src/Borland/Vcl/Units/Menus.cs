@@ -601,3 +601,13 @@ namespace Borland.Vcl.Units
 	}
 
 }
+
+namespace Borland.Vcl
+{
+	// IterateMenus' parameters for IterateGroupItems: the group index being walked and the iterator.
+	internal struct IndexHolder
+	{
+		internal byte IIndex;
+		internal TIterator Func;
+	}
+}

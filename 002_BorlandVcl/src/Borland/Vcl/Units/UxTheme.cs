@@ -389,3 +389,21 @@ namespace Borland.Vcl.Units
       }
   }
 }
+
+namespace Borland.Vcl.e.Vcl
+{
+  // UxTheme's unit variable under its obfuscated name: whether uxtheme.dll loads (set by InitThemeLibrary).
+  internal static class aa
+  {
+      internal static bool ThemeLibraryAvailable;
+  }
+}
+
+namespace Borland.Vcl.c.Vcl
+{
+  // UxTheme's unit variable under its obfuscated name: whether InitThemeLibrary has looked for uxtheme.dll.
+  internal static class ab
+  {
+      internal static bool ThemeLibraryChecked;
+  }
+}

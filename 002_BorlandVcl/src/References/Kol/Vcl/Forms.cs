@@ -754,6 +754,8 @@ namespace Borland.Vcl
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ControlScrollBarMetaclass : Borland.Delphi.ClassReference
         {
+			// The class reference of TControlScrollBar.
+			public static ControlScrollBarMetaclass Instance;
 			public ControlScrollBarMetaclass() {
 				FInstanceTypeHandle = typeof(TControlScrollBar).TypeHandle;
 			}
@@ -768,4 +770,31 @@ namespace Borland.Vcl
             }
         }
     }
+
+	// The frame of CalcAutoRange: the farthest edge of the controls and the room the aligned ones take.
+	internal struct AlignSpacing
+	{
+		public int NewRange;
+		public int AlignMargin;
+	}
+
+	// The frame of ControlSize: whether the scroll bar is counted, assumed, and the border it leaves.
+	internal struct ScrollBarAdjust
+	{
+		public bool ControlSB;
+		public bool AssumeSB;
+		public int BorderAdjust;
+	}
+
+	// The system metric of the button width of each TScrollBarKind: SM_CXHSCROLL, SM_CXVSCROLL.
+	internal static class ScrollButtonMetrics
+	{
+		public static readonly int[] SysConsts = { 21, 2 };
+	}
+
+	// The system metric of the thickness of each TScrollBarKind: SM_CYHSCROLL, SM_CYVSCROLL.
+	internal static class ScrollSizeMetrics
+	{
+		public static readonly int[] SysConsts = { 3, 20 };
+	}
 }

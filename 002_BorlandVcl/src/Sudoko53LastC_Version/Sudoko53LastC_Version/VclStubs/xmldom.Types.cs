@@ -65,3 +65,44 @@ FInstanceTypeHandle = typeof(DOMException).TypeHandle;
 }
 }
 }
+namespace Borland.Vcl.Units {
+// The XmlDom unit: qualified-name helpers and the DOM vendor errors.
+public sealed class XmlDom {
+public const char NSDelim = ':';
+public static string SNoDOMNodeEx = "Selected DOM Vendor does not support this property or method";
+public static string SDOMNotSupported = "Property or Method \"%s\" is not supported by DOM Vendor \"%s\"";
+public static bool IsPrefixed(string AName) {
+return AName != null && AName.IndexOf(NSDelim) >= 0;
+}
+public static string ExtractLocalName(string AName) {
+int DelimPos = AName == null ? -1 : AName.IndexOf(NSDelim);
+return DelimPos >= 0 ? AName.Substring(DelimPos + 1) : AName;
+}
+public static string ExtractPrefix(string AName) {
+int DelimPos = AName == null ? -1 : AName.IndexOf(NSDelim);
+return DelimPos >= 0 ? AName.Substring(0, DelimPos) : "";
+}
+public static string MakeNodeName(string Prefix, string LocalName) {
+return string.IsNullOrEmpty(Prefix) ? LocalName : Prefix + NSDelim + LocalName;
+}
+public static bool SameNamespace(string URI1, string URI2) {
+return (URI1 ?? "") == (URI2 ?? "");
+}
+public static bool SameNamespace(IDOMNode Node, string namespaceURI) {
+return SameNamespace(Node.namespaceURI, namespaceURI);
+}
+// The node named TagName, or the node with local name TagName in NamespaceURI.
+public static bool NodeMatches(IDOMNode Node, string TagName, string NamespaceURI) {
+return Node.nodeName == TagName || (Node.localName == TagName && SameNamespace(Node, NamespaceURI));
+}
+public static IDOMNodeEx GetDOMNodeEx(IDOMNode Node) {
+IDOMNodeEx Result = Node as IDOMNodeEx;
+if (Result == null)
+throw new DOMException(SNoDOMNodeEx);
+return Result;
+}
+public static void DOMVendorNotSupported(string PropOrMethod, string VendorName) {
+throw new DOMException(SysUtils.Format(SDOMNotSupported, new object[] { PropOrMethod, VendorName }));
+}
+}
+}

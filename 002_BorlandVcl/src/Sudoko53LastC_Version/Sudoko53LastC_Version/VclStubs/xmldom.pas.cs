@@ -11,6 +11,15 @@ IDOMNodeList selectNodes([In] string nodePath);
 [Borland.Delphi.TUnitName(@"Borland.Vcl.XmlDom")]
 public interface IDOMNodeEx : IDOMNode {
 void transformNode([In] IDOMNode stylesheet,[In] IDOMDocument output);
+void transformNode([In] IDOMNode stylesheet,ref string output);
+string text {
+get ;
+set ;
+}
+[Browsable(false)]
+string xml {
+get ;
+}
 }
 [GuidAttribute("2BF4C0E1-096E-11D4-83DA-00C04F60B2DD")]
 [Borland.Delphi.TUnitName(@"Borland.Vcl.XmlDom")]
@@ -23,6 +32,62 @@ Borland.Delphi.WordBool hasChildNodes();
 IDOMNode cloneNode(Borland.Delphi.WordBool deep);
 void normalize();
 Borland.Delphi.WordBool supports([In] string feature,[In] string version);
+[Browsable(false)]
+string nodeName {
+get ;
+}
+string nodeValue {
+get ;
+set ;
+}
+[Browsable(false)]
+ushort nodeType {
+get ;
+}
+[Browsable(false)]
+IDOMNode parentNode {
+get ;
+}
+[Browsable(false)]
+IDOMNodeList childNodes {
+get ;
+}
+[Browsable(false)]
+IDOMNode firstChild {
+get ;
+}
+[Browsable(false)]
+IDOMNode lastChild {
+get ;
+}
+[Browsable(false)]
+IDOMNode previousSibling {
+get ;
+}
+[Browsable(false)]
+IDOMNode nextSibling {
+get ;
+}
+[Browsable(false)]
+IDOMNamedNodeMap attributes {
+get ;
+}
+[Browsable(false)]
+IDOMDocument ownerDocument {
+get ;
+}
+[Browsable(false)]
+string namespaceURI {
+get ;
+}
+[Browsable(false)]
+string prefix {
+get ;
+}
+[Browsable(false)]
+string localName {
+get ;
+}
 }
 [GuidAttribute("2BF4C0E0-096E-11D4-83DA-00C04F60B2DD")]
 [Borland.Delphi.TUnitName(@"Borland.Vcl.XmlDom")]
@@ -40,6 +105,15 @@ IDOMNode removeNamedItem([In] string name);
 IDOMNode getNamedItemNS([In] string namespaceURI,[In] string localName);
 IDOMNode setNamedItemNS([In] IDOMNode arg);
 IDOMNode removeNamedItemNS([In] string namespaceURI,[In] string localName);
+[Browsable(false)]
+[System.Runtime.CompilerServices.IndexerName("item")]
+IDOMNode this[int index] {
+get ;
+}
+[Browsable(false)]
+int length {
+get ;
+}
 }
 [GuidAttribute("2BF4C0E6-096E-11D4-83DA-00C04F60B2DD")]
 [Borland.Delphi.TUnitName(@"Borland.Vcl.XmlDom")]

@@ -21,7 +21,6 @@ namespace Borland.Vcl
     internal TStrings FFiles;
     internal string FFilter;
     internal int FFilterIndex;
-    internal uint FHandle;
     internal TStrings FHistoryList;
     internal string FInitialDir;
     internal TCloseQueryEvent FOnCanClose;
@@ -32,6 +31,7 @@ namespace Borland.Vcl
     internal TOpenOptions FOptions;
     internal TOpenOptionsEx FOptionsEx;
     internal string FTitle;
+    internal TFNCommDlgHook FExplorerHookDelegate;
 
     private const int WM_NOTIFY = 0x004E;
     private const int WM_INITDIALOG = 0x0110;
@@ -149,6 +149,108 @@ namespace Borland.Vcl
     {
       LongBool Result;
       Result = CommDlg.GetOpenFileName(DialogData);
+      return Result;
+    }
+
+    // The OPENFILENAME flag of each TOpenOption (OFN_READONLY .. OFN_FORCESHOWHIDDEN).
+    private static readonly uint[] OpenOptionFlags = {
+      0x1, 0x2, 0x4, 0x8, 0x10, 0x100, 0x200, 0x400, 0x800, 0x1000, 0x2000, 0x4000, 0x8000, 0x10000,
+      0x20000, 0x40000, 0x80000, 0x100000, 0x400000, 0x800000, 0x2000000, 0x10000000 };
+
+    // Shows the open dialog (GetSaveFileName in TSaveDialog, through LaunchDialog); on OK, FileName, Files,
+    // FilterIndex and the ofReadOnly and ofExtensionDifferent options hold the user's choice.
+    public override bool Execute([HWND] uint ParentWnd)
+    {
+      const uint OFN_READONLY = 0x1, OFN_ENABLEHOOK = 0x20, OFN_ENABLETEMPLATE = 0x40,
+        OFN_EXTENSIONDIFFERENT = 0x400, OFN_EXPLORER = 0x80000, OFN_EX_NOPLACESBAR = 0x1;
+      bool Result;
+      tagOFN OpenFileName = new tagOFN();
+      FFiles.Clear();
+      OpenFileName.lStructSize = (uint)Marshal.SizeOf(typeof(tagOFN));
+      OpenFileName.hInstance = WinUtils.HInstance();
+      // The '|' separated filter becomes a list of null-terminated strings ending with an empty one.
+      if (!string.IsNullOrEmpty(FFilter))
+        OpenFileName.lpstrFilter = FFilter.Replace('|', '\0') + "\0";
+      OpenFileName.nFilterIndex = (uint)FFilterIndex;
+      FCurrentFilterIndex = FFilterIndex;
+      OpenFileName.nMaxFile = (FOptions & TOpenOptions.ofAllowMultiSelect) != 0 ? 0xFFFFu - 16 : 260u;
+      string InitialFile = FFileName ?? "";
+      if (InitialFile.Length > (int)OpenFileName.nMaxFile)
+        InitialFile = InitialFile.Substring(0, (int)OpenFileName.nMaxFile);
+      OpenFileName.lpstrFile = Marshal.StringToHGlobalAuto(InitialFile.PadRight((int)OpenFileName.nMaxFile + 2, '\0'));
+      try
+      {
+        OpenFileName.lpstrInitialDir = FInitialDir;
+        OpenFileName.lpstrTitle = FTitle;
+        OpenFileName.Flags = OFN_ENABLEHOOK;
+        for (int I = 0; I < OpenOptionFlags.Length; I++)
+          if (((uint)FOptions & (1u << I)) != 0)
+            OpenFileName.Flags |= OpenOptionFlags[I];
+        if (Controls.NewStyleControls)
+        {
+          OpenFileName.Flags ^= OFN_EXPLORER;
+          if ((SysUtils.Win32MajorVersion >= 5) && ((FOptionsEx & TOpenOptionsEx.ofExNoPlacesBar) != 0))
+            OpenFileName.FlagsEx = OFN_EX_NOPLACESBAR;
+        }
+        else
+          OpenFileName.Flags &= ~OFN_EXPLORER;
+        string TempExt = FDefaultExt;
+        if (string.IsNullOrEmpty(TempExt) && ((OpenFileName.Flags & OFN_EXPLORER) == 0))
+          TempExt = System.IO.Path.GetExtension(FFileName ?? "").TrimStart('.');
+        if (!string.IsNullOrEmpty(TempExt))
+          OpenFileName.lpstrDefExt = TempExt;
+        if (((FOptions & TOpenOptions.ofOldStyleDialog) != 0) || !Controls.NewStyleControls)
+          OpenFileName.lpfnHook = FDialogHookDelegate;
+        else
+          OpenFileName.lpfnHook = FExplorerHookDelegate;
+        if (!string.IsNullOrEmpty(Template))
+        {
+          OpenFileName.Flags |= OFN_ENABLETEMPLATE;
+          OpenFileName.lpTemplateName = Template;
+          if (FTemplateModule != 0)
+            OpenFileName.hInstance = FTemplateModule;
+        }
+        if (Forms.Application.ModalPopupMode != TPopupMode.pmNone)
+        {
+          DialogRedirector Redirector = new DialogRedirector(null);
+          FRedirector = Redirector;
+          Redirector.FCommonDialog = this;
+          Redirector.FFormHandle = (int)ParentWnd;
+          OpenFileName.hWndOwner = Redirector.Handle;
+        }
+        else
+          OpenFileName.hWndOwner = Forms.Application.Handle;
+        IntPtr DialogData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(tagOFN)));
+        try
+        {
+          Marshal.StructureToPtr(OpenFileName, DialogData, false);
+          Result = (int)TaskModalDialog(DialogData) != 0;
+          if (Result)
+            OpenFileName = (tagOFN)Marshal.PtrToStructure(DialogData, typeof(tagOFN));
+        }
+        finally
+        {
+          Marshal.DestroyStructure(DialogData, typeof(tagOFN));
+          Marshal.FreeHGlobal(DialogData);
+        }
+        if (Result)
+        {
+          GetFileNames(ref OpenFileName);
+          if ((OpenFileName.Flags & OFN_EXTENSIONDIFFERENT) != 0)
+            FOptions |= TOpenOptions.ofExtensionDifferent;
+          else
+            FOptions &= ~TOpenOptions.ofExtensionDifferent;
+          if ((OpenFileName.Flags & OFN_READONLY) != 0)
+            FOptions |= TOpenOptions.ofReadOnly;
+          else
+            FOptions &= ~TOpenOptions.ofReadOnly;
+          FFilterIndex = (int)OpenFileName.nFilterIndex;
+        }
+      }
+      finally
+      {
+        Marshal.FreeHGlobal(OpenFileName.lpstrFile);
+      }
       return Result;
     }
 
@@ -755,6 +857,9 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public class OpenDialogFactory : TCommonDialog.CommonDialogClass
     {
+      // The class reference of TOpenDialog (obfuscated name).
+      public static OpenDialogFactory aor;
+
       public OpenDialogFactory()
       {
         FInstanceTypeHandle = typeof (TOpenDialog).TypeHandle;
@@ -772,5 +877,11 @@ namespace Borland.Vcl
         return Result;
       }
     }
+  }
+
+  // The character that separates the file names of a multiple selection (GetFileNames).
+  internal struct SeparatorHolder
+  {
+    public char Separator;
   }
 }

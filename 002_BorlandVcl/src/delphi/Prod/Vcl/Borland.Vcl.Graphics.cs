@@ -465,6 +465,7 @@ namespace Borland.Vcl {
     [CLSCompliant(false)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class PictureClass : Borland.Delphi.ClassReference {
+      public static TPicture.PictureClass Instance2;
       static PictureClass() {
         Instance2 = new TPicture.PictureClass();
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TPicture).TypeHandle);
@@ -478,5 +479,10 @@ namespace Borland.Vcl {
         return Result;
       }
     }
+  }
+
+  // The filer that TPicture.DefineProperties hands to DoWrite.
+  internal struct ReaderFilerHolder {
+    public TFiler Filer;
   }
 }

@@ -18,18 +18,17 @@ namespace Borland.Vcl
 		internal byte FAlphaBlendValue;
 		internal TBorderIcons FBorderIcons;
 		internal TFormBorderStyle FBorderStyle;
-		internal TCanvas FCanvas;
-		internal uint FClientHandle;
+		internal TControlCanvas FCanvas;
+		internal THwndWrapper FClientHandle;
 		internal int FClientHeight;
 		internal int FClientWidth;
-		internal TFNWndProc FDefClientProc;
+		internal IntPtr FDefClientProc;
 		internal TDefaultMonitor FDefaultMonitor;
 		internal IDesignerHook FDesigner;
 		internal bool FDropTarget;
 		internal TWinControl FFocusedControl;
 		internal TFormState FFormState;
 		internal TFormStyle FFormStyle;
-		internal uint FHandle;
 		internal string FHelpFile;
 		internal TIcon FIcon;
 		internal bool FInCMParentBiDiModeChanged;
@@ -55,7 +54,7 @@ namespace Borland.Vcl
 		internal TList FPopupChildren;
 		internal TPopupMode FPopupMode;
 		internal TCustomForm FPopupParent;
-		internal System.Array FPopupWnds;
+		internal TPopupWnd[] FPopupWnds;
 		internal TPosition FPosition;
 		internal TPrintScale FPrintScale;
 		internal TList FRecreateChildren;
@@ -69,6 +68,7 @@ namespace Borland.Vcl
 		internal TColor FTransparentColorValue;
 		internal TMenuItem FWindowMenu;
 		internal TWindowState FWindowState;
+		internal bool FSizeChanging;
 
 		internal void RefreshMDIMenu()
 		{
@@ -1610,6 +1610,11 @@ namespace Borland.Vcl
 					Params.ExStyle = Params.ExStyle | 524288u;
 		}
 
+		Object IServiceProvider.GetService(Type AType)
+		{
+			return GetService(AType);
+		}
+
 		protected override Object GetService(Type AType)
 		{
 			Object Result = null;
@@ -2654,6 +2659,11 @@ namespace Borland.Vcl
 					Result = Borland.Vcl.Units.Controls.FindControl((UInt32)(Forms.SendMessage(((TCustomForm)(this)).ClientHandle, 553u, 0, 0))) as TForm;
 				return Result;
 			}
+		}
+
+		Int32 IMDIForm.MDIChildCount
+		{
+			get { return MDIChildCount; }
 		}
 
 		protected internal Int32 MDIChildCount
@@ -4509,6 +4519,89 @@ namespace Borland.Vcl
 			((TCustomForm)(this)).BringToFront();
 		}
 
+		// Shows the form and runs the application's message loop until the form has a modal result; the
+		// other windows of the task are disabled meanwhile. Returns the modal result.
+		public Int32 ShowModal()
+		{
+			Int32 Result;
+			Borland.Vcl.Units.Controls.CancelDrag();
+			if (((TCustomForm)(this)).Visible || !((TCustomForm)(this)).Enabled || (((TCustomForm)(this)).FFormState & TFormState.fsModal) != 0 ||
+				((TCustomForm)(this)).FormStyle == TFormStyle.fsMDIChild)
+				throw new EInvalidOperation(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SCannotShowModal"));
+			if (Windows.GetCapture() != 0u)
+				Forms.SendMessage(Windows.GetCapture(), 31u, 0, 0);
+			Windows.ReleaseCapture();
+			Forms.Application.ModalStarted();
+			try
+			{
+				((TCustomForm)(this)).FFormState |= TFormState.fsModal;
+				if (((TCustomForm)(this)).PopupMode == TPopupMode.pmNone && Forms.Application.ModalPopupMode != TPopupMode.pmNone)
+				{
+					((TCustomForm)(this)).RecreateWnd();
+					((TCustomForm)(this)).HandleNeeded();
+				}
+				UInt32 ActiveWindow = Windows.GetActiveWindow();
+				Int32 SaveFocusState = Forms.SaveFocusState();
+				Forms.Screen.SaveFocusedList.Insert(0, Forms.Screen.FocusedForm);
+				Forms.Screen.FocusedForm = this;
+				TCursor SaveCursor = Forms.Screen.Cursor;
+				Forms.Screen.Cursor = TCursor.crDefault;
+				Int32 SaveCount = Forms.Screen.CursorCount;
+				Object WindowList = Forms.DisableTaskWindows(0u);
+				try
+				{
+					((TCustomForm)(this)).Show();
+					try
+					{
+						Forms.SendMessage(((TCustomForm)(this)).Handle, 45056u, 0, 0);
+						((TCustomForm)(this)).ModalResult = (TModalResult)(0);
+						do
+						{
+							Forms.Application.HandleMessage();
+							if (Forms.Application.Terminated)
+								((TCustomForm)(this)).ModalResult = TModalResult.mrCancel;
+							else
+								if (((TCustomForm)(this)).ModalResult != (TModalResult)(0))
+									((TCustomForm)(this)).CloseModal();
+						}
+						while (((TCustomForm)(this)).ModalResult == (TModalResult)(0));
+						Result = (Int32)(((TCustomForm)(this)).ModalResult);
+						Forms.SendMessage(((TCustomForm)(this)).Handle, 45057u, 0, 0);
+						if (Windows.GetActiveWindow() != ((TCustomForm)(this)).Handle)
+							ActiveWindow = 0u;
+					}
+					finally
+					{
+						((TCustomForm)(this)).Hide();
+					}
+				}
+				finally
+				{
+					if (Forms.Screen.CursorCount == SaveCount)
+						Forms.Screen.Cursor = SaveCursor;
+					else
+						Forms.Screen.Cursor = TCursor.crDefault;
+					Forms.EnableTaskWindows(WindowList);
+					if (Forms.Screen.SaveFocusedList.Count > 0)
+					{
+						Forms.Screen.FocusedForm = Forms.Screen.SaveFocusedList.First() as TCustomForm;
+						Forms.Screen.SaveFocusedList.Remove(Forms.Screen.FocusedForm);
+					}
+					else
+						Forms.Screen.FocusedForm = null;
+					if (ActiveWindow != 0u)
+						Windows.SetActiveWindow(ActiveWindow);
+					Forms.RestoreFocusState(SaveFocusState);
+					((TCustomForm)(this)).FFormState &= ~TFormState.fsModal;
+				}
+			}
+			finally
+			{
+				Forms.Application.ModalFinished();
+			}
+			return Result;
+		}
+
 		public virtual Boolean WantChildKey(TControl Child, ref TMessage Message)
 		{
 			Boolean Result = false;
@@ -5027,6 +5120,33 @@ namespace Borland.Vcl
 			return Result;
 		}
 
+		// The help a control gives: its context or its keyword.
+		private static void GetHelpInfo(TWinControl Control, ref THelpType HType, ref Int32 ContextID, ref String Keyword)
+		{
+			if (Control.HelpType == THelpType.htContext)
+			{
+				HType = THelpType.htContext;
+				ContextID = (Int32)(Control.HelpContext);
+			}
+			else
+			{
+				HType = THelpType.htKeyword;
+				Keyword = Control.HelpKeyword;
+			}
+		}
+
+		// Marks the form and its popup children as being recreated, or no longer.
+		internal void UpdateRecreatingFlag(Boolean Recreating)
+		{
+			if (Recreating)
+				((TCustomForm)(this)).ControlState = ((TCustomForm)(this)).ControlState | TControlState.csRecreating;
+			else
+				((TCustomForm)(this)).ControlState = ((TCustomForm)(this)).ControlState & ~TControlState.csRecreating;
+			if (((TCustomForm)(this)).FPopupChildren != null)
+				for (Int32 I = 0; I <= ((TCustomForm)(this)).FPopupChildren.Count - 1; I++)
+					(((TCustomForm)(this)).FPopupChildren.get_Items(I) as TCustomForm).UpdateRecreatingFlag(Recreating);
+		}
+
 		private static Boolean ControlHasHelp([In] TWinControl Control)
 		{
 			Boolean Result = false;
@@ -5141,7 +5261,7 @@ namespace Borland.Vcl
 			public FormClassFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomForm).TypeHandle;
-				FClassParent = TScrollingWinControl.ScrollingWinControlClassInfo.Factory;
+				FClassParent = TScrollingWinControl.ScrollingWinControlClassInfo.DefaultInstance;
 			}
 			static FormClassFactory()
 			{
@@ -5161,5 +5281,80 @@ namespace Borland.Vcl
 			}
 		}
 		#endregion Nested types
+	}
+
+	// The frame of ActionExecute: the action to execute.
+	internal struct ActionHolder
+	{
+		public TBasicAction Action;
+	}
+
+	// The frame of ActionUpdate: the action to update.
+	internal struct ActionBinding
+	{
+		public TBasicAction Action;
+	}
+
+	// The handle of a form's MDI client window; it keeps the form's own handle wrapper alive with it.
+	internal class HwndWrapperHost : THwndWrapper
+	{
+		internal THwndWrapper FOwner;
+
+		public HwndWrapperHost(THwndWrapper Owner)
+		{
+			FOwner = Owner;
+		}
+	}
+
+	// The frame of DestroyHandle: the VCL forms that the form's window owns lose their windows with it.
+	internal class FormHost
+	{
+		[HWND] public UInt32 FOwner;
+
+		public LongBool DestroyPopupWindow([HWND] UInt32 Window, Int32 Data)
+		{
+			if (Windows.GetWindow(Window, 4u) == FOwner)
+			{
+				TCustomForm Form = Borland.Vcl.Units.Controls.FindControl(Window) as TCustomForm;
+				if (Form != null)
+				{
+					Form.UpdateRecreatingFlag(Data != 0);
+					try
+					{
+						Form.DestroyHandle();
+					}
+					finally
+					{
+						Form.UpdateRecreatingFlag(false);
+					}
+				}
+			}
+			return (LongBool)(-1);
+		}
+	}
+
+	// The window put before a form by its style: HWND_NOTOPMOST, or HWND_TOPMOST for fsStayOnTop.
+	internal static class StyleWindowHandles
+	{
+		public static readonly UInt32[] HWND_STYLE = { 0xFFFFFFFEu, 0xFFFFFFFFu };
+	}
+
+	// The ShowWindow command of each TWindowState: SW_SHOWNORMAL, SW_MINIMIZE, SW_SHOWMAXIMIZED.
+	internal static class ShowCommandTable
+	{
+		public static readonly Int32[] ShowCommands = { 1, 6, 3 };
+	}
+
+	// The ShowWindow command of saRestore, saMinimize and saMaximize: SW_SHOWNOACTIVATE, SW_SHOWMINNOACTIVE, SW_SHOWMAXIMIZED.
+	internal static class ShowActionCommands
+	{
+		public static readonly Int32[] ShowCommands = { 4, 7, 3 };
+	}
+
+	// The SetLayeredWindowAttributes flags: LWA_ALPHA when the form blends, LWA_COLORKEY when it has a transparent colour.
+	internal static class LayeredAttribFlags
+	{
+		public static readonly Int32[] cUseAlpha = { 0, 2 };
+		public static readonly Int32[] cUseColorKey = { 0, 1 };
 	}
 }

@@ -312,6 +312,29 @@ namespace Borland.Vcl
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ClrXmlDom).TypeHandle);
         }
+
+        // The IDOMNode and IDOMNodeEx properties, read and written through the get_ and set_ methods.
+        string IDOMNode.nodeName { get { return this.get_nodeName(); } }
+        string IDOMNode.nodeValue { get { return this.get_nodeValue(); } set { this.set_nodeValue(value); } }
+        ushort IDOMNode.nodeType { get { return this.get_nodeType(); } }
+        IDOMNode IDOMNode.parentNode { get { return this.get_parentNode(); } }
+        IDOMNodeList IDOMNode.childNodes { get { return this.get_childNodes(); } }
+        IDOMNode IDOMNode.firstChild { get { return this.get_firstChild(); } }
+        IDOMNode IDOMNode.lastChild { get { return this.get_lastChild(); } }
+        IDOMNode IDOMNode.previousSibling { get { return this.get_previousSibling(); } }
+        IDOMNode IDOMNode.nextSibling { get { return this.get_nextSibling(); } }
+        IDOMNamedNodeMap IDOMNode.attributes { get { return this.get_attributes(); } }
+        IDOMDocument IDOMNode.ownerDocument { get { return this.get_ownerDocument(); } }
+        string IDOMNode.namespaceURI { get { return this.get_namespaceURI(); } }
+        string IDOMNode.prefix { get { return this.get_prefix(); } }
+        string IDOMNode.localName { get { return this.get_localName(); } }
+        string IDOMNodeEx.text { get { return this.get_text(); } set { this.set_text(value); } }
+        string IDOMNodeEx.xml { get { return this.get_xml(); } }
+
+        void IDOMNodeEx.transformNode(IDOMNode stylesheet, ref string output)
+        {
+            this.transformNode(stylesheet, ref output);
+        }
     }
 
     [TUnitName("Borland.Vcl.ClrXmlDom")]
@@ -397,6 +420,17 @@ namespace Borland.Vcl
 
         public TCLRDOMInterface()
         {
+        }
+
+        // The class reference of TCLRDOMInterface ("class of TCLRDOMInterface"), the Self of its class methods.
+        [System.Runtime.InteropServices.ComVisible(false)]
+        [CLSCompliant(false)]
+        public class InterfaceFactory : ClassReference
+        {
+            public InterfaceFactory()
+            {
+                FInstanceTypeHandle = typeof(TCLRDOMInterface).TypeHandle;
+            }
         }
     }
 
@@ -539,6 +573,16 @@ namespace Borland.Vcl
         static TCLRDOMNamedNodeMap()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ClrXmlDom).TypeHandle);
+        }
+
+        IDOMNode IDOMNamedNodeMap.this[int index]
+        {
+            get { return this.get_item(index); }
+        }
+
+        int IDOMNamedNodeMap.length
+        {
+            get { return this.get_length(); }
         }
     }
 

@@ -911,6 +911,9 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public partial class MetaClass : ClassReference
         {
+            // The class reference of TCustomActionList.
+            public static MetaClass Instance2;
+
             public MetaClass()
             {
                 FInstanceTypeHandle = typeof(TCustomActionList).TypeHandle;

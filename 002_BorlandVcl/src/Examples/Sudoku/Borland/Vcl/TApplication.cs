@@ -81,6 +81,55 @@ namespace Borland.Vcl
         internal bool FUpdateFormatSettings;
         internal bool FUpdateMetricSettings;
         internal TList FWindowHooks;
+        internal int FTopMostLevel;
+        internal int FPopupLevel;
+        internal TPopupForm[] FPopupForms;
+        internal int FCurrentPopupID;
+        internal object FWindowList;
+        internal TRect FHintCursorRect;
+
+        public TApplication(Component AOwner)
+        {
+            TComponentHelper.Create(this, AOwner);
+            if (ClassesUnit.ApplicationHandleException == null)
+            {
+                ClassesUnit.ApplicationHandleException = new SenderEventHandler(HandleException);
+            }
+            if (ClassesUnit.ApplicationShowException == null)
+            {
+                ClassesUnit.ApplicationShowException = new ExceptionEventHandler(ShowException);
+            }
+            FTopMostList = new TList();
+            FWindowHooks = new TList();
+            FResources = new TApplicationResources();
+            FResources.FPopupControlWnd = WinUtilsUnit.AllocateHWnd(new TWndMethod(PopupControlProc));
+            FCurrentPopupID = 0;
+            FHintControl = null;
+            FHintWindow = null;
+            FHintColor = (TColor)unchecked((int)0xFF000018); // clInfoBk
+            FHintPause = 500;
+            FHintShortCuts = true;
+            FHintShortPause = 50;
+            FHintHidePause = 2500;
+            FShowHint = false;
+            FActive = true;
+            FAutoDragDocking = true;
+            FIcon = new TIcon();
+            FIcon.Handle = WinApi.LoadIcon(WinUtilsUnit.MainInstance(), "MAINICON");
+            FIcon.set_OnChange(new TNotifyEvent(IconChanged));
+            // The title is the program's file name without its extension, in lower case but its first letter.
+            string moduleName = System.IO.Path.GetFileNameWithoutExtension(GetExeName());
+            FTitle = string.IsNullOrEmpty(moduleName) ? "" : moduleName.Substring(0, 1) + moduleName.Substring(1).ToLower();
+            CreateHandle();
+            UpdateFormatSettings = true;
+            UpdateMetricSettings = true;
+            FShowMainForm = true;
+            FAllowTesting = true;
+            FTestLib = 0;
+            FActionUpdateDelay = 0;
+            FBiDiMode = TBiDiMode.bdLeftToRight;
+            HookSynchronizeWakeup();
+        }
 
         internal bool CheckIniChange(ref TMessage Message)
         {
@@ -1162,7 +1211,7 @@ namespace Borland.Vcl
             TCustomAction customAction = Action as TCustomAction;
             if (!result && customAction != null && customAction.Enabled && customAction.DisableIfNoHandler)
             {
-                customAction.Enabled = Action.OnExecute != null;
+                customAction.Enabled = Action.get_OnExecute() != null;
             }
             return result;
         }
@@ -1202,7 +1251,7 @@ namespace Borland.Vcl
                 {
                     WinApi.ClientToScreen(((TWinControl)FHintControl).ParentWindow, ref parentOrigin);
                 }
-                TypesUnit.OffsetRect(ref hintInfo.CursorRect, parentOrigin.X - clientOrigin.X,
+                Units.Types.OffsetRect(ref hintInfo.CursorRect, parentOrigin.X - clientOrigin.X,
                     parentOrigin.Y - clientOrigin.Y);
                 hintInfo.CursorPos = FHintControl.ScreenToClient(CursorPos);
                 hintInfo.HintStr = ControlsUnit.GetShortHint(FormsUnit.GetHint(FHintControl));
@@ -1224,7 +1273,7 @@ namespace Borland.Vcl
                     ValidateHintWindow(hintInfo.HintWindowClass);
                     FHintWindow.BiDiMode = FHintControl.BiDiMode;
                     TRect hintRect = FHintWindow.CalcHintRect(hintInfo.HintMaxWidth, hintInfo.HintStr, hintInfo.HintData);
-                    TypesUnit.OffsetRect(ref hintRect, hintInfo.HintPos.X, hintInfo.HintPos.Y);
+                    Units.Types.OffsetRect(ref hintRect, hintInfo.HintPos.X, hintInfo.HintPos.Y);
                     if (FHintWindow.UseRightToLeftAlignment())
                     {
                         int shift = MultiLineWidth(hintInfo.HintStr) + 5;
@@ -1315,7 +1364,7 @@ namespace Borland.Vcl
         public void CreateForm([TAliasType(typeof(ClassReference))] ClassReference InstanceClass, ref object Reference)
         {
             Component instance = null;
-            if (TObjectHelper.InheritsFrom(InstanceClass, TControl.ControlClass.Instance))
+            if (TObjectHelper.InheritsFrom(InstanceClass, TControl.ControlClass.agi))
             {
                 instance = (InstanceClass as TControl.ControlClass).CreateInstance(this) as TControl;
             }
@@ -1538,14 +1587,14 @@ namespace Borland.Vcl
                 }
                 else
                 {
-                    changed = !TypesUnit.PtInRect(FHintCursorRect, Control.ClientToScreen(point));
+                    changed = !Units.Types.PtInRect(FHintCursorRect, Control.ClientToScreen(point));
                 }
                 if (changed)
                 {
                     bool wasActive = FHintActive;
                     int pause = wasActive ? FHintShortPause : FHintPause;
                     TMessage pauseMessage = new TMessage(45121u, wasActive ? 1 : 0, pause);
-                    hintControl.WindowProc(ref pauseMessage);
+                    hintControl.get_WindowProc()(ref pauseMessage);
                     if (wasActive && pauseMessage.LParam == 0)
                     {
                         FHintActive = wasActive;
@@ -2882,6 +2931,9 @@ namespace Borland.Vcl
         [CLSCompliant(false)]
         public partial class ApplicationClass : ClassReference
         {
+            // The class reference of TApplication.
+            public static ApplicationClass Instance2;
+
             public ApplicationClass()
             {
                 FInstanceTypeHandle = typeof(TApplication).TypeHandle;
@@ -2902,5 +2954,57 @@ namespace Borland.Vcl
                 TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
             }
         }
+    }
+
+    /// <summary>A form whose window the application recreates as a popup when its owner asks (CM_CREATEPOPUP).</summary>
+    public struct TPopupForm
+    {
+        public int FormID;
+        public TCustomForm Form;
+        public bool WasPopup;
+    }
+
+    // The frame of DoNormalizeTopMosts: collects the application's topmost windows above TopWindow.
+    internal class BaseHost
+    {
+        [HWND] public uint TopWindow;
+        public bool IncludeMain;
+
+        public LongBool GetTopMostWindows([HWND] uint Handle, int Info)
+        {
+            if (WinApi.GetWindow(Handle, 4u) == FormsUnit.Application.Handle)
+            {
+                TForm mainForm = FormsUnit.Application.MainForm;
+                if ((WinApi.GetWindowLong(Handle, -20) & 8) != 0 && (mainForm == null || IncludeMain || Handle != mainForm.Handle))
+                {
+                    FormsUnit.Application.FTopMostList.Add(Handle);
+                }
+                else
+                {
+                    TopWindow = Handle;
+                    return (LongBool)0;
+                }
+            }
+            return (LongBool)(-1);
+        }
+    }
+
+    // The frame of DoShowOwnedPopups: collects the visible windows the application owns.
+    internal class DefaultHost
+    {
+        public LongBool GetPopupOwnerWindows([HWND] uint Handle, int Info)
+        {
+            if (WinApi.GetWindow(Handle, 4u) == FormsUnit.Application.Handle && WinApi.IsWindowVisible(Handle) != (LongBool)0)
+            {
+                FormsUnit.Application.FPopupOwners.Add(Handle);
+            }
+            return (LongBool)(-1);
+        }
+    }
+
+    // The SetWindowPos flags that hide and show the application's window, without moving, sizing or activating it.
+    internal static class WindowShowFlags
+    {
+        public static readonly uint[] ShowFlags = { 0x97u, 0x57u };
     }
 }

@@ -14,6 +14,8 @@ public class TPanel : TCustomPanel {
     [ComVisible(false)]
     [CLSCompliant(false)]
     public class PanelFactory : TCustomPanel.PanelClassFactory {
+        // The class reference of TPanel.
+        public static PanelFactory aov;
         public PanelFactory() {
             FInstanceTypeHandle = typeof(TPanel).TypeHandle;
             FClassParent = PanelClassFactory.aow;

@@ -41,6 +41,31 @@ namespace Borland.Vcl
         internal TNotifyEvent FOnActiveFormChange;
         internal int FPixelsPerInch;
         internal TList FSaveFocusedList;
+        internal TControlState FControlState;
+
+        // Aligns the forms that have an Align over the work area, or marks it needed while alignment is disabled.
+        internal void AlignForm(TCustomForm AForm)
+        {
+            if (FAlignLevel != 0)
+            {
+                FControlState |= TControlState.csAlignmentNeeded;
+            }
+            else
+            {
+                DisableAlign();
+                try
+                {
+                    TRect Rect = default(TRect);
+                    Borland.Vcl.Units.Windows.SystemParametersInfo(48u, 0u, ref Rect, 0u);
+                    AlignForms(AForm, ref Rect);
+                }
+                finally
+                {
+                    FControlState &= ~TControlState.csAlignmentNeeded;
+                    EnableAlign();
+                }
+            }
+        }
 
         internal void AlignForms(TCustomForm AForm, ref TRect Rect)
         {
@@ -700,7 +725,7 @@ namespace Borland.Vcl
                     loc7 = loc6 != 0u;
                     if (loc7)
                     {
-                        loc10 = Borland.Vcl.Units.Windows.GetWindowThreadProcessId(loc6, (System.IntPtr)0);
+                        loc10 = (int)Borland.Vcl.Units.Windows.GetWindowThreadProcessId(loc6, (System.IntPtr)0);
                         loc8 = loc10 == Borland.Vcl.Units.Windows.GetCurrentThreadId();
                         if (loc8)
                         {
@@ -2155,6 +2180,8 @@ namespace Borland.Vcl
         [CLSCompliant(false)]
         public partial class ScreenClass : ClassReference
         {
+            // The class reference of TScreen.
+            public static ScreenClass ClassInstance;
 
             public ScreenClass()
             {
@@ -2177,6 +2204,65 @@ namespace Borland.Vcl
             {
                 TComponentHelper.UpdateRegistry((ClassReference)this, Register, ClassID, ProgID);
             }
+        }
+    }
+
+    // The frame of AlignForms: the form being aligned and the forms of one alignment.
+    internal struct AlignListHolder
+    {
+        public TCustomForm AForm;
+        public TList AlignList;
+    }
+
+    // The cursor resource of each TCursor from crSizeAll (-22) to crArrow (-2): the system's IDC_ cursors, and the
+    // VCL's own (32761..32767: hand point, SQL wait, multi drag, vertical and horizontal split, drag, no drop).
+    internal static class CursorTable
+    {
+        public static readonly int[] CursorMap = {
+            32646, 32761, 32651, 32650, 32648, 32762, 32763, 32764, 32765, 32767, 32766,
+            32514, 32516, 32644, 32642, 32645, 32643, 32640, 32513, 32515, 32512 };
+    }
+
+    // Lists the monitors EnumDisplayMonitors reports, in order.
+    internal class MonitorEnumerator
+    {
+        private TList FList;
+        public readonly TMonitorEnumProc FEnumProc;
+
+        public MonitorEnumerator(TList List)
+        {
+            FList = List;
+            FEnumProc = new TMonitorEnumProc(EnumMonitorsProc);
+        }
+
+        private LongBool EnumMonitorsProc(int hm, uint dc, ref TRect r, int Data)
+        {
+            TMonitor M = new TMonitor();
+            M.FHandle = hm;
+            M.FMonitorNum = FList.Count;
+            FList.Add(M);
+            return (LongBool)(-1);
+        }
+    }
+
+    // Adds each font family EnumFontFamiliesEx reports to a string list, once.
+    internal class StringsHost
+    {
+        private TStrings FStrings;
+        public readonly TFNOldFontEnumProc FEnumProc;
+
+        public StringsHost(TStrings Strings)
+        {
+            FStrings = Strings;
+            FEnumProc = new TFNOldFontEnumProc(EnumFontsProc);
+        }
+
+        private int EnumFontsProc(ref tagLOGFONT LogFont, ref tagTEXTMETRIC TextMetric, uint FontType, int Data)
+        {
+            string Temp = LogFont.lfFaceName;
+            if (FStrings.Count == 0 || string.Compare(FStrings[FStrings.Count - 1], Temp, StringComparison.CurrentCultureIgnoreCase) != 0)
+                FStrings.Add(Temp);
+            return 1;
         }
     }
 }
