@@ -500,6 +500,21 @@ namespace Borland.Vcl
 		}
 	}
 
+	/// <summary>An action that also carries the menus of the controls it serves (a tool button's drop-down).</summary>
+	public class TControlAction : TCustomAction
+	{
+		private TPopupMenu FDropdownMenu, FPopupMenu;
+		private bool FEnableDropdown;
+
+		public TControlAction(Component AOwner) : base(AOwner)
+		{
+		}
+
+		public TPopupMenu DropdownMenu { get { return FDropdownMenu; } set { if (FDropdownMenu != value) { FDropdownMenu = value; Change(); } } }
+		public TPopupMenu PopupMenu { get { return FPopupMenu; } set { if (FPopupMenu != value) { FPopupMenu = value; Change(); } } }
+		public bool EnableDropdown { get { return FEnableDropdown; } set { if (FEnableDropdown != value) { FEnableDropdown = value; Change(); } } }
+	}
+
 	/// <summary>The action the application sends to its action targets (a status bar) when the hint changes.</summary>
 	public class THintAction : TCustomAction
 	{

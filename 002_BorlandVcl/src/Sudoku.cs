@@ -7,6 +7,8 @@ namespace Borland.Vcl {
 
 [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Controls")]
 public partial class TWinControl : TControl, IWinControl {
+internal int FAlignLevel;
+internal System.Text.Decoder FAnsiDecoder;
 internal TBevelEdges FBevelEdges;
 internal TBevelCut FBevelInner;
 internal TBevelKind FBevelKind;
@@ -22,10 +24,11 @@ internal TList FDockClients;
 internal IDockManager FDockManager;
 internal bool FDockSite;
 internal bool FDoubleBuffered;
-internal uint FHandle;
+internal THwndWrapper FHandle;
 internal TImeMode FImeMode;
 internal string FImeName;
 internal bool FInImeComposition;
+internal TControl FMouseControl;
 internal bool FMouseInClient;
 internal TAlignInsertBeforeEvent FOnAlignInsertBefore;
 internal TAlignPositionEvent FOnAlignPosition;
@@ -40,10 +43,11 @@ internal TKeyEvent FOnKeyUp;
 internal TUnDockEvent FOnUnDock;
 internal TPadding FPadding;
 internal bool FParentCtl3D;
+[HWND] internal static uint FPendingParentWindow;
 internal uint FParentWindow;
 internal bool FShowing;
 internal TList FTabList;
-internal TTabOrder FTabOrder;
+internal int FTabOrder;
 internal bool FTabStop;
 internal bool FUseDockManager;
 internal TList FWinControls;
@@ -1266,6 +1270,99 @@ public virtual void WMNCHitTest(ref TWMPosition Message) {
   }
 }
 
+// The border and the bevels take their width from the client area. LParam points at the window
+// rectangle first, whatever CalcValidRects says.
+[Borland.Delphi.MessageMethodAttribute(131)]
+public virtual void WMNCCalcSize(ref TWMNCCalcSize Message) {
+
+  object DefMsg = Message;
+  this.DefaultHandler(ref DefMsg);
+  Message = DefMsg as TWMNCCalcSize;
+  if (((uint)this.BorderWidth == 0) && (this.BevelKind == TBevelKind.bkNone)) {
+
+    return;
+  }
+  System.IntPtr P = (System.IntPtr)Message.LParam;
+  TRect R = (TRect)Marshal.PtrToStructure(P, typeof(TRect));
+  Borland.Vcl.Units.Windows.InflateRect(ref R, -(int)(uint)this.BorderWidth, -(int)(uint)this.BorderWidth);
+  if (this.BevelKind != TBevelKind.bkNone) {
+
+    int EdgeSize = 0;
+    if (this.BevelInner != TBevelCut.bvNone) {
+
+      EdgeSize = EdgeSize + (int)(uint)this.BevelWidth;
+    }
+    if (this.BevelOuter != TBevelCut.bvNone) {
+
+      EdgeSize = EdgeSize + (int)(uint)this.BevelWidth;
+    }
+    if ((this.BevelEdges & TBevelEdges.beLeft) != 0) {
+
+      R.Left = R.Left + EdgeSize;
+    }
+    if ((this.BevelEdges & TBevelEdges.beTop) != 0) {
+
+      R.Top = R.Top + EdgeSize;
+    }
+    if ((this.BevelEdges & TBevelEdges.beRight) != 0) {
+
+      R.Right = R.Right - EdgeSize;
+    }
+    if ((this.BevelEdges & TBevelEdges.beBottom) != 0) {
+
+      R.Bottom = R.Bottom - EdgeSize;
+    }
+  }
+  Marshal.StructureToPtr(R, P, false);
+}
+
+// A window with graphic children or custom painting paints through PaintHandler (PaintWindow, then
+// the children); a double-buffered one paints into a memory bitmap first and copies it to the screen.
+[Borland.Delphi.MessageMethodAttribute(15)]
+public virtual void WMPaint(ref TWMPaint Message) {
+
+  if (!this.FDoubleBuffered || (Message.DC != 0)) {
+
+    if (((this.ControlState & TControlState.csCustomPaint) == 0) && (this.ControlCount == 0)) {
+
+      object DefMsg = Message;
+      this.DefaultHandler(ref DefMsg);
+      Message = DefMsg as TWMPaint;
+    }
+    else
+      this.PaintHandler(ref Message);
+  }
+  else {
+
+    TRect R = this.ClientRect;
+    uint DC = Borland.Vcl.Units.Windows.GetDC(0u);
+    uint MemBitmap = Borland.Vcl.Units.Windows.CreateCompatibleBitmap(DC, R.Right, R.Bottom);
+    Borland.Vcl.Units.Windows.ReleaseDC(0u, DC);
+    uint MemDC = Borland.Vcl.Units.Windows.CreateCompatibleDC(0u);
+    uint OldBitmap = Borland.Vcl.Units.Windows.SelectObject(MemDC, MemBitmap);
+    try {
+
+      tagPAINTSTRUCT PS = default(tagPAINTSTRUCT);
+      PS.__Initialize__();
+      DC = Borland.Vcl.Units.Windows.BeginPaint(this.Handle, out PS);
+      this.Perform(20u, (int)MemDC, (int)MemDC);
+      Message.DC = MemDC;
+      // The most derived WM_PAINT handler paints the bitmap, as Delphi's dynamic WMPaint call does.
+      object PaintMsg = Message;
+      this.Dispatch(ref PaintMsg);
+      Message = PaintMsg as TWMPaint;
+      Message.DC = 0;
+      Borland.Vcl.Units.Windows.BitBlt(DC, 0, 0, R.Right, R.Bottom, MemDC, 0, 0, 0xcc0020u);
+      Borland.Vcl.Units.Windows.EndPaint(this.Handle, ref PS);
+    }
+    finally {
+      Borland.Vcl.Units.Windows.SelectObject(MemDC, OldBitmap);
+      Borland.Vcl.Units.Windows.DeleteDC(MemDC);
+      Borland.Vcl.Units.Windows.DeleteObject(MemBitmap);
+    }
+  }
+}
+
 [Borland.Delphi.MessageMethodAttribute(133)]
 public virtual void WMNCPaint(ref TWMNCPaint Message) {
 
@@ -2073,6 +2170,32 @@ protected internal override void AdjustSize() {
   }
 }
 
+// Aligns the controls now, or marks the alignment as needed while DisableAlign holds it.
+internal void AlignControl(TControl AControl) {
+
+  if (!this.HandleAllocated() || ((TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) != 0)) {
+
+    return;
+  }
+  if (this.FAlignLevel != 0) {
+
+    this.FControlState = this.FControlState | TControlState.csAlignmentNeeded;
+  }
+  else {
+
+    this.DisableAlign();
+    try {
+
+      TRect Rect = this.GetClientRect();
+      this.AlignControls(AControl, ref Rect);
+    }
+    finally {
+      this.FControlState = this.FControlState & ~TControlState.csAlignmentNeeded;
+      this.EnableAlign();
+    }
+  }
+}
+
 protected internal virtual void AlignControls(TControl AControl, ref TRect Rect) {
 
   AlignListState State = default(AlignListState);
@@ -2453,6 +2576,22 @@ protected internal virtual void DestroyWnd() {
   }
   Borland.Vcl.Units.Controls.FreeDeviceContexts();
   this.DestroyWindowHandle();
+}
+
+protected internal virtual void DestroyWindowHandle() {
+
+  this.FControlState = this.FControlState | TControlState.csDestroyingHandle;
+  try {
+
+    if (Borland.Vcl.Units.Windows.DestroyWindow(this.WindowHandle) == (Borland.Delphi.LongBool)0) {
+
+      Borland.Vcl.Units.SysUtils.RaiseLastOSError();
+    }
+  }
+  finally {
+    this.FControlState = this.FControlState & ~TControlState.csDestroyingHandle;
+  }
+  this.WindowHandle = 0;
 }
 
 protected internal virtual void DoAddDockClient(TControl Client, [In] TRect ARect) {
@@ -2879,7 +3018,7 @@ protected internal bool IsControlMouseMsg(ref TWMMouse Message) {
     TPoint P;
     P.X = Message.XPos - Control.Left;
     P.Y = Message.YPos - Control.Top;
-    Message.Result = Control.Perform(Message.Msg, Message.Keys, Borland.Vcl.Units.WinUtils.PointToLParam(P));
+    Message.Result = Control.Perform((uint)Message.Msg, Message.Keys, Borland.Vcl.Units.WinUtils.PointToLParam(P));
     Result = true;
   }
   return Result;
@@ -3056,6 +3195,68 @@ protected internal void PaintHandler(ref TWMPaint Message) {
     if (Message.DC == 0) {
 
       Borland.Vcl.Units.Windows.EndPaint(this.Handle, ref PS);
+    }
+  }
+}
+
+// Paints the graphic controls from First on, each at its place and clipped to it, then the 3-D
+// frames of the framed windowed controls.
+protected internal void PaintControls([HDC] uint DC, TControl First) {
+
+  if (this.FDockSite && this.FUseDockManager && (this.FDockManager != null)) {
+
+    this.FDockManager.PaintSite(DC);
+  }
+  if (this.FControls != null) {
+
+    int I = 0;
+    if (First != null) {
+
+      I = this.FControls.IndexOf(First);
+      if (I < 0) {
+
+        I = 0;
+      }
+    }
+    int Count = this.FControls.Count;
+    while (I < Count) {
+
+      TControl Control = this.FControls.get_Items(I) as TControl;
+      bool Designing = (TComponentHelper.get_ComponentState(Control) & TComponentState.csDesigning) != 0;
+      bool DesignerHide = (Control.ControlState & TControlState.csDesignerHide) != 0;
+      TRect R = Borland.Vcl.Units.Types.Rect(Control.Left, Control.Top, Control.Left + Control.Width, Control.Top + Control.Height);
+      if (((Control.Visible && (!Designing || !DesignerHide)) || (Designing && !DesignerHide && ((Control.ControlStyle & TControlStyle.csNoDesignVisible) == 0))) && (Borland.Vcl.Units.Windows.RectVisible(DC, ref R) != (Borland.Delphi.LongBool)0)) {
+
+        if ((this.ControlState & TControlState.csPaintCopy) != 0) {
+
+          Control.FControlState = Control.FControlState | TControlState.csPaintCopy;
+        }
+        int SaveIndex = Borland.Vcl.Units.Windows.SaveDC(DC);
+        Borland.Vcl.Units.Controls.MoveWindowOrg(DC, Control.Left, Control.Top);
+        Borland.Vcl.Units.Windows.IntersectClipRect(DC, 0, 0, Control.Width, Control.Height);
+        Control.Perform(15u, (int)DC, 0);
+        Borland.Vcl.Units.Windows.RestoreDC(DC, SaveIndex);
+        Control.FControlState = Control.FControlState & ~TControlState.csPaintCopy;
+      }
+      I++;
+    }
+  }
+  if (this.FWinControls != null) {
+
+    for (int I = 0; I < this.FWinControls.Count; I++) {
+
+      TWinControl Control = this.FWinControls.get_Items(I) as TWinControl;
+      if (Control.FCtl3D && ((Control.ControlStyle & TControlStyle.csFramed) != 0) && (Control.Visible || (((TComponentHelper.get_ComponentState(Control) & TComponentState.csDesigning) != 0) && ((Control.ControlStyle & TControlStyle.csNoDesignVisible) == 0)))) {
+
+        uint FrameBrush = Borland.Vcl.Units.Windows.CreateSolidBrush((uint)Borland.Vcl.Units.Graphics.ColorToRGB(TColor.clBtnShadow));
+        TRect R = Borland.Vcl.Units.Types.Rect(Control.Left - 1, Control.Top - 1, Control.Left + Control.Width, Control.Top + Control.Height);
+        Borland.Vcl.Units.Windows.FrameRect(DC, ref R, FrameBrush);
+        Borland.Vcl.Units.Windows.DeleteObject(FrameBrush);
+        FrameBrush = Borland.Vcl.Units.Windows.CreateSolidBrush((uint)Borland.Vcl.Units.Graphics.ColorToRGB(TColor.clBtnHighlight));
+        R = Borland.Vcl.Units.Types.Rect(Control.Left, Control.Top, Control.Left + Control.Width + 1, Control.Top + Control.Height + 1);
+        Borland.Vcl.Units.Windows.FrameRect(DC, ref R, FrameBrush);
+        Borland.Vcl.Units.Windows.DeleteObject(FrameBrush);
+      }
     }
   }
 }
@@ -3392,6 +3593,24 @@ protected internal void UpdateUIState(ushort CharCode) {
       case 18:
         Form.Perform(0x127u, 0x20002, 0);
         break;
+    }
+  }
+}
+
+// Marks this control and the windowed controls inside it as having their windows recreated.
+internal void UpdateRecreatingFlag(bool Recreating) {
+
+  if (Recreating) {
+
+    this.FControlState = this.FControlState | TControlState.csRecreating;
+  }
+  else
+    this.FControlState = this.FControlState & ~TControlState.csRecreating;
+  for (int I = 0; I < this.ControlCount; I++) {
+
+    if (this.get_Controls(I) is TWinControl) {
+
+      (this.get_Controls(I) as TWinControl).UpdateRecreatingFlag(Recreating);
     }
   }
 }
@@ -4901,6 +5120,62 @@ static TWinControl() {
   RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
 }
 
+// WM_CHAR on an ANSI system: CharCode is a byte of the system code page. A lead byte waits for the
+// byte that completes its character; KeyPress sees the Unicode character, and what it leaves goes on
+// to the window as the bytes of the code page.
+private static void HandleAnsiChar(TWinControl Self, ref TWMKey Message) {
+
+  char[] Chars;
+  if (Message.CharCode > 0xff) {
+
+    Chars = new char[] { (char)Message.CharCode };
+  }
+  else {
+
+    if (Self.FAnsiDecoder == null) {
+
+      Self.FAnsiDecoder = System.Text.Encoding.Default.GetDecoder();
+    }
+    Chars = new char[2];
+    int Count = Self.FAnsiDecoder.GetChars(new byte[] { (byte)Message.CharCode }, 0, 1, Chars, 0);
+    if (Count == 0) {
+
+      return;
+    }
+    System.Array.Resize(ref Chars, Count);
+  }
+  System.Text.StringBuilder Left = new System.Text.StringBuilder();
+  for (int I = 0; I < Chars.Length; I++) {
+
+    Message.CharCode = Chars[I];
+    if (!Self.DoKeyPress(ref Message)) {
+
+      Left.Append((char)Message.CharCode);
+    }
+  }
+  byte[] Bytes = System.Text.Encoding.Default.GetBytes(Left.ToString());
+  for (int I = 0; I < Bytes.Length; I++) {
+
+    Message.CharCode = Bytes[I];
+    object DefMsg = Message;
+    Self.DefaultHandler(ref DefMsg);
+    Message = DefMsg as TWMKey;
+  }
+}
+
+// WM_IME_CHAR on an ANSI system: a double-byte character holds its lead byte in the high byte; each
+// byte goes to the window as a WM_CHAR, as DefWindowProc would send them.
+private static void HandleAnsiImeChar(TWinControl Self, ref TWMKey Message) {
+
+  int Code = Message.CharCode;
+  if ((Code & 0xff00) != 0) {
+
+    Self.Perform(258u, (Code >> 8) & 0xff, Message.KeyData);
+  }
+  Self.Perform(258u, Code & 0xff, Message.KeyData);
+  Message.Result = 0;
+}
+
 private static TPoint GetParentClientSize(TWinControl Control) {
 
   TPoint Result;
@@ -5136,10 +5411,13 @@ private static void GetControlConstraints(TControl Control, ref int MinWidth, re
 [CLSCompliant(false)]
 public partial class WinControlFactory : TControl.ControlClass {
 
+  // The class reference of TWinControl.
+  public static WinControlFactory DefaultInstance;
+
   public WinControlFactory() {
 
     this.FInstanceTypeHandle = typeof(TWinControl).TypeHandle;
-    this.FClassParent = TControl.ControlClass.DefaultInstance;
+    this.FClassParent = TControl.ControlClass.agi;
   }
 
   static WinControlFactory() {
@@ -5154,5 +5432,78 @@ public partial class WinControlFactory : TControl.ControlClass {
     return Result;
   }
 }
+}
+
+// How a control's width or height follows its parent's in CalcConstraints: not at all, with the
+// parent's size, stretched (alClient), or beside the aligned controls.
+internal enum ResizeMode {
+  sNone,
+  sReg,
+  sStretch,
+  sOther
+}
+
+// The control being aligned and the list of the controls aligned one way, shared by AlignControls and DoAlign.
+internal struct AlignListState {
+  public TControl AControl;
+  public TList AlignList;
+}
+
+// The filer that DefineProperties hands to DoWriteDesignSize.
+internal struct ComponentFilerState {
+  public TFiler Filer;
+}
+
+// ControlAtPos: the point asked, the point in the control tried, and the control found.
+internal struct HitTestArgs {
+  public TPoint Pos;
+  public TPoint P;
+  public bool AllowDisabled;
+  public TControl LControl;
+}
+
+// The frame of DestroyHandle: the VCL controls whose windows are children of the window lose their windows first.
+internal class ButtonHost {
+
+  [HWND] public uint FParent;
+
+  public Borland.Delphi.LongBool DestroyChildWindow([HWND] uint Window, int Data) {
+
+    if (Borland.Vcl.Units.Windows.GetParent(Window) == this.FParent) {
+
+      TWinControl Control = Borland.Vcl.Units.Controls.FindControl(Window);
+      if (Control != null) {
+
+        Control.UpdateRecreatingFlag(Data != 0);
+        try {
+
+          Control.DestroyHandle();
+        }
+        finally {
+          Control.UpdateRecreatingFlag(false);
+        }
+      }
+    }
+    return (Borland.Delphi.LongBool)(-1);
+  }
+}
+
+// The DrawEdge flags of the bevels: BDR_* of each TBevelCut (inner, outer), BF_SOFT/BF_FLAT of each
+// TBevelKind, BF_MONO when not Ctl3D.
+internal static class BevelStyleTable {
+  public static readonly int[] InnerStyles = { 0, 8 /*BDR_SUNKENINNER*/, 4 /*BDR_RAISEDINNER*/, 0 };
+  public static readonly int[] OuterStyles = { 0, 2 /*BDR_SUNKENOUTER*/, 1 /*BDR_RAISEDOUTER*/, 0 };
+  public static readonly int[] EdgeStyles = { 0, 0, 0x1000 /*BF_SOFT*/, 0x4000 /*BF_FLAT*/ };
+  public static readonly int[] Ctl3DStyles = { 0x8000 /*BF_MONO*/, 0 };
+}
+
+// The SetWindowPos flags that hide or show a window: SWP_NOSIZE|NOMOVE|NOZORDER|NOACTIVATE with SWP_HIDEWINDOW or SWP_SHOWWINDOW.
+internal static class ShowFlagTable {
+  public static readonly uint[] ShowFlags = { 0x97, 0x57 };
+}
+
+// The window a window goes behind in SetZOrder: HWND_BOTTOM, or HWND_TOP when top-most.
+internal static class ZOrderFlagTable {
+  public static readonly uint[] WindowPos = { 1, 0 };
 }
 }

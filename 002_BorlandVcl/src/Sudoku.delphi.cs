@@ -663,10 +663,12 @@ namespace Borland.Vcl
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class CheckBoxFactory : TCustomCheckBox.CheckBoxClassInfo
     {
+      public static CheckBoxFactory Instance2; // the TCheckBox metaclass instance
+
       public CheckBoxFactory()
       {
         FInstanceTypeHandle = typeof(TCheckBox).TypeHandle;
-        FClassParent = TCustomCheckBox.CheckBoxClassInfo.Instance;
+        FClassParent = TCustomCheckBox.CheckBoxClassInfo.aso;
       }
 
       static CheckBoxFactory()

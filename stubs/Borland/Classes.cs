@@ -999,6 +999,10 @@ namespace Borland.Vcl
 		public void WriteBuffer(sbyte Buffer, int Count) { WriteBuffer(new byte[] { (byte)Buffer }, Count); }
 		public void WriteBuffer(double Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
 
+		// A component's own data, as TWriter.WriteData writes it and TReader.ReadData reads it back.
+		public void WriteComponent(Component Instance) { new TWriter(this, 4096).WriteData(Instance); }
+		public Component ReadComponent(Component Instance) { new TReader(this, 4096).ReadData(Instance); return Instance; }
+
 		public long CopyFrom(TStream Source, long Count)
 		{
 			if (Count == 0) { Source.Position = 0; Count = Source.Size; }
@@ -1267,23 +1271,66 @@ namespace Borland.Vcl
 			finally { Collection.EndUpdate(); }
 		}
 
-		// A property name, then its value, set on the instance through reflection.
+		private string FPropName;
+		private bool FPropRead;
+
+		// A property name, then its value: a property the instance defines (DefineProperties) reads it
+		// itself; a published property is set through reflection; anything else is skipped.
 		protected void ReadProperty(object Instance)
 		{
-			string Name = ReadStr();
-			PropertyInfo P = Instance.GetType().GetProperty(Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
+			FPropName = ReadStr();
+			FPropRead = false;
+			if (Instance is IPersistent) ((IPersistent)Instance).DefineProperties(this);
+			if (FPropRead) return;
+			PropertyInfo P = Instance.GetType().GetProperty(FPropName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.IgnoreCase);
 			object Value;
 			switch (NextValue())
 			{
 				case TValueType.vaInt8: case TValueType.vaInt16: case TValueType.vaInt32: Value = ReadInteger(); break;
 				case TValueType.vaTrue: case TValueType.vaFalse: Value = ReadBoolean(); break;
 				case TValueType.vaIdent: Value = ReadIdent(); break;
-				default: Value = ReadString(); break;
+				case TValueType.vaString: case TValueType.vaLString: case TValueType.vaWString: case TValueType.vaUTF8String: Value = ReadString(); break;
+				default: SkipValue(); return;
 			}
 			if (P == null || !P.CanWrite) return;
 			if (P.PropertyType.IsEnum) Value = Value is string ? Enum.Parse(P.PropertyType, (string)Value, true) : Enum.ToObject(P.PropertyType, Value);
 			else Value = Convert.ChangeType(Value, P.PropertyType);
 			P.SetValue(Instance, Value, null);
+		}
+
+		public override void DefineProperty(string Name, TReaderProc ReadData, TWriterProc WriteData, bool HasData)
+		{
+			if (FPropRead || ReadData == null || string.Compare(Name, FPropName, StringComparison.OrdinalIgnoreCase) != 0) return;
+			ReadData(this);
+			FPropRead = true;
+		}
+
+		public override void DefineBinaryProperty(string Name, TStreamProc ReadData, TStreamProc WriteData, bool HasData)
+		{
+			if (FPropRead || ReadData == null || string.Compare(Name, FPropName, StringComparison.OrdinalIgnoreCase) != 0) return;
+			CheckValue(TValueType.vaBinary);
+			int Count = 0;
+			FStream.ReadBuffer(ref Count, 4);
+			TMemoryStream Data = new TMemoryStream();
+			if (Count > 0) Data.CopyFrom(FStream, Count);
+			Data.Position = 0;
+			ReadData(Data);
+			FPropRead = true;
+		}
+
+		public void SkipValue()
+		{
+			int Count = 0;
+			switch (ReadValue())
+			{
+				case TValueType.vaList: while (!EndOfList()) SkipValue(); ReadListEnd(); break;
+				case TValueType.vaInt8: FStream.Position += 1; break;
+				case TValueType.vaInt16: FStream.Position += 2; break;
+				case TValueType.vaInt32: FStream.Position += 4; break;
+				case TValueType.vaString: case TValueType.vaIdent: { byte L = 0; FStream.ReadBuffer(ref L, 1); FStream.Position += L; break; }
+				case TValueType.vaBinary: case TValueType.vaLString: case TValueType.vaUTF8String: FStream.ReadBuffer(ref Count, 4); FStream.Position += Count; break;
+				case TValueType.vaWString: FStream.ReadBuffer(ref Count, 4); FStream.Position += Count * 2; break;
+			}
 		}
 
 		// Reads a component's properties until the end of its list.
@@ -1321,11 +1368,44 @@ namespace Borland.Vcl
 
 		public void WriteIdent(string Ident)
 		{
-			byte[] B = Encoding.Default.GetBytes(Ident);
 			WriteValue(TValueType.vaIdent);
+			WriteStr(Ident);
+		}
+
+		private void WriteStr(string S)
+		{
+			byte[] B = Encoding.Default.GetBytes(S);
 			FStream.WriteBuffer((byte)B.Length, 1);
 			FStream.WriteBuffer(B, B.Length);
 		}
+
+		// The properties a component defines itself (DefineProperties), each as its name and its data.
+		public void WriteData(Component Instance)
+		{
+			if (Instance is IPersistent) ((IPersistent)Instance).DefineProperties(this);
+			WriteListEnd();
+		}
+
+		public override void DefineProperty(string Name, TReaderProc ReadData, TWriterProc WriteData, bool HasData)
+		{
+			if (!HasData || WriteData == null) return;
+			WriteStr(Name);
+			WriteData(this);
+		}
+
+		public override void DefineBinaryProperty(string Name, TStreamProc ReadData, TStreamProc WriteData, bool HasData)
+		{
+			if (!HasData || WriteData == null) return;
+			WriteStr(Name);
+			TMemoryStream Data = new TMemoryStream();
+			WriteData(Data);
+			WriteValue(TValueType.vaBinary);
+			FStream.WriteBuffer((int)Data.Size, 4);
+			Data.Position = 0;
+			if (Data.Size > 0) CopyFrom(Data);
+		}
+
+		private void CopyFrom(TStream Data) { byte[] B = new byte[Data.Size]; Data.ReadBuffer(B, B.Length); FStream.WriteBuffer(B, B.Length); }
 	}
 
 	/// <summary>An item of a TCollection.</summary>
@@ -1489,7 +1569,10 @@ namespace Borland.Vcl
 		public class OwnedCollectionClass : ClassReference
 		{
 			public static OwnedCollectionClass Instance = new OwnedCollectionClass();
+			public static OwnedCollectionClass __nb235c1e93c71e7796b98d39c = Instance; // the same metaclass under its obfuscated name
 			public OwnedCollectionClass() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
+
+			public virtual object CreateInstance(MarshalByRefObject AOwner, TCollectionItem.ItemClassReference ItemClass) { return new TOwnedCollection(AOwner, ItemClass); }
 		}
 
 		public MarshalByRefObject Owner() { return FOwner; }

@@ -128,18 +128,20 @@ namespace Borland.Delphi
 
 		public static ClassReference ClassParent(object Self) { return TypeOf(Self).BaseType; }
 
-		// Calls the method marked with [MessageMethod] for the message's id, else DefaultHandler.
+		// Calls the method marked with [MessageMethod] for the message's id, else DefaultHandler. A handler
+		// that takes a message cracker gets the message wrapped in that cracker.
 		public static void Dispatch(object Self, ref object Message)
 		{
-			int Id = Convert.ToInt32(Message.GetType().GetField("Msg") != null ? Message.GetType().GetField("Msg").GetValue(Message) : Message.GetType().GetProperty("Msg").GetValue(Message, null));
+			PropertyInfo MsgProperty = Message.GetType().GetProperty("Msg");
+			int Id = Convert.ToInt32(MsgProperty != null ? MsgProperty.GetValue(Message, null) : Message.GetType().GetField("Msg").GetValue(Message));
 			for (Type T = Self.GetType(); T != null; T = T.BaseType)
 				foreach (MethodInfo M in T.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					MessageMethodAttribute A = (MessageMethodAttribute)Attribute.GetCustomAttribute(M, typeof(MessageMethodAttribute));
 					if (A == null || A.ID != Id) continue;
-					object[] Args = { Message };
+					Type ParamType = M.GetParameters()[0].ParameterType.GetElementType() ?? M.GetParameters()[0].ParameterType;
+					object[] Args = { ParamType.IsInstanceOfType(Message) ? Message : Activator.CreateInstance(ParamType, Message) };
 					M.Invoke(Self, Args);
-					Message = Args[0];
 					return;
 				}
 			MethodInfo Default = Self.GetType().GetMethod("DefaultHandler", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -82,6 +82,7 @@ namespace Borland.Vcl.Units
 		public static bool PtInRect(TRect Rect, TPoint P) { return P.X >= Rect.Left && P.X < Rect.Right && P.Y >= Rect.Top && P.Y < Rect.Bottom; }
 		public static bool EqualRect(TRect R1, TRect R2) { return R1.Left == R2.Left && R1.Top == R2.Top && R1.Right == R2.Right && R1.Bottom == R2.Bottom; }
 		public static bool InvalidPoint(TPoint P) { return P.X == -1 && P.Y == -1; }
+		public static bool InvalidPoint(TSmallPoint P) { return P.X == -1 && P.Y == -1; }
 		public static TPoint CenterPoint(TRect Rect) { return new TPoint((Rect.Left + Rect.Right) / 2, (Rect.Top + Rect.Bottom) / 2); }
 
 		public static bool IntersectRect(out TRect Rect, TRect R1, TRect R2)

@@ -82,7 +82,7 @@ protected internal virtual void Toggle()
             break;
     }
 }
-protected internal override void Click()
+public override void Click()
 {
     Changed();
     base.Click();
@@ -149,6 +149,13 @@ protected internal TCheckBoxState State
 	set { SetState(value); }
 }
 
+// TButtonControl's Checked (its file has the get_Checked/set_Checked accessors but no property).
+protected internal bool Checked
+{
+	get { return GetChecked(); }
+	set { SetChecked(value); }
+}
+
 public TCustomCheckBox(System.ComponentModel.Component AOwner)
     : base(AOwner)
 {
@@ -178,4 +185,10 @@ static TCustomCheckBox()
     RuntimeHelpers.RunClassConstructor(typeof(Units.StdCtrls).TypeHandle);
 }
 }
+
+	// BS_LEFTTEXT by right-to-left reading and Alignment (taLeftJustify puts the text left of the box).
+	internal static class CheckBoxStyles
+	{
+		internal static readonly uint[,] CheckBoxAlignments = { { 0x20, 0 }, { 0, 0x20 } };
+	}
 }

@@ -7,11 +7,12 @@ namespace Borland.Vcl
 [CLSCompliant(false), ComVisible(false)]
 public class CheckBoxClassInfo : TButtonControl.ButtonControlClassFactory
 {
+    public static CheckBoxClassInfo aso; // the TCustomCheckBox metaclass instance
     public CheckBoxClassInfo()
         : base()
     {
         FInstanceTypeHandle = typeof(TCustomCheckBox).TypeHandle;
-        FClassParent = TButtonControl.ButtonControlClassFactory.aqb;
+        FClassParent = TButtonControl.ButtonControlClassFactory.Instance;
     }
     public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
     {

@@ -143,3 +143,39 @@ namespace Borland.Vcl
 		}
 	}
 }
+
+namespace Borland.Vcl
+{
+	/// <summary>The form a tool bar floats in when it is undocked.</summary>
+	[TUnitName("Borland.Vcl.ToolWin")]
+	public class TToolDockForm : TCustomDockForm
+	{
+		public TToolDockForm(System.ComponentModel.Component AOwner) : base(AOwner)
+		{
+			BorderStyle = TFormBorderStyle.bsSizeToolWin;
+		}
+
+		[ComVisible(false)]
+		[CLSCompliant(false)]
+		public class lg : TCustomDockForm.CustomDockFormClass
+		{
+			public static lg akd; // the TToolDockForm metaclass instance
+
+			public lg()
+			{
+				FInstanceTypeHandle = typeof(TToolDockForm).TypeHandle;
+				FClassParent = TCustomDockForm.CustomDockFormClass.ahc;
+			}
+
+			static lg()
+			{
+				akd = new lg();
+			}
+
+			public override object CreateInstance(System.ComponentModel.Component AOwner)
+			{
+				return new TToolDockForm(AOwner);
+			}
+		}
+	}
+}

@@ -806,6 +806,8 @@ namespace Borland.Vcl
         [ComVisibleAttribute(false), CLSCompliantAttribute(false)]
         public partial class CustomEditFactory : TWinControl.WinControlFactory
         {
+            public static CustomEditFactory Instance2;
+
             public CustomEditFactory()
             {
                 this.FInstanceTypeHandle =
@@ -826,5 +828,15 @@ namespace Borland.Vcl
                 return result;
             }
         }
+    }
+
+    // The edit styles TCustomEdit.CreateParams picks by its properties.
+    internal static class EditStyleTables
+    {
+        internal static readonly uint[] Passwords = { 0, 0x20 };                 // ES_PASSWORD
+        internal static readonly uint[] ReadOnlys = { 0, 0x800 };                // ES_READONLY
+        internal static readonly uint[] EditCharCases = { 0, 0x8, 0x10 };        // ecNormal, ES_UPPERCASE, ES_LOWERCASE
+        internal static readonly uint[] HideSelections = { 0x100, 0 };           // ES_NOHIDESEL
+        internal static readonly uint[] OEMConverts = { 0, 0x400 };              // ES_OEMCONVERT
     }
 }

@@ -9,9 +9,14 @@ namespace Borland.Vcl
   {
     void BeginUpdate();
     void EndUpdate();
+    void GetControlBounds(TControl Control, out TRect CtlBounds);
+    void InsertControl(TControl Control, TAlign InsertAt, TControl DropCtl);
     void LoadFromStream(TStream Stream);
     void PaintSite(uint DC);
+    void PositionDockRect(TControl Client, TControl DropCtl, TAlign DropAlign, ref TRect DockRect);
+    void RemoveControl(TControl Control);
     void ResetBounds(bool Force);
     void SaveToStream(TStream Stream);
+    void SetReplacingControl(TControl Control);
   }
 }

@@ -7,5 +7,7 @@ namespace Borland.Vcl
   public interface IWinControl
   {
     void CreateParams(ref TCreateParams Params);
+    void FocusChanged(TWinControl NewFocusControl);
+    void SelectNext(TWinControl CurControl, bool GoForward, bool CheckTabStop);
   }
 }

@@ -1091,6 +1091,8 @@ namespace Borland.Vcl
 		[System.CLSCompliantAttribute(false)]
 		public class ImageFactory : TGraphicControl.GraphicControlFactory
 		{
+			public static ImageFactory SharedFactory;
+
 			public ImageFactory()
 			{
 				FInstanceTypeHandle = typeof(TImage).TypeHandle;

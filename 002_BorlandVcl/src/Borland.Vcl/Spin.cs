@@ -605,8 +605,8 @@ namespace Borland.Vcl
 	public partial class TTimerSpeedButton : TSpeedButton
 	{
 		internal bool Disposed_;
-		internal TButtonState FState;
 		internal TTimeBtnState FTimeBtnState;
+		internal TTimer FRepeatTimer;
 
 		[ComVisible(false), CLSCompliant(false)]
 		public class TimerSpeedButtonFactory : TSpeedButton.SpeedButtonClass

@@ -10,25 +10,16 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.StdCtrls")]
 	public partial class TCustomComboBox : TCustomCombo
 	{
-		internal IntPtr FDefEditProc;
-		internal IntPtr FDefListProc;
 		internal bool Disposed_;
 		internal bool FAutoCloseUp;
 		internal bool FAutoComplete;
 		internal uint FAutoCompleteDelay;
 		internal bool FAutoDropDown;
-		internal TCanvas FCanvas;
 		internal TEditCharCase FCharCase;
-		internal uint FDropHandle;
-		internal uint FEditHandle;
 		internal string FFilter;
-		internal int FItemHeight;
-		internal TStrings FItems;
 		internal uint FLastTime;
-		internal uint FListHandle;
 		internal TDrawItemEvent FOnDrawItem;
 		internal TMeasureItemEvent FOnMeasureItem;
-		internal int FSaveIndex;
 		internal TStringList FSaveItems;
 		internal bool FSorted;
 		internal TComboBoxStyle FStyle;
@@ -167,7 +158,7 @@ namespace Borland.Vcl
 		{
 			if(Message.DC != 0)
 			{
-				Message.Result = Windows.CallWindowProc(DefWndProc, Handle, Messages.WM_PRINT, (int)Message.DC, Windows.PRF_CLIENT | Windows.PRF_CHILDREN);
+				Message.Result = Windows.CallWindowProc(get_DefWndProc(), Handle, Messages.WM_PRINT, (int)Message.DC, Windows.PRF_CLIENT | Windows.PRF_CHILDREN);
 			}
 			else
 				base.WMPaint(ref Message);
@@ -745,6 +736,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class ComboBoxFactory : TCustomCombo.ComboFactory
 		{
+			public static ComboBoxFactory Instance2;
+
 			public ComboBoxFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomComboBox).TypeHandle;
@@ -762,6 +755,58 @@ namespace Borland.Vcl
 				Object Result;
 				Result = new TCustomComboBox(AOwner);
 				return Result;
+			}
+		}
+	}
+
+	// The edge flags TCustomComboBox.WMPaint draws its bevel with (by TBevelCut, TBevelKind and Ctl3D).
+	internal static class eb
+	{
+		internal static readonly int[] InnerStyles = { 0, 0x8, 0x4, 0 };       // BDR_SUNKENINNER, BDR_RAISEDINNER
+		internal static readonly int[] OuterStyles = { 0, 0x2, 0x1, 0 };       // BDR_SUNKENOUTER, BDR_RAISEDOUTER
+		internal static readonly int[] EdgeStyles = { 0, 0, 0x1000, 0x4000 };  // BF_SOFT, BF_FLAT
+		internal static readonly int[] Ctl3DStyles = { 0x8000, 0 };            // BF_MONO
+	}
+
+	// The window styles TCustomComboBox.CreateParams picks by Style, Sorted and CharCase.
+	internal static class ec
+	{
+		// CBS_DROPDOWN, CBS_SIMPLE, CBS_DROPDOWNLIST, and the list owner-drawn with fixed or variable heights
+		internal static readonly uint[] ComboBoxStyles = { 0x2, 0x1, 0x3, 0x3 | 0x10, 0x3 | 0x20 };
+		internal static readonly uint[] Sorts = { 0, 0x100 };                  // CBS_SORT
+		internal static readonly uint[] ComboCharCases = { 0, 0x2000, 0x4000 }; // CBS_UPPERCASE, CBS_LOWERCASE
+	}
+
+	/// <summary>The items of a combo box (Delphi's TComboBoxStrings): added and inserted in the combo box's window.</summary>
+	[TUnitName("Borland.Vcl.StdCtrls")]
+	internal class ComboBoxItemStrings : TCustomComboBoxStrings
+	{
+		private const uint CB_ADDSTRING = 0x0143;
+		private const uint CB_INSERTSTRING = 0x014A;
+
+		public override int Add(string S)
+		{
+			int Result = Messages.SendTextMessage(ComboBox.Handle, CB_ADDSTRING, 0, S);
+			if (Result < 0)
+				throw new EOutOfResources(Borland.Delphi.Units.System.LoadResString(typeof(Consts), Consts.SInsertLineError));
+			return Result;
+		}
+
+		public override void Insert(int Index, string S)
+		{
+			if (Messages.SendTextMessage(ComboBox.Handle, CB_INSERTSTRING, Index, S) < 0)
+				throw new EOutOfResources(Borland.Delphi.Units.System.LoadResString(typeof(Consts), Consts.SInsertLineError));
+		}
+
+		[ComVisible(false), CLSCompliant(false)]
+		public class ComboBoxItemStringsFactory : TCustomComboBoxStrings.ComboBoxStringsFactory
+		{
+			public static ComboBoxItemStringsFactory StringsFactoryInstance = new ComboBoxItemStringsFactory();
+
+			public ComboBoxItemStringsFactory()
+			{
+				FInstanceTypeHandle = typeof(ComboBoxItemStrings).TypeHandle;
+				FClassParent = typeof(TCustomComboBoxStrings);
 			}
 		}
 	}

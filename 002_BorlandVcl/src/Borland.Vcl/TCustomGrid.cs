@@ -42,6 +42,8 @@ namespace Borland.Vcl
 		internal int FSizingPos;
 		internal int[] FTabStops;
 		internal TGridCoord FTopLeft;
+		internal TGridOptions DesignOptionsBoost;
+		internal bool VirtualView;
 
 		private TComponentState ComponentState
 		{
@@ -1596,7 +1598,7 @@ namespace Borland.Vcl
 			{
 				if (Borland.Vcl.Units.Controls.NewStyleControls && Ctl3D)
 				{
-					Params.Style = Params.Style & ~Borland.Vcl.Units.Windows.WS_BORDER;
+					Params.Style = Params.Style & ~(uint)Borland.Vcl.Units.Windows.WS_BORDER;
 					Params.ExStyle = Params.ExStyle | Borland.Vcl.Units.Windows.WS_EX_CLIENTEDGE;
 				}
 				else
@@ -4043,5 +4045,100 @@ namespace Borland.Vcl
 			}
 			Self.FInplaceEdit.SelectAll();
 		}
+	
+
+		protected internal abstract void DrawCell(int ACol, int ARow, TRect ARect, TGridDrawState AState);
+
+		/// <summary>The metaclass of TCustomGrid.</summary>
+		[ComVisible(false), CLSCompliant(false)]
+		public partial class GridFactory : TCustomControl.CustomControlClass
+		{
+			public static GridFactory Instance2 = new GridFactory();
+
+			public GridFactory()
+			{
+				FInstanceTypeHandle = typeof(TCustomGrid).TypeHandle;
+				FClassParent = TCustomControl.CustomControlClass.ahf;
+			}
+		}
+	}
+
+	// The state that TCustomGrid's nested routines share with the method that calls them.
+	internal struct GridResizeState
+	{
+		public int OldColCount;
+		public int OldRowCount;
+		public TGridDrawInfo OldDrawInfo;
+	}
+
+	internal struct IncludeLineFlag
+	{
+		public bool IncludeLine;
+	}
+
+	internal struct GridScrollState
+	{
+		public uint ScrollBar;
+		public uint ScrollCode;
+		public uint Pos;
+		public int RTLFactor;
+		public TGridDrawInfo DrawInfo;
+		public TGridCoord MaxTopLeft;
+	}
+
+	internal struct GridSpacing
+	{
+		public int ColWidth;
+		public int GridSpace;
+	}
+
+	internal struct GridUpdateState
+	{
+		public TGridDrawInfo DrawInfo;
+		public TGridCoord MaxTopLeft;
+		public TGridCoord OldTopLeft;
+		public TScrollStyle OldScrollBars;
+		public bool Updated;
+	}
+
+	internal struct HorizontalOffset
+	{
+		public int X;
+	}
+
+	internal struct GridPageState
+	{
+		public TGridDrawInfo DrawInfo;
+		public int PageWidth;
+		public int PageHeight;
+	}
+
+	internal struct ScrollAmount
+	{
+		public int Index;
+		public int Amount;
+	}
+
+	internal struct ValueFilerHolder
+	{
+		public TFiler Filer;
+	}
+
+	internal struct PolylineState
+	{
+		public TGridDrawInfo DrawInfo;
+		public TRect Sel;
+		public int MaxStroke;
+		public TPoint[] PointsList;
+		public uint[] StrokeList;
+		public uint FrameFlags1;
+		public uint FrameFlags2;
+	}
+
+	internal struct ToggleColors
+	{
+		public int[] CellBounds;
+		public TColor OnColor;
+		public TColor OffColor;
 	}
 }

@@ -3,9 +3,6 @@ namespace Borland.Vcl
     [Borland.Delphi.TUnitNameAttribute("Borland.Vcl.Forms")]
     public class TForm : TCustomForm
     {
-        internal TWindowState FWindowState;
-        internal TFormStyle FFormStyle;
-        internal TTileMode FTileMode;
 
         public void ArrangeIcons()
         {
@@ -1856,6 +1853,8 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public class FormFactory : TCustomForm.FormClassFactory
         {
+            public static FormFactory agv; // the TForm metaclass instance
+
             public FormFactory()
             {
                 FInstanceTypeHandle = typeof(TForm).TypeHandle;
@@ -1886,5 +1885,11 @@ namespace Borland.Vcl
                 return Result;
             }
         }
+    }
+
+    // The WM_MDITILE flags by TTileMode: tbHorizontal, tbVertical.
+    internal static class MdiLayout
+    {
+        internal static readonly int[] TileParams = { 1, 0 }; // MDITILE_HORIZONTAL, MDITILE_VERTICAL
     }
 }

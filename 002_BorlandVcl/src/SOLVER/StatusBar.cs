@@ -692,6 +692,7 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public partial class StatusBarClassInfo : TWinControl.WinControlFactory
     {
+      public static StatusBarClassInfo SingletonInstance;
       public StatusBarClassInfo()
       {
         this.FInstanceTypeHandle = typeof(TCustomStatusBar).TypeHandle;
@@ -711,7 +712,7 @@ namespace Borland.Vcl
   [TUnitNameAttribute("Borland.Vcl.ComCtrls")]
   public partial class TStatusPanels : TCollection
   {
-    internal System.MarshalByRefObject FStatusBar;
+    internal TCustomStatusBar FStatusBar;
 
     internal TStatusPanel GetItem(int Index)
     {
@@ -721,7 +722,7 @@ namespace Borland.Vcl
     {
       base.SetItem(Index, Value);
     }
-    protected internal override MarshalByRefObject GetOwner()
+    protected override MarshalByRefObject GetOwner()
     {
       return this.FStatusBar;
     }
@@ -735,6 +736,10 @@ namespace Borland.Vcl
       {
         this.FStatusBar.UpdatePanels(true, false);
       }
+    }
+    public TStatusPanels(TCustomStatusBar StatusBar) : base(TStatusPanel.StatusPanelFactory.SingletonInstance)
+    {
+      this.FStatusBar = StatusBar;
     }
     public TStatusPanel Add()
     {
@@ -787,10 +792,11 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public partial class StatusPanelsClassInfo : TCollection.CollectionClass2
     {
+      public static StatusPanelsClassInfo SingletonInstance;
       public StatusPanelsClassInfo()
       {
         this.FInstanceTypeHandle = typeof(TStatusPanels).TypeHandle;
-        this.FClassParent = TCollection.CollectionClass2.BaseInstance;
+        this.FClassParent = TCollection.CollectionClass2.Instance;
       }
       static StatusPanelsClassInfo()
       {
@@ -935,6 +941,7 @@ namespace Borland.Vcl
     [ComVisible(false)]
     public partial class ActionListClassInfo : TCustomActionList.MetaClass
     {
+      public static ActionListClassInfo SingletonInstance;
       public ActionListClassInfo()
       {
         this.FInstanceTypeHandle = typeof(TActionList).TypeHandle;
@@ -950,5 +957,17 @@ namespace Borland.Vcl
         return new TActionList(AOwner);
       }
     }
+  }
+
+  // The SB_SETTEXT flag TCustomStatusBar sets for right-to-left reading: SBT_RTLREADING.
+  internal static class ReadingFlags
+  {
+    internal static readonly int[] RTLReading = { 0, 0x400 };
+  }
+
+  // The style TCustomStatusBar.CreateParams gives the bar, by whether it shows a size grip: CCS_TOP, SBARS_SIZEGRIP.
+  internal static class GripFlags
+  {
+    internal static readonly uint[] GripStyles = { 0x1, 0x100 };
   }
 }

@@ -20,6 +20,7 @@ namespace Borland.Vcl
 		internal TListItems FOwner;
 		internal int FStateIndex;
 		internal TStrings FSubItems;
+		internal object FData;
 
 		internal bool GetChecked()
 		{
@@ -936,6 +937,7 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class ListItemFactory : ClassReference
 		{
+			public static ListItemFactory Instance;
 
 			public ListItemFactory()
 			{
@@ -959,7 +961,7 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.ComCtrls")]
 	public partial class TListColumns : TCollection
 	{
-		internal System.MarshalByRefObject FOwner;
+		internal TCustomListView FOwner;
 
 		internal TListColumn GetItem(int Index)
 		{
@@ -1006,7 +1008,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		protected internal override MarshalByRefObject GetOwner()
+		protected override MarshalByRefObject GetOwner()
 		{
 			var result = FOwner;
 			return result;
@@ -1227,6 +1229,89 @@ namespace Borland.Vcl
 				object result = new TWorkAreas(AOwner, ItemClass);
 				return result;
 			}
+		}
+	}
+
+	// The rectangle of a list item that TListItem.DisplayRect asks for, by TDisplayCode:
+	// LVIR_BOUNDS, LVIR_ICON, LVIR_LABEL, LVIR_SELECTBOUNDS.
+	internal static class DisplayCodeMap
+	{
+		internal static readonly int[] Codes = { 0, 1, 2, 3 };
+	}
+
+	/// <summary>The sub-items of a list item (Delphi's TSubItems): their texts, and an image index for each.
+	/// The list view asks for the texts when it draws, so a change only marks the item's text for callback.</summary>
+	internal class StringListWrapper : TStringList
+	{
+		private TListItem FOwner;
+		private System.Collections.Generic.List<int> FImageIndices = new System.Collections.Generic.List<int>();
+
+		public StringListWrapper(TListItem AOwner)
+		{
+			FOwner = AOwner;
+		}
+
+		public TListItem Owner
+		{
+			get { return FOwner; }
+		}
+
+		[IndexerName("ImageIndex")]
+		public new int this[int Index]
+		{
+			get { return FImageIndices[Index]; }
+			set { FImageIndices[Index] = value; }
+		}
+
+		private void RefreshItem(int Index)
+		{
+			TCustomListView ListView = FOwner.ListView;
+			if (ListView != null && ListView.HandleAllocated() && !ListView.OwnerData)
+				CommCtrl.ListView_SetItemText(ListView.Handle, FOwner.Index, Index, (IntPtr)(-1)); // LPSTR_TEXTCALLBACK
+		}
+
+		public override int AddObject(string S, object AObject)
+		{
+			int Result = base.AddObject(S, AObject);
+			FImageIndices.Insert(Result, -1);
+			RefreshItem(Result + 1);
+			return Result;
+		}
+
+		public override void Insert(int Index, string S)
+		{
+			for (int I = Index; I < Count; I++)
+				RefreshItem(I + 1);
+			FImageIndices.Insert(Index, -1);
+			base.Insert(Index, S);
+			FOwner.Update();
+		}
+
+		public override void set_Strings(int Index, string S)
+		{
+			base.set_Strings(Index, S);
+			RefreshItem(Index + 1);
+		}
+
+		public override void Delete(int Index)
+		{
+			for (int I = Index; I < Count; I++)
+				RefreshItem(I + 1);
+			FImageIndices.RemoveAt(Index);
+			base.Delete(Index);
+		}
+
+		public override void Clear()
+		{
+			for (int I = 0; I < Count; I++)
+				RefreshItem(I + 1);
+			FImageIndices.Clear();
+			base.Clear();
+		}
+
+		protected override void SetUpdateState(bool Updating)
+		{
+			FOwner.Owner.SetUpdateState(Updating);
 		}
 	}
 }

@@ -753,6 +753,21 @@ namespace Borland.Vcl
 			}
 			DoMouseUp(ref Message, TMouseButton.mbLeft);
 		}
+		[MessageMethod(0x001F)]
+		public virtual void WMCancelMode(ref TWMNoParams Message)
+		{
+			object LocalMessage = Message;
+			DefaultHandler(ref LocalMessage);
+			Message = LocalMessage as TWMNoParams;
+			if (MouseCapture)
+			{
+				MouseCapture = false;
+				if ((ControlState & TControlState.csLButtonDown) != 0)
+					Perform((uint)Messages.WM_LBUTTONUP, 0, -1);
+			}
+			else
+				FControlState &= ~TControlState.csLButtonDown;
+		}
 		[MessageMethod((uint)(Messages.WM_RBUTTONDOWN))]
 		public virtual void WMRButtonDown(ref TWMMouse Message)
 		{
@@ -1254,7 +1269,7 @@ namespace Borland.Vcl
 			}
 			FScalingFlags = (TScalingFlags)0;
 		}
-		protected internal virtual void Click()
+		public virtual void Click()
 		{
 			if ((FOnClick != null) && (Action != null) &&
 				( !Classes.DelegatesEqual(FOnClick as Delegate, Action.get_OnExecute() as Delegate) ))
@@ -3765,7 +3780,7 @@ namespace Borland.Vcl
 		{
 			TComponentHelper.ChangeName(this, NewName);
 		}
-		protected internal virtual void GetChildren(TGetChildProc Proc, Component Root)
+		public virtual void GetChildren(TGetChildProc Proc, Component Root)
 		{
 			TComponentHelper.GetChildren(this, Proc, Root);
 		}

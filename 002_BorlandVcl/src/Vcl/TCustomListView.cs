@@ -35,7 +35,6 @@ namespace Borland.Vcl
       internal TListColumns FListColumns;
       internal TListItems FListItems;
       internal TMemoryStream FMemStream;
-      internal bool FMultiSelect;
       internal TLVAdvancedCustomDrawEvent FOnAdvancedCustomDraw;
       internal TLVAdvancedCustomDrawItemEvent FOnAdvancedCustomDrawItem;
       internal TLVAdvancedCustomDrawSubItemEvent FOnAdvancedCustomDrawSubItem;
@@ -80,6 +79,10 @@ namespace Borland.Vcl
       internal bool FUpdatingColumnOrder;
       internal TViewStyle FViewStyle;
       internal TWorkAreas FWorkAreas;
+      internal uint FEditHandle;
+      internal IntPtr FDefEditProc;
+      internal TLVInstances FLVInstances;
+      internal TMemoryStream FColStream;
 
       internal bool AreItemsStored()
       {
@@ -1269,7 +1272,7 @@ namespace Borland.Vcl
 
       protected internal virtual TListItem CreateListItem()
       {
-         TListItem.ListItemFactory ItemClass = TListItem.ListItemFactory.Prototype;
+         TListItem.ListItemFactory ItemClass = TListItem.ListItemFactory.Instance;
          if (FOnCreateItemClass != null)
             FOnCreateItemClass.Invoke(this, ref ItemClass);
          return ItemClass.CreateListItem(Items) as TListItem;
@@ -3004,5 +3007,74 @@ namespace Borland.Vcl
             return Result;
          }
       }
+   }
+
+   // The window procedures of a list view's in-place editor and header; freed with the holder if the list view did not.
+   internal class TLVInstances
+   {
+      internal TFNWndProc FEditInstance;
+      internal TFNWndProc FHeaderInstance;
+
+      ~TLVInstances()
+      {
+         if (FEditInstance != null)
+            Borland.Vcl.Units.WinUtils.FreeObjectInstance(FEditInstance);
+         if (FHeaderInstance != null)
+            Borland.Vcl.Units.WinUtils.FreeObjectInstance(FHeaderInstance);
+      }
+   }
+
+   // The comparison TCustomListView.CustomSort hands to the list view through a GC handle, with its data.
+   internal class SortInfo
+   {
+      public TLVCompareProc SortProc;
+      public object Data;
+   }
+
+   // The window styles TCustomListView.CreateParams picks by its properties.
+   internal static class WindowStyleMaps
+   {
+      internal static readonly uint[] ViewStyles = { 0x0, 0x2, 0x3, 0x1 };   // LVS_ICON, LVS_SMALLICON, LVS_LIST, LVS_REPORT
+      internal static readonly uint[] BorderStyles = { 0, 0x800000 };        // WS_BORDER
+      internal static readonly uint[] Arrangements = { 0x0, 0x800 };        // LVS_ALIGNTOP, LVS_ALIGNLEFT
+      internal static readonly uint[] EditStyles = { 0x200, 0 };             // LVS_EDITLABELS unless read-only
+      internal static readonly uint[] MultiSelections = { 0x4, 0 };          // LVS_SINGLESEL
+      internal static readonly uint[] HideSelections = { 0x8, 0 };           // LVS_SHOWSELALWAYS
+      internal static readonly uint[] AutoArrange = { 0, 0x100 };            // LVS_AUTOARRANGE
+      internal static readonly uint[] WrapText = { 0x80, 0 };                // LVS_NOLABELWRAP
+      internal static readonly uint[] ShowColumns = { 0x4000, 0 };           // LVS_NOCOLUMNHEADER
+      internal static readonly uint[] ColumnClicks = { 0x8000, 0 };          // LVS_NOSORTHEADER
+   }
+
+   // The view styles TCustomListView.SetViewStyle puts in the window style, by TViewStyle.
+   internal static class ViewStyleMaps
+   {
+      internal static readonly int[] ViewStyles = { 0x0, 0x2, 0x3, 0x1 };    // LVS_ICON, LVS_SMALLICON, LVS_LIST, LVS_REPORT
+   }
+
+   // A column's LVCFMT_ alignment, by right-to-left reading and TAlignment.
+   internal static class AlignmentFlags
+   {
+      internal static readonly int[,] IAlignment = { { 0, 1, 2 }, { 1, 0, 2 } }; // LVCFMT_LEFT, LVCFMT_RIGHT, LVCFMT_CENTER
+   }
+
+   // The LVA_ codes of TCustomListView.Arrange, by TListArrangement.
+   internal static class ArrangeCodes
+   {
+      // LVA_ALIGNBOTTOM, LVA_ALIGNLEFT, LVA_ALIGNRIGHT, LVA_ALIGNTOP, LVA_DEFAULT, LVA_SNAPTOGRID
+      internal static readonly int[] Codes = { 4, 1, 3, 2, 0, 5 };
+   }
+
+   // The LVFI_ flags of TCustomListView.FindCaption.
+   internal static class FindFlags
+   {
+      internal static readonly int[] FullString = { 0, 0x8 };                // LVFI_PARTIAL
+      internal static readonly int[] Wraps = { 0, 0x20 };                    // LVFI_WRAP
+   }
+
+   // The virtual key TCustomListView.GetNearestItem searches toward, by TSearchDirection.
+   internal static class SearchDirections
+   {
+      internal static readonly int[] Directions = { 0x25, 0x27, 0x26, 0x28, 0 }; // VK_LEFT, VK_RIGHT, VK_UP, VK_DOWN, all
    }
 }

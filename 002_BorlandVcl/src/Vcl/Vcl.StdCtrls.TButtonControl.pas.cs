@@ -78,9 +78,9 @@ namespace Borland.Vcl
             if (Sender is TCustomAction)
             {
                 TCustomAction TmpAction = Sender as TCustomAction;
-                if (!CheckDefaults || !Checked)
+                if (!CheckDefaults || !get_Checked())
                 {
-                    Checked = TmpAction.Checked;
+                    set_Checked(TmpAction.Checked);
                 }
             }
         }
@@ -105,6 +105,8 @@ namespace Borland.Vcl
         [System.Runtime.InteropServices.ComVisibleAttribute(false)]
         public partial class ButtonControlClassFactory : TWinControl.WinControlFactory
         {
+            public static ButtonControlClassFactory Instance;
+
             public ButtonControlClassFactory()
                 :
                     base()

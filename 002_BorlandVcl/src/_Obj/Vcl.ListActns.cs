@@ -789,7 +789,7 @@ namespace Borland.Vcl {
 			}
 		} // Assign
 		
-		protected internal override string GetDisplayName() {
+		protected override string GetDisplayName() {
 			string RESULT = default;
 			if (((Caption??"").Length) > 0) {
 				RESULT = Caption;
@@ -861,6 +861,16 @@ namespace Borland.Vcl {
 		public TListControlItem(TCollection Collection) : base(Collection) {
 			FImageIndex = -1;
 		} // Create
+		
+		/// <summary>The metaclass of list control items: the class a static list action's items are made of.</summary>
+		[ComVisible(false), CLSCompliant(false)]
+		public class ItemClassKind : TCollectionItem.ItemClassReference {
+			public static ItemClassKind Standard = new ItemClassKind();
+			
+			public ItemClassKind() {
+				FInstanceTypeHandle = typeof(TListControlItem).TypeHandle;
+			}
+		}
 		
 		static TListControlItem() {
 			RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ListActns).TypeHandle);

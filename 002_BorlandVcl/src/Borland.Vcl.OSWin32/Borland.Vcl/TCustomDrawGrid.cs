@@ -418,6 +418,8 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public partial class DrawGridFactory : GridFactory
 		{
+			public static DrawGridFactory Instance;
+
 			public DrawGridFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomDrawGrid).TypeHandle;

@@ -23,6 +23,7 @@ namespace Borland.Vcl
     internal TToolButtonStyle FStyle;
     internal TToolBar FToolBar;
     internal bool FWrap;
+    internal int FUpdateCount;
 
     private const int CM_HITTEST = 45066;
     private const int CM_VISIBLECHANGED = 45067;
@@ -1424,6 +1425,8 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public class ToolButtonFactory : TGraphicControl.GraphicControlFactory
     {
+      public static ToolButtonFactory ajz; // the TToolButton metaclass instance
+
       public ToolButtonFactory() 
       {
         FInstanceTypeHandle = typeof(TToolButton).TypeHandle;
@@ -1443,5 +1446,11 @@ namespace Borland.Vcl
         return result;
       }
     }
+  }
+
+  // The toolbar message TToolButton.SetDown sends, by whether the button is a check button.
+  internal static class ButtonMessages
+  {
+    internal static readonly uint[] DownMessage = { 1027, 1026 }; // TB_PRESSBUTTON, TB_CHECKBUTTON
   }
 }

@@ -33,6 +33,8 @@ namespace Borland.Vcl
         internal TMouseEvent FOnMouseUp;
         internal TPopupMenu FPopupMenu;
         internal bool FVisible;
+        internal TTimer FTimer;
+        internal static uint RM_TaskbarCreated;
 
         #region Property Handlers
         protected internal void SetHint([In] string Value)
@@ -979,6 +981,8 @@ namespace Borland.Vcl
         [CLSCompliant(false)]
         public partial class TrayIconMetaclass : ClassReference
         {
+            public static TrayIconMetaclass SingletonInstance;
+
             public TrayIconMetaclass()
             {
                 FInstanceTypeHandle = typeof(TCustomTrayIcon).TypeHandle;

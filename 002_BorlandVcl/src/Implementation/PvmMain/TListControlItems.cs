@@ -9,6 +9,7 @@ namespace Borland.Vcl
 	{
 		internal bool FCaseSensitive;
 		internal TListItemsSortType FSortType;
+		internal TListCompareEvent FOnCompare;
 
 		internal void ExchangeItems( int Index1, int Index2 )
 		{
@@ -221,6 +222,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class ListControlItemsClass : TOwnedCollection.OwnedCollectionClass
 		{
+			public static ListControlItemsClass are; // the TListControlItems metaclass instance
+
 			public ListControlItemsClass() : base()
 			{
 				FInstanceTypeHandle = typeof( TListControlItems ).TypeHandle;

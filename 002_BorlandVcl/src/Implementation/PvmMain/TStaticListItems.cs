@@ -9,7 +9,7 @@ namespace Borland.Vcl
 	{
 		internal TCustomStaticListAction FStaticListAction;
 
-		protected internal override void Notify( TCollectionItem Item, TCollectionNotification Action )
+		protected override void Notify( TCollectionItem Item, TCollectionNotification Action )
 		{
 			switch (Action)
 				
@@ -103,6 +103,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class StaticListItemsClass : TListControlItems.ListControlItemsClass
 		{
+			public static StaticListItemsClass ard; // the TStaticListItems metaclass instance
+
 			public StaticListItemsClass() : base()
 			{
 				FInstanceTypeHandle = typeof( TStaticListItems ).TypeHandle;

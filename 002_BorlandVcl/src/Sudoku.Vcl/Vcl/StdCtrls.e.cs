@@ -100,7 +100,7 @@ namespace Borland.Vcl
             base.FocusChanged(NewFocusControl);
         }
 
-        protected internal override void CreateParams(ref Borland.Vcl.Units.Controls.TCreateParams Params)
+        protected internal override void CreateParams(ref Borland.Vcl.TCreateParams Params)
         {
             base.CreateParams(ref Params);
             this.CreateSubClass(ref Params, "BUTTON");
@@ -1060,6 +1060,8 @@ namespace Borland.Vcl
         [System.Runtime.InteropServices.ComVisible(false)]
         public partial class TButtonFactory : TButtonControl.ButtonControlClassFactory
         {
+            public static new TButtonFactory Instance;
+
             public TButtonFactory()
             {
                 this.FInstanceTypeHandle = typeof(Borland.Vcl.TButton).TypeHandle;
@@ -1078,5 +1080,11 @@ namespace Borland.Vcl
                 return result;
             }
         }
+    }
+
+    // The button styles TButton.CreateParams picks by Default: BS_PUSHBUTTON, BS_DEFPUSHBUTTON.
+    internal static class ButtonStyleTable
+    {
+        internal static readonly uint[] ButtonStyles = { 0, 1 };
     }
 }

@@ -1,7 +1,6 @@
 namespace Borland.Vcl
 {
   using Borland.Delphi;
-  using Borland.Vcl.Design;
   using Borland.Vcl.Units;
   using System;
 
@@ -13,8 +12,11 @@ namespace Borland.Vcl
     internal int FTempTo;
     internal bool Disposed_;
     internal bool FNeedsUpdating;
-    internal TGetEditEvent FOnGetEditText;
     internal bool FUpdating;
+    internal int FEditUpdate;
+    internal object FData;
+    internal object FRows;
+    internal object FCols;
 
     // Internal Declarations
     // The following rely on FEditUpdate to prevent recursive calls from cell
@@ -329,7 +331,7 @@ namespace Borland.Vcl
     /// <param name="ARow">The row index of the cell being drawn.</param>
     /// <param name="ARect">The rectangle which the cell occupies on the grid.</param>
     /// <param name="AState">The state of the cell (whether focused or within a drawing selection, for example).</param>
-    protected internal override void DrawCell(int ACol, int ARow, Borland.Vcl.Types.TRect  ARect, TGridDrawState AState)
+    protected internal override void DrawCell(int ACol, int ARow, TRect  ARect, TGridDrawState AState)
     {
       if (DefaultDrawing)
       {
@@ -541,6 +543,8 @@ namespace Borland.Vcl
     [System.CLSCompliantAttribute(false)]
     public partial class StringGridFactory : Borland.Vcl.TDrawGrid.DrawGridFactory
     {
+      public static new StringGridFactory Instance;
+
       /// <summary>Initializes the class reference.</summary>
       public StringGridFactory()
         : base()
@@ -567,5 +571,176 @@ namespace Borland.Vcl
       }
     }
 
+  }
+
+  /// <summary>A sparse list (Delphi's TSparseList): items by index, an index never set holds null.</summary>
+  internal class QuantumHolder : IDisposable
+  {
+    private System.Collections.Generic.List<object> FList = new System.Collections.Generic.List<object>();
+
+    public QuantumHolder(IconSize Quantum)
+    {
+      FList.Capacity = (Quantum == IconSize.SPALarge) ? 1024 : 16;
+    }
+
+    public int Count
+    {
+      get { return FList.Count; }
+    }
+
+    public object this[int Index]
+    {
+      get { return (Index >= 0 && Index < FList.Count) ? FList[Index] : null; }
+      set
+      {
+        if (Index < 0)
+          throw new ArgumentOutOfRangeException("Index");
+        if (Index >= FList.Count)
+        {
+          if (value == null)
+            return;
+          while (FList.Count <= Index)
+            FList.Add(null);
+        }
+        FList[Index] = value;
+      }
+    }
+
+    public void Clear()
+    {
+      FList.Clear();
+    }
+
+    public void Delete(int Index)
+    {
+      if (Index >= 0 && Index < FList.Count)
+        FList.RemoveAt(Index);
+    }
+
+    public void Insert(int Index, object Item)
+    {
+      if (Index >= FList.Count)
+        this[Index] = Item;
+      else
+        FList.Insert(Index, Item);
+    }
+
+    public void Exchange(int Index1, int Index2)
+    {
+      object Temp = this[Index1];
+      this[Index1] = this[Index2];
+      this[Index2] = Temp;
+    }
+
+    // Moves the item at CurIndex to NewIndex; the items between shift by one.
+    public void Move(int CurIndex, int NewIndex)
+    {
+      if (CurIndex == NewIndex)
+        return;
+      object Item = this[CurIndex];
+      Delete(CurIndex);
+      Insert(NewIndex, Item);
+    }
+
+    // Calls ApplyFunction for each item that is set, until it returns non-zero; returns that value.
+    public int ForAll(TSPAApply ApplyFunction)
+    {
+      for (int I = 0; I < FList.Count; I++)
+      {
+        if (FList[I] != null)
+        {
+          int Result = ApplyFunction(I, FList[I]);
+          if (Result != 0)
+            return Result;
+        }
+      }
+      return 0;
+    }
+
+    public void Dispose()
+    {
+      Clear();
+    }
+  }
+
+  /// <summary>A sparse list of strings with their objects (Delphi's TStringSparseList): a string grid's row of cells.</summary>
+  internal class StringsWrapper : TStrings, IDisposable
+  {
+    private QuantumHolder FList;
+
+    public StringsWrapper(IconSize Quantum)
+    {
+      FList = new QuantumHolder(Quantum);
+    }
+
+    public override int Count
+    {
+      get { return FList.Count; }
+    }
+
+    public override string get_Strings(int Index)
+    {
+      PlainWrapper Item = FList[Index] as PlainWrapper;
+      return (Item != null) ? Item.FString : "";
+    }
+
+    public override void set_Strings(int Index, string S)
+    {
+      Put(Index, S, get_Objects(Index));
+    }
+
+    public override object get_Objects(int Index)
+    {
+      PlainWrapper Item = FList[Index] as PlainWrapper;
+      return (Item != null) ? Item.FObject : null;
+    }
+
+    public override void set_Objects(int Index, object AObject)
+    {
+      Put(Index, get_Strings(Index), AObject);
+    }
+
+    // An empty string without an object frees the slot.
+    private void Put(int Index, string S, object AObject)
+    {
+      PlainWrapper Item = FList[Index] as PlainWrapper;
+      if (Item != null)
+        Grids.DisposeStrItem(ref Item);
+      if (string.IsNullOrEmpty(S) && AObject == null)
+        FList[Index] = null;
+      else
+        FList[Index] = Grids.NewStrItem(S, AObject);
+    }
+
+    public override void Insert(int Index, string S)
+    {
+      FList.Insert(Index, null);
+      Put(Index, S, null);
+    }
+
+    public override void Delete(int Index)
+    {
+      FList.Delete(Index);
+    }
+
+    public override void Clear()
+    {
+      FList.Clear();
+    }
+
+    public override void Exchange(int Index1, int Index2)
+    {
+      FList.Exchange(Index1, Index2);
+    }
+
+    public override void Move(int CurIndex, int NewIndex)
+    {
+      FList.Move(CurIndex, NewIndex);
+    }
+
+    public void Dispose()
+    {
+      Clear();
+    }
   }
 }

@@ -1729,6 +1729,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public new partial class DrawGridFactory : TCustomDrawGrid.DrawGridFactory
 		{
+			public static new DrawGridFactory Instance2;
+
 			static DrawGridFactory()
 			{
 				Instance2 = new TDrawGrid.DrawGridFactory();

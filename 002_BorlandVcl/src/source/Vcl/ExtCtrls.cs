@@ -568,6 +568,8 @@ namespace Borland.Vcl
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliant(false)]
 		public partial class ShapeClassInfo : Borland.Vcl.TGraphicControl.GraphicControlFactory {
+			public static ShapeClassInfo Instance;
+
 			public ShapeClassInfo() {
 				FInstanceTypeHandle = typeof(Borland.Vcl.TShape).TypeHandle;
 				FClassParent = TGraphicControl.GraphicControlFactory.BaseClassInfo;

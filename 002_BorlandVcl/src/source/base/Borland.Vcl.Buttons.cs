@@ -16,7 +16,7 @@ namespace Borland.Vcl
 		internal bool FDown;
 		internal bool FDragging;
 		internal bool FFlat;
-		internal TBitmap FGlyph;
+		internal object FGlyph;
 		internal int FGroupIndex;
 		internal TButtonLayout FLayout;
 		internal int FMargin;
@@ -1237,6 +1237,8 @@ namespace Borland.Vcl
 		[ComVisible(false)]
 		public partial class SpeedButtonClass : TGraphicControl.GraphicControlFactory
 		{
+			public static SpeedButtonClass Instance2;
+
 			public SpeedButtonClass() : base()
 			{
 				this.FInstanceTypeHandle = typeof(TSpeedButton).TypeHandle;
@@ -1259,6 +1261,313 @@ namespace Borland.Vcl
 		static TSpeedButton()
 		{
 			RuntimeHelpers.RunClassConstructor(typeof(Buttons).TypeHandle);
+		}
+	}
+
+	// The state a button's glyph is drawn in, by Enabled.
+	internal static class ButtonGlyphState
+	{
+		internal static readonly TButtonState[] NewState = { TButtonState.bsDisabled, TButtonState.bsUp };
+	}
+
+	/// <summary>A speed button's glyph (Delphi's TButtonGlyph): a bitmap of up to four images side by side
+	/// (up, disabled, down, exclusive), each made once into a shared glyph list, and the layout of glyph and caption.</summary>
+	internal class VclObject
+	{
+		private const uint ROP_DSPDxax = 0x00E20746;
+		private const int DT_CENTER = 0x1;
+		private const int DT_VCENTER = 0x4;
+		private const int DT_CALCRECT = 0x400;
+		private const int DT_RIGHTTOLEFT = 0x20000;
+
+		private TBitmap FOriginal;
+		private TGlyphList FGlyphList;
+		private int[] FIndexs = { -1, -1, -1, -1 };
+		private TColor FTransparentColor;
+		private TNumGlyphs FNumGlyphs;
+		private TNotifyEvent FOnChange;
+
+		public VclObject()
+		{
+			FOriginal = new TBitmap();
+			FOriginal.set_OnChange(new TNotifyEvent(GlyphChanged));
+			FTransparentColor = (TColor)0x008080; // clOlive
+			FNumGlyphs = (TNumGlyphs)1;
+			if (Buttons.GlyphCache == null)
+				Buttons.GlyphCache = new InstanceFactoryHost();
+		}
+
+		public void Free()
+		{
+			FOriginal.Free();
+			Invalidate();
+			if (Buttons.GlyphCache != null && Buttons.GlyphCache.Empty())
+			{
+				Buttons.GlyphCache.Free();
+				Buttons.GlyphCache = null;
+			}
+		}
+
+		public TNotifyEvent get_OnChange()
+		{
+			return FOnChange;
+		}
+
+		public void set_OnChange(TNotifyEvent Value)
+		{
+			FOnChange = Value;
+		}
+
+		public TBitmap Glyph
+		{
+			get { return FOriginal; }
+			set { SetGlyph(value); }
+		}
+
+		public TNumGlyphs NumGlyphs
+		{
+			get { return FNumGlyphs; }
+			set { SetNumGlyphs(value); }
+		}
+
+		// Gives back the images made from the glyph; they are made again when next drawn.
+		public void Invalidate()
+		{
+			for (int I = 0; I < FIndexs.Length; I++)
+			{
+				if (FIndexs[I] != -1 && FGlyphList != null)
+					FGlyphList.Delete(FIndexs[I]);
+				FIndexs[I] = -1;
+			}
+			if (Buttons.GlyphCache != null)
+				Buttons.GlyphCache.ReturnList(FGlyphList);
+			FGlyphList = null;
+		}
+
+		private void GlyphChanged(object Sender)
+		{
+			if (Sender == FOriginal)
+			{
+				FTransparentColor = FOriginal.get_TransparentColor();
+				Invalidate();
+				if (FOnChange != null)
+					FOnChange(this);
+			}
+		}
+
+		// A bitmap whose width is a multiple of its height holds that many images.
+		private void SetGlyph(TBitmap Value)
+		{
+			Invalidate();
+			FOriginal.Assign(Value);
+			if (Value != null && Value.Height > 0)
+			{
+				FTransparentColor = Value.get_TransparentColor();
+				if (Value.Width % Value.Height == 0)
+				{
+					int Glyphs = Value.Width / Value.Height;
+					if (Glyphs > 4)
+						Glyphs = 1;
+					SetNumGlyphs((TNumGlyphs)Glyphs);
+				}
+			}
+		}
+
+		private void SetNumGlyphs(TNumGlyphs Value)
+		{
+			if (Value != FNumGlyphs && (int)Value > 0)
+			{
+				Invalidate();
+				FNumGlyphs = Value;
+				GlyphChanged(Glyph);
+			}
+		}
+
+		// Makes the image of the state into the glyph list, once; returns its index (-1 when there is no glyph).
+		public int CreateButtonGlyph(TButtonState State)
+		{
+			if (State == TButtonState.bsDown && (int)FNumGlyphs < 2)
+				State = TButtonState.bsUp;
+			int Result = FIndexs[(int)State];
+			if (Result != -1)
+				return Result;
+			if ((FOriginal.Width | FOriginal.Height) == 0)
+				return Result;
+			int IWidth = FOriginal.Width / (int)FNumGlyphs;
+			int IHeight = FOriginal.Height;
+			if (FGlyphList == null)
+			{
+				if (Buttons.GlyphCache == null)
+					Buttons.GlyphCache = new InstanceFactoryHost();
+				FGlyphList = Buttons.GlyphCache.GetList(IWidth, IHeight);
+			}
+			TBitmap TmpImage = new TBitmap();
+			try
+			{
+				TmpImage.Width = IWidth;
+				TmpImage.Height = IHeight;
+				TRect IRect = Types.Rect(0, 0, IWidth, IHeight);
+				TmpImage.Canvas.Brush.Color = TColor.clBtnFace;
+				TButtonState I = State;
+				if ((int)I >= (int)FNumGlyphs)
+					I = TButtonState.bsUp;
+				TRect ORect = Types.Rect((int)I * IWidth, 0, ((int)I + 1) * IWidth, IHeight);
+				if (State != TButtonState.bsDisabled || (int)FNumGlyphs > 1)
+				{
+					TmpImage.Canvas.CopyRect(IRect, FOriginal.Canvas, ORect);
+				}
+				else
+				{
+					// No image of its own: the glyph's shape embossed in the highlight and shadow colours.
+					TBitmap MonoBmp = new TBitmap();
+					try
+					{
+						MonoBmp.Width = IWidth;
+						MonoBmp.Height = IHeight;
+						MonoBmp.Canvas.CopyRect(IRect, FOriginal.Canvas, ORect);
+						MonoBmp.Mask(FTransparentColor);
+						TmpImage.Canvas.FillRect(IRect);
+						TmpImage.Canvas.Brush.Color = TColor.clBtnHighlight;
+						Windows.SetTextColor(TmpImage.Canvas.Handle, 0);
+						Windows.SetBkColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.BitBlt(TmpImage.Canvas.Handle, 1, 1, IWidth, IHeight, MonoBmp.Canvas.Handle, 0, 0, ROP_DSPDxax);
+						TmpImage.Canvas.Brush.Color = TColor.clBtnShadow;
+						Windows.SetTextColor(TmpImage.Canvas.Handle, 0);
+						Windows.SetBkColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.BitBlt(TmpImage.Canvas.Handle, 0, 0, IWidth, IHeight, MonoBmp.Canvas.Handle, 0, 0, ROP_DSPDxax);
+					}
+					finally
+					{
+						MonoBmp.Free();
+					}
+				}
+				FIndexs[(int)State] = FGlyphList.AddMasked(TmpImage, FTransparentColor);
+			}
+			finally
+			{
+				TmpImage.Free();
+			}
+			FOriginal.Dormant();
+			return FIndexs[(int)State];
+		}
+
+		private void DrawButtonGlyph(TCanvas Canvas, TPoint GlyphPos, TButtonState State, bool Transparent)
+		{
+			if (FOriginal == null || FOriginal.Width == 0 || FOriginal.Height == 0)
+				return;
+			int Index = CreateButtonGlyph(State);
+			if (Index != -1)
+				FGlyphList.Draw(Canvas, GlyphPos.X, GlyphPos.Y, Index, true);
+		}
+
+		private void DrawButtonText(TCanvas Canvas, string Caption, TRect TextBounds, TButtonState State, int BiDiFlags)
+		{
+			Canvas.Brush.Style = TBrushStyle.bsClear;
+			if (State == TButtonState.bsDisabled)
+			{
+				Types.OffsetRect(ref TextBounds, 1, 1);
+				Canvas.Font.Color = TColor.clBtnHighlight;
+				Windows.DrawText(Canvas.Handle, Caption, Caption.Length, ref TextBounds, (uint)(DT_CENTER | DT_VCENTER | BiDiFlags));
+				Types.OffsetRect(ref TextBounds, -1, -1);
+				Canvas.Font.Color = TColor.clBtnShadow;
+			}
+			Windows.DrawText(Canvas.Handle, Caption, Caption.Length, ref TextBounds, (uint)(DT_CENTER | DT_VCENTER | BiDiFlags));
+		}
+
+		// Places glyph and caption in Client by Layout, Margin (-1: centred) and Spacing (-1: even).
+		private void CalcButtonLayout(TCanvas Canvas, TRect Client, TPoint Offset, string Caption, TButtonLayout Layout, int Margin, int Spacing, ref TPoint GlyphPos, ref TRect TextBounds, int BiDiFlags)
+		{
+			TPoint TextPos = new TPoint();
+			if ((BiDiFlags & DT_RIGHTTOLEFT) == DT_RIGHTTOLEFT)
+			{
+				if (Layout == TButtonLayout.blGlyphLeft)
+					Layout = TButtonLayout.blGlyphRight;
+				else if (Layout == TButtonLayout.blGlyphRight)
+					Layout = TButtonLayout.blGlyphLeft;
+			}
+			TPoint ClientSize = Types.Point(Client.Right - Client.Left, Client.Bottom - Client.Top);
+			TPoint GlyphSize = (FOriginal != null) ? Types.Point(FOriginal.Width / (int)FNumGlyphs, FOriginal.Height) : Types.Point(0, 0);
+			TPoint TextSize;
+			if (!string.IsNullOrEmpty(Caption))
+			{
+				TextBounds = Types.Rect(0, 0, Client.Right - Client.Left, 0);
+				Windows.DrawText(Canvas.Handle, Caption, Caption.Length, ref TextBounds, (uint)(DT_CALCRECT | BiDiFlags));
+				TextSize = Types.Point(TextBounds.Right - TextBounds.Left, TextBounds.Bottom - TextBounds.Top);
+			}
+			else
+			{
+				TextBounds = Types.Rect(0, 0, 0, 0);
+				TextSize = Types.Point(0, 0);
+			}
+			bool Horizontal = Layout == TButtonLayout.blGlyphLeft || Layout == TButtonLayout.blGlyphRight;
+			if (Horizontal)
+			{
+				GlyphPos.Y = (ClientSize.Y - GlyphSize.Y + 1) / 2;
+				TextPos.Y = (ClientSize.Y - TextSize.Y + 1) / 2;
+			}
+			else
+			{
+				GlyphPos.X = (ClientSize.X - GlyphSize.X + 1) / 2;
+				TextPos.X = (ClientSize.X - TextSize.X + 1) / 2;
+			}
+			if (TextSize.X == 0 || GlyphSize.X == 0)
+				Spacing = 0;
+			if (Margin == -1)
+			{
+				if (Spacing == -1)
+				{
+					TPoint TotalSize = Types.Point(GlyphSize.X + TextSize.X, GlyphSize.Y + TextSize.Y);
+					Margin = Horizontal ? (ClientSize.X - TotalSize.X) / 3 : (ClientSize.Y - TotalSize.Y) / 3;
+					Spacing = Margin;
+				}
+				else
+				{
+					TPoint TotalSize = Types.Point(GlyphSize.X + Spacing + TextSize.X, GlyphSize.Y + Spacing + TextSize.Y);
+					Margin = Horizontal ? (ClientSize.X - TotalSize.X + 1) / 2 : (ClientSize.Y - TotalSize.Y + 1) / 2;
+				}
+			}
+			else if (Spacing == -1)
+			{
+				TPoint TotalSize = Types.Point(ClientSize.X - (Margin + GlyphSize.X), ClientSize.Y - (Margin + GlyphSize.Y));
+				Spacing = Horizontal ? (TotalSize.X - TextSize.X) / 2 : (TotalSize.Y - TextSize.Y) / 2;
+			}
+			switch (Layout)
+			{
+				case TButtonLayout.blGlyphLeft:
+					GlyphPos.X = Margin;
+					TextPos.X = GlyphPos.X + GlyphSize.X + Spacing;
+					break;
+				case TButtonLayout.blGlyphRight:
+					GlyphPos.X = ClientSize.X - Margin - GlyphSize.X;
+					TextPos.X = GlyphPos.X - Spacing - TextSize.X;
+					break;
+				case TButtonLayout.blGlyphTop:
+					GlyphPos.Y = Margin;
+					TextPos.Y = GlyphPos.Y + GlyphSize.Y + Spacing;
+					break;
+				case TButtonLayout.blGlyphBottom:
+					GlyphPos.Y = ClientSize.Y - Margin - GlyphSize.Y;
+					TextPos.Y = GlyphPos.Y - Spacing - TextSize.Y;
+					break;
+			}
+			GlyphPos.X += Client.Left + Offset.X;
+			GlyphPos.Y += Client.Top + Offset.Y;
+			// Themed text is not shifted when pressed; it changes colour instead.
+			if (Themes.ThemeServices().ThemesEnabled)
+				Types.OffsetRect(ref TextBounds, TextPos.X + Client.Left, TextPos.Y + Client.Top);
+			else
+				Types.OffsetRect(ref TextBounds, TextPos.X + Client.Left + Offset.X, TextPos.Y + Client.Top + Offset.Y);
+		}
+
+		// Draws glyph and caption in Client; returns where the caption went.
+		public TRect Draw(TCanvas Canvas, TRect Client, TPoint Offset, string Caption, TButtonLayout Layout, int Margin, int Spacing, TButtonState State, bool Transparent, int BiDiFlags)
+		{
+			TPoint GlyphPos = new TPoint();
+			TRect Result = new TRect();
+			CalcButtonLayout(Canvas, Client, Offset, Caption, Layout, Margin, Spacing, ref GlyphPos, ref Result, BiDiFlags);
+			DrawButtonGlyph(Canvas, GlyphPos, State, Transparent);
+			DrawButtonText(Canvas, Caption ?? string.Empty, Result, State, BiDiFlags);
+			return Result;
 		}
 	}
 }

@@ -76,12 +76,15 @@ namespace Borland.Vcl
 		internal bool FTransparent;
 		internal bool FTransparentSet;
 		internal bool FWrapable;
+		internal int FUpdateCount;
 
 		#region Define TToolBar.ToolBarFactory
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public class ToolBarFactory : TToolWindow.lf
 		{
+			public static ToolBarFactory akb; // the TToolBar metaclass instance
+
 			#region Constructors
 			public ToolBarFactory(): base()
 			{
@@ -2675,7 +2678,7 @@ namespace Borland.Vcl
 
 		protected internal override void WndProc(ref TMessage Message)
 		{
-			dh CI = new dh();
+			MouseControlInfo CI = new MouseControlInfo();
 			TWMMouse TheMessage;
 			TToolButton TmpS3;
 			TToolButton TmpS2;
@@ -2762,7 +2765,7 @@ namespace Borland.Vcl
 							}
 							try 
 							{
-								aci(this, CI.Control as TToolButton);
+								CheckMenuDropdown(CI.Control as TToolButton);
 							}
 							finally
 							{
@@ -3335,7 +3338,7 @@ namespace Borland.Vcl
 			return Result;
 		} // IsParentFormActive
 
-		private static bool FindMouseControl([System.Runtime.InteropServices.In] ref dh Info, 
+		private static bool FindMouseControl([System.Runtime.InteropServices.In] ref MouseControlInfo Info, 
 			[System.Runtime.InteropServices.In] TToolBar Self, ref TWMMouse Message)
 		{
 			if (Borland.Vcl.Units.Windows.GetCapture() == Self.Handle)
@@ -4912,4 +4915,27 @@ namespace Borland.Vcl
 		} // OnUnDock
 		#endregion Events
 	} // TToolBar
+
+	// The window styles TToolBar.CreateParams picks by its properties.
+	internal static class df
+	{
+		internal static readonly uint[] FlatStyles = { 0, 0x800 };         // TBSTYLE_FLAT
+		internal static readonly uint[] ListStyles = { 0, 0x1000 };        // TBSTYLE_LIST
+		internal static readonly uint[] TransparentStyles = { 0, 0x8000 }; // TBSTYLE_TRANSPARENT
+		internal static readonly uint[] CustomizeStyles = { 0, 0x20 };     // CCS_ADJUSTABLE
+		internal static readonly uint[] FlatOnXp = { 0, 0x800 };           // TBSTYLE_FLAT when themed
+	}
+
+	// The controls TToolBar.WndProc finds under the mouse: the one hit and the one that has the capture.
+	internal struct MouseControlInfo
+	{
+		public TControl Control;
+		public TControl CapControl;
+	}
+
+	// The wrap of each button that TToolBar.WrapButtons tries before it applies it.
+	internal struct WrapStateHolder
+	{
+		public TBits WrapStates;
+	}
 } // Borland.Vcl

@@ -1175,6 +1175,8 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public class EditFactory : TCustomEdit.CustomEditFactory
         {
+            public static EditFactory aql; // the TEdit metaclass instance
+
             public EditFactory()
             {
                 this.FInstanceTypeHandle = typeof(TEdit).TypeHandle;

@@ -853,11 +853,13 @@ namespace Borland.Vcl {
         [ComVisibleAttribute(false)]
         public class StatusBarClassInfo : TCustomStatusBar.StatusBarClassInfo {
             
+            public static StatusBarClassInfo ClassInstance;
+
             /// <summary>This is the constructor of the class TStatusBar.StatusBarClassInfo.</summary>
             public StatusBarClassInfo() : 
                     base() {
                 this.FInstanceTypeHandle = typeof(TStatusBar).TypeHandle;
-                this.FClassParent = TCustomStatusBar.StatusBarClassInfo.BaseClassInstance;
+                this.FClassParent = TCustomStatusBar.StatusBarClassInfo.SingletonInstance;
             }
 
             static StatusBarClassInfo() {

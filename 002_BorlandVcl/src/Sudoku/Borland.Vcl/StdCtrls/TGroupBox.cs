@@ -665,6 +665,8 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public class GroupBoxClass : TCustomGroupBox.GroupBoxFactory
 		{
+			public static GroupBoxClass ase; // the TGroupBox metaclass instance
+
 			public GroupBoxClass()
 			{
 				FInstanceTypeHandle = typeof(TGroupBox).TypeHandle;

@@ -13,9 +13,10 @@ namespace Borland.Vcl {
       [ComVisible(false)]
       [CLSCompliant(false)]
       public partial class InplaceEditClass : TCustomMaskEdit.MaskEditClassFactory {
+         public static new InplaceEditClass Instance2;
          public InplaceEditClass() {
             FInstanceTypeHandle = typeof(TInplaceEdit).TypeHandle;
-            FClassParent = TCustomMaskEdit.MaskEditClassFactory.apr;
+            FClassParent = TCustomMaskEdit.MaskEditClassFactory.Instance;
          }
          static InplaceEditClass() {
             Instance2 = new TInplaceEdit.InplaceEditClass();
@@ -321,7 +322,7 @@ namespace Borland.Vcl {
       }
       private void Key_DoOnKeyDown(ref ushort Key, TShiftState Shift) {
          TKeyEvent Tmp_Event = default(TKeyEvent);
-         Tmp_Event = Grid.OnKeyDown;
+         Tmp_Event = Grid.get_OnKeyDown();
          if (Tmp_Event != null) {
             Tmp_Event(Grid, ref Key, Shift);
          }

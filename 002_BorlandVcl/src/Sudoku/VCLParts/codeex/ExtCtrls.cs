@@ -100,3 +100,12 @@ namespace Borland.Vcl.Units {
 	}
 
 }
+
+namespace Borland.Vcl {
+	// The canvas and colours Frame3D draws each bevel edge with.
+	internal struct EdgeColors {
+		public TCanvas Canvas;
+		public TColor TopColor;
+		public TColor BottomColor;
+	}
+}

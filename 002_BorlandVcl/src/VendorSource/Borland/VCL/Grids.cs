@@ -298,4 +298,25 @@ namespace Borland.Vcl.Units {
             private TStringGridStrings TStringGridStrings;
         }
 	}
+
+	// The two rectangles XorRects and its nested routines share.
+	internal struct RectPair
+	{
+		public TRect R1;
+		public TRect R2;
+	}
+
+	// An item of a string sparse list: a string and its object.
+	internal class PlainWrapper
+	{
+		public string FString;
+		public object FObject;
+
+		// Releases the item; the object it refers to is not the item's.
+		public void Free()
+		{
+			FString = null;
+			FObject = null;
+		}
+	}
 }

@@ -397,6 +397,7 @@ namespace Borland.Vcl
                 [CLSCompliant(false)]
                 [ComVisible(false)]
                 public class LabelFactory : Borland.Vcl.TGraphicControl.GraphicControlFactory {
+                        public static LabelFactory apd; // the TCustomLabel metaclass instance
                         public LabelFactory() {
                                 FInstanceTypeHandle = typeof(Borland.Vcl.TCustomLabel).TypeHandle;
                                 FClassParent = Borland.Vcl.TGraphicControl.GraphicControlFactory.BaseClassInfo;
@@ -413,4 +414,19 @@ namespace Borland.Vcl
                         }
                 }
     }
+
+        // The DrawText flags TCustomLabel picks by its properties.
+        internal static class LabelBoundsFlags {
+                internal static readonly int[] LabelWordWraps = { 0, 0x10 };            // DT_WORDBREAK
+        }
+
+        internal static class LabelEllipsisFlags {
+                // by TEllipsisPosition: none, DT_PATH_ELLIPSIS, DT_END_ELLIPSIS, DT_WORD_ELLIPSIS
+                internal static readonly int[] Ellipsis = { 0, 0x4000, 0x8000, 0x40000 };
+        }
+
+        internal static class LabelPaintFlags {
+                internal static readonly int[] LabelWordWraps = { 0, 0x10 };            // DT_WORDBREAK
+                internal static readonly int[] LabelAlignments = { 0, 2, 1 };           // DT_LEFT, DT_RIGHT, DT_CENTER by TAlignment
+        }
 }

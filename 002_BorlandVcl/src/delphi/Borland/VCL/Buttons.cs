@@ -6,6 +6,7 @@ namespace Borland.Vcl.Units {
 		internal static TModalResult[] BitBtnModalResults;
 		
 		internal static InstanceFactoryHost GlyphCache;
+		internal static TBitmap[] BitBtnGlyphs;
 		
 		internal static int ButtonCount;
 		

@@ -522,4 +522,292 @@ public class TToolBarEnumerator
 		get { return FToolBar[FIndex]; }
 	}
 }
+
+// A toolbar button's states, in the order of the TBSTATE_ flags (ComCtrls.ButtonStates).
+[TUnitName("Borland.Vcl.ComCtrls")]
+public enum TToolButtonState { tbsChecked, tbsPressed, tbsEnabled, tbsHidden, tbsIndeterminate, tbsWrap, tbsEllipses, tbsMarked }
+
+/// <summary>Joins a tool button to its action: the button follows the action's Checked (as Down) and ImageIndex.</summary>
+[TUnitName("Borland.Vcl.ComCtrls")]
+public class TToolButtonActionLink : TControlActionLink
+{
+	public TToolButtonActionLink(object AClient) : base(AClient)
+	{
+	}
+
+	private TToolButton Client
+	{
+		get { return FClient as TToolButton; }
+	}
+
+	protected internal override bool IsCheckedLinked()
+	{
+		return base.IsCheckedLinked() && Client.Down == ((TCustomAction)Action).Checked;
+	}
+
+	protected internal override bool IsImageIndexLinked()
+	{
+		return base.IsImageIndexLinked() && Client.ImageIndex == ((TCustomAction)Action).ImageIndex;
+	}
+
+	protected internal override void SetChecked(bool Value)
+	{
+		if (IsCheckedLinked())
+			Client.Down = Value;
+	}
+
+	protected internal override void SetImageIndex(int Value)
+	{
+		if (IsImageIndexLinked())
+			Client.ImageIndex = Value;
+	}
+
+	[ComVisible(false)]
+	[CLSCompliant(false)]
+	public class ToolButtonActionLinkFactory : TControlActionLink.ActionLinkClassRef
+	{
+		public static ToolButtonActionLinkFactory akf; // the TToolButtonActionLink metaclass instance
+
+		public ToolButtonActionLinkFactory()
+		{
+			FInstanceTypeHandle = typeof(TToolButtonActionLink).TypeHandle;
+			FClassParent = TControlActionLink.ActionLinkClassRef.agj;
+		}
+
+		static ToolButtonActionLinkFactory()
+		{
+			akf = new ToolButtonActionLinkFactory();
+		}
+
+		public override object CreateInstance(object AClient)
+		{
+			return new TToolButtonActionLink(AClient);
+		}
+	}
+}
+
+/// <summary>Joins a list view to a list action: the action's items become the list view's items.</summary>
+[TUnitName("Borland.Vcl.ComCtrls")]
+public class TListViewActionLink : TListActionLink
+{
+	public TListViewActionLink(object AClient) : base(AClient)
+	{
+	}
+
+	protected internal override void AddItem(TListControlItem AnItem)
+	{
+		AddItem(AnItem.Caption, AnItem.ImageIndex, AnItem.Data);
+	}
+
+	protected internal override void AddItem(string ACaption, int AImageIndex, object DataPtr)
+	{
+		TListItem ListItem = ((TCustomListView)FClient).Items.Add();
+		ListItem.Caption = ACaption;
+		ListItem.ImageIndex = AImageIndex;
+		ListItem.Data = DataPtr;
+	}
+
+	protected internal override void SetImages(TCustomImageList Value)
+	{
+		((TCustomListView)FClient).SmallImages = Value;
+	}
+
+	[ComVisible(false)]
+	[CLSCompliant(false)]
+	public class ListViewActionLinkFactory : TWinControlActionLink.WinControlActionLinkFactory
+	{
+		public static ListViewActionLinkFactory Prototype;
+
+		public ListViewActionLinkFactory()
+		{
+			FInstanceTypeHandle = typeof(TListViewActionLink).TypeHandle;
+			FClassParent = TWinControlActionLink.WinControlActionLinkFactory.DefaultInstance;
+		}
+
+		static ListViewActionLinkFactory()
+		{
+			Prototype = new ListViewActionLinkFactory();
+		}
+
+		public override object CreateInstance(object AClient)
+		{
+			return new TListViewActionLink(AClient);
+		}
+	}
+}
+
+/// <summary>Joins an extended combo box to a list action: the action's items become the combo box's items.</summary>
+[TUnitName("Borland.Vcl.ComCtrls")]
+public class TComboBoxExActionLink : TListActionLink
+{
+	public TComboBoxExActionLink(object AClient) : base(AClient)
+	{
+	}
+
+	protected internal override void AddItem(TListControlItem AnItem)
+	{
+		TComboExItem Item = ((TCustomComboBoxEx)FClient).ItemsEx.Add();
+		Item.Assign(AnItem);
+	}
+
+	protected internal override void AddItem(string ACaption, int AImageIndex, object DataPtr)
+	{
+		((TCustomComboBoxEx)FClient).ItemsEx.AddItem(ACaption, AImageIndex, AImageIndex, -1, 0, DataPtr);
+	}
+
+	protected internal override void SetImages(TCustomImageList Value)
+	{
+		((TCustomComboBoxEx)FClient).Images = Value;
+	}
+
+	[ComVisible(false)]
+	[CLSCompliant(false)]
+	public class ComboBoxExActionLinkFactory : TWinControlActionLink.WinControlActionLinkFactory
+	{
+		public static ComboBoxExActionLinkFactory arm; // the TComboBoxExActionLink metaclass instance
+
+		public ComboBoxExActionLinkFactory()
+		{
+			FInstanceTypeHandle = typeof(TComboBoxExActionLink).TypeHandle;
+			FClassParent = TWinControlActionLink.WinControlActionLinkFactory.DefaultInstance;
+		}
+
+		static ComboBoxExActionLinkFactory()
+		{
+			arm = new ComboBoxExActionLinkFactory();
+		}
+
+		public override object CreateInstance(object AClient)
+		{
+			return new TComboBoxExActionLink(AClient);
+		}
+	}
+}
+
+/// <summary>The strings of an extended combo box (Delphi's TComboBoxExStrings): each string is the caption of one of its
+/// ItemsEx, each object that item's Data.</summary>
+[TUnitName("Borland.Vcl.ComCtrls")]
+public class TComboBoxExStrings : TCustomComboBoxStrings
+{
+	internal TComboExItems FItems;
+
+	public TComboBoxExStrings(TCustomComboBoxEx Owner)
+	{
+		FItems = TComboExItems.ComboExItemsClassFactory.arj.CreateInstance(Owner, TComboExItem.ComboExItemFactory.ark) as TComboExItems;
+	}
+
+	public TComboExItems ItemsEx
+	{
+		get { return FItems; }
+		set { FItems.Assign(value); }
+	}
+
+	public override int Count
+	{
+		get { return FItems.Count; }
+	}
+
+	public override string get_Strings(int Index)
+	{
+		return FItems[Index].Caption;
+	}
+
+	public override void set_Strings(int Index, string S)
+	{
+		FItems[Index].Caption = S;
+	}
+
+	public override object get_Objects(int Index)
+	{
+		return FItems[Index].Data;
+	}
+
+	public override void set_Objects(int Index, object AObject)
+	{
+		FItems[Index].Data = AObject;
+	}
+
+	public override int Add(string S)
+	{
+		int Result = FItems.Count;
+		FItems.AddItem(S, -1, -1, -1, 0, null);
+		return Result;
+	}
+
+	public override int AddObject(string S, object AObject)
+	{
+		int Result = FItems.Count;
+		FItems.AddItem(S, -1, -1, -1, 0, AObject);
+		return Result;
+	}
+
+	public override void Insert(int Index, string S)
+	{
+		FItems.Insert(Index).Caption = S;
+	}
+
+	public override void Delete(int Index)
+	{
+		FItems.Delete(Index);
+	}
+
+	public override void Clear()
+	{
+		FItems.Clear();
+	}
+
+	public override void Exchange(int Index1, int Index2)
+	{
+		FItems.BeginUpdate();
+		try
+		{
+			TComboExItem Item = FItems[Index1];
+			FItems[Index2].Index = Index1;
+			Item.Index = Index2;
+		}
+		finally
+		{
+			FItems.EndUpdate();
+		}
+	}
+
+	public override void Move(int CurIndex, int NewIndex)
+	{
+		FItems[CurIndex].Index = NewIndex;
+	}
+
+	public override int IndexOf(string S)
+	{
+		for (int I = 0; I < FItems.Count; I++)
+			if (string.Compare(FItems[I].Caption, S, StringComparison.CurrentCultureIgnoreCase) == 0)
+				return I;
+		return -1;
+	}
+
+	protected override void SetUpdateState(bool Updating)
+	{
+		if (Updating)
+			FItems.BeginUpdate();
+		else
+			FItems.EndUpdate();
+	}
+
+	[ComVisible(false)]
+	[CLSCompliant(false)]
+	public class ComboBoxExStringsFactory : TCustomComboBoxStrings.ComboBoxStringsFactory
+	{
+		public static ComboBoxExStringsFactory arn; // the TComboBoxExStrings metaclass instance
+
+		public ComboBoxExStringsFactory()
+		{
+			FInstanceTypeHandle = typeof(TComboBoxExStrings).TypeHandle;
+			FClassParent = typeof(TCustomComboBoxStrings);
+		}
+
+		static ComboBoxExStringsFactory()
+		{
+			arn = new ComboBoxExStringsFactory();
+		}
+	}
+}
 }

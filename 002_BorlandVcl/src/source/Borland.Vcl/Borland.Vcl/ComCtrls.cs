@@ -20,20 +20,16 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	internal IntPtr FComboBoxExDefProc;
 	internal uint FComboBoxExHandle;
 	internal TComboExInstance FComboBoxExInstance;
-	internal IntPtr FDefEditProc;
-	internal IntPtr FDefListProc;
-	internal uint FDropHandle;
-	internal uint FEditHandle;
 	internal TChangeLink FImageChangeLink;
 	internal TCustomImageList FImages;
 	internal TComboExItems FItemsEx;
-	internal uint FListHandle;
 	internal TNotifyEvent FOnBeginEdit;
 	internal TNotifyEvent FOnEndEdit;
 	internal bool FReading;
-	internal int FSaveIndex;
 	internal TComboBoxExStyle FStyle;
 	internal TComboBoxExStyles FStyleEx;
+	internal TCollection FMemStream;
+	internal IAutoComplete FAutoCompleteIntf;
 
 	internal String GetSelText()
 	{
@@ -674,6 +670,8 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	[System.CLSCompliantAttribute(false)]
 	public partial class ComboBoxExClassFactory : TCustomCombo.ComboFactory
 	{
+		public static ComboBoxExClassFactory arh; // the TCustomComboBoxEx metaclass instance
+
 		public ComboBoxExClassFactory()
 		: base()
 		{
@@ -705,7 +703,7 @@ public partial class TComboExItems : TListControlItems
 		return b;
 	}
 	
-	protected internal override void Notify(TCollectionItem Item, TCollectionNotification Action)
+	protected override void Notify(TCollectionItem Item, TCollectionNotification Action)
 	{
 		switch (Action) {
 			case TCollectionNotification.cnAdded:
@@ -818,6 +816,8 @@ public partial class TComboExItems : TListControlItems
 	[System.CLSCompliantAttribute(false)]
 	public partial class ComboExItemsClassFactory : TListControlItems.ListControlItemsClass
 	{
+		public static ComboExItemsClassFactory arj; // the TComboExItems metaclass instance
+
 		public ComboExItemsClassFactory()
 		: base()
 		{
@@ -836,6 +836,73 @@ public partial class TComboExItems : TListControlItems
 			Object b = ((object) (new Borland.Vcl.TComboExItems(AOwner, ItemClass)));
 			return b;
 		}
+	}
+}
+
+// The extended styles TCustomComboBoxEx.SetStyleEx sends, by TComboBoxExStyleEx.
+internal static class ComboExStyleMap
+{
+	// CBES_EX_CASESENSITIVE, CBES_EX_NOEDITIMAGE, CBES_EX_NOEDITIMAGEINDENT, CBES_EX_NOSIZELIMIT, CBES_EX_PATHWORDBREAKPROC
+	internal static readonly uint[] ComboExStyles = { 0x10, 0x1, 0x2, 0x8, 0x4 };
+}
+
+// The combo box styles TCustomComboBoxEx.CreateParams picks by TComboBoxExStyle.
+internal static class ComboBoxExStyleMap
+{
+	internal static readonly uint[] ComboBoxExStyles = { 0x2, 0x1, 0x3 }; // CBS_DROPDOWN, CBS_SIMPLE, CBS_DROPDOWNLIST
+}
+
+/// <summary>The captions of an extended combo box's items, as the shell's auto-complete reads them (Delphi's TComboExEnumerator).</summary>
+internal class ComboExItemsEnumerator : IEnumString
+{
+	private const int S_OK = 0;
+	private const int S_FALSE = 1;
+
+	private TComboExItems FItems;
+	private int FCurrIndex;
+
+	public ComboExItemsEnumerator(TComboExItems AItems)
+	{
+		FItems = AItems;
+	}
+
+	public int Next(int celt, string[] elt, IntPtr pceltFetched)
+	{
+		int I = 0;
+		while (I < celt && FCurrIndex < FItems.Count)
+		{
+			elt[I] = FItems[FCurrIndex].Caption;
+			I++;
+			FCurrIndex++;
+		}
+		if (pceltFetched != IntPtr.Zero)
+			Marshal.WriteInt32(pceltFetched, I);
+		return I == celt ? S_OK : S_FALSE;
+	}
+
+	public int Skip(int celt)
+	{
+		if (FCurrIndex + celt <= FItems.Count)
+		{
+			FCurrIndex += celt;
+			return S_OK;
+		}
+		FCurrIndex = FItems.Count;
+		return S_FALSE;
+	}
+
+	public int Reset()
+	{
+		FCurrIndex = 0;
+		return S_OK;
+	}
+
+	public int Clone(out IEnumString enm)
+	{
+		ComboExItemsEnumerator Result = new ComboExItemsEnumerator(FItems);
+		Result.FCurrIndex = FCurrIndex;
+		enm = Result;
+		return S_OK;
 	}
 }
 }

@@ -895,7 +895,7 @@ namespace Borland.Vcl
 				base.WMEraseBkgnd(ref Message);
 			else
 			{
-				((TWMNoParams)Message).Msg = 39u;
+				((TWMNoParams)Message).Msg = 39;
 				Object Msg = Message;
 				((TCustomForm)(this)).DefaultHandler(ref Msg);
 				Message = Msg as TWMEraseBkgnd;

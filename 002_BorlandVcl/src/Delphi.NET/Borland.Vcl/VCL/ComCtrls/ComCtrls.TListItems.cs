@@ -17,6 +17,7 @@ namespace Borland.Vcl
         internal System.Collections.Hashtable FItemHashTable;
         internal bool FNoRedraw;
         internal TCustomListView FOwner;
+        internal int FUpdateCount;
         
         static TListItems()
         {
@@ -199,6 +200,7 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public partial class ListItemsFactory : ClassReference
         {
+            public static ListItemsFactory Prototype;
             
             static ListItemsFactory()
             {
@@ -670,4 +672,50 @@ namespace Borland.Vcl
             return result;
         }
 	}
+
+    // A list item as ReadData, ReadItemData and WriteItemData stream it, its caption and sub-items following
+    // (Delphi's TItemInfo). Data travels as a key of the objects written, so it survives a write and a read in one program.
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    internal struct ListItemRecord
+    {
+        private static readonly System.Collections.Generic.Dictionary<int, object> DataTable = new System.Collections.Generic.Dictionary<int, object>();
+        private static int LastDataKey;
+
+        public int ImageIndex;
+        public int StateIndex;
+        public int OverlayIndex;
+        public int SubItemCount;
+        private int FData;
+
+        public object Data
+        {
+            get
+            {
+                object Result = null;
+                lock (DataTable)
+                {
+                    if (FData != 0 && DataTable.TryGetValue(FData, out Result))
+                        DataTable.Remove(FData);
+                }
+                FData = 0;
+                return Result;
+            }
+            set
+            {
+                FData = 0;
+                if (value != null)
+                    lock (DataTable)
+                    {
+                        FData = ++LastDataKey;
+                        DataTable[FData] = value;
+                    }
+            }
+        }
+    }
+
+    // The filer TListItems.DefineProperties shares with HasItemDataToWrite.
+    internal struct ComponentFilerHolder
+    {
+        public TFiler Filer;
+    }
 }

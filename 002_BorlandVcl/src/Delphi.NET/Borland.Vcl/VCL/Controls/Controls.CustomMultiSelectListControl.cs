@@ -11,6 +11,9 @@ namespace Borland.Vcl
 	public abstract partial class TCustomMultiSelectListControl : TCustomListControl
 	{
         internal bool FMultiSelect;
+
+        protected internal abstract int GetSelCount();
+        protected internal abstract void SetMultiSelect(bool Value);
         
         static TCustomMultiSelectListControl()
         {
@@ -50,6 +53,7 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public partial class MultiSelectListControlFactory : TCustomListControl.ListControlFactory
         {
+            public static MultiSelectListControlFactory Prototype;
             
             static MultiSelectListControlFactory()
             {

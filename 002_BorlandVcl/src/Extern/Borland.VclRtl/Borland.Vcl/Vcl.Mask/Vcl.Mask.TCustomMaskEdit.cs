@@ -1125,6 +1125,58 @@ namespace Borland.Vcl
 			throw new EDBEditError(Borland.Vcl.Units.SysUtils.Format(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SMaskEditErr"), new object[] { this.EditMask }));
 		}
 
+		// Puts the mask in place, reformatting the text; a masked edit holds at most FMaxChars characters.
+		internal void SetEditMask([In] string Value)
+		{
+			int SelStart = 0, SelStop = 0;
+			if ((Value ?? string.Empty) != (EditMask ?? string.Empty))
+			{
+				if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) && !string.IsNullOrEmpty(Value) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0))
+				{
+					EditText = string.Empty;
+				}
+				if (HandleAllocated())
+				{
+					GetSel(ref SelStart, ref SelStop);
+				}
+				ReformatText(Value);
+				FMaskState = FMaskState & ~TMaskedState.msMasked;
+				if (!string.IsNullOrEmpty(EditMask))
+				{
+					FMaskState = FMaskState | TMaskedState.msMasked;
+				}
+				base.MaxLength = 0;
+				if (IsMasked && (FMaxChars > 0))
+				{
+					base.MaxLength = FMaxChars;
+				}
+				if (HandleAllocated() && (Borland.Vcl.Units.Windows.GetFocus() == Handle) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0))
+				{
+					SetCursor(SelStart);
+				}
+			}
+		}
+
+		// Checks a modified masked text; when it does not fit, the cursor goes to the first wrong character and ValidateError raises.
+		public virtual void ValidateEdit()
+		{
+			int Pos = 0;
+			string Str = EditText;
+			if (IsMasked && Modified)
+			{
+				if (!Validate(Str, ref Pos))
+				{
+					if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
+					{
+						FMaskState = FMaskState | TMaskedState.msReEnter;
+						SetFocus();
+					}
+					SetCursor(Pos);
+					ValidateError();
+				}
+			}
+		}
+
 		protected internal  void CheckCursor()
 		{
 			int Stop = default(int), Start = default(int);
@@ -1258,6 +1310,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public partial class MaskEditClassFactory : TCustomEdit.CustomEditFactory
 		{
+			public static MaskEditClassFactory Instance;
+
 			public MaskEditClassFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomMaskEdit).TypeHandle;
@@ -1275,5 +1329,11 @@ namespace Borland.Vcl
 				return new TCustomMaskEdit(AOwner);
 			}
 		}
+	}
+
+	// The arrow key that moves the cursor forward, by UseRightToLeftAlignment.
+	internal static class ArrowKeyTable
+	{
+		internal static readonly ushort[] ArrowKey = { 0x25, 0x27 }; // VK_LEFT, VK_RIGHT
 	}
 }

@@ -1974,6 +1974,8 @@ namespace Borland.Vcl
     [ComVisible(false)]
     public class ListViewClassFactory : TCustomListView.ClassFactory
     {
+      public static ListViewClassFactory aqm; // the TListView metaclass instance
+
       static ListViewClassFactory()
       {
         aqm = new TListView.ListViewClassFactory();
@@ -1983,7 +1985,7 @@ namespace Borland.Vcl
       public ListViewClassFactory()
       {
         FInstanceTypeHandle = typeof(TListView).TypeHandle;
-        FClassParent = TCustomListView.ClassFactory.aqn;
+        FClassParent = TCustomListView.ClassFactory.Prototype;
       }
       
       public override object CreateInstance(System.ComponentModel.Component AOwner)

@@ -1306,6 +1306,8 @@ namespace Borland.Vcl
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class ComboBoxFactory : TCustomComboBox.ComboBoxFactory
 		{
+			public static ComboBoxFactory ape; // the TComboBox metaclass instance
+
 			static ComboBoxFactory()
 			{
 				Borland.Vcl.TComboBox.ComboBoxFactory.ape = new Borland.Vcl.TComboBox.ComboBoxFactory();
