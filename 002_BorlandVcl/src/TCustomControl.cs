@@ -15,7 +15,6 @@ namespace Borland.Vcl
 	{
 		internal bool Disposed_;
 		internal TCanvas FCanvas;
-		internal TControlState FControlState;
 
 		private const int CustomPaintFlag = 256;
 

@@ -13,7 +13,6 @@ namespace Borland.Vcl
     public partial class TIcon : TGraphic, System.IDisposable
     {
         internal bool Disposed_;
-        internal bool FTransparent;
         internal TIconImage FImage;
         internal TPoint FRequestedSize;
 

@@ -11,11 +11,7 @@ namespace Borland.Vcl
 	{
 		internal TAlignment FAlignment;
 		internal bool FAutoSizeDocking;
-		internal TBevelCut FBevelInner;
-		internal TBevelCut FBevelOuter;
-		internal TBevelWidth FBevelWidth;
 		internal TBorderStyle FBorderStyle;
-		internal TBorderWidth FBorderWidth;
 		internal bool FFullRepaint;
 		internal bool FLocked;
 		internal bool FParentBackgroundSet;

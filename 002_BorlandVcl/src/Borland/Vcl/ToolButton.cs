@@ -11,7 +11,6 @@ namespace Borland.Vcl
   public partial class TToolButton : TGraphicControl
   {
     internal bool FAllowAllUp;
-    internal bool FAutoSize;
     internal bool FDown;
     internal TPopupMenu FDropdownMenu;
     internal bool FEnableDropdown;

@@ -9,7 +9,6 @@ namespace Borland.Vcl
     {
         internal bool Disposed_;
         internal bool FEnhanced;
-        internal bool FTransparent;
         internal TMetafile.TMetafileImage FImage;
 
         private const int WMFKey = unchecked((int)0x9AC6CDD7);

@@ -15,7 +15,6 @@ namespace Borland.Vcl
         internal bool FIgnorePalette;
         internal bool FMaskBitsValid;
         internal bool FMaskValid;
-        internal bool FTransparent;
         internal TColor FTransparentColor;
         internal TTransparentMode FTransparentMode;
 
