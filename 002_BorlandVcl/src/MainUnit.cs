@@ -4,6 +4,7 @@ using Borland.Vcl;
 using Borland.Vcl.Units;
 using StringConstsUnit.Units;
 using TypesUnit;
+using GamePrefsUnit;
 
 namespace MainUnit
 {
@@ -194,7 +195,7 @@ namespace MainUnit
             int XXX_Final = 8;
             while (true)
             {
-              if ((((GameMode == TGameMode.gmPlay)) && (TGuiSystem.gsVisualGui == fGamePrefs.GuiSystem) && (fGamePrefs.HighlightSelected) && (Grid[XXX, YYY] == FindSelected()) && (Grid[XXX, YYY] != -1)))
+              if ((((GameMode == TGameMode.gmPlay)) && (TGuiSystem.gsSelectNumberThenCell == fGamePrefs.GuiSystem) && (fGamePrefs.HighlightSelected) && (Grid[XXX, YYY] == FindSelected()) && (Grid[XXX, YYY] != -1)))
                 Image1.Canvas.Brush.Color = fGamePrefs.HighlightBackground;
               else
                 Image1.Canvas.Brush.Color = fGamePrefs.GridBackground;
@@ -352,7 +353,7 @@ namespace MainUnit
         string sCurrent;
         string sSolved;
         string sScratch;
-        bool Saved = LoadFile.ReadBool("Game", "Inplay", false);
+        bool Saved = LoadFile.ReadBool("Game", "InPlay", false);
         double SliderValue = LoadFile.ReadFloat("Game", "Timer", 0);
         BestTime = LoadFile.ReadInteger("Game", "BestTime", -1);
         BestName = LoadFile.ReadString("Game", "BestName", "Unknown");
@@ -367,7 +368,7 @@ namespace MainUnit
             TStringList GridToLoad = new TStringList();
             try
             {
-              GridToLoad.LoadFromFile(dlgSudokuLoad.FileName);
+              GridToLoad.LoadFromFile(GridFile);
               if (GridToLoad.Count > 0)
                 sOrg = GridToLoad.get_Strings(0);
             }
@@ -435,7 +436,7 @@ namespace MainUnit
       TIniFile SaveFile = new TIniFile(GridFile);
       try
       {
-        if ((SaveType == TSaveType.stGameWithoutScratch || SaveType == TSaveType.stGameWithScratch))
+        if ((SaveType == TSaveType.stGameOnly || SaveType == TSaveType.stGameWithScratch))
         {
           SaveFile.WriteBool("Game", "InPlay", GameMode == TGameMode.gmPlay);
           SaveFile.WriteFloat("Game", "Timer", System.Math.Round(Seconds * 100) / 100);
@@ -447,7 +448,7 @@ namespace MainUnit
           SaveFile.WriteString("Grids", "StartGrid", GetGameGrid());
         else
           SaveFile.WriteString("Grids", "StartGrid", GetOrgGrid());
-        if ((SaveType == TSaveType.stGameWithoutScratch || SaveType == TSaveType.stGameWithScratch))
+        if ((SaveType == TSaveType.stGameOnly || SaveType == TSaveType.stGameWithScratch))
         {
           SaveFile.WriteString("Grids", "CurrentGrid", GetGameGrid());
           SaveFile.WriteString("Grids", "SolvedGrid", EncryptGrid(GetOrgGrid(), GetSolvedGrid()));
@@ -465,7 +466,7 @@ namespace MainUnit
     {
       Image1.Canvas.Font.Size = 8;
       Image1.Canvas.Font.Color = fGamePrefs.Candidates;
-      if (((GameMode == TGameMode.gmPlay)) && (TGuiSystem.gsVisualGui == fGamePrefs.GuiSystem) && (fGamePrefs.HighlightSelected) && (Grid[gx, gy] == FindSelected()) && (Grid[gx, gy] != -1))
+      if (((GameMode == TGameMode.gmPlay)) && (TGuiSystem.gsSelectNumberThenCell == fGamePrefs.GuiSystem) && (fGamePrefs.HighlightSelected) && (Grid[gx, gy] == FindSelected()) && (Grid[gx, gy] != -1))
         Image1.Canvas.Brush.Color = fGamePrefs.HighlightBackground;
       else
         Image1.Canvas.Brush.Color = fGamePrefs.GridBackground;

@@ -6,12 +6,44 @@ using Borland.Delphi.Units;
 using Borland.Vcl;
 using Borland.Vcl.Units;
 using TypesUnit;
+using ConstsUnit;
+using GamePrefsUnit;
 
 namespace MainUnit
 {
   [TUnitNameAttribute("MainUnit")]
   public partial class TfrmMain : TForm
   {
+    // Components (created from the form's view)
+    public TAction actSolve, actCheck, actHint, actReset, actPlay, actUndo, actNewGrid, actGenerateGrid;
+    public TImage Image1;
+    public TStatusBar StatusBar1;
+    public TTimer Timer1;
+    public TShape shpCursor;
+    public TPanel panClient, panGenerating, panPaused;
+    public TOpenDialog dlgSudokuLoad;
+    public TSaveDialog dlgSudokuSave;
+    public TToolButton tb1, tb2, tb3, tb4, tb5, tb6, tb7, tb8, tb9, tbErase;
+    public TMenuItem mnuLevelVeryEasy, mnuLevelEasy, mnuLevelMedium, mnuLevelHard, mnuLevelVeryHard, mnuLevelCustom, mnuHostMultiPlayer;
+
+    // Grids: -1 = empty, 0..8 = digits 1..9; ScratchGrid holds the candidates
+    internal sbyte[,] Grid, OrgGrid, SolvedGrid, TempGrid;
+    internal bool[,,] ScratchGrid;
+    internal int[] BitValues, BitCounts;
+    internal TStringList Combo2s, Combo3s, Combo4s, fUndoList;
+    internal TGamePrefs fGamePrefs;
+    internal TGameMode GameMode;
+    internal TNetGameType NetMode;
+    internal double Seconds;
+    internal int BestTime;
+    internal string BestName, LastName;
+    internal int GridX, GridY;
+    internal TPoint fGameCursorPos;
+    internal int fHintCount, fTryCount;
+    internal bool fAppLoading;
+    internal string fDailySudokuDir;
+    internal TCustomDifficulty CustomDifficulty, CustomDifficultySettings;
+
     public void Gen2()
     {
       bool fail;
@@ -325,6 +357,33 @@ namespace MainUnit
       this.Grid = new  sbyte [9, 9];
       this.SolvedGrid = new  sbyte [9, 9];
       this.OrgGrid = new  sbyte [9, 9];
+    }
+
+    [System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
+    public class TfrmMainFactory : TForm.FormFactory
+    {
+      public static TfrmMainFactory Instance; // the TfrmMain metaclass instance
+
+      static TfrmMainFactory()
+      {
+        Instance = new TfrmMainFactory();
+      }
+
+      public TfrmMainFactory()
+      {
+        FInstanceTypeHandle = typeof(TfrmMain).TypeHandle;
+        FClassParent = TForm.FormFactory.agv;
+      }
+
+      public override object CreateInstance( Component AOwner)
+      {
+        return new TfrmMain( AOwner);
+      }
+
+      public override object CreateFormWithOptions( Component AOwner,  int Dummy = 0,  TCustomForm.CreateOptions options = default(TCustomForm.CreateOptions))
+      {
+        return new TfrmMain( AOwner, Dummy, options);
+      }
     }
   }
 }

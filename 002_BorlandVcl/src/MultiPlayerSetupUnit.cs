@@ -7,6 +7,28 @@ namespace MultiPlayerSetupUnit
   [Borland.Delphi.TUnitName("MultiPlayerSetupUnit")]
   public partial class TfrmMultiplayerSetup : Borland.Vcl.TForm
   {
+    public Borland.Vcl.TEdit txtIpAddr;
+    public Borland.Vcl.TButton btnAdd;
+    public Borland.Vcl.TButton btnDel;
+    public Borland.Vcl.TButton btnJoin;
+    public Borland.Vcl.TButton BtnHost;
+    public Borland.Vcl.TListView lvAddresses;
+    public Borland.Vcl.TListView lvGames;
+    public Borland.Vcl.TTimer Timer1;
+    public Borland.Vcl.TPanel panWaitingGameStart;
+    internal UdpThreadUnit.TUdpThread fUdpThread;
+    // The players: "address:port=name", Objects = battle score.
+    internal Borland.Vcl.TStringList fPlayerList;
+    // One TfrmOtherPlayerProgress per player (nil for this player).
+    internal Borland.Vcl.TList fPlayerProgressForms;
+    internal string fPlayerName;
+    internal string fGameGrid;
+    internal string fSolvedGrid;
+    internal bool fGameStarted;
+    internal bool fGameCancelled;
+    internal TypesUnit.TNetGameType fNetMode;
+    internal int fPlayerNo;
+
     public void txtIpAddrChange(object Sender)
     {
       string IpAddr = Borland.Vcl.Units.SysUtils.Trim((Sender as Borland.Vcl.TEdit).Text);
@@ -321,6 +343,7 @@ namespace MultiPlayerSetupUnit
       this.fSolvedGrid = "";
       this.fPlayerList.Clear();
       this.ClearPlayerForms();
+      this.ModalResult = Borland.Vcl.TModalResult.mrNone;
       this.Left = MainUnit.Units.MainUnit.frmMain.Left + MainUnit.Units.MainUnit.frmMain.Width / 2 - this.Width / 2;
       this.Top = MainUnit.Units.MainUnit.frmMain.Top + MainUnit.Units.MainUnit.frmMain.Height / 2 - this.Height / 2;
       if (Host)
@@ -509,10 +532,11 @@ namespace MultiPlayerSetupUnit
     [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
     public partial class MultiplayerSetupFactory : Borland.Vcl.TForm.FormFactory
     {
+      public static MultiplayerSetupFactory Instance;
       public MultiplayerSetupFactory() : base()
       {
         FInstanceTypeHandle = typeof(TfrmMultiplayerSetup).TypeHandle;
-        FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
+        FClassParent = Borland.Vcl.TForm.FormFactory.agv;
       }
       static MultiplayerSetupFactory()
       {

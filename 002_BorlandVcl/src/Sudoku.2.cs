@@ -107,8 +107,8 @@ namespace MainUnit
       fDailySudokuDir = ExtractFilePath(ParamStr(0)) + "DailySudoku\\";
       fGamePrefs = new TGamePrefs();
       AddFileAssociationToRegistry();
-      CustomDifficulty = TCustomDifficulty.cdEasy;
-      CustomDifficultySettings = TCustomDifficulty.cdEasy;
+      CustomDifficulty = (TCustomDifficulty)0;
+      CustomDifficultySettings = (TCustomDifficulty)0;
       ReadPrefsFromRegistry();
       Combo2s = new TStringList();
       Combo2s.Sorted = true;
@@ -136,7 +136,7 @@ namespace MainUnit
       lY = Image1.ScreenToClient(Mouse.CursorPos).Y / GridY;
       if (GameMode == TGameMode.gmDesign)
       {
-        if (fGamePrefs.GuiSystem == TGuiSystem.gsStandard)
+        if (fGamePrefs.GuiSystem == TGuiSystem.gsSelectNumberThenCell)
         {
           Grid[lX, lY] = (sbyte)FindSelected();
           FillScratch(true);
@@ -152,7 +152,7 @@ namespace MainUnit
       }
       else if (GameMode == TGameMode.gmPlay)
       {
-        if (fGamePrefs.GuiSystem == TGuiSystem.gsStandard)
+        if (fGamePrefs.GuiSystem == TGuiSystem.gsSelectNumberThenCell)
         {
           PlacePiece(lX, lY, FindSelected());
         }
@@ -209,7 +209,7 @@ namespace MainUnit
     public void FormKeyUp(Object Sender, ref ushort Key, TShiftState Shift)
     {
       int lVal = -2;
-      if (fGamePrefs.GuiSystem == TGuiSystem.gsStandard)
+      if (fGamePrefs.GuiSystem == TGuiSystem.gsSelectNumberThenCell)
       {
         switch (Key)
         {
@@ -418,6 +418,48 @@ namespace MainUnit
     public void actCheckExecute(Object Sender)
     {
       ShowGrid(true, false);
+    }
+
+    public void actHintExecute(Object Sender)
+    {
+      TStringList lFreeCells;
+      int lIndex;
+      int lX;
+      int lY;
+      string lText;
+      if (fGamePrefs.HintWarning && MessageDlg(StringConstsUnit.Units.StringConstsUnit.srHintWarning, TMsgDlgType.mtWarning, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) != mrYes)
+      {
+        return;
+      }
+
+      lFreeCells = FindFreeCells();
+      try
+      {
+        if (lFreeCells.Count == 0)
+        {
+          return;
+        }
+
+        lIndex = Random(lFreeCells.Count);
+        lX = StrToInt(lFreeCells.get_Strings(lIndex)[0].ToString());
+        lY = StrToInt(lFreeCells.get_Strings(lIndex)[1].ToString());
+      }
+
+      finally
+      {
+        lFreeCells.Free();
+      }
+
+      // Counted first: CheckGameComplete (run by PlacePiece) passes fHintCount on
+      fHintCount++;
+      PlacePiece(lX, lY, SolvedGrid[lX, lY]);
+      // Draw the hinted number over the grid in the hint colour
+      lText = IntToStr(SolvedGrid[lX, lY] + 1);
+      Image1.Canvas.Font.Size = 16;
+      Image1.Canvas.Font.Color = fGamePrefs.HintNumbers;
+      Image1.Canvas.Brush.Style = TBrushStyle.bsClear;
+      Image1.Canvas.TextOut(lX * GridX + GridX / 2 - Image1.Canvas.TextWidth(lText) / 2, lY * GridY + GridY / 2 - Image1.Canvas.TextHeight(lText) / 2, lText);
+      Image1.Canvas.Brush.Style = TBrushStyle.bsSolid;
     }
 
     public void actResetExecute(Object Sender)

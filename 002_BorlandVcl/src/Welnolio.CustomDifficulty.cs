@@ -7,6 +7,8 @@ namespace CustomDifficultyUnit.Units
 
 	public sealed class CustomDifficultyUnit
 	{
+		public static global::CustomDifficultyUnit.TfrmCustomDifficulty frmCustomDifficulty;
+
 		/// <summary>
 		/// Inicializa la clase si no ha sido utilizada antes.
 		/// </summary>

@@ -5,6 +5,8 @@ namespace GameCompleteUnit.Units
 {
 	public sealed class GameCompleteUnit
 	{
+		public static global::GameCompleteUnit.TfrmGameComplete frmGameComplete;
+
 		/// <summary>
 		/// Inicializa la clase si no ha sido utilizada antes.
 		/// </summary>

@@ -18,6 +18,9 @@ namespace MainUnit.Units
 		public static CultureInfo[] AllCultures;
 		public static int Culture;
 
+		// The main form (Application.CreateForm in Main assigns it)
+		public static TfrmMain frmMain;
+
 		/// <summary>
 		/// Inicializa la clase si no ha sido utilizada antes.
 		/// </summary>

@@ -5,6 +5,8 @@ namespace MultiPlayerSetupUnit.Units
 {
 	public sealed class MultiPlayerSetupUnit
 	{
+		public static global::MultiPlayerSetupUnit.TfrmMultiplayerSetup frmMultiplayerSetup;
+
 		/// <summary>
 		/// Inicializa la clase si no ha sido utilizada antes.
 		/// </summary>

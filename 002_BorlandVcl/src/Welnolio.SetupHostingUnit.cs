@@ -5,6 +5,8 @@ namespace SetupHostingUnit.Units
 {
 	public sealed class SetupHostingUnit
 	{
+		public static global::SetupHostingUnit.TfrmSetupHosting frmSetupHosting;
+
 		/// <summary>
 		/// Inicializa la clase si no ha sido utilizada antes.
 		/// </summary>

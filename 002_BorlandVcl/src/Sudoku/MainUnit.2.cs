@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using Borland.Vcl;
 using Borland.Delphi;
-using DailySudokuLib;
+using DailySudoku;
 
 namespace MainUnit
 {

@@ -26,6 +26,7 @@ namespace StringConstsUnit.Units
         public static string srQueryNewGrid = "This will end the current game. Do you want to continue?";
         public static string srQueryResetGrid = "This will reset the grid to its starting position. Do you want to continue?";
         public static string srQueryTerminateMultiplay = "This will end the multiplayer game. Do you want to continue?";
+        public static string srHintWarning = "A game solved with 5 or more hints cannot be published. Do you want a hint?";
         public static string srEndCurrentGame = "Printing new puzzles will end the current game. Do you want to continue?";
 
         // Loading, saving and checking grids

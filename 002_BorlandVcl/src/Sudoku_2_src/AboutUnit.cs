@@ -9,6 +9,7 @@ namespace AboutUnit
 	[Borland.Delphi.TUnitNameAttribute("AboutUnit")]
 	public 	class TfrmAbout : Borland.Vcl.TForm
 	{
+		public Borland.Vcl.TLabel lblVersion;
 		
 
 		public TfrmAbout(System.ComponentModel.Component AOwner) : base ( AOwner )
@@ -27,9 +28,10 @@ namespace AboutUnit
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class AboutFormFactory : Borland.Vcl.TForm.FormFactory
 		{
+			public static AboutFormFactory Instance;
 			static AboutFormFactory()
 			{
-				asc = new AboutUnit.TfrmAbout.AboutFormFactory();
+				Instance = new AboutUnit.TfrmAbout.AboutFormFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AboutUnit.TfrmAbout).TypeHandle);
 			}
 			public AboutFormFactory()

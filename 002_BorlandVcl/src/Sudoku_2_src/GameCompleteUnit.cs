@@ -10,6 +10,12 @@ namespace GameCompleteUnit
 	[Borland.Delphi.TUnitNameAttribute("GameCompleteUnit")]
 	public 	partial class TfrmGameComplete : Borland.Vcl.TForm
 	{
+		public Borland.Vcl.TLabel lblMain;
+		public Borland.Vcl.TEdit txtName;
+		public Borland.Vcl.TButton btnPublish;
+		internal System.Int32 fGameTime;
+		internal GamePrefsUnit.TGamePrefs fGamePrefs;
+		internal System.Int32 fHintCount;
 		
 		public void btnPublishClick(object Sender)
 		{
@@ -135,7 +141,7 @@ namespace GameCompleteUnit
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
 			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
 			
-			if (ShowModal() == Borland.Vcl.TModalResult.mrOk)
+			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			
 			{
 			LastName = txtName.Text;
@@ -167,7 +173,7 @@ namespace GameCompleteUnit
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
 			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
 			
-			if (ShowModal() == Borland.Vcl.TModalResult.mrOk)
+			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			
 			{
 			LastName = txtName.Text;
@@ -199,7 +205,7 @@ namespace GameCompleteUnit
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
 			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
 			
-			if (ShowModal() == Borland.Vcl.TModalResult.mrOk)
+			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			
 			{
 			LastName = txtName.Text;
@@ -222,9 +228,10 @@ namespace GameCompleteUnit
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class GameCompleteFormFactory : Borland.Vcl.TForm.FormFactory
 		{
+			public static GameCompleteFormFactory Instance;
 			static GameCompleteFormFactory()
 			{
-				asa = new GameCompleteUnit.TfrmGameComplete.GameCompleteFormFactory();
+				Instance = new GameCompleteUnit.TfrmGameComplete.GameCompleteFormFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(GameCompleteUnit.TfrmGameComplete).TypeHandle);
 			}
 			public GameCompleteFormFactory()

@@ -9,8 +9,9 @@ namespace PlayerScoresUnit
 	[Borland.Delphi.TUnitNameAttribute("PlayerScoresUnit")]
 	public 	partial class TfrmPlayerScores : Borland.Vcl.TForm
 	{
+		public Borland.Vcl.TListView lvScores;
 		
-		public void lvScoresCompare(object Sender, Borland.Vcl.TListItem Item1, Borland.Vcl.TListItem Item2, [Borland.Vcl.Variant] object Data, ref int Compare)
+		public void lvScoresCompare(object Sender, Borland.Vcl.TListItem Item1, Borland.Vcl.TListItem Item2, [Borland.Delphi.Variant] object Data, ref int Compare)
 		{
 			checked
 			 {
@@ -71,9 +72,10 @@ namespace PlayerScoresUnit
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class PlayerScoresFormFactory : Borland.Vcl.TForm.FormFactory
 		{
+			public static PlayerScoresFormFactory Instance;
 			static PlayerScoresFormFactory()
 			{
-				arz = new PlayerScoresUnit.TfrmPlayerScores.PlayerScoresFormFactory();
+				Instance = new PlayerScoresUnit.TfrmPlayerScores.PlayerScoresFormFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PlayerScoresUnit.TfrmPlayerScores).TypeHandle);
 			}
 			public PlayerScoresFormFactory()

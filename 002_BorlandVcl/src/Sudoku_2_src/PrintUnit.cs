@@ -9,12 +9,17 @@ namespace PrintUnit
 	[Borland.Delphi.TUnitNameAttribute("PrintUnit")]
 	public 	partial class TfrmPrint : Borland.Vcl.TForm
 	{
+		public Borland.Vcl.TCheckBox cbPrintCurrent;
+		public Borland.Vcl.TLabel lblGridsPerPage, lblNumPages;
+		public Borland.Vcl.TSpinEdit edtGridsPerPage, edtNumPages;
+		public Borland.Vcl.TPrintDialog PrintDialog1;
+		public Borland.Vcl.TButton btnOk, btnPrintSetup;
 		
 		public void btnOkClick(object Sender)
 		{
 			if (! cbPrintCurrent.Checked && cbPrintCurrent.Enabled == true)
 			{
-			if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEndCurrentGame"), Borland.Vcl.TMsgDlgType.mtWarning, Borland.Vcl.TMsgDlgButtons.mbYes | Borland.Vcl.TMsgDlgButtons.mbNo, 0) == Borland.Vcl.TModalResult.mrYes)
+			if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEndCurrentGame"), Borland.Vcl.TMsgDlgType.mtWarning, Borland.Vcl.TMsgDlgButtons.mbYes | Borland.Vcl.TMsgDlgButtons.mbNo, 0) == (int)Borland.Vcl.TModalResult.mrYes)
 			{
 			ModalResult = Borland.Vcl.TModalResult.mrOk;
 			}
@@ -66,7 +71,7 @@ namespace PrintUnit
 			}
 			
 			
-			if (ShowModal() == Borland.Vcl.TModalResult.mrOk)
+			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			{
 			Result = true;
 			}
@@ -95,9 +100,10 @@ namespace PrintUnit
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
 		public class PrintFormFactory : Borland.Vcl.TForm.FormFactory
 		{
+			public static PrintFormFactory Instance;
 			static PrintFormFactory()
 			{
-				asd = new PrintUnit.TfrmPrint.PrintFormFactory();
+				Instance = new PrintUnit.TfrmPrint.PrintFormFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PrintUnit.TfrmPrint).TypeHandle);
 			}
 			public PrintFormFactory()

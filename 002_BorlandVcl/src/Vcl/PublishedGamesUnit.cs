@@ -5,6 +5,8 @@ using Borland.Vcl.Units;
 namespace PublishedGamesUnit.Units
 {
   public sealed class PublishedGamesUnit {
+    public static global::PublishedGamesUnit.TfrmPublished frmPublished;
+
     static PublishedGamesUnit() {
       RuntimeHelpers.RunClassConstructor(typeof(global::Borland.Delphi.Units.System).TypeHandle);
       RuntimeHelpers.RunClassConstructor(typeof(Windows).TypeHandle);

@@ -373,7 +373,7 @@ namespace MainUnit {
 
     #region " Unit5 "
     internal void SetupCursor() {
-      if (fGamePrefs.GuiSystem == TGuiSystem.gsSelectGridthenClick) {
+      if (fGamePrefs.GuiSystem == TGuiSystem.gsSelectNumberThenCell) {
         shpCursor.Hide();
         tb1.Grouped = true;
         tb2.Grouped = true;

@@ -20,6 +20,11 @@ namespace PublishedGamesUnit
 
 	[Borland.Delphi.TUnitName("PublishedGamesUnit")]
 	public partial class TfrmPublished : Borland.Vcl.TForm {
+		public Borland.Vcl.TStringGrid grdGames;
+		public Borland.Vcl.TButton btnPlay;
+		public Borland.Vcl.TComboBox cboDifficulty;
+		internal TGamePrefs fGamePrefs;
+		
 		public void grdGamesDblClick(object Sender) { // : System.Object
 			if (btnPlay.Enabled) {
 				ModalResult = TModalResult.mrOk;
@@ -99,6 +104,85 @@ namespace PublishedGamesUnit
 			}
 		}
 		
+		/// <summary>Fills the grid from the querygames.pl reply, one row per game:
+		/// &lt;games&gt;&lt;game&gt;&lt;startgrid&gt;81 chars, _ = empty&lt;/startgrid&gt;&lt;solvedgrid&gt;81 digits&lt;/solvedgrid&gt;
+		/// &lt;besttime&gt;seconds, -1 = none&lt;/besttime&gt;&lt;bestplayer&gt;name&lt;/bestplayer&gt;
+		/// &lt;timesplayed&gt;n&lt;/timesplayed&gt;&lt;timessolved&gt;n&lt;/timessolved&gt;&lt;/game&gt;...&lt;/games&gt;.
+		/// Columns: 0 the game's number, 1 the thumbnail (drawn from 6), 2 the best time (its seconds in Objects),
+		/// 3 the best player, 4 times played (times solved in Objects), 5 the solved grid, 6 the start grid.</summary>
+		internal void DecodeResponse(Borland.Vcl.TStringStream Response) {
+			Borland.Vcl.TXMLDocument XmlDoc;
+			Borland.Vcl.IXMLNode Game;
+			int I;
+			int Row;
+			int BestTime;
+			string StartGrid;
+			string SolvedGrid;
+			XmlDoc = new Borland.Vcl.TXMLDocument(null);
+			try {
+				Row = 0;
+				grdGames.RowCount = 2;
+				for (I = 0; I <= 6; I++) {
+					grdGames.get_Rows(1).set_Strings(I, "");
+				}
+				try {
+					XmlDoc.LoadFromXML(Response.DataString);
+				}
+				catch (Exception E) {
+					Borland.Delphi.Units.System.LastException = E;
+					throw new System.Exception(Borland.Delphi.Units.System.ResourceStringToString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCantDownloadPublished") + ":" + E.Message);
+				}
+				if (XmlDoc.DocumentElement != null) {
+					for (I = 0; I < XmlDoc.DocumentElement.ChildNodes.Count; I++) {
+						Game = XmlDoc.DocumentElement.ChildNodes.Get(I);
+						if (Game.NodeType != TNodeType.ntElement || Game.NodeName != "game") {
+							continue;
+						}
+						StartGrid = GameValue(Game, "startgrid");
+						SolvedGrid = GameValue(Game, "solvedgrid");
+						if (StartGrid.Length != 81 || SolvedGrid.Length != 81) {
+							continue;
+						}
+						Row = Row + 1;
+						grdGames.RowCount = Row + 1;
+						BestTime = GameNumber(Game, "besttime", -1);
+						grdGames.get_Rows(Row).set_Strings(0, SysUtils.IntToStr(Row));
+						grdGames.get_Rows(Row).set_Strings(1, "");
+						grdGames.get_Rows(Row).set_Strings(2, BestTime == -1 ? StringConstsUnit.Units.StringConstsUnit.srNA : SysUtils.IntToStr(BestTime));
+						grdGames.get_Rows(Row).set_Objects(2, BestTime);
+						grdGames.get_Rows(Row).set_Strings(3, GameValue(Game, "bestplayer"));
+						grdGames.get_Rows(Row).set_Strings(4, SysUtils.IntToStr(GameNumber(Game, "timesplayed", 0)));
+						grdGames.get_Rows(Row).set_Objects(4, GameNumber(Game, "timessolved", 0));
+						grdGames.get_Rows(Row).set_Strings(5, SolvedGrid);
+						grdGames.get_Rows(Row).set_Strings(6, StartGrid);
+					}
+				}
+				btnPlay.Enabled = Row > 0;
+			}
+			finally {
+				XmlDoc.Dispose();
+			}
+		}
+		
+		/// <summary>The trimmed text of a game element's child; "" when it has none.</summary>
+		internal string GameValue(Borland.Vcl.IXMLNode Game, string Name) {
+			Borland.Vcl.IXMLNode Node;
+			Node = Game.ChildNodes.FindNode(Name);
+			if (Node == null) {
+				return "";
+			}
+			return SysUtils.Trim(Node.Text);
+		}
+		
+		/// <summary>The whole number a game element's child holds; Default when it holds none.</summary>
+		internal int GameNumber(Borland.Vcl.IXMLNode Game, string Name, int Default) {
+			int Result;
+			if (!int.TryParse(GameValue(Game, Name), out Result)) {
+				Result = Default;
+			}
+			return Result;
+		}
+		
 		internal void DrawSudokuGrid(int Row, int Col, Borland.Vcl.TRect Rect) {
 			int I;
 			int x;
@@ -153,10 +237,10 @@ namespace PublishedGamesUnit
 			grdGames.get_Rows(1).set_Strings(5, "");
 			grdGames.get_Rows(1).set_Strings(6, "");
 			grdGames.set_RowHeights(0, 18);
-			grdGames.set_ColWidths(1, 128);
-			grdGames.set_ColWidths(2, 64);
-			grdGames.set_ColWidths(3, 128);
-			grdGames.set_ColWidths(4, 128);
+			grdGames[1] = 128;
+			grdGames[2] = 64;
+			grdGames[3] = 128;
+			grdGames[4] = 128;
 			cboDifficulty.ItemIndex = 0;
 			btnPlay.Enabled = false;
 			
@@ -185,9 +269,11 @@ namespace PublishedGamesUnit
 		
 		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliant(false)]
 		public partial class FormClassInfo : Borland.Vcl.TForm.FormFactory {
+			public static FormClassInfo Instance;
+			
 			public FormClassInfo() {
 				FInstanceTypeHandle = typeof(PublishedGamesUnit.TfrmPublished).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.BaseClassInfo;
+				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
 			}
 			
 			static FormClassInfo() {

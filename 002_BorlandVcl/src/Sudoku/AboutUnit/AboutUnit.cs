@@ -4,6 +4,8 @@ using Borland.Delphi.Units;
 namespace AboutUnit.Units {
 	
 	public sealed class AboutUnit {
+		public static global::AboutUnit.TfrmAbout frmAbout;
+
 		static AboutUnit()
 		{
 			// Dependencies 

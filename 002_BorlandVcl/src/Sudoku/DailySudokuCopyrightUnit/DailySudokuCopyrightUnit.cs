@@ -6,6 +6,8 @@ using MainUnit.Units;
 
 namespace DailySudokuCopyrightUnit.Units {
 	public sealed class DailySudokuCopyrightUnit {
+		public static global::DailySudokuCopyrightUnit.TfrmDailySudoku frmDailySudoku;
+
 		static DailySudokuCopyrightUnit()
 		{
 			// Dependencies 

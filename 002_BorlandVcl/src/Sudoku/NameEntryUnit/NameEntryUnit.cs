@@ -8,6 +8,8 @@ using MainUnit.Units;
 
 namespace NameEntryUnit.Units {
 	public sealed class NameEntryUnit {
+		public static global::NameEntryUnit.TfrmEnterName frmEnterName;
+
 		static NameEntryUnit()
 		{
 			// Dependencies 

@@ -4,6 +4,8 @@ using Borland.Delphi;
 
 namespace PlayerScoresUnit.Units {
 	public sealed class PlayerScoresUnit {
+		public static global::PlayerScoresUnit.TfrmPlayerScores frmPlayerScores;
+
 		static PlayerScoresUnit()
 		{
 			// Dependencies 

@@ -7,6 +7,8 @@ using MainUnit.Units;
 
 namespace SetupPrefsUnit.Units {
 	public sealed class SetupPrefsUnit {
+		public static global::SetupPrefsUnit.TfrmPrefs frmPrefs;
+
 		static SetupPrefsUnit()
 		{
 			// Dependencies 

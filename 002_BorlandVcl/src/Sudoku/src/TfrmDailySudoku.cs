@@ -8,6 +8,7 @@ namespace DailySudokuCopyrightUnit
 {
 	[TUnitName("DailySudokuCopyrightUnit")]
 	public partial class TfrmDailySudoku : TForm {
+    public TLabel lblCategory, lblDailySudokuLink;
     public void lblDailySudokuLinkClick(System.Object Sender)
     {
         ShellAPI.ShellExecute(
@@ -51,6 +52,7 @@ namespace DailySudokuCopyrightUnit
     [CLSCompliant(false), ComVisible(false)]
     public class DailySudokuClassInfo : TForm.FormFactory
     {
+        public static DailySudokuClassInfo Instance;
         public DailySudokuClassInfo()
         {
             FInstanceTypeHandle = typeof(TfrmDailySudoku).TypeHandle;
@@ -58,7 +60,7 @@ namespace DailySudokuCopyrightUnit
         }
         static DailySudokuClassInfo()
         {
-            asp = new DailySudokuClassInfo();
+            Instance = new DailySudokuClassInfo();
             RuntimeHelpers.RunClassConstructor(typeof(TfrmDailySudoku).TypeHandle);
         }
         public override System.Object CreateInstance(System.ComponentModel.Component AOwner)

@@ -9,6 +9,17 @@ namespace SetupPrefsUnit
 {
 	[TUnitName("SetupPrefsUnit")]
 	public partial class TfrmPrefs : TForm {
+    public TColorDialog dlgChooseColour;
+    public TImage imgBorder, imgMain;
+    public TComboBox cboGuiSystem;
+    public TSpinEdit seProxyPort;
+    public TCheckBox cbHighlightSelected, cbAutoStart, cbHttpProxy, cbAutoCheck, cbShowDupes, cbAutoCandidates, cbHintWarning;
+    public TEdit txtDailySudokuUrl, txtPublishedSudokuUrl, txtProxyAddress, txtProxyUsername, txtProxyPassword;
+    public TLabel lblProxyAddress, lblPort, lblProxyUsername, lblProxyPassword;
+    public TAction actBackgroundHighlight, actGridBorder, actGridBackground, actMainGridlines, actInnerGridLines,
+        actFixedNumbers, actUserNumbers, actIncorrectNumbers, actHintNumbers, actCandidates;
+    internal TGamePrefs fGamePrefs;
+    internal int fGridX, fGridY;
     public void actBackgroundHighlightExecute(System.Object Sender)
     {
         dlgChooseColour.Color = fGamePrefs.HighlightBackground;
@@ -264,7 +275,7 @@ namespace SetupPrefsUnit
         txtDailySudokuUrl.Text = fGamePrefs.DailySudokuUrl;
         txtPublishedSudokuUrl.Text = fGamePrefs.PublishedGamesUrl;
         cbHttpProxy.Checked = fGamePrefs.ProxyEnabled;
-        cbHttpProxy.OnClick(cbHttpProxy);
+        cbHttpProxy.get_OnClick()(cbHttpProxy);
         txtProxyAddress.Text = fGamePrefs.ProxyAddress;
         seProxyPort.Value = fGamePrefs.ProxyPort;
         txtProxyUsername.Text = fGamePrefs.ProxyUserName;
@@ -311,6 +322,7 @@ namespace SetupPrefsUnit
     [CLSCompliant(false), ComVisible(false)]
     public class PrefsClassInfo : TForm.FormFactory
     {
+        public static PrefsClassInfo Instance;
         public PrefsClassInfo()
         {
             FInstanceTypeHandle = typeof(TfrmPrefs).TypeHandle;
@@ -318,7 +330,7 @@ namespace SetupPrefsUnit
         }
         static PrefsClassInfo()
         {
-            asq = new PrefsClassInfo();
+            Instance = new PrefsClassInfo();
             RuntimeHelpers.RunClassConstructor(typeof(TfrmPrefs).TypeHandle);
         }
         public override System.Object CreateInstance(System.ComponentModel.Component AOwner)

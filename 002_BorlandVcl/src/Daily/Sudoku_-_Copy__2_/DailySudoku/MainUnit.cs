@@ -194,17 +194,17 @@ namespace MainUnit
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert) && FindHiddenPattern(ref PossibleUsage, Combo2s, 2))
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard) && FindHiddenPattern(ref PossibleUsage, Combo2s, 2))
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert)
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard)
                        && ((CustomDifficulty & TCustomDifficulty.cuHiddenTriplets) != 0)
                        && FindHiddenPattern(ref PossibleUsage, Combo3s, 3))
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert)
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard)
                        && ((CustomDifficulty & TCustomDifficulty.cuHiddenQuads) != 0)
                        && FindHiddenPattern(ref PossibleUsage, Combo4s, 4))
               {
@@ -218,13 +218,13 @@ namespace MainUnit
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert)
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard)
                        && ((CustomDifficulty & TCustomDifficulty.cuNakedQuads) != 0)
                        && FindNakedPattern(ref PossibleUsage, Combo4s, 4))
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert)
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard)
                        && ((CustomDifficulty & TCustomDifficulty.cuXWing) != 0)
                        && FindFishPattern(ref PossibleUsage, Combo2s, 2))
               {
@@ -236,13 +236,13 @@ namespace MainUnit
               {
                 Found = true;
               }
-              else if ((ActualDifficulty >= TDifficulty.diffExpert)
+              else if ((ActualDifficulty >= TDifficulty.diffVeryHard)
                        && ((CustomDifficulty & TCustomDifficulty.cuJellyFish) != 0)
                        && FindFishPattern(ref PossibleUsage, Combo4s, 4))
               {
                 Found = true;
               }
-              else if (ActualDifficulty >= TDifficulty.diffExpert)
+              else if (ActualDifficulty >= TDifficulty.diffVeryHard)
               {
                 if ((((CustomDifficulty & TCustomDifficulty.cuXYWing) != 0) ||
                      (CustomDifficulty & TCustomDifficulty.cuXYZWing) != 0))
