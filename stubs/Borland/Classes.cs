@@ -1717,7 +1717,7 @@ namespace Borland.Vcl
 namespace Borland.Vcl.Units
 {
 	/// <summary>The Classes unit's routines and variables.</summary>
-	public static class Classes
+	public static partial class Classes
 	{
 		public static TNotifyEvent WakeMainThread;
 		public static System.Threading.ReaderWriterLock GlobalNameSpace = new System.Threading.ReaderWriterLock();

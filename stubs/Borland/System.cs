@@ -1,6 +1,7 @@
 // Replaces the Delphi for .NET runtime unit System (Borland.Delphi.dll): outside code that the first
 // commit uses and does not hold. Only the members that the first commit calls, under the names it calls.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
 
@@ -287,14 +288,52 @@ namespace Borland.Delphi.Units
 		public static object LastException;
 		public static bool IsConsole;
 
-		// The resource strings: "Unit:Name" names the static field Name of the unit class AType.
+		// The resource strings: "Unit:Name" names the static field Name of the unit class AType. A field that
+		// holds its text gives it; a field that holds only its key (the VCL's Consts, ComStrs) has its text in the
+		// unit's string table: the resource "Unit.txt" of AType's assembly, one Name=Text a line.
 		public static string LoadResString(Type AType, string Key)
 		{
-			string Name = Key.Substring(Key.LastIndexOf(':') + 1);
+			int Colon = Key.LastIndexOf(':');
+			string Name = Key.Substring(Colon + 1);
+			string Value = null;
 			FieldInfo F = AType.GetField(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-			if (F != null) return (string)F.GetValue(null);
-			PropertyInfo P = AType.GetProperty(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-			return P != null ? (string)P.GetValue(null, null) : Name;
+			if (F != null) Value = (string)F.GetValue(null);
+			else
+			{
+				PropertyInfo P = AType.GetProperty(Name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+				if (P != null) Value = (string)P.GetValue(null, null);
+			}
+			if (Value != null && Value != Key) return Value;
+			string Text;
+			if (Colon > 0 && ResStringTable(AType.Assembly, Key.Substring(0, Colon)).TryGetValue(Name, out Text)) return Text;
+			return Value ?? Name;
+		}
+
+		private static readonly Dictionary<string, Dictionary<string, string>> FResStringTables = new Dictionary<string, Dictionary<string, string>>();
+
+		// The string table of a unit ("Borland.Vcl.Consts" -> resource "Borland.Vcl.Consts.txt"), read once.
+		private static Dictionary<string, string> ResStringTable(Assembly A, string Unit)
+		{
+			lock (FResStringTables)
+			{
+				Dictionary<string, string> Table;
+				if (FResStringTables.TryGetValue(Unit, out Table)) return Table;
+				Table = new Dictionary<string, string>(StringComparer.Ordinal);
+				global::System.IO.Stream S = A.GetManifestResourceStream(Unit + ".txt");
+				if (S != null)
+					using (global::System.IO.StreamReader R = new global::System.IO.StreamReader(S, Encoding.UTF8, true))
+					{
+						string Line;
+						while ((Line = R.ReadLine()) != null)
+						{
+							int Eq = Line.IndexOf('=');
+							if (Line.StartsWith(";") || Eq <= 0) continue;
+							Table[Line.Substring(0, Eq).Trim()] = Line.Substring(Eq + 1).Replace("\\n", "\n").Replace("\\\\", "\\");
+						}
+					}
+				FResStringTables[Unit] = Table;
+				return Table;
+			}
 		}
 
 		public static string LoadResourceString(Type AType, string Key) { return LoadResString(AType, Key); }

@@ -4065,6 +4065,36 @@ namespace Borland.Vcl
 			}
 		}
 
+		// TCustomForm.Create: CreateNew, then the form's view (the .dfm resource of each form class) read by the
+		// runtime's InitInheritedComponent; a TForm descendant without a view raises EResNotFound. OnCreate
+		// runs once the view is read (the AfterConstruction of Delphi).
+		public TCustomForm(Component AOwner)
+			: this(AOwner, 0, 0)
+		{
+			Classes.GlobalNameSpace.AcquireWriterLock(Int32.MaxValue);
+			try
+			{
+				if (GetType() != typeof(TForm) && (TComponentHelper.get_ComponentState((Component)this) & TComponentState.csDesigning) == 0)
+				{
+					FFormState |= TFormState.fsCreating;
+					try
+					{
+						if (!Classes.InitInheritedComponent(this, typeof(TForm)) && this is TForm)
+							throw new EResNotFound(SysUtils.Format(RTLConsts.SResNotFound, GetType().Name));
+					}
+					finally
+					{
+						FFormState &= ~TFormState.fsCreating;
+					}
+				}
+			}
+			finally
+			{
+				Classes.GlobalNameSpace.ReleaseWriterLock();
+			}
+			DoCreate();
+		}
+
 		[TIdentifier("CreateNew")]
 		public TCustomForm(Component AOwner, Int32 Dummy = 0, [In] CreateOptions CreateNew = 0)
 			: base(AOwner)
