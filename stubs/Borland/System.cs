@@ -83,7 +83,39 @@ namespace Borland.Delphi
 		public ClassReference ClassParent() { return FClassParent; }
 		public virtual object CreateInstance() { return Activator.CreateInstance(InstanceType(), true); }
 		public virtual object CreateInstance(params object[] Args) { return Activator.CreateInstance(InstanceType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Args, null); }
-		public static implicit operator ClassReference(Type AType) { return AType == null ? null : new ClassReference(AType); }
+		// The metaclass of a type: the metaclass nested in its class (the instance its class constructor makes), or,
+		// for a class with none of its own, its nearest ancestor's metaclass class standing for it.
+		private static readonly global::System.Collections.Generic.Dictionary<Type, ClassReference> FMetaclasses = new global::System.Collections.Generic.Dictionary<Type, ClassReference>();
+
+		public static implicit operator ClassReference(Type AType)
+		{
+			if (AType == null) return null;
+			lock (FMetaclasses)
+			{
+				ClassReference R;
+				if (FMetaclasses.TryGetValue(AType, out R)) return R;
+				for (Type T = AType; T != null && R == null; T = T.BaseType)
+					foreach (Type N in T.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
+					{
+						if (!typeof(ClassReference).IsAssignableFrom(N) || N.IsAbstract) continue;
+						ClassReference Own = null;
+						foreach (FieldInfo F in N.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						{
+							ClassReference V = typeof(ClassReference).IsAssignableFrom(F.FieldType) ? F.GetValue(null) as ClassReference : null;
+							if (V != null && V.GetType() == N && V.InstanceType() == T) { Own = V; break; }
+						}
+						if (Own == null && N.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) continue;
+						if (Own == null) Own = (ClassReference)Activator.CreateInstance(N, true);
+						if (Own.InstanceType() != T) continue;
+						if (T == AType) R = Own;
+						else { R = (ClassReference)Activator.CreateInstance(N, true); R.SetInstanceType(AType); }
+						break;
+					}
+				if (R == null) R = new ClassReference(AType);
+				FMetaclasses[AType] = R;
+				return R;
+			}
+		}
 		public static implicit operator Type(ClassReference AClass) { return AClass == null ? null : AClass.InstanceType(); }
 	}
 
@@ -138,8 +170,10 @@ namespace Borland.Delphi
 			for (Type T = Self.GetType(); T != null; T = T.BaseType)
 				foreach (MethodInfo M in T.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					MessageMethodAttribute A = (MessageMethodAttribute)Attribute.GetCustomAttribute(M, typeof(MessageMethodAttribute));
-					if (A == null || A.ID != Id) continue;
+					bool Handles = false;
+					foreach (MessageMethodAttribute A in M.GetCustomAttributes(typeof(MessageMethodAttribute), false))
+						if (A.ID == Id) Handles = true;
+					if (!Handles) continue;
 					Type ParamType = M.GetParameters()[0].ParameterType.GetElementType() ?? M.GetParameters()[0].ParameterType;
 					object[] Args = { ParamType.IsInstanceOfType(Message) ? Message : Activator.CreateInstance(ParamType, Message) };
 					M.Invoke(Self, Args);
@@ -463,19 +497,7 @@ namespace Borland.Delphi.Units
 		}
 
 		// The metaclass of an object: the nearest metaclass nested in its class or an ancestor, standing for its class.
-		public static ClassReference GetClassReference(object Obj)
-		{
-			for (Type T = Obj.GetType(); T != null; T = T.BaseType)
-				foreach (Type N in T.GetNestedTypes(BindingFlags.Public | BindingFlags.NonPublic))
-					if (typeof(ClassReference).IsAssignableFrom(N) && !N.IsAbstract && N.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-					{
-						ClassReference R = (ClassReference)Activator.CreateInstance(N, true);
-						if (R.InstanceType() != T) continue;
-						R.SetInstanceType(Obj.GetType());
-						return R;
-					}
-			return new ClassReference(Obj.GetType());
-		}
+		public static ClassReference GetClassReference(object Obj) { return Obj.GetType(); }
 
 		public static void Halt() { Environment.Exit(0); }
 	}
