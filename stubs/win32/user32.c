@@ -212,9 +212,10 @@ static void link_child(Wnd *par, Wnd *w, int at_bottom)
         w->next = par->first_child; W(par->first_child)->prev = w->h; par->first_child = w->h;
     }
 }
+static Wnd *parent_node(Wnd *w);
 static void unlink_child(Wnd *w)
 {
-    Wnd *par = h_get(w->parent, K_WND);
+    Wnd *par = parent_node(w);   /* top-level windows are linked under the desktop */
     Wnd *p = w->prev ? h_get(w->prev, K_WND) : NULL, *n = w->next ? h_get(w->next, K_WND) : NULL;
     if (p) p->next = w->next; else if (par && par->first_child == w->h) par->first_child = w->next;
     if (n) n->prev = w->prev; else if (par && par->last_child == w->h) par->last_child = w->prev;

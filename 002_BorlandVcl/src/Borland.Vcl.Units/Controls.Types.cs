@@ -1551,3 +1551,16 @@ namespace Borland.Vcl.Units
 		}
 	}
 }
+
+namespace Borland.Vcl
+{
+	public partial class TControl
+	{
+		private static int FNextHashCode;
+		private readonly int FHashCode = System.Threading.Interlocked.Increment(ref FNextHashCode);
+
+		// The VCL keys native items by a control's hash code (a tool button's 32-bit item data), so it must
+		// be unique; Mono's default hash codes are not.
+		public override int GetHashCode() { return FHashCode; }
+	}
+}

@@ -21,6 +21,27 @@ namespace Borland.Vcl
 		{
 			fnCreate = 0
 		}
+
+		// A form that is shown runs OnShow, then shows its window in its window state and becomes the active
+		// window; a form that is hidden runs OnHide, then hides its window.
+		[MessageMethod(45081)]
+		public override void CMShowingChanged(ref TMessage Message)
+		{
+			if (Showing)
+			{
+				try { DoShow(); }
+				catch (Exception E) { Borland.Delphi.Units.System.LastException = E; Forms.Application.HandleException(this); }
+				Windows.ShowWindow(Handle, WindowState == TWindowState.wsMaximized ? 3 : WindowState == TWindowState.wsMinimized ? 6 : 5);
+				base.CMShowingChanged(ref Message);
+				Windows.SetActiveWindow(Handle);
+			}
+			else
+			{
+				try { DoHide(); }
+				catch (Exception E) { Borland.Delphi.Units.System.LastException = E; Forms.Application.HandleException(this); }
+				base.CMShowingChanged(ref Message);
+			}
+		}
 	}
 
 	/// <summary>A form's popup window, to be told when the form goes.</summary>

@@ -908,7 +908,7 @@ namespace Borland.Vcl
             {
                 FreeContext();
                 FImage.Release();
-                FCanvas.Free();
+                FCanvas?.Free();
                 Disposed_ = true;
             }
         }

@@ -98,7 +98,7 @@ namespace Borland.Vcl {
         NewGraphic.set_OnProgress(new TProgressEvent(Progress));
       }
       try {
-        FGraphic.Free();
+        FGraphic?.Free();
         FGraphic = NewGraphic;
         Changed(this);
       }
