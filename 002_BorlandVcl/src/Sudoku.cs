@@ -4382,7 +4382,7 @@ public override void Dispose() {
       Borland.Vcl.Units.Controls.RegisterDockSite(this, false);
     }
     this.FDockManager = null;
-    this.FDockClients.Free();
+    this.FDockClients?.Free();
     if (this.Parent != null) {
 
       this.RemoveFocus(true);

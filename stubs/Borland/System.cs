@@ -437,7 +437,7 @@ namespace Borland.Delphi.Units
 		public static void SetStringChar(ref string S, int Index, char C)
 		{
 			char[] Chars = S.ToCharArray();
-			Chars[Index - 1] = C;
+			Chars[Index] = C;   // the compiler passes S[I] as the 0-based index I - 1
 			S = new string(Chars);
 		}
 

@@ -507,8 +507,10 @@ API int32_t AbortDoc(uint32_t hdc) { DC *d = D(hdc); if (!d) return 0; print_log
 API int32_t SetAbortProc(uint32_t hdc, void *p) { (void)hdc; (void)p; return 1; }
 static void log_text(uint32_t hdc, int x, int y, const char *s, int n)
 {
-    DC *d = D(hdc); if (!d || d->kind != 3 || !s) return;
+    DC *d = D(hdc); if (!d || !s) return;
     int bytes = n < 0 ? (int)strlen(s) : utf8_count(s, n);
+    if (d->kind == 1) wnd_note_drawn(d->hwnd, s, bytes);
+    if (d->kind != 3) return;
     print_log("TEXT\t%d\t%d\t%.*s", x + d->s.vporg.x, y + d->s.vporg.y, bytes, s);
 }
 

@@ -84,6 +84,7 @@ typedef struct Wnd {
     int ctl_kind;
     uint32_t font;
     void (*ctl_free)(struct Wnd *);
+    char drawn[512];                /* text drawn on the window and its children (read when a dialog is answered) */
 } Wnd;
 typedef struct WClass {
     char *name; uint32_t style; uintptr_t proc; int32_t hInstance; uint32_t hIcon, hCursor, hbrBackground;
@@ -98,6 +99,7 @@ uintptr_t proc_resolve(uintptr_t v);
 void wnd_set_text(Wnd *w, const char *s);
 void client_rect(Wnd *w, RECT *r);
 void window_to_screen_origin(Wnd *w, POINT *client_origin);
+void wnd_note_drawn(uint32_t h, const char *s, int bytes);
 void invalidate(Wnd *w, const RECT *r, int erase);
 uint32_t create_window(uint32_t ex, const char *cls, const char *name, uint32_t style, int x, int y, int cx, int cy,
                        uint32_t parent, uint32_t menu, int32_t inst, int32_t param);

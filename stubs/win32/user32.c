@@ -881,6 +881,59 @@ static Wnd *any_invalid(uint32_t filter)
     return NULL;
 }
 
+/* The VCL's own dialogs are forms, not MessageBox: its message dialog (class ClipboardCopyForm.* here, TMessageForm.*
+ * in Delphi) and InputQuery's form (TForm.* with an EDIT). Once such a dialog is shown, painted and the queue is
+ * empty, the stand-in answers it as a user would, by clicking a button: the one named by WIN32_STANDIN_MSGBOX_ANSWER
+ * (IDYES, IDOK, ...), else as MessageBox's default (Cancel, No, OK); an input dialog gets WIN32_STANDIN_INPUT typed
+ * into its edit and OK clicked (Cancel when the setting is empty). WIN32_STANDIN_MSGBOX_LOG gets a DIALOG line:
+ * caption, the text drawn on it, the button clicked. */
+void wnd_note_drawn(uint32_t h, const char *s, int bytes)
+{
+    Wnd *w = W(h);
+    while (w && (w->style & 0x40000000) && W(w->parent)) w = W(w->parent);
+    if (!w) return;
+    size_t len = strlen(w->drawn);
+    if (len + bytes + 2 < sizeof w->drawn) { if (len) w->drawn[len++] = ' '; memcpy(w->drawn + len, s, bytes); w->drawn[len + bytes] = 0; }
+}
+static Wnd *child_button(Wnd *w, const char *caption)
+{
+    for (uint32_t k = w->first_child; k; k = W(k) ? W(k)->next : 0) {
+        Wnd *c = W(k); char t[64]; int n = 0;
+        if (!c || c->ctl_kind != 1 /*C_BUTTON*/ || !c->text) continue;
+        for (const char *p = c->text; *p && n < 63; p++) if (*p != '&') t[n++] = *p;
+        t[n] = 0;
+        if (!strcasecmp(t, caption)) return c;
+    }
+    return NULL;
+}
+static int answer_dialog(void)
+{
+    static const char *names[] = { "", "OK", "Cancel", "Abort", "Retry", "Ignore", "Yes", "No" };
+    for (uint32_t k = desktop.first_child; k; k = W(k) ? W(k)->next : 0) {
+        Wnd *w = W(k), *edit = NULL, *b = NULL;
+        if (!w || w->dead || w->invalid || !IsWindowVisible(k) || !IsWindowEnabled(k)) continue;
+        for (uint32_t c = w->first_child; c; c = W(c) ? W(c)->next : 0) if (W(c) && W(c)->ctl_kind == 2 /*C_EDIT*/) edit = W(c);
+        const char *cls = w->cls->name;
+        if (!strncmp(cls, "TForm.", 6) && edit) {
+            const char *in = env("WIN32_STANDIN_INPUT");
+            if (in) wnd_set_text(edit, in);
+            b = child_button(w, in ? "OK" : "Cancel");
+        } else if (!strncmp(cls, "ClipboardCopyForm.", 18) || !strncmp(cls, "TMessageForm.", 13)) {
+            const char *a = env("WIN32_STANDIN_MSGBOX_ANSWER");
+            for (int i = 1; i < 8 && a && !b; i++)
+                if (!strcasecmp(a, names[i]) || (!strncasecmp(a, "ID", 2) && !strcasecmp(a + 2, names[i])) || atoi(a) == i) b = child_button(w, names[i]);
+            if (!b) b = child_button(w, "Cancel"); if (!b) b = child_button(w, "No"); if (!b) b = child_button(w, "OK");
+        } else continue;
+        if (!b) continue;
+        const char *log = env("WIN32_STANDIN_MSGBOX_LOG");
+        if (log) { FILE *f = fopen(log, "a"); if (f) { fprintf(f, "DIALOG\t%s\t%s\t%s\n", w->text ? w->text : "", w->drawn, b->text); fclose(f); } }
+        w->drawn[0] = 0;
+        PostMessage(b->h, 0xF5 /*BM_CLICK*/, 0, 0);
+        return 1;
+    }
+    return 0;
+}
+
 API BOOL PeekMessage(MSG *out, uint32_t hf, uint32_t lo, uint32_t hi, uint32_t rm)
 {
     int remove = rm & 1;
@@ -922,6 +975,7 @@ API BOOL PeekMessage(MSG *out, uint32_t hf, uint32_t lo, uint32_t hi, uint32_t r
         }
         pthread_mutex_unlock(&qlock);
     }
+    if (!hf && !lo && !hi && (rm & 1) && answer_dialog()) return PeekMessage(out, hf, lo, hi, rm);
     return 0;
 }
 

@@ -65,7 +65,12 @@ namespace Sudoku.Tests
             return program.Join(30000);
         }
 
-        public void Dispose() { Close(); }
+        // After every test of the collection: Main ends when its main form is closed, without an error
+        public void Dispose()
+        {
+            Assert.True(Close(), "the program did not end after WM_CLOSE");
+            Assert.Null(ProgramError);
+        }
     }
 
     [CollectionDefinition("Program")]

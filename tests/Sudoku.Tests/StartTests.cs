@@ -11,16 +11,14 @@ namespace Sudoku.Tests
         public StartTests(ProgramFixture Program) { program = Program; }
 
         [Fact]
-        public void Main_ShowsTheMainFormInDesignModeAndEndsWhenItIsClosed()
+        public void Main_ShowsTheMainFormInDesignMode()
         {
             Assert.Null(program.ProgramError);
             Assert.True(program.MainForm.Visible);
             string status = null;
             program.Run(() => status = program.MainForm.StatusBar1.Panels[3].Text);
             Assert.Equal(StringConstsUnit.Units.StringConstsUnit.srStatusDesigning, status);
-
-            Assert.True(program.Close(), "the program did not end after WM_CLOSE");
-            Assert.Null(program.ProgramError);
+            // that Main ends when the main form is closed is checked last, by the fixture's Dispose
         }
     }
 }

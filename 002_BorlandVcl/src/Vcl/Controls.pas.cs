@@ -2652,7 +2652,7 @@ namespace Borland.Vcl
 				}
 				else
 					SetParent(null);
-				FActionLink.Free();
+				FActionLink?.Free();
 				FActionLink = null;
 				FConstraints.Free();
 				FFont.Free();

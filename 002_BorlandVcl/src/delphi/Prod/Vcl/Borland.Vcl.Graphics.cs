@@ -13,7 +13,7 @@ namespace Borland.Vcl {
 
     internal void ForceType(TGraphic.GraphicClass GraphicType) {
       if (!GraphicType.InstanceType().IsInstanceOfType(Graphic)) {
-        FGraphic.Free();
+        FGraphic?.Free();
         FGraphic = null;
         FGraphic = GraphicType.CreateInstance() as TGraphic;
         FGraphic.set_OnChange(new TNotifyEvent(Changed));

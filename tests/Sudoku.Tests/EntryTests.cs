@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Borland.Vcl;
+using MainUnit;
+using Xunit;
+using S = StringConstsUnit.Units.StringConstsUnit;
+
+namespace Sudoku.Tests
+{
+    // Entering numbers, candidates, hints, designing a puzzle and the test grid, through the UI's paths.
+    // Each test starts from a new design grid (File > Design a Puzzle, any question answered Yes).
+    [Collection("Program")]
+    public class EntryTests
+    {
+        [DllImport("user32.dll")] static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
+        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
+        [DllImport("user32.dll")] static extern int SetCursorPos(int X, int Y);
+        [DllImport("user32.dll")] static extern uint GetFocus();
+
+        const uint WM_KEYUP = 0x0101, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
+        // A valid puzzle (one solution) and its solution, row by row
+        const string Puzzle = "53__7____6__195____98____6_8___6___34__8_3__17___2___6_6____28____419__5____8__79";
+        const string Solution = "534678912672195348198342567859761423426853791713924856961537284287419635345286179";
+
+        readonly ProgramFixture program;
+        TfrmMain F { get { return program.MainForm; } }
+
+        public EntryTests(ProgramFixture Program) { program = Program; }
+
+        T Field<T>(string Name) { return (T)typeof(TfrmMain).GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F); }
+
+        // New design grid, number-then-cell GUI, no prefs left from other tests
+        void NewDesign()
+        {
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDYES");
+            program.Run(() =>
+            {
+                F.actNewGrid.Execute();
+                var prefs = Field<GamePrefsUnit.TGamePrefs>("fGamePrefs");
+                prefs.GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell;
+                prefs.AutoCandidates = false;
+                prefs.HintWarning = false;
+                typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
+            });
+        }
+
+        // The cell's text as the user sees it: '_' or a digit
+        string Cell(int X, int Y) { sbyte v = Field<sbyte[,]>("Grid")[X, Y]; return v < 0 ? "_" : (v + 1).ToString(); }
+
+        // A mouse click at the centre of cell X,Y of Image1: the cursor there, the button messages to Image1's parent
+        void ClickCell(int X, int Y)
+        {
+            program.Run(() =>
+            {
+                TPoint p = Borland.Vcl.Units.Types.Point(X * 40 + 20, Y * 40 + 20), s = F.Image1.ClientToScreen(p);
+                SetCursorPos(s.X, s.Y);
+                int lp = (F.Image1.Left + p.X) | ((F.Image1.Top + p.Y) << 16);
+                SendMessage(F.panClient.Handle, WM_LBUTTONDOWN, 1, lp);
+                SendMessage(F.panClient.Handle, WM_LBUTTONUP, 0, lp);
+            });
+        }
+
+        // A click on toolbar button tbN: the button messages to the toolbar's window at the button
+        void ToolbarNumber(int N)
+        {
+            program.Run(() =>
+            {
+                var b = (TToolButton)F.FindComponent("tb" + N);
+                int lp = (b.Left + 5) | ((b.Top + 5) << 16);
+                SendMessage(b.Parent.Handle, WM_LBUTTONDOWN, 1, lp);
+                SendMessage(b.Parent.Handle, WM_LBUTTONUP, 0, lp);
+            });
+            program.Run(() => Assert.True(((TToolButton)F.FindComponent("tb" + N)).Down));
+        }
+
+        // A key released as the message loop delivers it to the focused window
+        void Key(int Vk)
+        {
+            uint focus = 0;
+            program.Run(() => focus = GetFocus() != 0 ? GetFocus() : F.Handle);
+            PostMessage(focus, WM_KEYUP, Vk, 1);
+            program.Run(() => { });
+        }
+
+        // In design mode: each digit of the grid string entered as the toolbar number then a click on its cell
+        void EnterGivens(string Grid)
+        {
+            for (int n = 1; n <= 9; n++)
+            {
+                ToolbarNumber(n);
+                for (int i = 0; i < 81; i++)
+                    if (Grid[i] == '0' + n)
+                        ClickCell(i % 9, i / 9);
+            }
+        }
+
+        // Designs the valid puzzle by entering each given, then plays it (the validation message answered OK)
+        void PlayPuzzle()
+        {
+            NewDesign();
+            EnterGivens(Puzzle);
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDOK");
+            program.Run(() => F.actPlay.Execute());
+            Assert.Equal(S.srStatusPlaying, F.StatusBar1.Panels[3].Text);
+        }
+
+        // Runs Action with the stand-in's dialogs answered Answer and logged; returns the log
+        string Dialogs(string Answer, Action Action)
+        {
+            string log = Path.GetTempFileName();
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", Answer);
+            Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_LOG", log);
+            try { program.Run(Action); return File.ReadAllText(log); }
+            finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_LOG", null); File.Delete(log); }
+        }
+
+        [Fact]
+        public void DesignPuzzle_AValidGridIsValidatedAndPlayedAnInvalidOneIsRefused()
+        {
+            NewDesign();
+            EnterGivens("55" + new string('_', 79));
+            string log = Dialogs("IDOK", () => F.actPlay.Execute());
+            Assert.Contains(S.srInvalidGridError, log);
+            Assert.Equal(S.srStatusDesigning, F.StatusBar1.Panels[3].Text);
+
+            NewDesign();
+            EnterGivens(Puzzle);
+            log = Dialogs("IDOK", () => F.actPlay.Execute());
+            Assert.Contains(S.srValidatedOk.Substring(0, 10), log);
+            Assert.Equal(S.srStatusPlaying, F.StatusBar1.Panels[3].Text);
+            Assert.Equal(S.srPieces + ": 30", F.StatusBar1.Panels[0].Text);
+            Assert.True(F.actHint.Enabled);
+        }
+
+        [Fact]
+        public void Hint_PlacesOneCorrectDigitAndCountsIt()
+        {
+            PlayPuzzle();
+            program.Run(() => F.actHint.Execute());
+
+            Assert.Equal(S.srPieces + ": 31", F.StatusBar1.Panels[0].Text);
+            for (int i = 0; i < 81; i++)
+                Assert.True(Cell(i % 9, i / 9) == "_" || Cell(i % 9, i / 9) == Solution[i].ToString());
+            Assert.Equal(1, Field<int>("fHintCount"));
+        }
+
+        [Fact]
+        public void Candidates_AutoCandidatesFillsThemFromTheGivens()
+        {
+            PlayPuzzle();
+            program.Run(() => { Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").AutoCandidates = true; F.actReset.Execute(); });
+            bool[,,] scratch = Field<bool[,,]>("ScratchGrid");
+            Assert.True(scratch[2, 0, 0] && scratch[2, 0, 1] && scratch[2, 0, 3]);   // 1, 2 and 4 fit cell 3 of row 1
+            Assert.False(scratch[2, 0, 4] || scratch[0, 0, 4]);                      // 5 is given in the row; a given cell has none
+        }
+
+        [Fact]
+        public void CellThenNumber_ArrowsMoveTheCursorDigitKeysPlaceButNotInAFixedCell()
+        {
+            PlayPuzzle();
+            try
+            {
+                program.Run(() =>
+                {
+                    Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectCellThenNumber;
+                    typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
+                });
+                ClickCell(1, 1);
+                Key(0x27);          // right: cell 3 of row 2
+                Key('2');
+                Key(0x25);
+                Key(0x25);          // left twice: the given 6
+                Key('9');
+
+                Assert.Equal("2", Cell(2, 1));
+                Assert.Equal("_", Cell(1, 1));
+                Assert.Equal("6", Cell(0, 1));
+                Assert.Equal(0, F.shpCursor.Left);
+                Assert.Equal(40, F.shpCursor.Top);
+            }
+            finally { NewDesign(); }
+        }
+
+        [Fact]
+        public void NumberThenCell_PlacesTheToolbarNumberInTheClickedCellButNotInAFixedCell()
+        {
+            PlayPuzzle();
+            ToolbarNumber(5);
+            ClickCell(2, 0);   // empty
+            ClickCell(0, 0);   // the given 5
+            ClickCell(1, 0);   // the given 3
+
+            Assert.Equal("5", Cell(2, 0));
+            Assert.Equal("3", Cell(1, 0));
+            Assert.Equal(S.srPieces + ": 31", F.StatusBar1.Panels[0].Text);
+        }
+    }
+}
