@@ -498,16 +498,20 @@ static int tb_rect(Wnd *w, Toolbar *t, int idx, RECT *r)
     t->rows = rows;
     return 0;
 }
+/* a CHECKGROUP button checked: the others of its group (the run of CHECKGROUP buttons around it) unchecked */
+static void tb_check_group(Toolbar *t, int i)
+{
+    for (int k = i - 1; k >= 0 && (t->b[k].fsStyle & 6) == 6; k--) t->b[k].fsState &= ~1;
+    for (int k = i + 1; k < t->n && (t->b[k].fsStyle & 6) == 6; k++) t->b[k].fsState &= ~1;
+    t->b[i].fsState |= 1;
+}
 static void tb_click(Wnd *w, Toolbar *t, int i)
 {
     TBB *b = &t->b[i];
     if (!(b->fsState & 4) || (b->fsStyle & 1)) return;
     if (b->fsStyle & 2) {                                          /* TBSTYLE_CHECK / CHECKGROUP */
-        if ((b->fsStyle & 4)) {
-            for (int k = i - 1; k >= 0 && (t->b[k].fsStyle & 6) == 6; k--) t->b[k].fsState &= ~1;
-            for (int k = i + 1; k < t->n && (t->b[k].fsStyle & 6) == 6; k++) t->b[k].fsState &= ~1;
-            b->fsState |= 1;
-        } else b->fsState ^= 1;
+        if ((b->fsStyle & 4)) tb_check_group(t, i);
+        else b->fsState ^= 1;
     }
     uint32_t p = t->parent ? t->parent : ((w->style & 0x40000000) ? w->parent : 0);
     if (p) send_msg(p, 0x111, MAKELONG(b->idCommand, 0), (int32_t)w->h);
@@ -572,6 +576,7 @@ static int32_t toolbar_proc(uint32_t h, uint32_t m, int32_t wp, int32_t lp)
         i = tb_index(t, wp); if (i < 0) return 0;
         uint8_t b = bit[m - 0x401];
         if (lp & 0xFFFF) t->b[i].fsState |= b; else t->b[i].fsState &= ~b;
+        if (b == 1 && (lp & 0xFFFF) && (t->b[i].fsStyle & 6) == 6) tb_check_group(t, i);   /* TB_CHECKBUTTON in a group */
         invalidate(w, NULL, 1);
         return 1;
     }
