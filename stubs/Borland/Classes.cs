@@ -500,13 +500,11 @@ namespace Borland.Vcl
 		public void Delete(int Index) { CheckIndex(Index); FList.RemoveAt(Index); }
 		public int IndexOf(object Item) { return FList.IndexOf(Item); }
 		public int Remove(object Item) { int I = FList.IndexOf(Item); if (I >= 0) FList.RemoveAt(I); return I; }
-		public object Extract(object Item) { return Remove(Item) >= 0 ? Item : null; }
 		public void Clear() { FList.Clear(); }
 		public void Exchange(int Index1, int Index2) { object T = get_Items(Index1); FList[Index1] = get_Items(Index2); FList[Index2] = T; }
 		public void Move(int CurIndex, int NewIndex) { object T = get_Items(CurIndex); FList.RemoveAt(CurIndex); FList.Insert(NewIndex, T); }
 		public object First() { return get_Items(0); }
 		public object Last() { return get_Items(FList.Count - 1); }
-		public void Pack() { FList.RemoveAll(Item => Item == null); }
 		public void Sort(TListSortCompare Compare) { FList.Sort((A, B) => Compare(A, B)); }
 		public void Free() { }
 		public IEnumerator GetEnumerator() { return FList.GetEnumerator(); }
@@ -1519,12 +1517,6 @@ namespace Borland.Vcl
 		public TCollectionItem GetItem(int Index) { return FItems[Index]; }
 		public void SetItem(int Index, TCollectionItem Value) { FItems[Index].Assign(Value); }
 
-		public TCollectionItem FindItemID(int ID)
-		{
-			foreach (TCollectionItem Item in FItems) if (Item.ID == ID) return Item;
-			return null;
-		}
-
 		public void Delete(int Index)
 		{
 			Notify(FItems[Index], TCollectionNotification.cnDeleting);
@@ -1762,7 +1754,6 @@ namespace Borland.Vcl.Units
 		}
 
 		public static void RegisterClass(Type AClass) { FClasses[AClass.Name] = AClass; }
-		public static void RegisterClasses(Type[] AClasses) { foreach (Type T in AClasses) RegisterClass(T); }
 
 		public static Type GetClass(string AClassName)
 		{

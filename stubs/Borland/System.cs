@@ -405,7 +405,6 @@ namespace Borland.Delphi.Units
 		public static void Randomize() { FRandom = new global::System.Random(); }
 
 		public static long Round(double X) { return (long)Math.Round(X, MidpointRounding.ToEven); }
-		public static long Trunc(double X) { return (long)X; }
 
 		public static int Pos(string SubStr, string S)
 		{
