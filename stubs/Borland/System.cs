@@ -451,10 +451,11 @@ namespace Borland.Delphi.Units
 		public static int CompareWideStrings(string S1, string S2) { return CompareStr(S1, S2); }
 
 		public static byte[] BytesOf(string S) { return Encoding.Default.GetBytes(S ?? ""); }
-		public static byte[] PlatformBytesOf(string S) { return Encoding.Unicode.GetBytes(S ?? ""); }
+		// the platform's characters: ANSI where Marshal.SystemDefaultCharSize is 1 (Mono on Linux), else UTF-16
+		public static byte[] PlatformBytesOf(string S) { return global::System.Runtime.InteropServices.Marshal.SystemDefaultCharSize == 1 ? BytesOf(S) : WideBytesOf(S); }
 		public static byte[] WideBytesOf(string S) { return Encoding.Unicode.GetBytes(S ?? ""); }
 		public static string StringOf(byte[] B) { return Encoding.Default.GetString(B); }
-		public static string PlatformStringOf(byte[] B) { return Encoding.Unicode.GetString(B); }
+		public static string PlatformStringOf(byte[] B) { return global::System.Runtime.InteropServices.Marshal.SystemDefaultCharSize == 1 ? StringOf(B) : WideStringOf(B); }
 		public static string WideStringOf(byte[] B) { return Encoding.Unicode.GetString(B); }
 
 		public static string ParamStr(int Index)

@@ -496,7 +496,7 @@ typedef struct { int32_t cbSize; const char *lpszDocName, *lpszOutput, *lpszData
 API int32_t StartDoc(uint32_t hdc, const DOCINFO *di)
 {
     DC *d = D(hdc); if (!d || d->kind != 3) return 0;
-    pc.docs++;
+    pc.docs++; pc.pages = 0;     /* pages are counted per document */
     print_log("STARTDOC\t%d\t%s", pc.docs, di && di->lpszDocName ? di->lpszDocName : "");
     return pc.docs;
 }

@@ -401,7 +401,11 @@ API BOOL EnumPrinters(uint32_t flags, void *name, uint32_t level, uint8_t *buf, 
 {
     (void)flags; (void)name;
     const char *pn = printer(), *port = "LPT1:";
-    uint32_t fixed = level == 4 ? 12 : level == 5 ? 20 : level == 1 ? 16 : 0;
+    /* PRINTER_INFO_1/4/5 as Windows lays them out: pointer-sized string pointers (the VCL reads them with ReadIntPtr) */
+    typedef struct { uint32_t Flags; char *pDescription, *pName, *pComment; } PI1;
+    typedef struct { char *pPrinterName, *pServerName; uint32_t Attributes; } PI4;
+    typedef struct { char *pPrinterName, *pPortName; uint32_t Attributes, DeviceNotSelectedTimeout, TransmissionRetryTimeout; } PI5;
+    uint32_t fixed = level == 4 ? sizeof(PI4) : level == 5 ? sizeof(PI5) : level == 1 ? sizeof(PI1) : 0;
     if (!fixed) { *needed = 0; *returned = 0; return 1; }
     uint32_t need = fixed + (uint32_t)strlen(pn) + 1 + (uint32_t)strlen(port) + 1;
     *needed = need; *returned = 0;
@@ -409,10 +413,9 @@ API BOOL EnumPrinters(uint32_t flags, void *name, uint32_t level, uint8_t *buf, 
     memset(buf, 0, need);
     char *s1 = (char *)buf + fixed, *s2 = s1 + strlen(pn) + 1;
     strcpy(s1, pn); strcpy(s2, port);
-    int32_t *f = (int32_t *)buf;     /* 32-bit string pointers, as the managed structures declare them */
-    if (level == 4) { f[0] = P32(s1); f[1] = 0; f[2] = 2; }
-    else if (level == 5) { f[0] = P32(s1); f[1] = P32(s2); f[2] = 2; f[3] = 15000; f[4] = 45000; }
-    else { f[0] = 0; f[1] = P32(s1); f[2] = P32(s1); f[3] = 0; }
+    if (level == 4) { PI4 *f = (PI4 *)buf; f->pPrinterName = s1; f->Attributes = 2; }
+    else if (level == 5) { PI5 *f = (PI5 *)buf; f->pPrinterName = s1; f->pPortName = s2; f->Attributes = 2; f->DeviceNotSelectedTimeout = 15000; f->TransmissionRetryTimeout = 45000; }
+    else { PI1 *f = (PI1 *)buf; f->pDescription = s1; f->pName = s1; }
     *returned = 1;
     return 1;
 }

@@ -419,7 +419,7 @@ namespace Borland.Vcl
                 if (FImage.FDIBHandle != 0u)
                 {
                     System.Drawing.Imaging.ImageFormat format;
-                    System.Drawing.Bitmap bitmap = System.Drawing.Image.FromHbitmap(new System.IntPtr((int)FImage.FDIBHandle));
+                    System.Drawing.Bitmap bitmap = InternalSaveToBitmap();
                     if (FImage.FImageFormat == null)
                     {
                         format = System.Drawing.Imaging.ImageFormat.Bmp;
@@ -512,6 +512,37 @@ namespace Borland.Vcl
             {
                 Bitmap.UnlockBits(data);
             }
+        }
+
+        // The DIB section as a System.Drawing bitmap, read from a .bmp of its header, colour table and pixels:
+        // System.Drawing's FromHbitmap takes no GDI handle under Mono.
+        internal System.Drawing.Bitmap InternalSaveToBitmap()
+        {
+            tagBITMAPINFOHEADER header = FImage.FDIB.dsBmih;
+            int colors = header.biBitCount > 8 ? 0 : header.biClrUsed != 0u ? (int)header.biClrUsed : 1 << header.biBitCount;
+            int size = Borland.Vcl.Units.Graphics.BytesPerScanline(header.biWidth, header.biBitCount, 32) * Math.Abs(header.biHeight);
+            uint[] table = new uint[colors];
+            if (colors > 0)
+            {
+                uint dc = Borland.Vcl.Units.Windows.CreateCompatibleDC(0u);
+                uint old = Borland.Vcl.Units.Windows.SelectObject(dc, FImage.FDIBHandle);
+                Borland.Vcl.Units.Windows.GetDIBColorTable(dc, 0u, (uint)colors, table);
+                Borland.Vcl.Units.Windows.SelectObject(dc, old);
+                Borland.Vcl.Units.Windows.DeleteDC(dc);
+            }
+            byte[] pixels = new byte[size];
+            System.Runtime.InteropServices.Marshal.Copy(FImage.FDIB.dsBm.bmBits, pixels, 0, size);
+            System.IO.MemoryStream bmp = new System.IO.MemoryStream();
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(bmp);
+            int offset = 14 + 40 + colors * 4;
+            writer.Write((ushort)0x4D42); writer.Write(offset + size); writer.Write(0); writer.Write(offset);
+            writer.Write(40); writer.Write(header.biWidth); writer.Write(header.biHeight); writer.Write((ushort)1);
+            writer.Write(header.biBitCount); writer.Write(0); writer.Write(size); writer.Write(header.biXPelsPerMeter);
+            writer.Write(header.biYPelsPerMeter); writer.Write(colors); writer.Write(0);
+            foreach (uint color in table) writer.Write(color);
+            writer.Write(pixels);
+            bmp.Position = 0L;
+            return new System.Drawing.Bitmap(bmp);
         }
 
         // The bitmap takes a new image of its own, made of these handles and data.
