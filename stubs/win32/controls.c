@@ -11,6 +11,7 @@ extern uint32_t BeginPaint(uint32_t, PAINTSTRUCT *);
 extern BOOL EndPaint(uint32_t, const PAINTSTRUCT *);
 extern int32_t FillRect(uint32_t, const RECT *, uint32_t);
 extern BOOL SetWindowPos(uint32_t, uint32_t, int32_t, int32_t, int32_t, int32_t, uint32_t);
+extern uint32_t SelectObject(uint32_t, uint32_t);
 extern BOOL OpenClipboard(uint32_t); extern BOOL CloseClipboard(void); extern BOOL EmptyClipboard(void);
 extern int32_t SetClipboardData(uint32_t, int32_t); extern int32_t GetClipboardData(uint32_t);
 extern int32_t GlobalAlloc(uint32_t, uint32_t); extern void *GlobalLock(int32_t); extern BOOL GlobalUnlock(int32_t);
@@ -498,6 +499,22 @@ static int tb_rect(Wnd *w, Toolbar *t, int idx, RECT *r)
     t->rows = rows;
     return 0;
 }
+/* as comctl32 lays out buttons with text below the bitmap: the button size grows to fit the widest string
+ * (padding 7 x 6), so a size set smaller than the captions need (TB_SETBUTTONSIZE 1 x 1) still gives usable buttons */
+static void tb_fit_strings(Wnd *w, Toolbar *t)
+{
+    int tw = 0;
+    uint32_t dc = dc_for_window(w, 0);
+    if (w->font) SelectObject(dc, w->font);
+    TEXTMETRIC tm; text_metrics_for_dc(dc, &tm);
+    for (int i = 0; i < t->n; i++)
+        if (t->b[i].iString >= 0 && t->b[i].iString < t->strings.n) { int k = text_width_dc(dc, t->strings.s[t->b[i].iString], -1); if (k > tw) tw = k; }
+    dc_release(dc);
+    if (!tw) return;
+    int cx = (tw > t->bmw ? tw : t->bmw) + 7, cy = t->bmh + 6 + tm.tmHeight;
+    if (t->bw < cx) t->bw = cx;
+    if (t->bh < cy) t->bh = cy;
+}
 /* a CHECKGROUP button checked: the others of its group (the run of CHECKGROUP buttons around it) unchecked */
 static void tb_check_group(Toolbar *t, int i)
 {
@@ -533,6 +550,7 @@ static int32_t toolbar_proc(uint32_t h, uint32_t m, int32_t wp, int32_t lp)
             TBB *b = &t->b[at + k]; memset(b, 0, sizeof *b); memcpy(b, src + 20 * k, 20);
             t->n++;
         }
+        tb_fit_strings(w, t);
         invalidate(w, NULL, 1);
         return 1;
     }

@@ -62,17 +62,33 @@ namespace Sudoku.Tests
             });
         }
 
-        // A click on toolbar button tbN: the button messages to the toolbar's window at the button
-        void ToolbarNumber(int N)
+        // A click on toolbar button tbN: the button messages to the toolbar's window at the button's centre
+        void ToolbarClick(int N)
         {
             program.Run(() =>
             {
                 var b = (TToolButton)F.FindComponent("tb" + N);
-                int lp = (b.Left + 5) | ((b.Top + 5) << 16);
+                int lp = (b.Left + b.Width / 2) | ((b.Top + b.Height / 2) << 16);
                 SendMessage(b.Parent.Handle, WM_LBUTTONDOWN, 1, lp);
                 SendMessage(b.Parent.Handle, WM_LBUTTONUP, 0, lp);
             });
+        }
+
+        // Number-then-cell: the clicked toolbar number is the one selected (down)
+        void ToolbarNumber(int N)
+        {
+            ToolbarClick(N);
             program.Run(() => Assert.True(((TToolButton)F.FindComponent("tb" + N)).Down));
+        }
+
+        // The cell-then-number GUI system, as the preferences set it
+        void CellThenNumber()
+        {
+            program.Run(() =>
+            {
+                Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectCellThenNumber;
+                typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
+            });
         }
 
         // A key released as the message loop delivers it to the focused window
@@ -147,6 +163,23 @@ namespace Sudoku.Tests
         }
 
         [Fact]
+        public void Hint_WithTheHintWarningOn_PlacesADigitOnlyWhenAnsweredYes()
+        {
+            PlayPuzzle();
+            program.Run(() => Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").HintWarning = true);
+            try
+            {
+                string log = Dialogs("IDNO", () => F.actHint.Execute());
+                Assert.Contains(S.srHintWarning.Substring(0, 10), log);
+                Assert.Equal(S.srPieces + ": 30", F.StatusBar1.Panels[0].Text);
+
+                Dialogs("IDYES", () => F.actHint.Execute());
+                Assert.Equal(S.srPieces + ": 31", F.StatusBar1.Panels[0].Text);
+            }
+            finally { NewDesign(); }
+        }
+
+        [Fact]
         public void Candidates_AutoCandidatesFillsThemFromTheGivens()
         {
             PlayPuzzle();
@@ -162,11 +195,7 @@ namespace Sudoku.Tests
             PlayPuzzle();
             try
             {
-                program.Run(() =>
-                {
-                    Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectCellThenNumber;
-                    typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
-                });
+                CellThenNumber();
                 ClickCell(1, 1);
                 Key(0x27);          // right: cell 3 of row 2
                 Key('2');
@@ -179,6 +208,22 @@ namespace Sudoku.Tests
                 Assert.Equal("6", Cell(0, 1));
                 Assert.Equal(0, F.shpCursor.Left);
                 Assert.Equal(40, F.shpCursor.Top);
+            }
+            finally { NewDesign(); }
+        }
+
+        [Fact]
+        public void CellThenNumber_AToolbarNumberGoesInTheCursorCell()
+        {
+            PlayPuzzle();
+            try
+            {
+                CellThenNumber();
+                ClickCell(2, 0);
+                ToolbarClick(4);
+
+                Assert.Equal("4", Cell(2, 0));
+                Assert.Equal(S.srPieces + ": 31", F.StatusBar1.Panels[0].Text);
             }
             finally { NewDesign(); }
         }

@@ -181,6 +181,26 @@ namespace Sudoku.Tests
             Assert.Equal(S.srStatusPlaying, state);
         }
 
+        [Fact]
+        public void Reset_AnsweredNo_KeepsTheGridAndTheTime()
+        {
+            string played = null, grid = null, time = null;
+            program.Run(() =>
+            {
+                NewGame(F.mnuLevelVeryEasy);
+                int[] c = EmptyCell();
+                Call("PlacePiece", c[0], c[1], (int)Grid("SolvedGrid")[c[0], c[1]]);
+                Tick();
+                played = Text(Grid());
+                Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDNO");
+                F.actReset.Execute();   // srQueryResetGrid, answered No
+                grid = Text(Grid()); time = Status(1);
+                Finish();
+            });
+            Assert.Equal(played, grid);
+            Assert.Equal(S.srTime + ": 1", time);
+        }
+
         // Rule: an undo entry is "x,y,old value" then "x,y,candidate" for each candidate the move cleared.
         [Fact]
         public void Undo_RestoresTheCellAndTheCandidatesItsEntryLists()
