@@ -248,9 +248,11 @@ namespace Borland.Vcl
 		private string ReadString()
 		{
 			StringBuilder B = new StringBuilder();
+			bool Blanks = true;	// blanks only before the first part and after '+': 'a' 'b' in a list are two strings
 			while (true)
 			{
-				char C = Peek();
+				char C = Blanks || P < S.Length && (S[P] == '\'' || S[P] == '#') ? Peek() : Peek() == '+' ? '+' : '\0';
+				Blanks = false;
 				if (C == '\'')
 				{
 					P++;
@@ -279,6 +281,7 @@ namespace Borland.Vcl
 					P++;
 					char N = Peek();
 					if (N != '\'' && N != '#') { P = Save; break; }
+					Blanks = true;
 				}
 				else break;
 			}

@@ -461,7 +461,8 @@ namespace Borland.Delphi.Units
 		public static string ParamStr(int Index)
 		{
 			string[] Args = Environment.GetCommandLineArgs();
-			if (Index == 0) return Assembly.GetEntryAssembly() != null ? Assembly.GetEntryAssembly().Location : Args[0];
+			// the program's file: the assembly this runtime is compiled into, also when a host (a test runner) loaded it
+			if (Index == 0) return Assembly.GetExecutingAssembly().Location;
 			return Index < Args.Length ? Args[Index] : "";
 		}
 

@@ -2,7 +2,8 @@
  * advapi32, ole32, uxtheme, shell32 and imm32 of the Win32 stand-in (stubs/win32).
  * Dialogs answer from environment settings (WIN32_STANDIN_OPEN_FILE, WIN32_STANDIN_SAVE_FILE,
  * WIN32_STANDIN_FILTER_INDEX, WIN32_STANDIN_COLOR, WIN32_STANDIN_PRINTDLG) and are cancelled when the setting
- * is empty; the printer (WIN32_STANDIN_PRINTER, default "Stand-in Printer") accepts documents. */
+ * is empty; the printer (WIN32_STANDIN_PRINTER, default "Stand-in Printer") accepts documents; the menu items a
+ * user chooses come from WIN32_STANDIN_MENU. */
 #include "standin.h"
 #include <pthread.h>
 #include <time.h>
@@ -339,6 +340,38 @@ API BOOL TrackPopupMenuEx(uint32_t h, uint32_t fl, int32_t x, int32_t y, uint32_
 API uint32_t CreateAcceleratorTable(const void *a, int32_t n) { (void)a; (void)n; static uint32_t k; return 0x06600000 | ++k; }
 API BOOL DestroyAcceleratorTable(uint32_t h) { (void)h; return 1; }
 API BOOL HiliteMenuItem(uint32_t hw, uint32_t h, uint32_t i, uint32_t f) { (void)hw; (void)h; (void)i; (void)f; return 1; }
+/* WIN32_STANDIN_MENU: the menu items a user chooses, in order, separated by ';' (captions without '&'). user32 calls
+ * this from WaitMessage, when the program waits for input: the next item found, enabled, in the menu of the
+ * active window is chosen (WM_COMMAND with its id). */
+static uint32_t menu_find(uint32_t h, const char *name, int depth)
+{
+    Menu *m = M(h); if (!m || depth > 8) return 0;
+    for (int i = 0; i < m->n; i++) {
+        MItem *it = &m->it[i]; uint32_t id;
+        if (it->sub) { if ((id = menu_find(it->sub, name, depth + 1))) return id; continue; }
+        if (!it->text || (it->state & 0x3)) continue;
+        char t[128]; int n = 0;
+        for (const char *p = it->text; *p && *p != '\t' && n < 127; p++) if (*p != '&') t[n++] = *p;
+        t[n] = 0;
+        if (!strcasecmp(t, name)) return it->id;
+    }
+    return 0;
+}
+int choose_menu(uint32_t hw)
+{
+    extern BOOL PostMessage(uint32_t, uint32_t, int32_t, int32_t);
+    static int chosen;
+    const char *p = env("WIN32_STANDIN_MENU");
+    for (int k = 0; p && k < chosen; k++) { p = strchr(p, ';'); if (p) p++; }
+    if (!p || !*p) return 0;
+    char name[128]; size_t n = strcspn(p, ";"); if (n > 127) n = 127;
+    memcpy(name, p, n); name[n] = 0;
+    uint32_t id = menu_find(GetMenu(hw), name, 0);
+    if (!id) return 0;
+    chosen++;
+    PostMessage(hw, 0x111 /*WM_COMMAND*/, id, 0);
+    return 1;
+}
 
 /* ================= comdlg32: answered from the environment ================= */
 typedef struct {   /* tagOFN, 64-bit Mono layout */

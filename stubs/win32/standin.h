@@ -135,4 +135,5 @@ const char *env(const char *name);
 uint32_t tick_count(void);
 int main_tid(void);
 int cur_tid(void);
+int choose_menu(uint32_t hw);   /* WIN32_STANDIN_MENU (other.c) */
 #endif

@@ -982,6 +982,11 @@ API BOOL PeekMessage(MSG *out, uint32_t hf, uint32_t lo, uint32_t hi, uint32_t r
 API BOOL WaitMessage(void)
 {
     pthread_mutex_lock(&qlock);
+    int idle = !qhead && !quit_posted;
+    pthread_mutex_unlock(&qlock);
+    uint32_t a = GetActiveWindow();   /* the program waits for input: the next menu item a user chooses, if any */
+    if (idle && a && IsWindowVisible(a) && IsWindowEnabled(a) && choose_menu(a)) return 1;
+    pthread_mutex_lock(&qlock);
     for (;;) {
         if (qhead || quit_posted || wake_flag) break;
         pthread_mutex_unlock(&qlock);

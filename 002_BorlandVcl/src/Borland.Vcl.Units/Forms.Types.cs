@@ -42,6 +42,16 @@ namespace Borland.Vcl
 				base.CMShowingChanged(ref Message);
 			}
 		}
+
+		// CM_ACTIVATE, sent by SetFocusedControl when the form gets the focus: OnActivate runs (once read).
+		[MessageMethod(45056)]
+		public virtual void CMActivate(ref TMessage Message)
+		{
+			if ((TComponentHelper.get_ComponentState((Component)this) & TComponentState.csReading) == 0)
+				Activate();
+			else
+				FFormState |= TFormState.fsActivated;
+		}
 	}
 
 	/// <summary>A form's popup window, to be told when the form goes.</summary>
