@@ -470,6 +470,7 @@ namespace Borland.Vcl
 		public TWMNotifyLV() { }
 		public TWMNotifyLV(TMessage Message) : base(Message) { }
 		public tagNMHEADER HDNotify { get { return GetLParamStruct<tagNMHEADER>(); } set { SetLParamStruct(value); } }
+		public tagNMLISTVIEW NMListView { get { return GetLParamStruct<tagNMLISTVIEW>(); } }
 	}
 
 	public class TWMNotifyTLB : TWMNotify

@@ -375,6 +375,12 @@ namespace Borland.Vcl
 			}
 		}
 
+		// The item's key in its owner's table and its lParam in the list view: one per item. Mono's default hash
+		// codes come from addresses and repeat between live objects.
+		private static int FLastHash;
+		private readonly int FHash = System.Threading.Interlocked.Increment(ref FLastHash);
+		public override int GetHashCode() { return FHash; }
+
 		public TListItem(TListItems AOwner)
 		{
 			TPersistentHelper.Create(this);

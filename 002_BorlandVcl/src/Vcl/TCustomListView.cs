@@ -982,6 +982,21 @@ namespace Borland.Vcl
          }
       }
 
+      // CN_NOTIFY, the list view's own notifications: LVN_ITEMCHANGED raises OnChange, and OnSelectItem when the
+      // item's selection changed.
+      [Borland.Delphi.MessageMethod((System.UInt32)(48206))]
+      public virtual void CNNotify(ref Borland.Vcl.TWMNotifyLV Message)
+      {
+         if (Message.NMHdr.code == -101 && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0)
+         {
+            tagNMLISTVIEW NMListView = Message.NMListView;
+            TListItem Item = NMListView.iItem >= 0 && NMListView.iItem < Items.Count ? Items[NMListView.iItem] : null;
+            Change(Item, (int)NMListView.uChanged);
+            if (NMListView.uChanged == 8u && (NMListView.uOldState & 2u) != (NMListView.uNewState & 2u) && FOnSelectItem != null)
+               FOnSelectItem.Invoke(this, Item, (NMListView.uNewState & 2u) != 0u);
+         }
+      }
+
       [Borland.Delphi.MessageMethod((System.UInt32)(78))]
       public virtual void WMNotify(ref Borland.Vcl.TWMNotify Message)
       {

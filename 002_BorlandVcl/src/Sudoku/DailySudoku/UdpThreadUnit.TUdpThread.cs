@@ -53,6 +53,7 @@ namespace UdpThreadUnit
         private int FJoinIdent;             // the game asked to join, 0 for none
         private uint FWindow;
         private volatile bool FTerminated;
+        private bool FHandling;             // an event is running on the main thread
         private readonly Queue<KeyValuePair<IPEndPoint, string>> FReceived = new Queue<KeyValuePair<IPEndPoint, string>>();
 
         public TUdpThread()
@@ -242,23 +243,35 @@ namespace UdpThreadUnit
                 Message.Result = Borland.Vcl.Units.Windows.DefWindowProc(FWindow, (uint)Message.Msg, Message.WParam, Message.LParam);
                 return;
             }
-            while (!FTerminated)
+            // One event at a time, as Synchronize delivers them: an event that processes messages (ShowGrid does)
+            // leaves the next datagrams queued until it returns.
+            if (FHandling)
+                return;
+            FHandling = true;
+            try
             {
-                KeyValuePair<IPEndPoint, string> Datagram;
-                lock (FReceived)
+                while (!FTerminated)
                 {
-                    if (FReceived.Count == 0)
-                        break;
-                    Datagram = FReceived.Dequeue();
+                    KeyValuePair<IPEndPoint, string> Datagram;
+                    lock (FReceived)
+                    {
+                        if (FReceived.Count == 0)
+                            break;
+                        Datagram = FReceived.Dequeue();
+                    }
+                    try
+                    {
+                        HandleMessage(Datagram.Key, Datagram.Value);
+                    }
+                    catch (Exception)
+                    {
+                        Forms.Application.HandleException(this);
+                    }
                 }
-                try
-                {
-                    HandleMessage(Datagram.Key, Datagram.Value);
-                }
-                catch (Exception)
-                {
-                    Forms.Application.HandleException(this);
-                }
+            }
+            finally
+            {
+                FHandling = false;
             }
         }
 
