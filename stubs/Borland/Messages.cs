@@ -616,26 +616,32 @@ namespace Borland.Vcl.Units
 			finally { Marshal.FreeHGlobal(Buffer); }
 		}
 
-		// Sends Msg with lParam pointing at a copy of Text (a null-terminated UTF-16 string).
+		// Sends Msg with lParam pointing at a copy of Text, null-terminated, in the characters CharSet.Auto passes
+		// (UTF-16 on Windows, UTF-8 under Mono on Linux, as the Win32 stand-in reads them).
 		public static int SendTextMessage(uint Handle, uint Msg, int WParam, string Text)
 		{
-			IntPtr Buffer = Marshal.StringToHGlobalUni(Text ?? "");
+			IntPtr Buffer = Marshal.StringToHGlobalAuto(Text ?? "");
 			try { return Windows.SendMessage(Handle, Msg, WParam, Buffer.ToInt32()); }
 			finally { Marshal.FreeHGlobal(Buffer); }
 		}
 
 		// Sends Msg with lParam pointing at a buffer of BufferSize characters and returns the text put there;
-		// CopyIn copies Text there first.
+		// CopyIn copies Text there first. The characters are those of SendTextMessage.
 		public static int SendGetTextMessage(uint Handle, uint Msg, int WParam, ref string Text, int BufferSize, bool CopyIn)
 		{
-			IntPtr Buffer = Marshal.AllocHGlobal((BufferSize + 1) * 2);
+			int Size = (BufferSize + 1) * 4;   // BufferSize characters in UTF-16 or UTF-8
+			IntPtr Buffer = Marshal.AllocHGlobal(Size);
 			try
 			{
-				ZeroMemory(Buffer, (BufferSize + 1) * 2);
+				ZeroMemory(Buffer, Size);
 				if (CopyIn && Text != null)
-					Marshal.Copy(Text.ToCharArray(), 0, Buffer, global::System.Math.Min(Text.Length, BufferSize));
+				{
+					string S = Text.Substring(0, global::System.Math.Min(Text.Length, BufferSize));
+					byte[] Bytes = Marshal.SystemDefaultCharSize == 2 ? global::System.Text.Encoding.Unicode.GetBytes(S) : global::System.Text.Encoding.UTF8.GetBytes(S);
+					Marshal.Copy(Bytes, 0, Buffer, Bytes.Length);
+				}
 				int Result = Windows.SendMessage(Handle, Msg, WParam, Buffer.ToInt32());
-				Text = Marshal.PtrToStringUni(Buffer);
+				Text = Marshal.PtrToStringAuto(Buffer);
 				return Result;
 			}
 			finally { Marshal.FreeHGlobal(Buffer); }
