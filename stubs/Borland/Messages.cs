@@ -471,6 +471,7 @@ namespace Borland.Vcl
 		public TWMNotifyLV(TMessage Message) : base(Message) { }
 		public tagNMHEADER HDNotify { get { return GetLParamStruct<tagNMHEADER>(); } set { SetLParamStruct(value); } }
 		public tagNMLISTVIEW NMListView { get { return GetLParamStruct<tagNMLISTVIEW>(); } }
+		public tagLVDISPINFO LVDispInfo { get { return GetLParamStruct<tagLVDISPINFO>(); } }
 	}
 
 	public class TWMNotifyTLB : TWMNotify

@@ -757,7 +757,22 @@ static void lv_notify(Wnd *w, int code, int item, uint32_t news, uint32_t olds, 
     if (result) *result = r;
     free(nm);
 }
-static const char *lv_text(LVRow *r, int sub) { return sub < r->nsub && r->sub[sub] ? r->sub[sub] : ""; }
+/* the text of row i's column sub; a callback text (LPSTR_TEXTCALLBACK, kept as NULL) is asked of the owner
+   (LVN_GETDISPINFOA) */
+static const char *lv_item_text(Wnd *w, ListView *l, int i, int sub)
+{
+    static char text[260];
+    LVRow *r = &l->r[i];
+    if (sub < r->nsub && r->sub[sub]) return r->sub[sub];
+    struct { NMHDR hdr; LVITEM item; } *nm = lowalloc(sizeof *nm + sizeof text);
+    memset(nm, 0, sizeof *nm + sizeof text);
+    nm->hdr.code = -150; nm->item.mask = 1; nm->item.iItem = i; nm->item.iSubItem = sub; nm->item.lParam = r->lparam;
+    nm->item.pszText = (char *)(nm + 1); nm->item.cchTextMax = sizeof text;
+    notify_parent(w, &nm->hdr);
+    snprintf(text, sizeof text, "%s", (char *)(nm + 1));
+    free(nm);
+    return text;
+}
 static void lv_set_text(LVRow *r, int sub, const char *s)
 {
     if (sub >= r->nsub) { r->sub = realloc(r->sub, (sub + 1) * sizeof *r->sub); for (int k = r->nsub; k <= sub; k++) r->sub[k] = NULL; r->nsub = sub + 1; }
@@ -825,7 +840,7 @@ static int32_t listview_proc(uint32_t h, uint32_t m, int32_t wp, int32_t lp)
     case 0x1005: case 0x104B: {                                            /* LVM_GETITEMA / W */
         LVITEM *it = PTR(lp); if (!it || it->iItem < 0 || it->iItem >= l->n) return 0;
         LVRow *r = &l->r[it->iItem];
-        if ((it->mask & 1) && it->pszText && it->cchTextMax > 0) snprintf(it->pszText, it->cchTextMax, "%s", lv_text(r, it->iSubItem));
+        if ((it->mask & 1) && it->pszText && it->cchTextMax > 0) snprintf(it->pszText, it->cchTextMax, "%s", lv_item_text(w, l, it->iItem, it->iSubItem));
         if (it->mask & 2) it->iImage = r->image;
         if (it->mask & 4) it->lParam = r->lparam;
         if (it->mask & 8) it->state = r->state & it->stateMask;
@@ -878,7 +893,7 @@ static int32_t listview_proc(uint32_t h, uint32_t m, int32_t wp, int32_t lp)
         for (int i = wp + 1; i < l->n; i++) {
             if ((f->flags & 1) && l->r[i].lparam == f->lParam) return i;             /* LVFI_PARAM */
             if (f->flags & 0x2) {                                                    /* LVFI_STRING / PARTIAL */
-                const char *t = lv_text(&l->r[i], 0);
+                const char *t = lv_item_text(w, l, i, 0);
                 if ((f->flags & 0x8) ? !strncasecmp(t, f->psz, strlen(f->psz)) : !strcasecmp(t, f->psz)) return i;
             }
         }
@@ -917,7 +932,7 @@ static int32_t listview_proc(uint32_t h, uint32_t m, int32_t wp, int32_t lp)
     case 0x102C: return wp >= 0 && wp < l->n ? (int32_t)(l->r[wp].state & (uint32_t)lp) : 0;
     case 0x102D: case 0x1073: {                                            /* LVM_GETITEMTEXT */
         LVITEM *it = PTR(lp); if (!it || wp < 0 || wp >= l->n || !it->pszText || it->cchTextMax <= 0) return 0;
-        snprintf(it->pszText, it->cchTextMax, "%s", lv_text(&l->r[wp], it->iSubItem));
+        snprintf(it->pszText, it->cchTextMax, "%s", lv_item_text(w, l, wp, it->iSubItem));
         return (int32_t)strlen(it->pszText);
     }
     case 0x102E: case 0x1074: {                                            /* LVM_SETITEMTEXT */

@@ -126,6 +126,9 @@ namespace Sudoku.Tests
             program.Run(() => Setup.txtIpAddr.Text = "127.0.0.1");
             Assert.True(Read(() => Setup.btnAdd.Enabled), "Add offered");
             Click(Setup.btnAdd);
+            program.Run(() => Setup.txtIpAddr.Text = "127.0.0.1");
+            Assert.False(Read(() => Setup.btnAdd.Enabled), "an address in the list is not offered again");
+            program.Run(() => Setup.txtIpAddr.Text = "");
             Assert.True(Until(() => Read(() => Setup.lvGames.Items.Count) == 1), "the host's game is listed");
             program.Run(() => Setup.lvGames.Items[0].Selected = true);
             Assert.True(Read(() => Setup.btnJoin.Enabled), "Join offered");

@@ -983,7 +983,7 @@ namespace Borland.Vcl
       }
 
       // CN_NOTIFY, the list view's own notifications: LVN_ITEMCHANGED raises OnChange, and OnSelectItem when the
-      // item's selection changed.
+      // item's selection changed; LVN_GETDISPINFO gives the text of an item or sub-item (LPSTR_TEXTCALLBACK).
       [Borland.Delphi.MessageMethod((System.UInt32)(48206))]
       public virtual void CNNotify(ref Borland.Vcl.TWMNotifyLV Message)
       {
@@ -994,6 +994,19 @@ namespace Borland.Vcl
             Change(Item, (int)NMListView.uChanged);
             if (NMListView.uChanged == 8u && (NMListView.uOldState & 2u) != (NMListView.uNewState & 2u) && FOnSelectItem != null)
                FOnSelectItem.Invoke(this, Item, (NMListView.uNewState & 2u) != 0u);
+         }
+         else if (Message.NMHdr.code == -150 || Message.NMHdr.code == -177)
+         {
+            tagLVITEM LVItem = Message.LVDispInfo.item;
+            if ((LVItem.mask & 1u) != 0u && LVItem.iItem >= 0 && LVItem.iItem < Items.Count && LVItem.cchTextMax > 0)
+            {
+               TListItem Item = Items[LVItem.iItem];
+               string Text = LVItem.iSubItem == 0 ? Item.Caption : LVItem.iSubItem <= Item.SubItems.Count ? Item.SubItems.get_Strings(LVItem.iSubItem - 1) : "";
+               byte[] Buffer = new byte[LVItem.cchTextMax * Marshal.SystemDefaultCharSize];
+               byte[] Bytes = Borland.Delphi.Units.System.PlatformBytesOf(Text);
+               Array.Copy(Bytes, Buffer, Math.Min(Bytes.Length, Buffer.Length - Marshal.SystemDefaultCharSize));
+               Marshal.Copy(Buffer, 0, LVItem.pszText, Buffer.Length);
+            }
          }
       }
 
