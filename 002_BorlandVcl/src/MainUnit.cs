@@ -399,6 +399,7 @@ namespace MainUnit
             }
             SetGameGrids(sOrg, sCurrent, sSolved);
             SetDifficulty((TDifficulty)Set);
+            if (!Saved || String.Compare(sScratch, "") == 0)
             FillScratch(fGamePrefs.AutoCandidates);
             NetMode = TNetGameType.gtSingle;
             GameMode = TGameMode.gmPlay;

@@ -164,7 +164,7 @@ namespace Sudoku.Tests
         }
 
         // Rule: the three formats of the save dialog (TSaveType 1..3) and what LoadFromGrid reads back from each
-        // (the candidates it reads, then FillScratch sets them as the AutoCandidates preference says).
+        // (the candidates it reads; without them FillScratch sets them as the AutoCandidates preference says).
         [Fact]
         public void SaveFormats_DesignGameAndGameWithCandidates_AreReadBackByLoad()
         {
@@ -173,6 +173,7 @@ namespace Sudoku.Tests
             string start = null, current = null, solved = null, fromFull = null, fromGame = null, fromDesign = null;
             string designState = null, designGrid = null;
             double seconds = 0;
+            bool candidate = false;
             int cell = 0;
             program.Run(() =>
             {
@@ -185,7 +186,7 @@ namespace Sudoku.Tests
                 Call("SaveToGrid", game, TSaveType.stGameOnly);
                 Call("SaveToGrid", full, TSaveType.stGameWithScratch);
                 Call("LoadFromGrid", full, null, true);
-                fromFull = Grid(); seconds = (double)Field("Seconds");
+                fromFull = Grid(); seconds = (double)Field("Seconds"); candidate = ((bool[,,])Field("ScratchGrid"))[cell % 9, cell / 9, 4];
                 Call("LoadFromGrid", game, null, true);
                 fromGame = Grid();
                 Call("LoadFromGrid", design, null, true);
@@ -209,6 +210,7 @@ namespace Sudoku.Tests
             Assert.Equal('Y', f["Grids.ScratchData"][cell * 9 + 4]);
             Assert.Equal(current, fromFull);
             Assert.Equal(12.5, seconds);
+            Assert.True(candidate, "the saved candidate is read back");
             Assert.Equal(current, fromGame);
             Assert.Equal(start, fromDesign);
             Assert.Equal(S.srStatusDesigning, designState);
