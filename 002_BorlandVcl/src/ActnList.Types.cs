@@ -565,7 +565,6 @@ namespace Borland.Vcl
 		protected internal virtual bool IsHelpContextLinked() { return Action is TCustomAction; }
 		protected internal virtual bool IsHintLinked() { return Action is TCustomAction; }
 		protected internal virtual bool IsImageIndexLinked() { return Action is TCustomAction; }
-		protected internal virtual bool IsShortCutLinked() { return Action is TCustomAction; }
 		protected internal virtual bool IsVisibleLinked() { return Action is TCustomAction; }
 		protected internal virtual bool IsOnExecuteLinked() { return true; }
 
@@ -585,25 +584,11 @@ namespace Borland.Vcl
 	/// <summary>Walks the actions of an action list (foreach).</summary>
 	public class TActionListEnumerator
 	{
-		private int FIndex = -1;
 		private TCustomActionList FActionList;
 
 		public TActionListEnumerator(TCustomActionList AActionList)
 		{
 			FActionList = AActionList;
-		}
-
-		public TContainedAction Current
-		{
-			get { return FActionList[FIndex]; }
-		}
-
-		public bool MoveNext()
-		{
-			if (FIndex >= FActionList.ActionCount - 1)
-				return false;
-			FIndex++;
-			return true;
 		}
 	}
 }

@@ -321,8 +321,6 @@ namespace Borland.Vcl
 
 		public TTextReader(TViewObject View) : base(null, 0) { FView = View; }
 
-		public TViewObject View { get { return FView; } }
-
 		// ---- lookup helpers (public: a test can check a view against the classes without creating anything) ----
 
 		/// <summary>A component class by name: a registered class, else a component type of that name in the

@@ -25,7 +25,6 @@ namespace Borland.Vcl
 	public delegate bool TIdentToInt(string Ident, ref int Int);
 	public delegate bool TIntToIdent(int Int, ref string Ident);
 	public delegate Component TFindGlobalComponent(string Name);
-	public delegate int TListSortCompare(object Item1, object Item2);
 	public delegate int TStringListSortCompare(TStringList List, int Index1, int Index2);
 	public delegate void DataModuleAddHandler(TDataModule DataModule);
 	public delegate void DataModuleRemoveHandler(TDataModule DataModule);
@@ -130,12 +129,9 @@ namespace Borland.Vcl
 	/// <summary>Walks the components a component owns.</summary>
 	public class TComponentEnumerator
 	{
-		private int FIndex = -1;
 		private Component FComponent;
 
 		public TComponentEnumerator(Component AComponent) { FComponent = AComponent; }
-		public Component Current { get { return TComponentHelper.get_Components(FComponent, FIndex); } }
-		public bool MoveNext() { return ++FIndex < TComponentHelper.get_ComponentCount(FComponent); }
 	}
 
 	/// <summary>TComponent's fields and non-virtual methods for a System.ComponentModel.Component.
@@ -397,7 +393,6 @@ namespace Borland.Vcl
 		public static void PaletteCreated(object Self) { }
 		public static void DefineProperties(object Self, TFiler Filer) { }
 		public static void UpdateRegistry(object Self, bool Register, string ClassID, string ProgID) { }
-		public static IDesignerNotify GetRootDesigner(object Self) { return null; }
 
 		public static string GetNamePath(object Self) { return GetName(Self); }
 
@@ -466,7 +461,6 @@ namespace Borland.Vcl
 		protected virtual void AssignTo(MarshalByRefObject Dest) { TPersistentHelper.AssignTo(this, Dest); }
 		protected virtual void DefineProperties(TFiler Filer) { }
 		protected virtual MarshalByRefObject GetOwner() { return null; }
-		public virtual string GetNamePath() { return TPersistentHelper.GetNamePath(this); }
 		public void Free() { TObjectHelper.Free(this); }
 		void IPersistent.AssignTo(MarshalByRefObject Dest) { AssignTo(Dest); }
 		void IPersistent.DefineProperties(TFiler Filer) { DefineProperties(Filer); }
@@ -480,7 +474,6 @@ namespace Borland.Vcl
 
 		public int Count { get { return FList.Count; } set { while (FList.Count < value) FList.Add(null); if (value < FList.Count) FList.RemoveRange(value, FList.Count - value); } }
 		public List<object> List { get { return FList; } }
-		public int Capacity { get { return FList.Capacity; } set { if (value >= FList.Count) FList.Capacity = value; } }
 		public object this[int Index] { get { return get_Items(Index); } set { set_Items(Index, value); } }
 
 		public object get_Items(int Index) { CheckIndex(Index); return FList[Index]; }
@@ -501,11 +494,8 @@ namespace Borland.Vcl
 		public int IndexOf(object Item) { return FList.IndexOf(Item); }
 		public int Remove(object Item) { int I = FList.IndexOf(Item); if (I >= 0) FList.RemoveAt(I); return I; }
 		public void Clear() { FList.Clear(); }
-		public void Exchange(int Index1, int Index2) { object T = get_Items(Index1); FList[Index1] = get_Items(Index2); FList[Index2] = T; }
-		public void Move(int CurIndex, int NewIndex) { object T = get_Items(CurIndex); FList.RemoveAt(CurIndex); FList.Insert(NewIndex, T); }
 		public object First() { return get_Items(0); }
 		public object Last() { return get_Items(FList.Count - 1); }
-		public void Sort(TListSortCompare Compare) { FList.Sort((A, B) => Compare(A, B)); }
 		public void Free() { }
 		public IEnumerator GetEnumerator() { return FList.GetEnumerator(); }
 	}
@@ -519,7 +509,6 @@ namespace Borland.Vcl
 		public void UnlockList() { System.Threading.Monitor.Exit(FList); }
 		public void Add(object Item) { lock (FList) if (FList.IndexOf(Item) < 0) FList.Add(Item); }
 		public void Remove(object Item) { lock (FList) FList.Remove(Item); }
-		public void Clear() { lock (FList) FList.Clear(); }
 		public void Free() { }
 	}
 
@@ -553,16 +542,12 @@ namespace Borland.Vcl
 		public abstract void Clear();
 
 		public string this[int Index] { get { return get_Strings(Index); } set { set_Strings(Index, value); } }
-		public char Delimiter { get { return FDelimiter; } set { FDelimiter = value; } }
-		public char QuoteChar { get { return FQuoteChar; } set { FQuoteChar = value; } }
-		public char NameValueSeparator { get { return FNameValueSeparator; } set { FNameValueSeparator = value; } }
 		protected int UpdateCount { get { return FUpdateCount; } }
 
 		public virtual int Add(string S) { int I = Count; Insert(I, S); return I; }
 		public virtual int AddObject(string S, object AObject) { int I = Add(S); set_Objects(I, AObject); return I; }
 		public void InsertObject(int Index, string S, object AObject) { Insert(Index, S); set_Objects(Index, AObject); }
 		public void AddStrings(TStrings Strings) { BeginUpdate(); try { for (int I = 0; I < Strings.Count; I++) AddObject(Strings.get_Strings(I), Strings.get_Objects(I)); } finally { EndUpdate(); } }
-		public void Append(string S) { Add(S); }
 
 		public virtual int IndexOf(string S)
 		{
@@ -632,8 +617,6 @@ namespace Borland.Vcl
 			int P = S.IndexOf(FNameValueSeparator);
 			return P < 0 ? "" : S.Substring(P + 1);
 		}
-
-		public void set_ValueFromIndex(int Index, string Value) { set_Strings(Index, get_Names(Index) + FNameValueSeparator + Value); }
 
 		public virtual string Text
 		{
@@ -741,28 +724,7 @@ namespace Borland.Vcl
 			finally { EndUpdate(); }
 		}
 
-		public bool Equals(TStrings Strings)
-		{
-			if (Strings.Count != Count) return false;
-			for (int I = 0; I < Count; I++) if (get_Strings(I) != Strings.get_Strings(I)) return false;
-			return true;
-		}
-
 		public void LoadFromFile(string FileName) { Text = File.ReadAllText(FileName, Encoding.Default); }
-		public void SaveToFile(string FileName) { File.WriteAllText(FileName, Text, Encoding.Default); }
-
-		public void LoadFromStream(TStream Stream)
-		{
-			byte[] Buffer = new byte[Stream.Size - Stream.Position];
-			Stream.ReadBuffer(Buffer, Buffer.Length);
-			Text = Encoding.Default.GetString(Buffer);
-		}
-
-		public void SaveToStream(TStream Stream)
-		{
-			byte[] Buffer = Encoding.Default.GetBytes(Text);
-			Stream.WriteBuffer(Buffer, Buffer.Length);
-		}
 
 		public string[] ToStringArray()
 		{
@@ -789,11 +751,6 @@ namespace Borland.Vcl
 		public override int Count { get { return FStrings.Count; } }
 		public bool Sorted { get { return FSorted; } set { if (FSorted != value) { if (value) Sort(); FSorted = value; } } }
 		public TDuplicates Duplicates { get { return FDuplicates; } set { FDuplicates = value; } }
-		public bool CaseSensitive { get { return FCaseSensitive; } set { if (FCaseSensitive != value) { FCaseSensitive = value; if (FSorted) Sort(); } } }
-		public event TNotifyEvent OnChange { add { FOnChange += value; } remove { FOnChange -= value; } }
-		public event TNotifyEvent OnChanging { add { FOnChanging += value; } remove { FOnChanging -= value; } }
-		public void set_OnChange(TNotifyEvent Value) { FOnChange = Value; }
-		public TNotifyEvent get_OnChange() { return FOnChange; }
 
 		protected virtual void Changed() { if (UpdateCount == 0 && FOnChange != null) FOnChange(this); }
 		protected virtual void Changing() { if (UpdateCount == 0 && FOnChanging != null) FOnChanging(this); }
@@ -951,7 +908,6 @@ namespace Borland.Vcl
 
 		public virtual void SetSize(long NewSize) { }
 
-		public int Read(byte[] Buffer, int Count) { return Read(Buffer, 0, Count); }
 		public int Write(byte[] Buffer, int Count) { return Write(Buffer, 0, Count); }
 		public int Read(ref byte Buffer, int Count) { byte[] B = new byte[1]; int N = Read(B, 0, 1); Buffer = B[0]; return N; }
 		public int Read(ref byte[] Buffer, int Count)
@@ -971,11 +927,9 @@ namespace Borland.Vcl
 
 		public void ReadBuffer(ref int Buffer, int Count) { byte[] B = ReadBytes(Count, 4); Buffer = BitConverter.ToInt32(B, 0); }
 		public void ReadBuffer(ref short Buffer, int Count) { byte[] B = ReadBytes(Count, 2); Buffer = BitConverter.ToInt16(B, 0); }
-		public void ReadBuffer(ref ushort Buffer, int Count) { byte[] B = ReadBytes(Count, 2); Buffer = BitConverter.ToUInt16(B, 0); }
 		public void ReadBuffer(ref uint Buffer, int Count) { byte[] B = ReadBytes(Count, 4); Buffer = BitConverter.ToUInt32(B, 0); }
 		public void ReadBuffer(ref byte Buffer, int Count) { byte[] B = ReadBytes(Count, 1); Buffer = B[0]; }
 		public void ReadBuffer(ref sbyte Buffer, int Count) { byte[] B = ReadBytes(Count, 1); Buffer = (sbyte)B[0]; }
-		public void ReadBuffer(ref double Buffer, int Count) { byte[] B = ReadBytes(Count, 8); Buffer = BitConverter.ToDouble(B, 0); }
 
 		private byte[] ReadBytes(int Count, int Width)
 		{
@@ -991,11 +945,9 @@ namespace Borland.Vcl
 
 		public void WriteBuffer(int Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
 		public void WriteBuffer(short Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
-		public void WriteBuffer(ushort Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
 		public void WriteBuffer(uint Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
 		public void WriteBuffer(byte Buffer, int Count) { WriteBuffer(new byte[] { Buffer }, Count); }
 		public void WriteBuffer(sbyte Buffer, int Count) { WriteBuffer(new byte[] { (byte)Buffer }, Count); }
-		public void WriteBuffer(double Buffer, int Count) { WriteBuffer(BitConverter.GetBytes(Buffer), Count); }
 
 		// A component's own data, as TWriter.WriteData writes it and TReader.ReadData reads it back.
 		public void WriteComponent(Component Instance) { new TWriter(this, 4096).WriteData(Instance); }
@@ -1036,7 +988,7 @@ namespace Borland.Vcl
 
 	public class TFileStream : TCLRStreamWrapper
 	{
-		public const ushort fmCreate = 0xFFFF, fmOpenRead = 0, fmOpenWrite = 1, fmOpenReadWrite = 2;
+		public const ushort fmCreate = 0xFFFF, fmOpenRead = 0, fmOpenWrite = 1;
 
 		public TFileStream(string FileName, ushort Mode)
 			: base(Mode == fmCreate ? new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite)
@@ -1047,15 +999,11 @@ namespace Borland.Vcl
 	{
 		public TCustomMemoryStream() : base(new MemoryStream()) { }
 		public byte[] Memory { get { return ((MemoryStream)FHandle).GetBuffer(); } }
-		public void SaveToStream(TStream Stream) { byte[] B = ((MemoryStream)FHandle).ToArray(); Stream.WriteBuffer(B, B.Length); }
-		public void SaveToFile(string FileName) { File.WriteAllBytes(FileName, ((MemoryStream)FHandle).ToArray()); }
 	}
 
 	public class TMemoryStream : TCustomMemoryStream
 	{
-		public void Clear() { FHandle.SetLength(0); }
 		public void LoadFromStream(TStream Stream) { Stream.Position = 0; FHandle.SetLength(0); CopyFrom(Stream, 0); Position = 0; }
-		public void LoadFromFile(string FileName) { byte[] B = File.ReadAllBytes(FileName); FHandle.SetLength(0); FHandle.Write(B, 0, B.Length); Position = 0; }
 	}
 
 	/// <summary>A memory stream read and written as a string.</summary>
@@ -1064,12 +1012,6 @@ namespace Borland.Vcl
 		public TStringStream(string AString) { WriteString(AString); Position = 0; }
 		public string DataString { get { return Encoding.Default.GetString(((MemoryStream)FHandle).ToArray()); } }
 		public void WriteString(string AString) { byte[] B = Encoding.Default.GetBytes(AString ?? ""); WriteBuffer(B, B.Length); }
-		public string ReadString(int Count)
-		{
-			byte[] B = new byte[Math.Min(Count, (int)(Size - Position))];
-			Read(B, 0, B.Length);
-			return Encoding.Default.GetString(B);
-		}
 	}
 
 	/// <summary>A COM stream over a Delphi stream, for the image-list streaming functions.</summary>
@@ -1160,7 +1102,6 @@ namespace Borland.Vcl
 
 		public object Ancestor { get { return FAncestor; } set { FAncestor = value; } }
 		public Component Root { get { return FRoot; } set { FRoot = value; } }
-		public Component LookupRoot { get { return FLookupRoot; } }
 
 		public virtual void DefineProperty(string Name, TReaderProc ReadData, TWriterProc WriteData, bool HasData) { }
 		public virtual void DefineBinaryProperty(string Name, TStreamProc ReadData, TStreamProc WriteData, bool HasData) { }
@@ -1356,20 +1297,6 @@ namespace Borland.Vcl
 			else { WriteValue(TValueType.vaInt32); FStream.WriteBuffer(Value, 4); }
 		}
 
-		public void WriteString(string Value)
-		{
-			byte[] B = Encoding.UTF8.GetBytes(Value ?? "");
-			WriteValue(TValueType.vaUTF8String);
-			FStream.WriteBuffer(B.Length, 4);
-			FStream.WriteBuffer(B, B.Length);
-		}
-
-		public void WriteIdent(string Ident)
-		{
-			WriteValue(TValueType.vaIdent);
-			WriteStr(Ident);
-		}
-
 		private void WriteStr(string S)
 		{
 			byte[] B = Encoding.Default.GetBytes(S);
@@ -1475,7 +1402,6 @@ namespace Borland.Vcl
 		}
 
 		public int Count { get { return FItems.Count; } }
-		public Type ItemClass { get { return FItemClass; } }
 		internal int UpdateCount { get { return FUpdateCount; } }
 		public TCollectionItem this[int Index] { get { return GetItem(Index); } set { SetItem(Index, value); } }
 
@@ -1613,10 +1539,7 @@ namespace Borland.Vcl
 		public void RegisterChanges(TBasicActionLink Value) { Value.FAction = this; FClients.Add(Value); }
 		public void UnRegisterChanges(TBasicActionLink Value) { FClients.Remove(Value); Value.FAction = null; }
 
-		public string Name { get { return TComponentHelper.GetName(this); } set { TComponentHelper.SetName(this, value); } }
-		public Component Owner { get { return TComponentHelper.get_Owner(this); } }
 		public void FreeNotification(Component AComponent) { TComponentHelper.FreeNotification(this, AComponent); }
-		public void RemoveFreeNotification(Component AComponent) { TComponentHelper.RemoveFreeNotification(this, AComponent); }
 		public void Free() { Dispose(); }
 
 		public new virtual void Dispose()
@@ -1666,12 +1589,6 @@ namespace Borland.Vcl
 		{
 			TComponentHelper.Create(this, AOwner);
 			if (Units.Classes.AddDataModule != null) Units.Classes.AddDataModule(this);
-		}
-
-		public new virtual void Dispose()
-		{
-			if (Units.Classes.RemoveDataModule != null) Units.Classes.RemoveDataModule(this);
-			base.Dispose();
 		}
 	}
 
@@ -1747,25 +1664,12 @@ namespace Borland.Vcl.Units
 			return FIntConsts.TryGetValue(IntegerType, out D) ? (TIdentToInt)D[0] : null;
 		}
 
-		public static TIntToIdent FindIntToIdent(Type IntegerType)
-		{
-			Delegate[] D;
-			return FIntConsts.TryGetValue(IntegerType, out D) ? (TIntToIdent)D[1] : null;
-		}
-
 		public static void RegisterClass(Type AClass) { FClasses[AClass.Name] = AClass; }
 
 		public static Type GetClass(string AClassName)
 		{
 			Type T;
 			return FClasses.TryGetValue(AClassName, out T) ? T : null;
-		}
-
-		public static Type FindClass(string AClassName)
-		{
-			Type T = GetClass(AClassName);
-			if (T == null) throw new EClassNotFound(SysUtils.Format(RTLConsts.SClassNotFound, AClassName));
-			return T;
 		}
 
 		public static void GroupDescendentsWith(Type AClass, Type AClassGroup) { }

@@ -35,11 +35,6 @@ namespace Borland.Vcl
 			return Header >= 0 && Lines.FirstKey(Header) >= 0;
 		}
 
-		public bool ValueExists(string Section, string Ident)
-		{
-			return GetLines().FindKey(Section, Ident) >= 0;
-		}
-
 		// "0x" or "$" introduce hexadecimal; anything else that is not a number gives Default.
 		public int ReadInteger(string Section, string Ident, int Default)
 		{
@@ -293,20 +288,6 @@ namespace Borland.Vcl
 			FLines.Lines.Clear();
 			for (int I = 0; I < List.Count; I++) FLines.Lines.Add(List.get_Strings(I));
 			FLines.Normalize();
-		}
-
-		// Adds the contents to List, a blank line after each section.
-		public void GetStrings(TStrings List)
-		{
-			List.BeginUpdate();
-			try
-			{
-				foreach (string Line in FileLines().Lines) List.Add(Line);
-			}
-			finally
-			{
-				List.EndUpdate();
-			}
 		}
 
 		public override void UpdateFile()

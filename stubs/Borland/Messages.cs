@@ -42,8 +42,6 @@ namespace Borland.Vcl
 		public void SetLParam(int Value) { LParam = Value; }
 		public uint GetLParamHWND() { return (uint)LParam; }
 		public void SetLParamHWND(uint Value) { LParam = (int)Value; }
-		public uint GetWParamHWND() { return (uint)WParam; }
-		public void SetWParamHWND(uint Value) { WParam = (int)Value; }
 		protected short LoWord(int Value) { return (short)(Value & 0xFFFF); }
 		protected short HiWord(int Value) { return (short)((Value >> 16) & 0xFFFF); }
 		protected T GetLParamStruct<T>() { return (T)Marshal.PtrToStructure((IntPtr)LParam, typeof(T)); }
@@ -59,7 +57,6 @@ namespace Borland.Vcl
 
 	public class TWMKey : TWMNoParams
 	{
-		public TWMKey() { }
 		public TWMKey(TMessage Message) : base(Message) { }
 		public ushort CharCode { get { return (ushort)WParam; } set { WParam = value; } }
 		public int KeyData { get { return LParam; } set { LParam = value; } }
@@ -67,7 +64,6 @@ namespace Borland.Vcl
 
 	public class TWMPosition : TWMNoParams
 	{
-		public TWMPosition() { }
 		public TWMPosition(TMessage Message) : base(Message) { }
 		public short XPos { get { return LoWord(LParam); } set { LParam = (LParam & unchecked((int)0xFFFF0000)) | (ushort)value; } }
 		public short YPos { get { return HiWord(LParam); } set { LParam = (LParam & 0xFFFF) | ((ushort)value << 16); } }
@@ -76,36 +72,29 @@ namespace Borland.Vcl
 
 	public class TWMMouse : TWMPosition
 	{
-		public TWMMouse() { }
 		public TWMMouse(TMessage Message) : base(Message) { }
 		public int Keys { get { return WParam; } set { WParam = value; } }
 	}
 
 	public class TWMNCHitMessage : TWMPosition
 	{
-		public TWMNCHitMessage() { }
 		public TWMNCHitMessage(TMessage Message) : base(Message) { }
 		public int HitTest { get { return WParam; } set { WParam = value; } }
 	}
 
 	public class TWMContextMenu : TWMPosition
 	{
-		public TWMContextMenu() { }
 		public TWMContextMenu(TMessage Message) : base(Message) { }
-		public uint hWnd { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
 	public class TWMMouseWheel : TWMPosition
 	{
-		public TWMMouseWheel() { }
 		public TWMMouseWheel(TMessage Message) : base(Message) { }
 		public short Keys { get { return LoWord(WParam); } set { WParam = (WParam & unchecked((int)0xFFFF0000)) | (ushort)value; } }
-		public short WheelDelta { get { return HiWord(WParam); } set { WParam = (WParam & 0xFFFF) | ((ushort)value << 16); } }
 	}
 
 	public class TWMScroll : TWMNoParams
 	{
-		public TWMScroll() { }
 		public TWMScroll(TMessage Message) : base(Message) { }
 		public short ScrollCode { get { return LoWord(WParam); } set { WParam = (WParam & unchecked((int)0xFFFF0000)) | (ushort)value; } }
 		public short Pos { get { return HiWord(WParam); } set { WParam = (WParam & 0xFFFF) | ((ushort)value << 16); } }
@@ -114,21 +103,18 @@ namespace Borland.Vcl
 
 	public class TWMEraseBkgnd : TWMNoParams
 	{
-		public TWMEraseBkgnd() { }
 		public TWMEraseBkgnd(TMessage Message) : base(Message) { }
 		public uint DC { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
 	public class TWMPaint : TWMNoParams
 	{
-		public TWMPaint() { }
 		public TWMPaint(TMessage Message) : base(Message) { }
 		public uint DC { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
 	public class TWMPrint : TWMNoParams
 	{
-		public TWMPrint() { }
 		public TWMPrint(TMessage Message) : base(Message) { }
 		public uint DC { get { return (uint)WParam; } set { WParam = (int)value; } }
 		public int Flags { get { return LParam; } set { LParam = value; } }
@@ -136,33 +122,25 @@ namespace Borland.Vcl
 
 	public class TWMNCPaint : TWMNoParams
 	{
-		public TWMNCPaint() { }
 		public TWMNCPaint(TMessage Message) : base(Message) { }
 		public uint RGN { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
 	public class TWMSize : TWMNoParams
 	{
-		public TWMSize() { }
 		public TWMSize(TMessage Message) : base(Message) { }
 		public int SizeType { get { return WParam; } set { WParam = value; } }
-		public short Width { get { return LoWord(LParam); } }
-		public short Height { get { return HiWord(LParam); } }
 	}
 
 	public class TWMSysCommand : TWMNoParams
 	{
-		public TWMSysCommand() { }
 		public TWMSysCommand(TMessage Message) : base(Message) { }
 		public int CmdType { get { return WParam; } set { WParam = value; } }
-		public short XPos { get { return LoWord(LParam); } }
-		public short YPos { get { return HiWord(LParam); } }
 		public ushort Key { get { return (ushort)LParam; } set { LParam = value; } }
 	}
 
 	public class TWMCommand : TWMNoParams
 	{
-		public TWMCommand() { }
 		public TWMCommand(TMessage Message) : base(Message) { }
 		public ushort ItemID { get { return (ushort)(WParam & 0xFFFF); } }
 		public ushort NotifyCode { get { return (ushort)((WParam >> 16) & 0xFFFF); } }
@@ -171,48 +149,36 @@ namespace Borland.Vcl
 
 	public class TWMSetFocus : TWMNoParams
 	{
-		public TWMSetFocus() { }
 		public TWMSetFocus(TMessage Message) : base(Message) { }
 		public uint FocusedWnd { get { return (uint)WParam; } set { WParam = (int)value; } }
 	}
 
 	public class TWMKillFocus : TWMSetFocus
 	{
-		public TWMKillFocus() { }
 		public TWMKillFocus(TMessage Message) : base(Message) { }
 	}
 
 	public class TWMCtlColor : TWMNoParams
 	{
-		public TWMCtlColor() { }
 		public TWMCtlColor(TMessage Message) : base(Message) { }
 		public uint ChildDC { get { return (uint)WParam; } set { WParam = (int)value; } }
-		public uint ChildWnd { get { return (uint)LParam; } set { LParam = (int)value; } }
 	}
 
 	public class TWMParentNotify : TWMNoParams
 	{
-		public TWMParentNotify() { }
 		public TWMParentNotify(TMessage Message) : base(Message) { }
 		public short Event { get { return LoWord(WParam); } }
-		public short ChildID { get { return HiWord(WParam); } }
 		public uint ChildWnd { get { return (uint)LParam; } }
-		public short XPos { get { return LoWord(LParam); } }
-		public short YPos { get { return HiWord(LParam); } }
 	}
 
 	public class TWMCharToItem : TWMNoParams
 	{
-		public TWMCharToItem() { }
 		public TWMCharToItem(TMessage Message) : base(Message) { }
-		public ushort Key { get { return (ushort)(WParam & 0xFFFF); } }
-		public ushort CaretPos { get { return (ushort)((WParam >> 16) & 0xFFFF); } }
 		public uint ListBox { get { return (uint)LParam; } }
 	}
 
 	public class TWMSetCursor : TWMNoParams
 	{
-		public TWMSetCursor() { }
 		public TWMSetCursor(TMessage Message) : base(Message) { }
 		public uint CursorWnd { get { return (uint)WParam; } }
 		public short HitTest { get { return LoWord(LParam); } }
@@ -221,16 +187,13 @@ namespace Borland.Vcl
 
 	public class TWMMenuChar : TWMNoParams
 	{
-		public TWMMenuChar() { }
 		public TWMMenuChar(TMessage Message) : base(Message) { }
 		public ushort User { get { return (ushort)(WParam & 0xFFFF); } }
-		public ushort MenuFlag { get { return (ushort)((WParam >> 16) & 0xFFFF); } }
 		public uint Menu { get { return (uint)LParam; } }
 	}
 
 	public class TWMMenuSelect : TWMNoParams
 	{
-		public TWMMenuSelect() { }
 		public TWMMenuSelect(TMessage Message) : base(Message) { }
 		public ushort IDItem { get { return (ushort)(WParam & 0xFFFF); } }
 		public ushort MenuFlag { get { return (ushort)((WParam >> 16) & 0xFFFF); } }
@@ -239,16 +202,12 @@ namespace Borland.Vcl
 
 	public class TWMInitMenuPopup : TWMNoParams
 	{
-		public TWMInitMenuPopup() { }
 		public TWMInitMenuPopup(TMessage Message) : base(Message) { }
 		public uint MenuPopup { get { return (uint)WParam; } }
-		public short Pos { get { return LoWord(LParam); } }
-		public bool SystemMenu { get { return HiWord(LParam) != 0; } }
 	}
 
 	public class TWMGetText : TWMNoParams
 	{
-		public TWMGetText() { }
 		public TWMGetText(TMessage Message) : base(Message) { }
 		public int TextMax { get { return WParam; } }
 		public string Text
@@ -266,52 +225,40 @@ namespace Borland.Vcl
 
 	public class TWMSetText : TWMNoParams
 	{
-		public TWMSetText() { }
 		public TWMSetText(TMessage Message) : base(Message) { }
 		public string Text { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
 	}
 
 	public class TWMSetFont : TWMNoParams
 	{
-		public TWMSetFont() { }
 		public TWMSetFont(TMessage Message) : base(Message) { }
-		public uint Font { get { return (uint)WParam; } }
-		public bool Redraw { get { return LParam != 0; } }
 	}
 
 	public class TWMEndSession : TWMNoParams
 	{
-		public TWMEndSession() { }
 		public TWMEndSession(TMessage Message) : base(Message) { }
 		public LongBool EndSession { get { return (LongBool)WParam; } }
 	}
 
 	public class TWMQueryEndSession : TWMNoParams
 	{
-		public TWMQueryEndSession() { }
 		public TWMQueryEndSession(TMessage Message) : base(Message) { }
 	}
 
 	public class TWMActivate : TWMNoParams
 	{
-		public TWMActivate() { }
 		public TWMActivate(TMessage Message) : base(Message) { }
 		public short Active { get { return LoWord(WParam); } }
-		public bool Minimized { get { return HiWord(WParam) != 0; } }
-		public uint ActiveWindow { get { return (uint)LParam; } }
 	}
 
 	public class TWMActivateApp : TWMNoParams
 	{
-		public TWMActivateApp() { }
 		public TWMActivateApp(TMessage Message) : base(Message) { }
 		public LongBool Active { get { return (LongBool)WParam; } }
-		public int ThreadId { get { return LParam; } }
 	}
 
 	public class TWMMouseActivate : TWMNoParams
 	{
-		public TWMMouseActivate() { }
 		public TWMMouseActivate(TMessage Message) : base(Message) { }
 		public uint TopLevel { get { return (uint)WParam; } }
 		public short HitTestCode { get { return LoWord(LParam); } }
@@ -320,30 +267,24 @@ namespace Borland.Vcl
 
 	public class TWMEnable : TWMNoParams
 	{
-		public TWMEnable() { }
 		public TWMEnable(TMessage Message) : base(Message) { }
 		public LongBool Enabled { get { return (LongBool)WParam; } }
 	}
 
 	public class TWMShowWindow : TWMNoParams
 	{
-		public TWMShowWindow() { }
 		public TWMShowWindow(TMessage Message) : base(Message) { }
-		public LongBool Show { get { return (LongBool)WParam; } }
 		public int Status { get { return LParam; } }
 	}
 
 	public class TWMMDIActivate : TWMNoParams
 	{
-		public TWMMDIActivate() { }
 		public TWMMDIActivate(TMessage Message) : base(Message) { }
-		public uint DeactiveWnd { get { return (uint)WParam; } }
 		public uint ActiveWnd { get { return (uint)LParam; } }
 	}
 
 	public class TWMNextDlgCtl : TWMNoParams
 	{
-		public TWMNextDlgCtl() { }
 		public TWMNextDlgCtl(TMessage Message) : base(Message) { }
 		public int CtlFocus { get { return WParam; } }
 		public WordBool Handle { get { return (WordBool)LParam; } }
@@ -351,14 +292,11 @@ namespace Borland.Vcl
 
 	public class TWMWinIniChange : TWMNoParams
 	{
-		public TWMWinIniChange() { }
 		public TWMWinIniChange(TMessage Message) : base(Message) { }
-		public string Section { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
 	}
 
 	public class TWMSettingChange : TWMNoParams
 	{
-		public TWMSettingChange() { }
 		public TWMSettingChange(TMessage Message) : base(Message) { }
 		public int Flag { get { return WParam; } }
 		public string Section { get { return LParam == 0 ? "" : Marshal.PtrToStringUni((IntPtr)LParam); } }
@@ -366,32 +304,26 @@ namespace Borland.Vcl
 
 	public class TWMTimer : TWMNoParams
 	{
-		public TWMTimer() { }
 		public TWMTimer(TMessage Message) : base(Message) { }
-		public int TimerID { get { return WParam; } }
 	}
 
 	public class TWMCreate : TWMNoParams
 	{
-		public TWMCreate() { }
 		public TWMCreate(TMessage Message) : base(Message) { }
 	}
 
 	public class TWMNCCreate : TWMNoParams
 	{
-		public TWMNCCreate() { }
 		public TWMNCCreate(TMessage Message) : base(Message) { }
 	}
 
 	public class TWMInitDialog : TWMNoParams
 	{
-		public TWMInitDialog() { }
 		public TWMInitDialog(TMessage Message) : base(Message) { }
 	}
 
 	public class TWMNotifyFormat : TWMNoParams
 	{
-		public TWMNotifyFormat() { }
 		public TWMNotifyFormat(TMessage Message) : base(Message) { }
 		public uint From { get { return (uint)WParam; } }
 		public int Command { get { return LParam; } }
@@ -399,7 +331,6 @@ namespace Borland.Vcl
 
 	public class TWMWindowPosMsg : TWMNoParams
 	{
-		public TWMWindowPosMsg() { }
 		public TWMWindowPosMsg(TMessage Message) : base(Message) { }
 		public bool WindowPosIsNil { get { return LParam == 0; } }
 		public tagWINDOWPOS WindowPos { get { return GetLParamStruct<tagWINDOWPOS>(); } set { SetLParamStruct(value); } }
@@ -407,15 +338,12 @@ namespace Borland.Vcl
 
 	public class TWMDrawItem : TWMNoParams
 	{
-		public TWMDrawItem() { }
 		public TWMDrawItem(TMessage Message) : base(Message) { }
-		public int Ctl { get { return WParam; } }
 		public tagDRAWITEMSTRUCT DrawItemStruct { get { return GetLParamStruct<tagDRAWITEMSTRUCT>(); } set { SetLParamStruct(value); } }
 	}
 
 	public class TWMMeasureItem : TWMNoParams
 	{
-		public TWMMeasureItem() { }
 		public TWMMeasureItem(TMessage Message) : base(Message) { }
 		public uint IDCtl { get { return (uint)WParam; } }
 		public tagMEASUREITEMSTRUCT MeasureItemStruct { get { return GetLParamStruct<tagMEASUREITEMSTRUCT>(); } set { SetLParamStruct(value); } }
@@ -423,51 +351,42 @@ namespace Borland.Vcl
 
 	public class TWMDeleteItem : TWMNoParams
 	{
-		public TWMDeleteItem() { }
 		public TWMDeleteItem(TMessage Message) : base(Message) { }
 		public tagDELETEITEMSTRUCT DeleteItemStruct { get { return GetLParamStruct<tagDELETEITEMSTRUCT>(); } }
 	}
 
 	public class TWMCompareItem : TWMNoParams
 	{
-		public TWMCompareItem() { }
 		public TWMCompareItem(TMessage Message) : base(Message) { }
 		public tagCOMPAREITEMSTRUCT CompareItemStruct { get { return GetLParamStruct<tagCOMPAREITEMSTRUCT>(); } }
 	}
 
 	public class TWMHelp : TWMNoParams
 	{
-		public TWMHelp() { }
 		public TWMHelp(TMessage Message) : base(Message) { }
 		public tagHELPINFO HelpInfo { get { return GetLParamStruct<tagHELPINFO>(); } set { SetLParamStruct(value); } }
 	}
 
 	public class TWMGetMinMaxInfo : TWMNoParams
 	{
-		public TWMGetMinMaxInfo() { }
 		public TWMGetMinMaxInfo(TMessage Message) : base(Message) { }
 		public tagMINMAXINFO MinMaxInfo { get { return GetLParamStruct<tagMINMAXINFO>(); } set { SetLParamStruct(value); } }
 	}
 
 	public class TWMNCCalcSize : TWMNoParams
 	{
-		public TWMNCCalcSize() { }
 		public TWMNCCalcSize(TMessage Message) : base(Message) { }
-		public LongBool CalcValidRects { get { return (LongBool)WParam; } }
 		public tagNCCALCSIZE_PARAMS CalcSize_Params { get { return GetLParamStruct<tagNCCALCSIZE_PARAMS>(); } set { SetLParamStruct(value); } }
 	}
 
 	public class TWMNotify : TWMNoParams
 	{
-		public TWMNotify() { }
 		public TWMNotify(TMessage Message) : base(Message) { }
-		public int IDCtrl { get { return WParam; } }
 		public tagNMHDR NMHdr { get { return GetLParamStruct<tagNMHDR>(); } set { SetLParamStruct(value); } }
 	}
 
 	public class TWMNotifyLV : TWMNotify
 	{
-		public TWMNotifyLV() { }
 		public TWMNotifyLV(TMessage Message) : base(Message) { }
 		public tagNMHEADER HDNotify { get { return GetLParamStruct<tagNMHEADER>(); } set { SetLParamStruct(value); } }
 		public tagNMLISTVIEW NMListView { get { return GetLParamStruct<tagNMLISTVIEW>(); } }
@@ -476,7 +395,6 @@ namespace Borland.Vcl
 
 	public class TWMNotifyTLB : TWMNotify
 	{
-		public TWMNotifyTLB() { }
 		public TWMNotifyTLB(TMessage Message) : base(Message) { }
 		public tagNMTOOLBAR NMToolBar { get { return GetLParamStruct<tagNMTOOLBAR>(); } set { SetLParamStruct(value); } }
 		public _NMTBCUSTOMDRAW NMTBCustomDraw { get { return GetLParamStruct<_NMTBCUSTOMDRAW>(); } set { SetLParamStruct(value); } }

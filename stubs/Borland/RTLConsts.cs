@@ -17,7 +17,6 @@ namespace Borland.Vcl.Units
 		public static string SAssignError = "Cannot assign a %s to a %s";
 		public static string SDuplicateName = "A component named %s already exists";
 		public static string SInvalidName = "''%s'' is not a valid component name";
-		public static string SClassNotFound = "Class %s not found";
 		public static string SResNotFound = "Resource %s not found";
 	}
 }

@@ -62,13 +62,6 @@ namespace Borland.Vcl
 			return true;
 		}
 
-		public bool KeyExists(string Key)
-		{
-			RegistryKey Found = Open(FullPath(Key), false, false);
-			if (Found != null) Found.Close();
-			return Found != null;
-		}
-
 		public bool ValueExists(string Name)
 		{
 			return FCurrentKey != null && FCurrentKey.GetValue(Name) != null;

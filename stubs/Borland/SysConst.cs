@@ -13,7 +13,6 @@ namespace Borland.Vcl.Units
 		public static string SDateEncodeError = "Invalid argument to date encode";
 		public static string SOSError = "System Error.  Code: %d.\r\n%s";
 		public static string SUnkOSError = "A call to an OS function failed";
-		public static string SOperationAborted = "Operation aborted";
 		public static string SException = "Exception %s in module %s at %p.\r\n%s%s\r\n";
 		public static string SExceptTitle = "Application Error";
 		public static string SThreadingModel = "This thread must be in the %s apartment, but it is in the %s apartment";

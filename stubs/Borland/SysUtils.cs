@@ -15,7 +15,6 @@ namespace Borland.Vcl
 {
 	public class EAbort : Exception
 	{
-		public EAbort() : base(Borland.Vcl.Units.SysConst.SOperationAborted) { }
 	}
 
 	public class EConvertError : Exception
@@ -83,7 +82,6 @@ namespace Borland.Vcl
 		private int FBits;
 
 		public static readonly TReplaceFlags rfReplaceAll = Create(TReplaceFlagsEnum.rfReplaceAll);
-		public static readonly TReplaceFlags rfIgnoreCase = Create(TReplaceFlagsEnum.rfIgnoreCase);
 
 		public static TReplaceFlags Create(params TReplaceFlagsEnum[] Elements)
 		{
@@ -94,8 +92,6 @@ namespace Borland.Vcl
 		}
 
 		public bool Contains(TReplaceFlagsEnum Element) { return (FBits & (1 << (int)Element)) != 0; }
-
-		public static TReplaceFlags operator |(TReplaceFlags A, TReplaceFlags B) { A.FBits |= B.FBits; return A; }
 	}
 }
 
@@ -160,7 +156,6 @@ namespace Borland.Vcl.Units
 
 		// Negative values show as their two's complement, as many digits as needed but at least Digits.
 		public static string IntToHex(int Value, int Digits) { return ((uint)Value).ToString("X" + global::System.Math.Max(Digits, 0), CultureInfo.InvariantCulture); }
-		public static string IntToHex(long Value, int Digits) { return ((ulong)Value).ToString("X" + global::System.Math.Max(Digits, 0), CultureInfo.InvariantCulture); }
 
 		public static int StrToInt(string S)
 		{

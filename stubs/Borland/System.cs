@@ -51,7 +51,6 @@ namespace Borland.Delphi
 
 		public AnsiString(byte[] AData) { Data = AData; }
 
-		public static implicit operator AnsiString(string S) { return new AnsiString(S == null ? null : Encoding.Default.GetBytes(S)); }
 		public static implicit operator string(AnsiString S) { return S.Data == null ? "" : Encoding.Default.GetString(S.Data); }
 		public override string ToString() { return this; }
 	}
@@ -64,7 +63,6 @@ namespace Borland.Delphi
 		public TDateTime(double AValue) { FValue = AValue; }
 
 		public static implicit operator double(TDateTime Value) { return Value.FValue; }
-		public static implicit operator TDateTime(double Value) { return new TDateTime(Value); }
 		public static implicit operator DateTime(TDateTime Value) { return DateTime.FromOADate(Value.FValue); }
 		public static implicit operator TDateTime(DateTime Value) { return new TDateTime(Value.ToOADate()); }
 	}
@@ -250,14 +248,11 @@ namespace Borland.Delphi
 		public TSetElementTypeAttribute(Type AType) { ElementType = AType; }
 	}
 
-	/// <summary>A subrange type: its bounds and base type.</summary>
+	/// <summary>Marks a subrange type.</summary>
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public sealed class TSubrangeAttribute : Attribute
 	{
-		public long Low, High;
-		public Type BaseType;
 		public TSubrangeAttribute() { }
-		public TSubrangeAttribute(long ALow, long AHigh, Type ABaseType) { Low = ALow; High = AHigh; BaseType = ABaseType; }
 	}
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
@@ -280,9 +275,7 @@ namespace Borland.Delphi
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public sealed class TResourceKeyStringAttribute : Attribute
 	{
-		public string Key;
 		public TResourceKeyStringAttribute() { }
-		public TResourceKeyStringAttribute(string AKey) { Key = AKey; }
 	}
 
 	/// <summary>The Delphi name of a constructor (CreateNew, CreateSize ...).</summary>
@@ -401,7 +394,6 @@ namespace Borland.Delphi.Units
 		private static global::System.Random FRandom = new global::System.Random();
 
 		public static int Random(int Range) { return FRandom.Next(Range); }
-		public static double Random() { return FRandom.NextDouble(); }
 		public static void Randomize() { FRandom = new global::System.Random(); }
 
 		public static long Round(double X) { return (long)Math.Round(X, MidpointRounding.ToEven); }

@@ -51,7 +51,6 @@ namespace Borland.Vcl
 		public int Bottom;
 
 		public TRect(int ALeft, int ATop, int ARight, int ABottom) { Left = ALeft; Top = ATop; Right = ARight; Bottom = ABottom; }
-		public TRect(TPoint ATopLeft, TPoint ABottomRight) : this(ATopLeft.X, ATopLeft.Y, ABottomRight.X, ABottomRight.Y) { }
 
 		public TPoint TopLeft { get { return new TPoint(Left, Top); } set { Left = value.X; Top = value.Y; } }
 		public TPoint BottomRight { get { return new TPoint(Right, Bottom); } set { Right = value.X; Bottom = value.Y; } }

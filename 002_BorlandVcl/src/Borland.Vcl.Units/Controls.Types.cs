@@ -712,13 +712,11 @@ namespace Borland.Vcl
 
 	public class TCMChanged : TMessageCracker
 	{
-		public TCMChanged() { }
 		public TCMChanged(TMessage Message) : base(Message) { }
 	}
 
 	public class TCMChildKey : TMessageCracker
 	{
-		public TCMChildKey() { }
 		public TCMChildKey(TMessage Message) : base(Message) { }
 	}
 
@@ -795,7 +793,6 @@ namespace Borland.Vcl
 
 	public class TCMMouseWheel : TMessageCracker
 	{
-		public TCMMouseWheel() { }
 		public TCMMouseWheel(TMessage Message) : base(Message) { }
 
 		// The shift state takes the low word of WParam, where WM_MOUSEWHEEL keeps its key flags.
@@ -820,7 +817,6 @@ namespace Borland.Vcl
 
 	public class TCMParentFontChanged : TCMObjectMsg
 	{
-		public TCMParentFontChanged() { }
 		public TCMParentFontChanged(TMessage Message) : base(Message) { }
 
 		public TFont Font
@@ -832,7 +828,6 @@ namespace Borland.Vcl
 
 	public class TCMPopupHWndDestroy : TMessageCracker
 	{
-		public TCMPopupHWndDestroy() { }
 		public TCMPopupHWndDestroy(TMessage Message) : base(Message) { }
 
 		// WParam points at the popup form's information in native memory.
@@ -989,16 +984,6 @@ namespace Borland.Vcl
 			{
 				EndUpdate();
 			}
-		}
-
-		public TWinControl DockSite
-		{
-			get { return FDockSite; }
-		}
-
-		public TDockZone TopZone
-		{
-			get { return FTopZone; }
 		}
 
 		// A site aligned to the top or bottom puts its grabbers at the left of each control, any other on top.

@@ -45,25 +45,6 @@ namespace Borland.Vcl
 			ControlStyle = ControlStyle & ~TControlStyle.csSetCaption;
 		}
 
-		public TSpinButton Button
-		{
-			get { return FButton; }
-		}
-
-		[DefaultValue(true)]
-		public bool EditorEnabled
-		{
-			get { return FEditorEnabled; }
-			set { FEditorEnabled = value; }
-		}
-
-		[DefaultValue(1)]
-		public int Increment
-		{
-			get { return FIncrement; }
-			set { FIncrement = value; }
-		}
-
 		public int MaxValue
 		{
 			get { return FMaxValue; }

@@ -659,16 +659,6 @@ namespace Borland.Vcl
 			get { return FList; }
 		}
 
-		protected internal TXMLNode Owner
-		{
-			get { return FOwner; }
-		}
-
-		protected internal string DefaultNamespaceURI
-		{
-			get { return FDefaultNamespaceURI; }
-		}
-
 		protected internal IXMLNode DoNotify(TNodeListOperation Operation, IXMLNode Node, object IndexOrName, bool BeforeOperation)
 		{
 			IXMLNode Result = Node;

@@ -1257,11 +1257,6 @@ namespace Borland.Vcl
 			FOwner = AOwner;
 		}
 
-		public TListItem Owner
-		{
-			get { return FOwner; }
-		}
-
 		[IndexerName("ImageIndex")]
 		public new int this[int Index]
 		{

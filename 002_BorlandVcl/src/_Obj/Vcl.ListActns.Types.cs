@@ -41,21 +41,5 @@ public class TVirtualListAction : TCustomListAction
 			FOnGetItem(this, Index, ref Result, ref ImageIndex, ref Data);
 		return Result;
 	}
-
-	public TGetVirtualItemEvent get_OnGetItem()
-	{
-		return FOnGetItem;
-	}
-
-	public void set_OnGetItem(TGetVirtualItemEvent Value)
-	{
-		FOnGetItem = Value;
-	}
-
-	public event TGetVirtualItemEvent OnGetItem
-	{
-		add { set_OnGetItem(value); }
-		remove { if (get_OnGetItem() == value) set_OnGetItem(null); }
-	}
 }
 }

@@ -1308,11 +1308,6 @@ namespace Borland.Vcl
 			}
 		}
 
-		public TNotifyEvent get_OnChange()
-		{
-			return FOnChange;
-		}
-
 		public void set_OnChange(TNotifyEvent Value)
 		{
 			FOnChange = Value;

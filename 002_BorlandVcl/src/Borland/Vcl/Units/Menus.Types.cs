@@ -46,19 +46,6 @@ namespace Borland.Vcl
 			FIndex = -1;
 			FMenuItem = AMenuItem;
 		}
-
-		public TMenuItem Current
-		{
-			get { return FMenuItem[FIndex]; }
-		}
-
-		public bool MoveNext()
-		{
-			bool Result = FIndex < FMenuItem.Count - 1;
-			if (Result)
-				FIndex++;
-			return Result;
-		}
 	}
 
 	/// <summary>The references to menu items (MenuItemHost) that Menus.ShortCutItems holds while a menu looks for a short cut.</summary>

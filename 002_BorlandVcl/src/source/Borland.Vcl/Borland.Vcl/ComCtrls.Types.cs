@@ -482,19 +482,6 @@ public class TListItemsEnumerator
 		FIndex = -1;
 		FListItems = AListItems;
 	}
-
-	public bool MoveNext()
-	{
-		bool Result = FIndex < FListItems.Count - 1;
-		if (Result)
-			FIndex++;
-		return Result;
-	}
-
-	public TListItem Current
-	{
-		get { return FListItems[FIndex]; }
-	}
 }
 
 [TUnitName("Borland.Vcl.ComCtrls")]
@@ -507,19 +494,6 @@ public class TToolBarEnumerator
 	{
 		FIndex = -1;
 		FToolBar = AToolBar;
-	}
-
-	public bool MoveNext()
-	{
-		bool Result = FIndex < FToolBar.ButtonCount - 1;
-		if (Result)
-			FIndex++;
-		return Result;
-	}
-
-	public TToolButton Current
-	{
-		get { return FToolBar[FIndex]; }
 	}
 }
 
@@ -694,12 +668,6 @@ public class TComboBoxExStrings : TCustomComboBoxStrings
 	public TComboBoxExStrings(TCustomComboBoxEx Owner)
 	{
 		FItems = TComboExItems.ComboExItemsClassFactory.arj.CreateInstance(Owner, TComboExItem.ComboExItemFactory.ark) as TComboExItems;
-	}
-
-	public TComboExItems ItemsEx
-	{
-		get { return FItems; }
-		set { FItems.Assign(value); }
 	}
 
 	public override int Count

@@ -50,23 +50,6 @@ namespace Borland.Vcl
 	}
 
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-	public struct tagCREATESTRUCT
-	{
-		public int lpCreateParams;
-		public int hInstance;
-		public uint hMenu;
-		public uint hwndParent;
-		public int cy;
-		public int cx;
-		public int y;
-		public int x;
-		public int style;
-		public int lpszName;
-		public int lpszClass;
-		public uint dwExStyle;
-	}
-
-	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 	public struct tagCLIENTCREATESTRUCT
 	{
 		public int hWindowMenu;
