@@ -1,9 +1,6 @@
 using System;
 using System.IO;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using Borland.Vcl;
-using MainUnit;
 using Xunit;
 using S = StringConstsUnit.Units.StringConstsUnit;
 
@@ -12,24 +9,9 @@ namespace Sudoku.Tests
     // Entering numbers, candidates, hints, designing a puzzle and the test grid, through the UI's paths.
     // Each test starts from a new design grid (File > Design a Puzzle, any question answered Yes).
     [Collection("Program")]
-    public class EntryTests
+    public class EntryTests : Ui
     {
-        [DllImport("user32.dll")] static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int SetCursorPos(int X, int Y);
-        [DllImport("user32.dll")] static extern uint GetFocus();
-
-        const uint WM_KEYUP = 0x0101, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
-        // A valid puzzle (one solution) and its solution, row by row
-        const string Puzzle = "53__7____6__195____98____6_8___6___34__8_3__17___2___6_6____28____419__5____8__79";
-        const string Solution = "534678912672195348198342567859761423426853791713924856961537284287419635345286179";
-
-        readonly ProgramFixture program;
-        TfrmMain F { get { return program.MainForm; } }
-
-        public EntryTests(ProgramFixture Program) { program = Program; }
-
-        T Field<T>(string Name) { return (T)typeof(TfrmMain).GetField(Name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F); }
+        public EntryTests(ProgramFixture Program) : base(Program) { }
 
         // New design grid, number-then-cell GUI, no prefs left from other tests
         void NewDesign()
@@ -38,41 +20,15 @@ namespace Sudoku.Tests
             program.Run(() =>
             {
                 F.actNewGrid.Execute();
-                var prefs = Field<GamePrefsUnit.TGamePrefs>("fGamePrefs");
-                prefs.GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell;
-                prefs.AutoCandidates = false;
-                prefs.HintWarning = false;
-                typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
+                Prefs.GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell;
+                Prefs.AutoCandidates = false;
+                Prefs.HintWarning = false;
+                Call("SetupCursor");
             });
         }
 
         // The cell's text as the user sees it: '_' or a digit
-        string Cell(int X, int Y) { sbyte v = Field<sbyte[,]>("Grid")[X, Y]; return v < 0 ? "_" : (v + 1).ToString(); }
-
-        // A mouse click at the centre of cell X,Y of Image1: the cursor there, the button messages to Image1's parent
-        void ClickCell(int X, int Y)
-        {
-            program.Run(() =>
-            {
-                TPoint p = Borland.Vcl.Units.Types.Point(X * 40 + 20, Y * 40 + 20), s = F.Image1.ClientToScreen(p);
-                SetCursorPos(s.X, s.Y);
-                int lp = (F.Image1.Left + p.X) | ((F.Image1.Top + p.Y) << 16);
-                SendMessage(F.panClient.Handle, WM_LBUTTONDOWN, 1, lp);
-                SendMessage(F.panClient.Handle, WM_LBUTTONUP, 0, lp);
-            });
-        }
-
-        // A click on toolbar button tbN: the button messages to the toolbar's window at the button's centre
-        void ToolbarClick(int N)
-        {
-            program.Run(() =>
-            {
-                var b = (TToolButton)F.FindComponent("tb" + N);
-                int lp = (b.Left + b.Width / 2) | ((b.Top + b.Height / 2) << 16);
-                SendMessage(b.Parent.Handle, WM_LBUTTONDOWN, 1, lp);
-                SendMessage(b.Parent.Handle, WM_LBUTTONUP, 0, lp);
-            });
-        }
+        string Cell(int X, int Y) { sbyte v = Grid()[X, Y]; return v < 0 ? "_" : (v + 1).ToString(); }
 
         // Number-then-cell: the clicked toolbar number is the one selected (down)
         void ToolbarNumber(int N)
@@ -82,23 +38,7 @@ namespace Sudoku.Tests
         }
 
         // The cell-then-number GUI system, as the preferences set it
-        void CellThenNumber()
-        {
-            program.Run(() =>
-            {
-                Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectCellThenNumber;
-                typeof(TfrmMain).GetMethod("SetupCursor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(F, null);
-            });
-        }
-
-        // A key released as the message loop delivers it to the focused window
-        void Key(int Vk)
-        {
-            uint focus = 0;
-            program.Run(() => focus = GetFocus() != 0 ? GetFocus() : F.Handle);
-            PostMessage(focus, WM_KEYUP, Vk, 1);
-            program.Run(() => { });
-        }
+        void CellThenNumber() { program.Run(() => Gui(GamePrefsUnit.TGuiSystem.gsSelectCellThenNumber)); }
 
         // In design mode: each digit of the grid string entered as the toolbar number then a click on its cell
         void EnterGivens(string Grid)
@@ -159,14 +99,14 @@ namespace Sudoku.Tests
             Assert.Equal(S.srPieces + ": 31", F.StatusBar1.Panels[0].Text);
             for (int i = 0; i < 81; i++)
                 Assert.True(Cell(i % 9, i / 9) == "_" || Cell(i % 9, i / 9) == Solution[i].ToString());
-            Assert.Equal(1, Field<int>("fHintCount"));
+            Assert.Equal(1, (int)Field(F, "fHintCount"));
         }
 
         [Fact]
         public void Hint_WithTheHintWarningOn_PlacesADigitOnlyWhenAnsweredYes()
         {
             PlayPuzzle();
-            program.Run(() => Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").HintWarning = true);
+            program.Run(() => Prefs.HintWarning = true);
             try
             {
                 string log = Dialogs("IDNO", () => F.actHint.Execute());
@@ -183,8 +123,8 @@ namespace Sudoku.Tests
         public void Candidates_AutoCandidatesFillsThemFromTheGivens()
         {
             PlayPuzzle();
-            program.Run(() => { Field<GamePrefsUnit.TGamePrefs>("fGamePrefs").AutoCandidates = true; F.actReset.Execute(); });
-            bool[,,] scratch = Field<bool[,,]>("ScratchGrid");
+            program.Run(() => { Prefs.AutoCandidates = true; F.actReset.Execute(); });
+            bool[,,] scratch = (bool[,,])Field(F, "ScratchGrid");
             Assert.True(scratch[2, 0, 0] && scratch[2, 0, 1] && scratch[2, 0, 3]);   // 1, 2 and 4 fit cell 3 of row 1
             Assert.False(scratch[2, 0, 4] || scratch[0, 0, 4]);                      // 5 is given in the row; a given cell has none
         }

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Text;
-using Borland.Vcl;
 using MainUnit;
 using TypesUnit;
 using Xunit;
@@ -16,17 +12,6 @@ namespace Sudoku.Tests
     // Saved games (.wsg): what the file tests read and write.
     static class WsgFiles
     {
-        public const string Puzzle = "53__7____6__195____98____6_8___6___34__8_3__17___2___6_6____28____419__5____8__79";
-        public const string Solution = "534678912672195348198342567859761423426853791713924856961537284287419635345286179";
-
-        // a grid as the game writes it: 81 cells row by row, '_' = empty
-        public static string Text(sbyte[,] G)
-        {
-            var s = new StringBuilder();
-            for (int i = 0; i < 81; i++) s.Append(G[i % 9, i / 9] < 0 ? '_' : (char)('1' + G[i % 9, i / 9]));
-            return s.ToString();
-        }
-
         // The solution as a saved game keeps it: each digit XORed with the next given digit of the start grid
         // (round and round), written as one hex digit.
         public static string Obscure(string Start, string Solved)
@@ -56,7 +41,7 @@ namespace Sudoku.Tests
         public static string SavedGame(string Current, int Seconds, bool InPlay = true, int BestTime = -1, string BestName = "")
         {
             return "[Game]\nInPlay=" + (InPlay ? 1 : 0) + "\nTimer=" + Seconds + "\nBestTime=" + BestTime + "\nBestName=" + BestName +
-                   "\nDifficulty=1\n[Grids]\nStartGrid=" + Puzzle + "\nCurrentGrid=" + Current + "\nSolvedGrid=" + Obscure(Puzzle, Solution) + "\n";
+                   "\nDifficulty=1\n[Grids]\nStartGrid=" + Ui.Puzzle + "\nCurrentGrid=" + Current + "\nSolvedGrid=" + Obscure(Ui.Puzzle, Ui.Solution) + "\n";
         }
 
         // the lines the stand-in's message boxes and dialogs log while Action runs
@@ -73,22 +58,9 @@ namespace Sudoku.Tests
     // Save (actSaveGrid: dlgSudokuSave, SaveToGrid) and Load (actLoadGrid: dlgSudokuLoad, LoadFromGrid) of .wsg files.
     // Each test starts from, and leaves, an empty design grid at the Medium level.
     [Collection("Program")]
-    public class FileTests
+    public class FileTests : Ui
     {
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-
-        const uint WM_COMMAND = 0x0111;
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        readonly ProgramFixture program;
-
-        public FileTests(ProgramFixture Program) { program = Program; }
-
-        TfrmMain F { get { return program.MainForm; } }
-        object Field(string Name) { return typeof(TfrmMain).GetField(Name, Any).GetValue(F); }
-        object Call(string Name, params object[] Args) { return typeof(TfrmMain).GetMethod(Name, Any).Invoke(F, Args); }
-        string Grid(string Name = "Grid") { return WsgFiles.Text((sbyte[,])Field(Name)); }
-        TAction Action(string Name) { return (TAction)F.FindComponent(Name); }
-        string Status(int Panel) { return F.StatusBar1.Panels[Panel].Text; }
+        public FileTests(ProgramFixture Program) : base(Program) { }
 
         // a new Very Easy game with the candidate 5 in its first empty cell; returns that cell's index
         int NewGameWithACandidate()
@@ -96,7 +68,7 @@ namespace Sudoku.Tests
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDYES");
             F.mnuLevelVeryEasy.Click();
             F.actGenerateGrid.Execute();
-            int i = Grid().IndexOf('_');
+            int i = GridText().IndexOf('_');
             Call("Rightclick", i % 9, i / 9, 4);
             return i;
         }
@@ -121,7 +93,7 @@ namespace Sudoku.Tests
                 program.Run(() =>
                 {
                     cell = NewGameWithACandidate();
-                    start = Grid("OrgGrid"); current = Grid(); solved = Grid("SolvedGrid");
+                    start = Text(Grid("OrgGrid")); current = GridText(); solved = Text(Grid("SolvedGrid"));
                     Action("actSaveGrid").Execute();   // the dialog offers three formats, "with candidates" chosen
                     Finish();
                 });
@@ -138,7 +110,7 @@ namespace Sudoku.Tests
         [Fact]
         public void Load_ASavedGame_ShowsItInPlayWithItsTimeAndTheSavedGameMessage()
         {
-            string file = WsgFiles.Temp("saved.wsg"), current = "5" + WsgFiles.Puzzle.Substring(1, 1) + "4" + WsgFiles.Puzzle.Substring(3);
+            string file = WsgFiles.Temp("saved.wsg"), current = "5" + Puzzle.Substring(1, 1) + "4" + Puzzle.Substring(3);
             File.WriteAllText(file, WsgFiles.SavedGame(current, 42));
             string grid = null, solved = null, time = null, state = null;
             bool easy = false;
@@ -149,14 +121,14 @@ namespace Sudoku.Tests
                 messages = WsgFiles.Messages(() => program.Run(() =>
                 {
                     Action("actLoadGrid").Execute();
-                    grid = Grid(); solved = Grid("SolvedGrid"); time = Status(1); state = Status(3);
+                    grid = GridText(); solved = Text(Grid("SolvedGrid")); time = Status(1); state = Status(3);
                     easy = F.mnuLevelEasy.Checked;
                 }));
             }
             finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_OPEN_FILE", null); }
             program.Run(Finish);
             Assert.Equal(current, grid);
-            Assert.Equal(WsgFiles.Solution, solved);
+            Assert.Equal(Solution, solved);
             Assert.Equal(S.srTime + ": 42", time);
             Assert.Equal(S.srStatusPlaying, state);
             Assert.True(easy, "the saved level");
@@ -178,21 +150,21 @@ namespace Sudoku.Tests
             program.Run(() =>
             {
                 cell = NewGameWithACandidate();
-                int other = Grid().IndexOf('_', cell + 1);
-                Call("PlacePiece", other % 9, other / 9, (int)((sbyte[,])Field("SolvedGrid"))[other % 9, other / 9]);
+                int other = GridText().IndexOf('_', cell + 1);
+                Call("PlacePiece", other % 9, other / 9, (int)Grid("SolvedGrid")[other % 9, other / 9]);
                 typeof(TfrmMain).GetField("Seconds", Any).SetValue(F, 12.5);
-                start = Grid("OrgGrid"); current = Grid(); solved = Grid("SolvedGrid");
+                start = Text(Grid("OrgGrid")); current = GridText(); solved = Text(Grid("SolvedGrid"));
                 Call("SaveToGrid", design, TSaveType.stDesign);
                 Call("SaveToGrid", game, TSaveType.stGameOnly);
                 Call("SaveToGrid", full, TSaveType.stGameWithScratch);
                 Call("LoadFromGrid", full, null, true);
-                fromFull = Grid(); seconds = (double)Field("Seconds"); candidate = ((bool[,,])Field("ScratchGrid"))[cell % 9, cell / 9, 4];
+                fromFull = GridText(); seconds = (double)Field(F, "Seconds"); candidate = ((bool[,,])Field(F, "ScratchGrid"))[cell % 9, cell / 9, 4];
                 Call("LoadFromGrid", game, null, true);
-                fromGame = Grid();
+                fromGame = GridText();
                 Call("LoadFromGrid", design, null, true);
-                fromDesign = Grid(); designState = Status(3);
+                fromDesign = GridText(); designState = Status(3);
                 Call("PlacePiece", cell % 9, cell / 9, 8);   // designing: a 9 added to the puzzle
-                designGrid = Grid();
+                designGrid = GridText();
                 Call("SaveToGrid", designed, TSaveType.stDesign);
                 Finish();
             });
@@ -224,14 +196,14 @@ namespace Sudoku.Tests
             string obscured = null, back = null;
             program.Run(() =>
             {
-                obscured = (string)Call("EncryptGrid", WsgFiles.Puzzle, WsgFiles.Solution);
-                back = (string)Call("EncryptGrid", WsgFiles.Puzzle, obscured);
+                obscured = (string)Call("EncryptGrid", Puzzle, Solution);
+                back = (string)Call("EncryptGrid", Puzzle, obscured);
             });
             // the givens are 5,3,7,6,1,9,5,...: 5^5=0, 3^3=0, 4^7=3, 6^6=0, 7^1=6, 8^9=1, 9^5=C, ...
             Assert.StartsWith("00306" + "1C", obscured);
-            Assert.Equal(WsgFiles.Obscure(WsgFiles.Puzzle, WsgFiles.Solution), obscured);
-            Assert.NotEqual(WsgFiles.Solution, obscured);
-            Assert.Equal(WsgFiles.Solution, back);
+            Assert.Equal(WsgFiles.Obscure(Puzzle, Solution), obscured);
+            Assert.NotEqual(Solution, obscured);
+            Assert.Equal(Solution, back);
         }
 
         // Rule: a challenge (InPlay=0) starts from its start grid at 0 s with its best time and name; a file with no
@@ -240,13 +212,10 @@ namespace Sudoku.Tests
         public void Load_AChallengeADesignAndAnInvalidGrid_ShowTheirMessages()
         {
             string challenge = WsgFiles.Temp("challenge.wsg"), design = WsgFiles.Temp("design.wsg"), invalid = WsgFiles.Temp("invalid.wsg");
-            File.WriteAllText(challenge, WsgFiles.SavedGame("5" + WsgFiles.Puzzle.Substring(1, 1) + "4" + WsgFiles.Puzzle.Substring(3), 42, false, 95, "Ann"));
-            File.WriteAllText(design, WsgFiles.Puzzle + "\r\n");
-            File.WriteAllText(invalid, "[Grids]\nStartGrid=" + WsgFiles.Puzzle.Substring(1) + "\n");
+            File.WriteAllText(challenge, WsgFiles.SavedGame("5" + Puzzle.Substring(1, 1) + "4" + Puzzle.Substring(3), 42, false, 95, "Ann"));
+            File.WriteAllText(design, Puzzle + "\r\n");
+            File.WriteAllText(invalid, "[Grids]\nStartGrid=" + Puzzle.Substring(1) + "\n");
             string challengeGrid = null, challengeTime = null, designGrid = null, designState = null, invalidGrid = null;
-            uint main = 0;
-            int open = 0;
-            program.Run(() => { main = F.Handle; open = ((TMenuItem)F.FindComponent("mnuLoadGrid")).Command; });
             var messages = new List<string>();
             try
             {
@@ -254,28 +223,28 @@ namespace Sudoku.Tests
                 messages.AddRange(WsgFiles.Messages(() => program.Run(() =>
                 {
                     Action("actLoadGrid").Execute();
-                    challengeGrid = Grid(); challengeTime = Status(1);
+                    challengeGrid = GridText(); challengeTime = Status(1);
                 })));
                 program.Run(Finish);
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_OPEN_FILE", design);
                 messages.AddRange(WsgFiles.Messages(() => program.Run(() =>
                 {
                     Action("actLoadGrid").Execute();
-                    designGrid = Grid(); designState = Status(3);
+                    designGrid = GridText(); designState = Status(3);
                 })));
                 program.Run(Finish);
                 // File > Open chosen in the menu: the error goes to the application's exception handler
                 Environment.SetEnvironmentVariable("WIN32_STANDIN_OPEN_FILE", invalid);
                 messages.AddRange(WsgFiles.Messages(() =>
                 {
-                    PostMessage(main, WM_COMMAND, open, 0);
-                    program.Run(() => invalidGrid = Grid());
+                    Choose("mnuLoadGrid");
+                    program.Run(() => invalidGrid = GridText());
                 }));
             }
             finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_OPEN_FILE", null); }
-            Assert.Equal(WsgFiles.Puzzle, challengeGrid);
+            Assert.Equal(Puzzle, challengeGrid);
             Assert.Equal(S.srTime + ": 0", challengeTime);
-            Assert.Equal(WsgFiles.Puzzle, designGrid);
+            Assert.Equal(Puzzle, designGrid);
             Assert.Equal(S.srStatusDesigning, designState);
             Assert.Equal(new string('_', 81), invalidGrid);
             Assert.Equal(new[] {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using Borland.Vcl;
 using HostingInfoUnit;
-using MainUnit;
 using TypesUnit;
 using UdpThreadUnit;
 using Xunit;
@@ -20,38 +17,20 @@ namespace Sudoku.Tests
     // binds TUdpThread.GamePort: the test's player hosts when the program joins, and joins when the program hosts).
     // Each test starts from, and leaves, an empty design grid in single play.
     [Collection("Program")]
-    public class MultiplayerTests
+    public class MultiplayerTests : Ui
     {
-        [DllImport("user32.dll")] static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int SetCursorPos(int X, int Y);
-
-        const uint WM_COMMAND = 0x0111, BM_CLICK = 0x00F5, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202;
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        readonly ProgramFixture program;
-        TfrmMain F { get { return program.MainForm; } }
         static MultiPlayerSetupUnit.TfrmMultiplayerSetup Setup { get { return MultiPlayerSetupUnit.Units.MultiPlayerSetupUnit.frmMultiplayerSetup; } }
         static SetupHostingUnit.TfrmSetupHosting Hosting { get { return SetupHostingUnit.Units.SetupHostingUnit.frmSetupHosting; } }
         static NameEntryUnit.TfrmEnterName EnterName { get { return NameEntryUnit.Units.NameEntryUnit.frmEnterName; } }
         static PlayerScoresUnit.TfrmPlayerScores Scores { get { return PlayerScoresUnit.Units.PlayerScoresUnit.frmPlayerScores; } }
 
-        public MultiplayerTests(ProgramFixture Program) { program = Program; }
+        public MultiplayerTests(ProgramFixture Program) : base(Program) { }
 
         // The games of this run on a free port: another run on this machine may hold the usual one.
         static MultiplayerTests()
         {
             using (var probe = new System.Net.Sockets.UdpClient(0))
                 TUdpThread.GamePort = ((System.Net.IPEndPoint)probe.Client.LocalEndPoint).Port;
-        }
-
-        object Field(object Of, string Name) { return Of.GetType().GetField(Name, Any).GetValue(Of); }
-        sbyte[,] Grid(string Name = "Grid") { return (sbyte[,])Field(F, Name); }
-
-        static bool Until(Func<bool> Condition)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(20))
-                if (Condition()) return true;
-            return false;
         }
 
         // a value read on the program's thread
@@ -84,9 +63,6 @@ namespace Sudoku.Tests
             return p;
         }
 
-        // The menu item's command, as Windows sends it when the item is chosen (actMulti runs modal forms).
-        void Choose(TMenuItem Item) { PostMessage(Read(() => F.Handle), WM_COMMAND, Item.Command, 0); }
-
         // TfrmEnterName, shown modally: Name typed, OK clicked.
         void AnswerName(string Name)
         {
@@ -100,7 +76,7 @@ namespace Sudoku.Tests
         void ProgramHosts(string Name, TNetGameType Type)
         {
             program.Run(() => F.mnuLevelVeryEasy.Click());   // the host's new game: few pieces to send
-            Choose(F.mnuHostMultiPlayer);
+            Choose("mnuHostMultiPlayer");   // actMulti runs modal forms
             AnswerName(Name);
             Assert.True(Until(() => Hosting.Visible), "the hosting form is shown");
             program.Run(() =>
@@ -121,7 +97,7 @@ namespace Sudoku.Tests
         void ProgramJoins(string Name)
         {
             program.Run(() => ClearAddresses());
-            Choose(F.FindComponent("mnuJoinMultiPlayer") as TMenuItem);
+            Choose("mnuJoinMultiPlayer");
             Assert.True(Until(() => Setup.Visible), "the multiplayer form is shown");
             program.Run(() => Setup.txtIpAddr.Text = "127.0.0.1");
             Assert.True(Read(() => Setup.btnAdd.Enabled), "Add offered");
@@ -148,20 +124,9 @@ namespace Sudoku.Tests
         // A digit placed as a user does: its toolbar number, then a click on the cell.
         void PlaceByClick(int x, int y, int n)
         {
-            program.Run(() =>
-            {
-                ((GamePrefsUnit.TGamePrefs)Field(F, "fGamePrefs")).GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell;
-                typeof(TfrmMain).GetMethod("SetupCursor", Any).Invoke(F, null);
-                var b = (TToolButton)F.FindComponent("tb" + (n + 1));
-                int lp = (b.Left + b.Width / 2) | ((b.Top + b.Height / 2) << 16);
-                SendMessage(b.Parent.Handle, WM_LBUTTONDOWN, 1, lp);
-                SendMessage(b.Parent.Handle, WM_LBUTTONUP, 0, lp);
-                TPoint s = F.Image1.ClientToScreen(Borland.Vcl.Units.Types.Point(x * 40 + 20, y * 40 + 20));
-                SetCursorPos(s.X, s.Y);
-                int cell = (F.Image1.Left + x * 40 + 20) | ((F.Image1.Top + y * 40 + 20) << 16);
-                SendMessage(F.panClient.Handle, WM_LBUTTONDOWN, 1, cell);
-                SendMessage(F.panClient.Handle, WM_LBUTTONUP, 0, cell);
-            });
+            program.Run(() => Gui(GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell));
+            ToolbarClick(n + 1);
+            ClickCell(x, y);
         }
 
         // the empty cells of a grid, { x, y, n } with the solution's digit n (0..8)
@@ -209,9 +174,6 @@ namespace Sudoku.Tests
             });
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", null);
         }
-
-        const string Puzzle = "53__7____6__195____98____6_8___6___34__8_3__17___2___6_6____28____419__5____8__79";
-        const string Solution = "534678912672195348198342567859761423426853791713924856961537284287419635345286179";
 
         // The test's player hosts a game of Type at GamePort.
         Player PlayerHosts(string Name, TNetGameType Type)

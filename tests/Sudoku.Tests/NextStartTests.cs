@@ -38,7 +38,7 @@ namespace Sudoku.Tests
             new XElement("values", Earlier.Select(p => new XElement("value", new XAttribute("name", p.Key),
                 new XAttribute("type", p.Value.All(char.IsDigit) ? "int" : "string"), p.Value))).Save(Path.Combine(prefs, "values.xml"));
             Before = Values(User, "Software\\WinSudoku");
-            File.WriteAllText(Path.Combine(Dir, "saved.wsg"), WsgFiles.SavedGame(WsgFiles.Puzzle, 42));
+            File.WriteAllText(Path.Combine(Dir, "saved.wsg"), WsgFiles.SavedGame(Ui.Puzzle, 42));
 
             FirstEnded = Start("\"" + Path.Combine(Dir, "saved.wsg") + "\"", "Very Easy;Exit", "first.log", out FirstExitCode);
             FirstMessages = File.Exists(Path.Combine(Dir, "first.log")) ? File.ReadAllLines(Path.Combine(Dir, "first.log")) : new string[0];

@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Text;
 using Borland.Vcl;
-using MainUnit;
 using TypesUnit;
 using Xunit;
 using S = StringConstsUnit.Units.StringConstsUnit;
@@ -15,32 +11,9 @@ namespace Sudoku.Tests
     // Playing: new game by difficulty, solve, reset, undo, pause and resume, check / duplicates / auto check.
     // Each test starts from the design state the program starts in and returns to it (solve, then design a puzzle).
     [Collection("Program")]
-    public class PlayTests
+    public class PlayTests : Ui
     {
-        [DllImport("user32.dll")]
-        static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
-
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        readonly ProgramFixture program;
-
-        public PlayTests(ProgramFixture Program) { program = Program; }
-
-        TfrmMain F { get { return program.MainForm; } }
-        object Field(object Of, string Name) { return Of.GetType().GetField(Name, Any).GetValue(Of); }
-        object Call(string Name, params object[] Args) { return typeof(TfrmMain).GetMethod(Name, Any).Invoke(F, Args); }
-        sbyte[,] Grid(string Name = "Grid") { return (sbyte[,])Field(F, Name); }
-        TAction Action(string Name) { return (TAction)F.FindComponent(Name); }
-        string Status(int Panel) { return F.StatusBar1.Panels[Panel].Text; }
-
-        // a grid as the game writes it: 81 cells row by row, '_' = empty
-        static string Text(sbyte[,] G)
-        {
-            var s = new StringBuilder();
-            for (int y = 0; y < 9; y++)
-                for (int x = 0; x < 9; x++)
-                    s.Append(G[x, y] < 0 ? '_' : (char)('1' + G[x, y]));
-            return s.ToString();
-        }
+        public PlayTests(ProgramFixture Program) : base(Program) { }
 
         // a new game of the level chosen through the level menu, every question answered Yes
         void NewGame(TMenuItem Level)
@@ -59,9 +32,6 @@ namespace Sudoku.Tests
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", null);
         }
 
-        // one tick of Timer1, as the stand-in delivers it to the timer's window
-        void Tick() { SendMessage((uint)Field(F.Timer1, "FWindowHandle"), 0x0113, 1, 0); }
-
         // first empty cell of the current grid
         int[] EmptyCell()
         {
@@ -77,7 +47,7 @@ namespace Sudoku.Tests
             TCanvas canvas = F.Image1.Canvas;
             TNotifyEvent saved = canvas.get_OnChange();
             int gridX = (int)Field(F, "GridX"), gridY = (int)Field(F, "GridY");
-            TColor incorrect = (TColor)Field(Field(F, "fGamePrefs"), "IncorrectNumbers");
+            TColor incorrect = Prefs.IncorrectNumbers;
             canvas.set_OnChange(Sender =>
             {
                 int x = canvas.PenPos.X / gridX, y = canvas.PenPos.Y / gridY;
@@ -288,10 +258,9 @@ namespace Sudoku.Tests
                 Call("PlacePiece", dupe, 0, (int)g[given, 0]);
                 check = IncorrectCells(() => F.actCheck.Execute());
                 dupes = IncorrectCells(() => Action("actShowDupes").Execute());
-                object prefs = Field(F, "fGamePrefs");
-                prefs.GetType().GetField("AutoCheck").SetValue(prefs, true);
+                Prefs.AutoCheck = true;
                 auto = IncorrectCells(() => Action("actAutoCheck").Execute());
-                prefs.GetType().GetField("AutoCheck").SetValue(prefs, false);
+                Prefs.AutoCheck = false;
                 autoOff = IncorrectCells(() => Action("actAutoCheck").Execute());
                 Finish();
             });

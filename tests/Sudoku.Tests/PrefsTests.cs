@@ -1,10 +1,6 @@
 using System;
-using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Threading;
 using Borland.Vcl;
 using GamePrefsUnit;
-using MainUnit;
 using Xunit;
 
 namespace Sudoku.Tests
@@ -12,36 +8,9 @@ namespace Sudoku.Tests
     // Preferences (actSetPreferences: TfrmPrefs) and About (actHelpAbout: TfrmAbout), chosen in the main menu; their
     // modal forms are answered from the test thread. The preferences are put back as they were.
     [Collection("Program")]
-    public class PrefsTests
+    public class PrefsTests : Ui
     {
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-
-        const uint WM_COMMAND = 0x0111, BM_CLICK = 0x00F5;
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        readonly ProgramFixture program;
-        TfrmMain F { get { return program.MainForm; } }
-
-        public PrefsTests(ProgramFixture Program) { program = Program; }
-
-        TGamePrefs Prefs { get { return (TGamePrefs)typeof(TfrmMain).GetField("fGamePrefs", Any).GetValue(F); } }
-
-        static bool Until(Func<bool> Condition)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(20))
-                if (Condition()) return true;
-            return false;
-        }
-
-        // the main menu's item, chosen as Windows sends it: its form is shown modally
-        void Choose(string MenuItem)
-        {
-            uint main = 0;
-            int command = 0;
-            program.Run(() => { main = F.Handle; command = ((TMenuItem)F.FindComponent(MenuItem)).Command; });
-            PostMessage(main, WM_COMMAND, command, 0);
-        }
-
-        uint Button(TForm Form, string Name) { return ((TWinControl)Form.FindComponent(Name)).Handle; }
+        public PrefsTests(ProgramFixture Program) : base(Program) { }
 
         [Fact]
         public void Preferences_OkAppliesTheColoursGuiSystemOptionsUrlsAndProxy()
@@ -83,7 +52,7 @@ namespace Sudoku.Tests
                     panel = F.panClient.Color; cursor = F.shpCursor.Visible;
                     Prefs.Assign(saved);
                     F.panClient.Color = saved.GridBorder;
-                    typeof(TfrmMain).GetMethod("SetupCursor", Any).Invoke(F, null);
+                    Call("SetupCursor");
                 });
             }
             finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_COLOR", null); }
@@ -110,7 +79,7 @@ namespace Sudoku.Tests
             Assert.True(Until(() => form.Visible), "the about form is shown");
             program.Run(() =>
             {
-                version = (string)typeof(TControl).GetProperty("Caption", Any).GetValue(form.lblVersion);
+                version = Caption(form.lblVersion);
                 ok = Button(form, "btnOk");
             });
             PostMessage(ok, BM_CLICK, 0, 0);

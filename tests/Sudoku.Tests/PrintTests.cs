@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Threading;
 using Borland.Vcl;
-using MainUnit;
 using Xunit;
 using S = StringConstsUnit.Units.StringConstsUnit;
 
@@ -16,23 +12,11 @@ namespace Sudoku.Tests
     // printer, whose log (WIN32_STANDIN_PRINT_LOG) keeps each document, its pages and the text drawn on each.
     // Each test leaves an empty design grid at Medium level.
     [Collection("Program")]
-    public class PrintTests
+    public class PrintTests : Ui
     {
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-
-        const uint WM_COMMAND = 0x0111, BM_CLICK = 0x00F5;
-        readonly ProgramFixture program;
         readonly PrintUnit.TfrmPrint form = PrintUnit.Units.PrintUnit.frmPrint;
-        TfrmMain F { get { return program.MainForm; } }
 
-        public PrintTests(ProgramFixture Program) { program = Program; }
-
-        static bool Until(Func<bool> Condition)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(20))
-                if (Condition()) return true;
-            return false;
-        }
+        public PrintTests(ProgramFixture Program) : base(Program) { }
 
         static string[] Read(string Path) { return File.Exists(Path) ? File.ReadAllLines(Path) : new string[0]; }
 
@@ -42,7 +26,6 @@ namespace Sudoku.Tests
         List<List<string>> Print(Func<TWinControl[]> Answer, out string[] Dialogs, out string Screen)
         {
             string log = Path.GetTempFileName(), dialogs = Path.GetTempFileName(), digits = "";
-            uint menu = 0;
             TWinControl[] clicks = null;
             Environment.SetEnvironmentVariable("WIN32_STANDIN_PRINT_LOG", log);
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_LOG", dialogs);
@@ -54,11 +37,9 @@ namespace Sudoku.Tests
                 {
                     F.mnuLevelMedium.Click();
                     F.actGenerateGrid.Execute();
-                    var g = (sbyte[,])typeof(TfrmMain).GetField("Grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(F);
-                    for (int i = 0; i < 81; i++) if (g[i % 9, i / 9] >= 0) digits += g[i % 9, i / 9] + 1;
-                    menu = F.Handle;
+                    digits = GridText().Replace("_", "");
                 });
-                PostMessage(menu, WM_COMMAND, ((TMenuItem)F.FindComponent("mnuPrint")).Command, 0);
+                Choose("mnuPrint");
                 Assert.True(Until(() => form.Visible), "the print form is shown");
                 program.Run(() => clicks = Answer());   // inside ShowModal's loop
                 foreach (TWinControl c in clicks) PostMessage(c.Handle, BM_CLICK, 0, 0);

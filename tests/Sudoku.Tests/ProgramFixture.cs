@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Threading;
 using Borland.Vcl;
 using Xunit;
@@ -10,9 +9,6 @@ namespace Sudoku.Tests
     // with the main form shown. Run() executes test code on the program's thread, between two messages.
     public class ProgramFixture : IDisposable
     {
-        [DllImport("user32.dll")]
-        static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-
         const uint WM_CLOSE = 0x0010, WM_INVOKE = 0x0400 + 0x77;
         readonly Thread program;
         readonly uint invoker;
@@ -52,7 +48,7 @@ namespace Sudoku.Tests
         {
             pending = Action;
             pendingError = null;
-            PostMessage(invoker, WM_INVOKE, 0, 0);
+            Ui.PostMessage(invoker, WM_INVOKE, 0, 0);
             Assert.True(done.WaitOne(30000), "the program's thread did not run the action");
             if (pendingError != null) throw new Exception("on the program's thread", pendingError);
         }
@@ -61,7 +57,7 @@ namespace Sudoku.Tests
         public bool Close()
         {
             if (!program.IsAlive) return true;
-            PostMessage(MainForm.Handle, WM_CLOSE, 0, 0);
+            Ui.PostMessage(MainForm.Handle, WM_CLOSE, 0, 0);
             return program.Join(30000);
         }
 

@@ -12,12 +12,9 @@ namespace Sudoku.Tests
     // box/line and naked sets (Hard), hidden pairs and the custom difficulty's techniques (Very Hard). It refuses a
     // puzzle its logic cannot complete within the level asked: too hard, or with more than one solution.
     [Collection("Program")]
-    public class SolverTests
+    public class SolverTests : Ui
     {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        readonly ProgramFixture program;
-        public SolverTests(ProgramFixture Program) { program = Program; }
+        public SolverTests(ProgramFixture Program) : base(Program) { }
 
         // SolveIt on Puzzle up to level Max with the custom techniques Custom: the level it reports, diffInvalid
         // when it refuses. SolveIt counts each box's givens in SolvedGrid before it fills it: the puzzle is put there
@@ -27,10 +24,8 @@ namespace Sudoku.Tests
             var level = TDifficulty.diffInvalid;
             program.Run(() =>
             {
-                var F = program.MainForm;
                 FieldInfo custom = typeof(TfrmMain).GetField("CustomDifficulty", Any);
-                sbyte[,] grid = (sbyte[,])typeof(TfrmMain).GetField("Grid", Any).GetValue(F);
-                sbyte[,] solved = (sbyte[,])typeof(TfrmMain).GetField("SolvedGrid", Any).GetValue(F);
+                sbyte[,] grid = Grid(), solved = Grid("SolvedGrid");
                 sbyte[,] keepGrid = (sbyte[,])grid.Clone(), keepSolved = (sbyte[,])solved.Clone();
                 object keepCustom = custom.GetValue(F);
                 try
@@ -39,7 +34,7 @@ namespace Sudoku.Tests
                         grid[i % 9, i / 9] = solved[i % 9, i / 9] = (sbyte)(Puzzle[i] == '_' ? -1 : Puzzle[i] - '1');
                     custom.SetValue(F, (TCustomDifficulty)Custom);
                     var args = new object[] { Max, TDifficulty.diffVeryEasy, false };
-                    if ((bool)typeof(TfrmMain).GetMethod("SolveIt", Any).Invoke(F, args))
+                    if ((bool)Call("SolveIt", args))
                         level = (TDifficulty)args[1];
                 }
                 finally

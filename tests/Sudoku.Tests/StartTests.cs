@@ -4,11 +4,9 @@ namespace Sudoku.Tests
 {
     // Start-up: Main as written, on the Win32 stand-in, until its main form is closed.
     [Collection("Program")]
-    public class StartTests
+    public class StartTests : Ui
     {
-        readonly ProgramFixture program;
-
-        public StartTests(ProgramFixture Program) { program = Program; }
+        public StartTests(ProgramFixture Program) : base(Program) { }
 
         [Fact]
         public void Main_ShowsTheMainFormInDesignMode()

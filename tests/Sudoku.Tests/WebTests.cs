@@ -3,13 +3,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Borland.Vcl;
-using MainUnit;
 using Xunit;
 using S = StringConstsUnit.Units.StringConstsUnit;
 
@@ -19,18 +16,8 @@ namespace Sudoku.Tests
     // completed game. Each test starts the site's stand-in (stubs/sudoku-web) on a free port of 127.0.0.1, points
     // the preferences at it, and starts from, and leaves, an empty design grid.
     [Collection("Program")]
-    public class WebTests
+    public class WebTests : Ui
     {
-        [DllImport("user32.dll")] static extern int SendMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
-        [DllImport("user32.dll")] static extern int SetCursorPos(int X, int Y);
-        [DllImport("user32.dll")] static extern uint SetFocus(uint hWnd);
-
-        const uint WM_TIMER = 0x0113, WM_COMMAND = 0x0111, WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202, BM_CLICK = 0x00F5;
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        const string Puzzle = "53__7____6__195____98____6_8___6___34__8_3__17___2___6_6____28____419__5____8__79";
-        const string Solution = "534678912672195348198342567859761423426853791713924856961537284287419635345286179";
-
         // The site's stand-in, running for one test.
         sealed class TWebSite : IDisposable
         {
@@ -73,11 +60,7 @@ namespace Sudoku.Tests
             }
         }
 
-        readonly ProgramFixture program;
-        TfrmMain F { get { return program.MainForm; } }
-        GamePrefsUnit.TGamePrefs Prefs { get { return (GamePrefsUnit.TGamePrefs)Field(F, "fGamePrefs"); } }
-
-        public WebTests(ProgramFixture Program) { program = Program; }
+        public WebTests(ProgramFixture Program) : base(Program) { }
 
         static int FreePort()
         {
@@ -86,34 +69,6 @@ namespace Sudoku.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
-        }
-
-        object Field(object Of, string Name) { return Of.GetType().GetField(Name, Any).GetValue(Of); }
-        void Call(string Name, params object[] Args) { typeof(TfrmMain).GetMethod(Name, Any).Invoke(F, Args); }
-        static string Caption(TControl Control) { return (string)typeof(TControl).GetProperty("Caption", Any).GetValue(Control); }
-
-        string GridText()
-        {
-            var g = (sbyte[,])Field(F, "Grid");
-            string s = "";
-            for (int i = 0; i < 81; i++) s += g[i % 9, i / 9] < 0 ? "_" : (g[i % 9, i / 9] + 1).ToString();
-            return s;
-        }
-
-        static bool Until(Func<bool> Condition)
-        {
-            for (DateTime end = DateTime.Now.AddSeconds(30); DateTime.Now < end; Thread.Sleep(20))
-                if (Condition()) return true;
-            return false;
-        }
-
-        // The menu item's command, as Windows sends it when the item is chosen (posted: the job may show a modal form).
-        void Choose(string MenuItem)
-        {
-            uint menu = 0;
-            int command = 0;
-            program.Run(() => { menu = F.Handle; command = ((TMenuItem)F.FindComponent(MenuItem)).Command; });
-            PostMessage(menu, WM_COMMAND, command, 0);
         }
 
         // Back to an empty design grid at the medium level, the preferences pointing nowhere, the focus on the main
@@ -147,7 +102,7 @@ namespace Sudoku.Tests
                     program.Run(() =>   // inside ShowModal's loop
                     {
                         category = Caption(form.lblCategory);
-                        ok = ((TButton)form.FindComponent("btnOk")).Handle;
+                        ok = Button(form, "btnOk");
                     });
                     PostMessage(ok, BM_CLICK, 0, 0);
                     Assert.True(Until(() => !form.Visible), "OK closes the form");
@@ -222,39 +177,6 @@ namespace Sudoku.Tests
             PostMessage(play, BM_CLICK, 0, 0);
             Assert.True(Until(() => !form.Visible), "Play closes the form");
             Assert.True(Until(() => F.StatusBar1.Panels[2].Text == S.srBestTime + ": " + BestTime), "the best time is shown");
-        }
-
-        // The game in play completed after two timer ticks: every empty cell but the last through PlacePiece, the last
-        // as the user enters it (its toolbar number, then a click on its cell, posted: the form is shown modally).
-        // Returns once the game complete form is shown.
-        void FinishGame()
-        {
-            int x = -1, y = -1;
-            uint panel = 0;
-            program.Run(() =>
-            {
-                Prefs.GuiSystem = GamePrefsUnit.TGuiSystem.gsSelectNumberThenCell;
-                Call("SetupCursor");
-                for (int i = 0; i < 2; i++) SendMessage((uint)Field(F.Timer1, "FWindowHandle"), WM_TIMER, 1, 0);
-                sbyte[,] g = (sbyte[,])Field(F, "Grid"), solved = (sbyte[,])Field(F, "SolvedGrid");
-                for (int i = 0; i < 81; i++)
-                    if (g[i % 9, i / 9] == -1)
-                    {
-                        if (x >= 0) Call("PlacePiece", x, y, (int)solved[x, y]);
-                        x = i % 9; y = i / 9;
-                    }
-                var b = (TToolButton)F.FindComponent("tb" + (solved[x, y] + 1));
-                int lp = (b.Left + b.Width / 2) | ((b.Top + b.Height / 2) << 16);
-                SendMessage(b.Parent.Handle, WM_LBUTTONDOWN, 1, lp);
-                SendMessage(b.Parent.Handle, WM_LBUTTONUP, 0, lp);
-                TPoint p = F.Image1.ClientToScreen(Borland.Vcl.Units.Types.Point(x * 40 + 20, y * 40 + 20));
-                SetCursorPos(p.X, p.Y);
-                panel = F.panClient.Handle;
-            });
-            int cell = (F.Image1.Left + x * 40 + 20) | ((F.Image1.Top + y * 40 + 20) << 16);
-            PostMessage(panel, WM_LBUTTONDOWN, 1, cell);
-            PostMessage(panel, WM_LBUTTONUP, 0, cell);
-            Assert.True(Until(() => GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.Visible), "the game complete form is shown");
         }
 
         // In the game complete form's modal loop: the name typed, then a click on Publish or OK. Returns the form's
