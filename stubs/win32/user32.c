@@ -336,6 +336,7 @@ API uint32_t CreateWindowEx(uint32_t ex, const char *cls, const char *name, uint
 
 static void kill_window_timers(uint32_t h);
 static void purge_queue(uint32_t h);
+static void activate_other_window(uint32_t h);
 
 API BOOL DestroyWindow(uint32_t h)
 {
@@ -349,6 +350,7 @@ API BOOL DestroyWindow(uint32_t h)
     }
     /* owned top-level windows go first */
     for (uint32_t k = desktop.first_child; k; ) { Wnd *o = W(k); uint32_t nx = o ? o->next : 0; if (o && o->owner == h) DestroyWindow(k); k = nx; }
+    if (active_wnd == h) activate_other_window(h);
     send_msg(h, 0x02 /*WM_DESTROY*/, 0, 0);
     for (uint32_t k = w->first_child; k; ) { Wnd *c = W(k); uint32_t nx = c ? c->next : 0; if (c) DestroyWindow(k); k = nx; }
     if (focus_wnd == h) focus_wnd = 0;
@@ -623,6 +625,7 @@ API BOOL ShowWindow(uint32_t h, int32_t cmd)
         if (!was) return 0;
         send_msg(h, 0x18 /*WM_SHOWWINDOW*/, 0, 0);
         SetWindowPos(h, 0, 0, 0, 0, 0, 0x80 | 0x1 | 0x2 | 0x4 | 0x10);
+        if (h == active_wnd) activate_other_window(h);
         return was;
     }
     uint32_t fl = 0x40 | 0x4;
@@ -767,6 +770,19 @@ API uint32_t SetActiveWindow(uint32_t h)
     return old;
 }
 API BOOL SetForegroundWindow(uint32_t h) { SetActiveWindow(h); return 1; }
+/* The active window h is hidden by ShowWindow(SW_HIDE) or destroyed: as Windows does, its owner becomes active if
+ * it is visible and enabled, else the first visible, enabled top-level window of its thread in Z-order; else no
+ * window is active. (A window hidden by SetWindowPos(SWP_HIDEWINDOW | SWP_NOACTIVATE), as the VCL hides its
+ * forms, stays active: the VCL hands the activation on itself.) */
+static int can_activate(Wnd *w) { return w && (w->style & (0x10000000 | 0x08000000 | 0x40000000)) == 0x10000000; }
+static void activate_other_window(uint32_t h)
+{
+    Wnd *w = W(h), *to = W(w->owner);
+    if (!can_activate(to)) to = NULL;
+    for (uint32_t k = desktop.first_child; k && !to; k = W(k) ? W(k)->next : 0)
+        if (k != h && W(k)->tid == w->tid && can_activate(W(k))) to = W(k);
+    SetActiveWindow(to ? to->h : 0);
+}
 API uint32_t GetCapture(void) { return W(capture_wnd) ? capture_wnd : 0; }
 API uint32_t SetCapture(uint32_t h) { uint32_t o = GetCapture(); capture_wnd = h; return o; }
 API BOOL ReleaseCapture(void)

@@ -158,8 +158,7 @@ namespace Sudoku.Tests
 
         static string Flat(string S) { return string.Join(" ", S.Split(new[] { ' ', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries)); }
 
-        // back to single play: the net game closed by a new game, solved, then an empty design grid; the main window
-        // active
+        // back to single play: the net game closed by a new game, solved, then an empty design grid
         void Finish(params Player[] Players)
         {
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDYES");
@@ -170,7 +169,6 @@ namespace Sudoku.Tests
                 F.actSolve.Execute();
                 F.actNewGrid.Execute();
                 F.mnuLevelMedium.Click();
-                F.SetFocus();   // the user back at the main window (the closed scores window had the focus)
             });
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", null);
         }

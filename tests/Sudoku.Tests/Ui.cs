@@ -17,7 +17,6 @@ namespace Sudoku.Tests
         [DllImport("user32.dll")] public static extern int PostMessage(uint hWnd, uint Msg, int wParam, int lParam);
         [DllImport("user32.dll")] public static extern int SetCursorPos(int X, int Y);
         [DllImport("user32.dll")] public static extern uint GetFocus();
-        [DllImport("user32.dll")] public static extern uint SetFocus(uint hWnd);
 
         public const uint WM_KEYUP = 0x0101, WM_SYSKEYUP = 0x0105, WM_COMMAND = 0x0111, WM_TIMER = 0x0113, BM_CLICK = 0x00F5,
             WM_LBUTTONDOWN = 0x0201, WM_LBUTTONUP = 0x0202, WM_RBUTTONDOWN = 0x0204, WM_RBUTTONUP = 0x0205;

@@ -71,14 +71,12 @@ namespace Sudoku.Tests
             return port;
         }
 
-        // Back to an empty design grid at the medium level, the preferences pointing nowhere, the focus on the main
-        // form (the stand-in can leave it on a button of a closed form).
+        // Back to an empty design grid at the medium level, the preferences pointing nowhere.
         void NewDesignGrid()
         {
             Environment.SetEnvironmentVariable("WIN32_STANDIN_MSGBOX_ANSWER", "IDYES");
             program.Run(() =>
             {
-                SetFocus(F.Handle);
                 Prefs.DailySudokuUrl = "";
                 Prefs.PublishedGamesUrl = "";
                 F.actNewGrid.Execute();

@@ -23,7 +23,8 @@ namespace Borland.Vcl
 		}
 
 		// A form that is shown runs OnShow, then shows its window in its window state and becomes the active
-		// window; a form that is hidden runs OnHide, then hides its window.
+		// window; a form that is hidden runs OnHide, then hides its window, and if it was the active window, the
+		// task's top-most other window becomes active.
 		[MessageMethod(45081)]
 		public override void CMShowingChanged(ref TMessage Message)
 		{
@@ -39,7 +40,10 @@ namespace Borland.Vcl
 			{
 				try { DoHide(); }
 				catch (Exception E) { Borland.Delphi.Units.System.LastException = E; Forms.Application.HandleException(this); }
+				uint NewActiveWindow = Windows.GetActiveWindow() == Handle && Windows.IsIconic(Handle) == (LongBool)(0) ? Forms.FindTopMostWindow(Handle) : 0;
 				base.CMShowingChanged(ref Message);
+				if (NewActiveWindow != 0)
+					Windows.SetActiveWindow(NewActiveWindow);
 			}
 		}
 
