@@ -89,7 +89,7 @@ namespace Sudoku.Tests
         public void DailySudoku_TheDownloadedPuzzleIsPlayedAfterItsCategoryIsShown()
         {
             var form = DailySudokuCopyrightUnit.Units.DailySudokuCopyrightUnit.frmDailySudoku;
-            string category = null, grid = null, state = null;
+            string category = null, grid = null, state = null, shell = Path.GetTempFileName();
             uint ok = 0;
             using (var site = new TWebSite(Puzzle))
                 try
@@ -97,18 +97,26 @@ namespace Sudoku.Tests
                     program.Run(() => Prefs.DailySudokuUrl = site.Address + "daily.png");
                     Choose("mnuDailySudoku");
                     Assert.True(Until(() => form.Visible), "the Daily Sudoku form is shown");
+                    uint window = 0;
                     program.Run(() =>   // inside ShowModal's loop
                     {
                         category = Caption(form.lblCategory);
                         ok = Button(form, "btnOk");
+                        window = form.Handle;
                     });
+                    // the site's link opens in the browser (the stand-in's shell logs it)
+                    Environment.SetEnvironmentVariable("WIN32_STANDIN_SHELL_LOG", shell);
+                    int at = (form.lblDailySudokuLink.Top + 5) << 16 | (form.lblDailySudokuLink.Left + 5);
+                    PostMessage(window, WM_LBUTTONDOWN, 1, at);
+                    PostMessage(window, WM_LBUTTONUP, 0, at);
+                    Assert.True(Until(() => File.ReadAllText(shell).Contains("http://www.dailysudoku.com/sudoku/index.shtml")), "the link is opened");
                     PostMessage(ok, BM_CLICK, 0, 0);
                     Assert.True(Until(() => !form.Visible), "OK closes the form");
                     // the job ends giving back the default cursor (its grid drawing lets messages through before)
                     Assert.True(Until(() => Borland.Vcl.Units.Forms.Screen.Cursor == TCursor.crDefault), "the job ends");
                     program.Run(() => { grid = GridText(); state = F.StatusBar1.Panels[3].Text; });
                 }
-                finally { NewDesignGrid(); }
+                finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_SHELL_LOG", null); NewDesignGrid(); }
             Assert.Equal("This puzzle is categorised as " + S.srEasy, category);
             Assert.Equal(Puzzle, grid);
             Assert.Equal(S.srStatusPlaying, state);
