@@ -11,4 +11,4 @@ bin="$here/bin/$config/net48"
 [ -f "$bin/liblowmem.so" ] || { echo "the Win32 stand-in is missing in $bin: make -C stubs/win32 OUT=$bin" >&2; exit 1; }
 export LD_LIBRARY_PATH="$bin${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export LD_PRELOAD="$bin/liblowmem.so${LD_PRELOAD:+:$LD_PRELOAD}"
-cd "$bin" && exec mono Sudoku.exe "$@"
+exec mono "$bin/Sudoku.exe" "$@"

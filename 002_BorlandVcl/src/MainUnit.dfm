@@ -137,16 +137,16 @@ object frmMain: TfrmMain
     Color = clBlack
     TabOrder = 1
     object Image1: TImage
-      Left = 10
-      Top = 14
+      Left = 0
+      Top = 0
       Width = 360
       Height = 360
       OnClick = Image1Click
       OnMouseUp = Image1MouseUp
     end
     object shpCursor: TShape
-      Left = 10
-      Top = 14
+      Left = 0
+      Top = 0
       Width = 40
       Height = 40
       Brush.Style = bsClear

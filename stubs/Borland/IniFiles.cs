@@ -217,7 +217,7 @@ namespace Borland.Vcl
 			{
 				StringBuilder Text = new StringBuilder();
 				foreach (string Line in Lines) Text.Append(Line).Append("\r\n");
-				File.WriteAllText(FileName, Text.ToString(), Encoding.Default);
+				File.WriteAllBytes(FileName, Encoding.Default.GetBytes(Text.ToString()));
 			}
 		}
 	}

@@ -160,6 +160,9 @@ namespace Sudoku.Tests
             {
                 CellThenNumber();
                 ClickCell(2, 0);
+                // the cursor frame stands on the clicked cell
+                Assert.Equal(new[] { F.Image1.Left + 80, F.Image1.Top, 40, 40 },
+                             new[] { F.shpCursor.Left, F.shpCursor.Top, F.shpCursor.Width, F.shpCursor.Height });
                 ToolbarClick(4);
 
                 Assert.Equal("4", Cell(2, 0));

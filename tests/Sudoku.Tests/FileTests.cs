@@ -171,6 +171,7 @@ namespace Sudoku.Tests
             var d = WsgFiles.Ini(design);
             var g = WsgFiles.Ini(game);
             var f = WsgFiles.Ini(full);
+            Assert.Equal((byte)'[', File.ReadAllBytes(design)[0]);   // the profile format: no byte-order mark
             Assert.Equal(new[] { "Grids.StartGrid" }, d.Keys);
             Assert.Equal(start, d["Grids.StartGrid"]);
             Assert.Equal(new[] { "Game.InPlay", "Game.Timer", "Game.BestTime", "Game.BestName", "Game.Difficulty",

@@ -283,6 +283,7 @@ namespace Sudoku.Tests
         [Fact]
         public void GameComplete_APublishedGameBeatenKeepsTheNewBestTimeAndPublishingCountsIt()
         {
+            var form = PublishedGamesUnit.Units.PublishedGamesUnit.frmPublished;
             string text = null, games = null, bestName = null;
             int best = 0;
             string[] dialogs;
@@ -291,7 +292,13 @@ namespace Sudoku.Tests
                 {
                     site.Publish(Puzzle, Solution, "Ann", 95, 1);
                     program.Run(() => Prefs.PublishedGamesUrl = site.Address);
-                    PlayPublished(1, 95, null);
+                    PlayPublished(1, 95, () =>   // Very Easy, then Easy again: more queries than the site's two connections
+                    {
+                        form.cboDifficulty.ItemIndex = 1;
+                        form.cboDifficultyChange(form.cboDifficulty);
+                        form.cboDifficulty.ItemIndex = 2;
+                        form.cboDifficultyChange(form.cboDifficulty);
+                    });
                     FinishGame();
                     dialogs = Dialogs(() => text = Answer("Zed", "btnPublish", out bool enabled));
                     program.Run(() => { best = (int)Field(F, "BestTime"); bestName = (string)Field(F, "BestName"); });

@@ -90,6 +90,7 @@ namespace PublishedGamesUnit
 						Len = Stream.Read(Buffer, 0, 1024);
 						S = S + System.Text.Encoding.ASCII.GetString(Buffer, 0, Len);
 					} while (!(!(Len != 0)));
+					Stream.Close();
 					TmpStream.WriteString(S);
 				}
 				catch (Exception E) {
