@@ -750,6 +750,7 @@ namespace Borland.Vcl.Units {
         internal static Borland.Vcl.tagWNDCLASS WndClassFromWndClassInfo(Borland.Vcl.TWndClassInfo WndClassInfo) {
             Borland.Vcl.tagWNDCLASS wndClass = default(Borland.Vcl.tagWNDCLASS);
             wndClass.style = WndClassInfo.style;
+            wndClass.lpfnWndProc = IntPtrToWndProc(WndClassInfo.lpfnWndProc);
             wndClass.cbClsExtra = WndClassInfo.cbClsExtra;
             wndClass.cbWndExtra = WndClassInfo.cbWndExtra;
             wndClass.hInstance = WndClassInfo.hInstance;
@@ -757,6 +758,7 @@ namespace Borland.Vcl.Units {
             wndClass.hCursor = WndClassInfo.hCursor;
             wndClass.hbrBackground = WndClassInfo.hbrBackground;
             wndClass.lpszMenuName = Marshal.PtrToStringAuto(WndClassInfo.lpszMenuName);
+            wndClass.lpszClassName = Marshal.PtrToStringAuto(WndClassInfo.lpszClassName);
             return wndClass;
         }
 
