@@ -101,6 +101,13 @@ namespace Borland.Vcl
                                 FBitmapDC.OldBitmap = Windows.SelectObject((uint)FBitmapDC.Handle, FBitmap.FImage.FHandle);
                             else
                                 FBitmapDC.OldBitmap = 0;
+                            if (FBitmap.FImage.FPalette != 0)
+                            {
+                                FBitmapDC.OldPalette = Windows.SelectPalette(unchecked((uint)FBitmapDC.Handle), FBitmap.FImage.FPalette, true);
+                                Windows.RealizePalette(unchecked((uint)FBitmapDC.Handle));
+                            }
+                            else
+                                FBitmapDC.OldPalette = 0;
                             Handle = unchecked((uint)FBitmapDC.Handle);
                             Graphics.BitmapCanvasList.Add(this);
                         }
