@@ -148,7 +148,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (object.ReferenceEquals(get_OnTimer(), value))
+				if (object.Equals(get_OnTimer(), value))
 				{
 					set_OnTimer(null);
 				}
