@@ -35,7 +35,7 @@ namespace Borland.Vcl
 		
 		internal void SetSelText([In] String Value)
 		{
-			if(FStyle <= TComboBoxStyle.csDropDown)
+			if(FStyle <= TComboBoxStyle.csSimple)
 			{
 				HandleNeeded();
 				if(Value != null)
@@ -84,7 +84,7 @@ namespace Borland.Vcl
 		{
 			base.CMParentColorChanged(ref Message);
 			if(!Controls.NewStyleControls)
-				if(FStyle <= TComboBoxStyle.csDropDown)
+				if(FStyle <= TComboBoxStyle.csSimple)
 					Invalidate();
 		}
 		
@@ -238,7 +238,7 @@ namespace Borland.Vcl
 					StdCtrls.SendMessage(Handle, Messages.CB_SETCURSEL, FSaveIndex, 0);
 				}
 			}
-			if(FStyle <= TComboBoxStyle.csDropDown)
+			if(FStyle <= TComboBoxStyle.csSimple)
 			{
 				Text_ = (int)Windows.GetWindow(Handle, Windows.GW_CHILD);
 				if(Text_ != 0)
@@ -304,7 +304,7 @@ namespace Borland.Vcl
 		{
 			String Result;
 			Result = "";
-			if(FStyle <= TComboBoxStyle.csDropDown)
+			if(FStyle <= TComboBoxStyle.csSimple)
 				Result = CopyStr(Text, GetSelStart() + 1, GetSelLength());
 			return Result;
 		}
@@ -316,7 +316,7 @@ namespace Borland.Vcl
 			if(AutoComplete)
 			{
 				String Prefix, Suffix;
-				if(Style <= TComboBoxStyle.csDropDown)
+				if(Style <= TComboBoxStyle.csSimple)
 					FFilter = Text;
 				else
 				{
@@ -332,7 +332,7 @@ namespace Borland.Vcl
 							DeleteSelectedText(this, (uint)Start_, (uint)A);
 						else
 						{
-							if((Style <= TComboBoxStyle.csDropDown) && (Text != null) && (Text.Length > 0))
+							if((Style <= TComboBoxStyle.csSimple) && (Text != null) && (Text.Length > 0))
 							{
 								Suffix = Text;
 								Prefix = CopyStr(Suffix, 1, Start_ - 1);
@@ -407,7 +407,7 @@ namespace Borland.Vcl
 					if(AutoCloseUp && Items.IndexOf(AnItem) != -1)
 						StdCtrls.SendMessage(Handle, Messages.CB_SHOWDROPDOWN, 0, 0);
 					StdCtrls.SendMessage(Handle, Messages.CB_SETCURSEL, I_, 0);
-					if(Style <= TComboBoxStyle.csDropDown)
+					if(Style <= TComboBoxStyle.csSimple)
 					{
 						Text = AnItem + CopyStr(Items[I_], AnItem.Length + 1, int.MaxValue);
 						StdCtrls.SendMessage(Handle, Messages.CB_SETEDITSEL, 0, ((ushort)(AnItem.Length) | (ushort)(Text.Length) << 16));
@@ -545,7 +545,7 @@ namespace Borland.Vcl
 				case Messages.CN_CTLCOLORSTATIC: 
 				{
 					if(!Controls.NewStyleControls)
-						if(Style <= TComboBoxStyle.csDropDown)
+						if(Style <= TComboBoxStyle.csSimple)
 						{
 							Message.Result = (int)Parent.Brush.Handle;
 							return;
@@ -688,7 +688,7 @@ namespace Borland.Vcl
 		private static bool HasSelectedText([In] TCustomComboBox Self, ref int StartPos, ref int EndPos)
 		{
 			bool Result;
-			if(Self.Style <= TComboBoxStyle.csDropDown)
+			if(Self.Style <= TComboBoxStyle.csSimple)
 			{
 				Self.SendGetEditSel(ref StartPos, ref EndPos);
 				Result = EndPos > StartPos;
