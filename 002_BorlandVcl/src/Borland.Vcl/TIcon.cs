@@ -358,9 +358,15 @@ namespace Borland.Vcl
         {
             uint result;
             TIconImage Image;
+            HandleNeeded();
             Image = FImage;
+            if (Image.FIcon == null)
+                return 0;
             if (Image.FRefCount > 1)
+            {
                 NewImage((System.Drawing.Icon)(Image.FIcon.Clone()), null);
+                Image = FImage;
+            }
             result = Windows.CopyIcon(unchecked((uint)(long)Image.FIcon.Handle));
             TObjectHelper.Free(Image.FIcon);
             Image.FIcon = null;
