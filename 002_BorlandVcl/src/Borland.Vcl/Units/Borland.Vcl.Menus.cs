@@ -237,13 +237,13 @@ namespace Borland.Vcl
                 Offset++;
             }
             Byte[] Image = Result;
-            Byte[] Empty = new Byte[0];
+            Byte[] Empty = new Byte[Offset];
             Byte[] EmptyTarget = Empty;
             if (Image != null)
             {
                 int CopyLength;
-                if ((CopyLength = Image.Length) > 0)
-                    CopyLength = 0;
+                if ((CopyLength = Image.Length) > Offset)
+                    CopyLength = Offset;
                 if (CopyLength > 0)
                     Array.Copy(Image, EmptyTarget, CopyLength);
             }
