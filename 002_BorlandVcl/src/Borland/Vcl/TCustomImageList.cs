@@ -1732,7 +1732,16 @@ namespace Borland.Vcl
 
 		private static bool StreamEqual(TMemoryStream S1, TMemoryStream S2)
 		{
-			return ((S1.Size == S2.Size) && S1.Memory.Equals(S2)) ? true : false;
+			if (S1.Size != S2.Size)
+				return false;
+			byte[] B1 = S1.Memory;
+			byte[] B2 = S2.Memory;
+			for (long I = 0; I < S1.Size; I++)
+			{
+				if (B1[I] != B2[I])
+					return false;
+			}
+			return true;
 		}
 
 		private static bool HasBitmapData([In] TCustomImageList Self, [In] ref PropertyFilerHolder vars)
