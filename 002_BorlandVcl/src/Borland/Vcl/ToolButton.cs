@@ -61,7 +61,7 @@ namespace Borland.Vcl
       }
       if ((!(Visible)) && ((ComponentState & TComponentState.csDesigning) == 0))
         result = (byte)(result | Units.ComCtrls.ButtonStates[3]);
-      if (FIndeterminate || FEnableDropdown)
+      if (FIndeterminate)
         result = (byte)(result | Units.ComCtrls.ButtonStates[4]);
       if (FWrap)
         result = (byte)(result | Units.ComCtrls.ButtonStates[5]);
