@@ -158,7 +158,7 @@ namespace Borland.Vcl.Units
                 ushort l = 0;
                 ushort s = 0;
                 ColorRGBToHLS((uint) Graphics.ColorToRGB(clrRGB), ref h, ref l, ref s);
-                Result = (TColor) ColorHLSToRGB(h, (ushort) (l + n), s);
+                Result = (TColor) ColorHLSToRGB(h, (ushort) System.Math.Max(0, l + n), s);
                 CachedColorValue = (int) clrRGB;
                 CachedLumValue = n;
                 CachedColorAdjustLuma = Result;
@@ -188,7 +188,7 @@ namespace Borland.Vcl.Units
                     ColorRGBToHLS(clrRGB, ref h, ref l, ref s);
                     if (s >= 160)
                     {
-                        Result = (TColor) ColorHLSToRGB(h, (ushort) (l + Luminance), s);
+                        Result = (TColor) ColorHLSToRGB(h, (ushort) System.Math.Max(0, l + Luminance), s);
                     }
                     else
                     {
