@@ -70,7 +70,7 @@ namespace Borland.Vcl.Units
 			LWin = Borland.Vcl.Units.Controls.FindVCLWindow(Pos);
 			if (LWin != null)
 			{
-				result = LWin.ControlAtPos(Pos, false, false, false);
+				result = LWin.ControlAtPos(LWin.ScreenToClient(Pos), false, false, false);
 				if (result == null)
 				{
 					result = LWin;
