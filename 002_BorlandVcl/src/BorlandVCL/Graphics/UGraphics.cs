@@ -72,7 +72,7 @@ namespace Borland.Vcl
       [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
       remove
       {
-        if ((object) this.get_OnChange() == (object) value)
+        if (this.get_OnChange() == value)
         {
           this.set_OnChange(null);
         }
@@ -723,7 +723,7 @@ namespace Borland.Vcl
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TFont).TypeHandle);
             }
 
-            public virtual object CreateInstance()
+            public override object CreateInstance()
             {
                 object obj = (object)new TFont();
                 return obj;
@@ -996,7 +996,7 @@ namespace Borland.Vcl
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TPen).TypeHandle);
             }
 
-            public virtual object CreateInstance()
+            public override object CreateInstance()
             {
                 object obj = (object)new TPen();
                 return obj;
