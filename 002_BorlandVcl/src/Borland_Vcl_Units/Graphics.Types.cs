@@ -795,7 +795,7 @@ namespace Borland.Vcl.Units
 						GDIError();
 
 					if ((Handle != 0) && (SrcDIB.dsBm.bmWidth == DIB.dsBmih.biWidth) && (SrcDIB.dsBm.bmHeight == DIB.dsBmih.biHeight)
-						&& (SrcDIB.dsBm.bmBits != IntPtr.Zero))
+						&& (SrcDIB.dsBm.bmBits != IntPtr.Zero) && (SrcDIB.dsBmih.biBitCount == DIB.dsBmih.biBitCount))
 					{
 						// Same size and both DIBs: copy the bits, no blit needed.
 						Windows.GetObject(Result, Marshal.SizeOf(typeof(tagDIBSECTION)), out DIB);
