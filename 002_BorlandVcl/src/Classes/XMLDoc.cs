@@ -118,7 +118,11 @@ namespace Borland.Vcl
 		protected internal virtual object GetChildValue([In] [OleVariant] object IndexOrName)
 		{
 			object result;
-			IXMLNode childNode = ChildNodes.FindNode(Variants.VarToWideStr(IndexOrName));
+			IXMLNode childNode;
+			if (IndexOrName is int || IndexOrName is short || IndexOrName is byte || IndexOrName is sbyte || IndexOrName is ushort || IndexOrName is uint || IndexOrName is long)
+				childNode = ChildNodes[Convert.ToInt32(IndexOrName)];
+			else
+				childNode = ChildNodes.FindNode(Variants.VarToWideStr(IndexOrName));
 			if (childNode != null)
 				result = childNode.NodeValue;
 			else
