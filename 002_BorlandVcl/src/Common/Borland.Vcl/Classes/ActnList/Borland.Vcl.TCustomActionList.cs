@@ -176,7 +176,7 @@ namespace Borland.Vcl
                                     {
                                         action.Enabled = action.SavedEnabledState;
                                     }
-                                    action.Update();
+                                    (this.FActions.List[num2] as TContainedAction).Update();
                                     break;
 
                                 case TActionListState.asSuspendedEnabled:
@@ -291,7 +291,7 @@ namespace Borland.Vcl
         public virtual void GetChildren(TGetChildProc Proc, Component Root)
         {
             int num;
-            TCustomAction action;
+            TContainedAction action;
             int num2;
             int num3 = 0;
             num = this.FActions.Count - 1;
@@ -301,7 +301,7 @@ namespace Borland.Vcl
                 num++;
                 do
                 {
-                    action = this.FActions.List[num2] as TCustomAction;
+                    action = this.FActions.List[num2] as TContainedAction;
                     if (object.Equals(TComponentHelper.get_Owner(action), Root))
                     {
                         Proc(action);
