@@ -273,7 +273,9 @@ namespace Borland.Vcl.Units {
             return Result;
         }
         internal static int ListView_HitTest([HWND()] uint hwndLV, ref tagLVHITTESTINFO pinfo) {
-            int Result = Messages.SendStructMessage(hwndLV, 4114u, 0, pinfo);
+            object TmpV = pinfo;
+            int Result = Messages.SendGetStructMessage(hwndLV, 4114u, 0, ref TmpV, true);
+            pinfo = ((tagLVHITTESTINFO)(TmpV));
             return Result;
         }
         internal static LongBool ListView_EnsureVisible([HWND()] uint hwndLV, int i, LongBool fPartialOK) {
