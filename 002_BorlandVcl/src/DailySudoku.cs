@@ -651,7 +651,7 @@ namespace Borland.Vcl {
       bool result = false;
       if (HandleAllocated()) {
         uint focus = Borland.Vcl.Units.Windows.GetFocus();
-        result = focus == FEditHandle || focus == FListHandle || focus == Handle;
+        result = focus != 0u && (focus == FEditHandle || focus == FListHandle || focus == Handle);
       }
       return result;
     }
