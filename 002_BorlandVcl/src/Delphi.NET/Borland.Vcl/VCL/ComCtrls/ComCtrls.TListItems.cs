@@ -69,7 +69,7 @@ namespace Borland.Vcl
                 for (SubItemIndex = 0; SubItemIndex < Item.SubItems.Count; SubItemIndex++)
                 {
                     Stream.ReadBuffer(ref StrLen, 2);
-                    Item[SubItemIndex] = StrLen;
+                    Item[SubItemIndex] = (short)StrLen;
                 }
             }
         }
