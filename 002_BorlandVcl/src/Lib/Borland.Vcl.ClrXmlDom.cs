@@ -956,7 +956,19 @@ namespace Borland.Vcl
   {
     protected internal IDOMText splitText(int offset)
     {
-      IDOMText Result = (IDOMText)(Borland.Vcl.Units.ClrXmlDom.MakeNode(((XmlText)(CLRNode)).SplitText(offset)));
+      XmlNode NewNode;
+      if (CLRNode is XmlText)
+        NewNode = ((XmlText)(CLRNode)).SplitText(offset);
+      else
+      {
+        XmlCharacterData Data = CLRCharacterData;
+        string Tail = Data.Substring(offset, Data.Length - offset);
+        Data.DeleteData(offset, Data.Length - offset);
+        NewNode = Data.OwnerDocument.CreateCDataSection(Tail);
+        if (Data.ParentNode != null)
+          Data.ParentNode.InsertAfter(NewNode, Data);
+      }
+      IDOMText Result = (IDOMText)(Borland.Vcl.Units.ClrXmlDom.MakeNode(NewNode));
       return Result;
     }
     IDOMText IDOMText.splitText(int offset)
