@@ -1990,7 +1990,7 @@ namespace Borland.Vcl
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove
       {
-        if (object.ReferenceEquals(get_OnClick(), value))
+        if (object.Equals(get_OnClick(), value))
         {
           set_OnClick(null);
         }
@@ -2021,7 +2021,7 @@ namespace Borland.Vcl
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove
       {
-        if (object.ReferenceEquals(get_OnDrawItem(), value))
+        if (object.Equals(get_OnDrawItem(), value))
         {
           set_OnDrawItem(null);
         }
@@ -2052,7 +2052,7 @@ namespace Borland.Vcl
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove
       {
-        if (object.ReferenceEquals(get_OnAdvancedDrawItem(), value))
+        if (object.Equals(get_OnAdvancedDrawItem(), value))
         {
           set_OnAdvancedDrawItem(null);
         }
@@ -2083,7 +2083,7 @@ namespace Borland.Vcl
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove
       {
-        if (object.ReferenceEquals(get_OnMeasureItem(), value))
+        if (object.Equals(get_OnMeasureItem(), value))
         {
           set_OnMeasureItem(null);
         }
