@@ -75,7 +75,8 @@ namespace Borland.Vcl
       if (this.FSizeGrip != Value)
       {
         this.FSizeGrip = Value;
-        this.ValidateSizeGrip(true);
+        this.ValidateSizeGrip(false);
+        this.RecreateWnd();
       }
     }
     internal void SyncToSystemFont()
