@@ -4367,7 +4367,7 @@ public static TWinControl CreateParented(WinControlFactory Self, [HWND] uint APa
 [Borland.Delphi.TMethodAttribute(4U)]
 public static TWinControl CreateParentedControl(WinControlFactory Self, [HWND] uint ParentWindow) {
 
-  TWinControl Result = CreateParented(WinControlFactory.DefaultInstance, ParentWindow);
+  TWinControl Result = CreateParented(Self, ParentWindow);
   return Result;
 }
 
