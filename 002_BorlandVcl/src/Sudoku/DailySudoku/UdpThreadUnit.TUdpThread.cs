@@ -90,6 +90,7 @@ namespace UdpThreadUnit
         public void JoinRequest(int Ident, string Address, int Port, string Name)
         {
             FJoinIdent = Ident;
+            FGameStarted = false;
             Send(EndPoint(Address, Port), msgJoinRequest + SysUtils.IntToHex(Ident, 8) + Name);
         }
 
