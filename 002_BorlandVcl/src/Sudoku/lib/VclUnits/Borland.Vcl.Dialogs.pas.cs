@@ -297,7 +297,7 @@ namespace Borland.Vcl
       }
       if ((FOptions & TOpenOptions.ofAllowMultiSelect) != 0)
       {
-        ContainFileNames(this, ref Info, OpenFileName.lpstrFile, (int)(OpenFileName.nMaxFile));
+        ContainFileNames(this, ref Info, OpenFileName.lpstrFile, (int)(OpenFileName.nMaxFile) * Marshal.SystemDefaultCharSize);
         FFileName = FFiles[0];
       }
       else
