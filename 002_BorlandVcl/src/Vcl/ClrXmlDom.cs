@@ -49,7 +49,7 @@ namespace Borland.Vcl
         //protected members
         protected internal IDOMDocumentType get_doctype()
         {
-            return new TCLRDOMDocumentType(CLRDocument.DocumentType);
+            return (IDOMDocumentType) ClrXmlDom.MakeNode(CLRDocument.DocumentType);
         }
 
         protected internal IDOMImplementation get_domImplementation()
