@@ -2930,6 +2930,7 @@ namespace Borland.Vcl
 				if (NewWinControl != null)
 				{
 					Dock(NewWinControl, Types.Rect(0, 0, NewWinControl.ClientWidth, NewWinControl.ClientHeight));
+					NewWinControl.Show();
 				}
 				else
 					Dock(NewWinControl, ScreenPos);
