@@ -492,6 +492,7 @@ namespace Borland.Vcl.Units
 		public const int CM_SYSCOLORCHANGE = CM_BASE + 36;
 		public const int CM_RECREATEWND = CM_BASE + 51;
 		public const int CM_BIDIMODECHANGED = CM_BASE + 60;
+		public const int CM_ALLCHILDRENFLIPPED = CM_BASE + 62;
 
 		// Notifications reflected back to the control that sent them.
 		public const int CN_BASE = 0xBC00;

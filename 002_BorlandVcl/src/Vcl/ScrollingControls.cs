@@ -410,7 +410,7 @@ namespace Borland.Vcl
                     lastItem++;
                     do
                     {
-                        (controls.get_Items(index) as TControl).Perform(Messages.CM_RECREATEWND, 0, 0);
+                        (controls.get_Items(index) as TControl).Perform(Messages.CM_ALLCHILDRENFLIPPED, 0, 0);
                         index++;
                     }
                     while (index != lastItem);
