@@ -906,7 +906,7 @@ namespace Borland.Vcl
             }
             uint Styles = 1026u;
             if (FCheckboxes)
-               Styles = 4u;
+               Styles |= 4u;
             if (FGridLines)
                Styles |= 1u;
             if (FHotTrack)
@@ -1170,7 +1170,7 @@ namespace Borland.Vcl
                P = ClientToScreen(ItemRect.BottomRight);
                ItemRect.Bottom = P.Y;
                ItemRect.Right = P.X;
-               TRect CursorRect = Message.HintInfo.CursorRect;
+               TRect CursorRect = ItemRect;
                HintInfo.CursorRect = ItemRect;
                HintInfo.HintStr = InfoTip;
                HintInfo.HintPos = Borland.Vcl.Units.Types.Point(CursorRect.Left + Borland.Vcl.Units.Windows.GetSystemMetrics(13), CursorRect.Top + Borland.Vcl.Units.Windows.GetSystemMetrics(14));
