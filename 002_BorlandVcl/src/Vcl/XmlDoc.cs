@@ -170,7 +170,7 @@ namespace Borland.Vcl.Units
     {
       int Result = default(int);
       State.S.Seek(At, TSeekOrigin.soBeginning);
-      Result = State.S.Read(ref State.ARead, IntPtr.Size);
+      Result = State.S.Read(ref State.ARead, 4);
       return Result;
     }
 
@@ -219,19 +219,19 @@ namespace Borland.Vcl.Units
         Result = TXMLEncodingType.xetEBCDICLike;
       else if (BytesMatchAt(ref State, new byte[] {0x0, 0x0, 0x0, 0x3c}))
       {
-        if ((ReadBytesAt(ref State, State.AIndex + 4) == IntPtr.Size)
+        if ((ReadBytesAt(ref State, State.AIndex + 4) == 4)
           && BytesMatchAt(ref State, new byte[] {0x0, 0x0, 0x0, 0x3f}))
           Result = TXMLEncodingType.xetUCS_4BE;
-        else if ((ReadBytesAt(ref State, State.AIndex + 4) == IntPtr.Size)
+        else if ((ReadBytesAt(ref State, State.AIndex + 4) == 4)
           && BytesMatchAt(ref State, new byte[] {0x3c, 0x0, 0x0, 0x0})
-          && (ReadBytesAt(ref State, State.AIndex + 8) == IntPtr.Size)
+          && (ReadBytesAt(ref State, State.AIndex + 8) == 4)
           && BytesMatchAt(ref State, new byte[] {0x0, 0x0, 0x3c, 0x0})
-          && (ReadBytesAt(ref State, State.AIndex + 12) == IntPtr.Size)
+          && (ReadBytesAt(ref State, State.AIndex + 12) == 4)
           && BytesMatchAt(ref State, new byte[] {0x0, 0x3c, 0x0, 0x0}))
           Result = TXMLEncodingType.xetUCS_4Like;
       }
       else if (BytesMatchAt(ref State, new byte[] {0x3c, 0x0, 0x0, 0x0})
-        && (ReadBytesAt(ref State, State.AIndex + 4) == IntPtr.Size)
+        && (ReadBytesAt(ref State, State.AIndex + 4) == 4)
         && BytesMatchAt(ref State, new byte[] {0x3f, 0x0, 0x0, 0x0}))
         Result = TXMLEncodingType.xetUCS_4LE;
       return Result;
@@ -240,9 +240,11 @@ namespace Borland.Vcl.Units
     internal static TXMLEncodingType DetectBomEncoding(ref ReadBufferState State)
     {
       TXMLEncodingType Result = default(TXMLEncodingType);
-      if (BytesMatchAt(ref State, new byte[] {0xfe, 0xff, 0x0, 0x0}))
+      if (State.AIndex != 0)
+        return TXMLEncodingType.xetUnknown;
+      if (BytesMatchAt(ref State, new byte[] {0xfe, 0xff}))
         Result = TXMLEncodingType.xetUTF_16BE;
-      else if (BytesMatchAt(ref State, new byte[] {0xff, 0xfe, 0x0, 0x0}))
+      else if (BytesMatchAt(ref State, new byte[] {0xff, 0xfe}))
         Result = TXMLEncodingType.xetUTF_16LE;
       else
         Result = TXMLEncodingType.xetUnknown;
@@ -260,11 +262,15 @@ namespace Borland.Vcl.Units
       try
       {
         State.AIndex = 0;
-        while ((Result == TXMLEncodingType.xetUnknown) && (ReadBytesAt(ref State, State.AIndex) == IntPtr.Size))
+        while ((Result == TXMLEncodingType.xetUnknown) && (ReadBytesAt(ref State, State.AIndex) == 4))
         {
           int Offset = State.AIndex % 4;
           if (Offset == 0)
+          {
             Result = DetectFourByteEncoding(ref State);
+            if (Result == TXMLEncodingType.xetUnknown)
+              Result = DetectBomEncoding(ref State);
+          }
           else if (Offset == 2)
           {
             Result = DetectFourByteEncoding(ref State);
