@@ -154,7 +154,7 @@ namespace Borland.Vcl
             DIBNeeded();
             Borland.Vcl.Units.Windows.GdiFlush();
             Row = image.FDIB.dsBm.bmHeight - Row - 1;
-            return new System.IntPtr(image.FDIB.dsBm.bmBits.ToInt32() + Row * Borland.Vcl.Units.Graphics.BytesPerScanline(image.FDIB.dsBm.bmWidth, image.FDIB.dsBm.bmBitsPixel, 32));
+            return new System.IntPtr(image.FDIB.dsBm.bmBits.ToInt64() + (long)Row * Borland.Vcl.Units.Graphics.BytesPerScanline(image.FDIB.dsBm.bmWidth, image.FDIB.dsBm.bmBitsPixel, 32));
         }
 
         internal TColor GetTransparentColor()
@@ -197,6 +197,7 @@ namespace Borland.Vcl
                 TMemoryStream buffer = new TMemoryStream();
                 buffer.SetSize((long)Size);
                 buffer.CopyFrom(Stream, (long)Size);
+                buffer.Position = 0L;
                 ReadDIB(buffer, (uint)Size);
             }
         }
@@ -524,6 +525,7 @@ namespace Borland.Vcl
             uint[] table = new uint[colors];
             if (colors > 0)
             {
+                Borland.Vcl.Units.Graphics.DeselectBitmap(FImage.FDIBHandle);
                 uint dc = Borland.Vcl.Units.Windows.CreateCompatibleDC(0u);
                 uint old = Borland.Vcl.Units.Windows.SelectObject(dc, FImage.FDIBHandle);
                 Borland.Vcl.Units.Windows.GetDIBColorTable(dc, 0u, (uint)colors, table);
@@ -534,11 +536,13 @@ namespace Borland.Vcl
             System.Runtime.InteropServices.Marshal.Copy(FImage.FDIB.dsBm.bmBits, pixels, 0, size);
             System.IO.MemoryStream bmp = new System.IO.MemoryStream();
             System.IO.BinaryWriter writer = new System.IO.BinaryWriter(bmp);
-            int offset = 14 + 40 + colors * 4;
+            int masks = header.biCompression == 3u /*BI_BITFIELDS*/ ? 12 : 0;
+            int offset = 14 + 40 + masks + colors * 4;
             writer.Write((ushort)0x4D42); writer.Write(offset + size); writer.Write(0); writer.Write(offset);
             writer.Write(40); writer.Write(header.biWidth); writer.Write(header.biHeight); writer.Write((ushort)1);
-            writer.Write(header.biBitCount); writer.Write(0); writer.Write(size); writer.Write(header.biXPelsPerMeter);
+            writer.Write(header.biBitCount); writer.Write(header.biCompression); writer.Write(size); writer.Write(header.biXPelsPerMeter);
             writer.Write(header.biYPelsPerMeter); writer.Write(colors); writer.Write(0);
+            if (masks != 0) { writer.Write(FImage.FDIB.dsBitfields[0]); writer.Write(FImage.FDIB.dsBitfields[1]); writer.Write(FImage.FDIB.dsBitfields[2]); }
             foreach (uint color in table) writer.Write(color);
             writer.Write(pixels);
             bmp.Position = 0L;
