@@ -77,7 +77,7 @@ namespace Borland.Vcl {
           throw;
         }
       }
-      FGraphic.Free();
+      FGraphic?.Free();
       FGraphic = NewGraphic;
       if (NewGraphic != null) {
         NewGraphic.set_OnChange(new TNotifyEvent(Changed));
@@ -180,7 +180,7 @@ namespace Borland.Vcl {
     }
     public virtual void Dispose() {
       if (!Disposed_) {
-        FGraphic.Free();
+        FGraphic?.Free();
         Disposed_ = true;
       }
     }
@@ -205,7 +205,7 @@ namespace Borland.Vcl {
         NewGraphic.Free();
         throw;
       }
-      FGraphic.Free();
+      FGraphic?.Free();
       FGraphic = NewGraphic;
       FGraphic.set_OnChange(new TNotifyEvent(Changed));
       Changed(this);
@@ -233,7 +233,7 @@ namespace Borland.Vcl {
         NewGraphic.Free();
         throw;
       }
-      FGraphic.Free();
+      FGraphic?.Free();
       FGraphic = NewGraphic;
       FGraphic.set_OnChange(new TNotifyEvent(Changed));
       Changed(this);
