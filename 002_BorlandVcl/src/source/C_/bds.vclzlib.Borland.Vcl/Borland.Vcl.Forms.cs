@@ -326,7 +326,7 @@ namespace Borland.Vcl
 						Sizeable = false;
 						break;
 				}
-				Result = (Boolean)(((TCustomForm)(this)).AutoScroll == Sizeable);
+				Result = (Boolean)(((TCustomForm)(this)).AutoScroll != Sizeable);
 			}
 			return Result;
 		}
@@ -1278,9 +1278,9 @@ namespace Borland.Vcl
 						{
 							Desktop = ((TCustomForm)(this)).Monitor.WorkareaRect;
 							Changed = Snap(this, ref NewState.x, Desktop.Left, 
-								((TCustomForm)(this)).Monitor.WorkareaRect.Left);
+								0);
 							Changed = Snap(this, ref NewState.y, Desktop.Top, 
-								((TCustomForm)(this)).Monitor.WorkareaRect.Top) || Changed;
+								0) || Changed;
 							Changed = Snap(this, ref NewState.x, Desktop.Right, ((TCustomForm)(this)).Width) || Changed;
 							Changed = Snap(this, ref NewState.y, Desktop.Bottom, ((TCustomForm)(this)).Height) || Changed;
 							if (Changed)
