@@ -222,7 +222,7 @@ namespace Borland.Vcl
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TBrush).TypeHandle);
             }
 
-            public virtual object CreateInstance()
+            public override object CreateInstance()
             {
                 object __result = (new TBrush());
                 return __result;
