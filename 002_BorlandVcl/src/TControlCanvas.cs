@@ -137,7 +137,7 @@ namespace Borland.Vcl
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TControlCanvas).TypeHandle);
 			}
 
-			public virtual object CreateInstance()
+			public override object CreateInstance()
 			{
 				object RESULT = new Borland.Vcl.TControlCanvas();
 				return RESULT;
