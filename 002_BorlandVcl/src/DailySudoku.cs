@@ -513,7 +513,7 @@ namespace Borland.Vcl {
       add { set_OnChange(value); }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-        if ((object)get_OnChange() == (object)value)
+        if (get_OnChange() == value)
           set_OnChange(null);
       }
     }
@@ -534,7 +534,7 @@ namespace Borland.Vcl {
       add { set_OnDropDown(value); }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-        if ((object)get_OnDropDown() == (object)value)
+        if (get_OnDropDown() == value)
           set_OnDropDown(null);
       }
     }
@@ -555,7 +555,7 @@ namespace Borland.Vcl {
       add { set_OnSelect(value); }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-        if ((object)get_OnSelect() == (object)value)
+        if (get_OnSelect() == value)
           set_OnSelect(null);
       }
     }
@@ -576,7 +576,7 @@ namespace Borland.Vcl {
       add { set_OnCloseUp(value); }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-        if ((object)get_OnCloseUp() == (object)value)
+        if (get_OnCloseUp() == value)
           set_OnCloseUp(null);
       }
     }

@@ -3901,7 +3901,7 @@ protected internal event TFNWndProc DefWndProc {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_DefWndProc() == (object)value) {
+    if (this.get_DefWndProc() == value) {
 
       this.set_DefWndProc(null);
     }
@@ -4003,7 +4003,7 @@ protected internal event TAlignInsertBeforeEvent OnAlignInsertBefore {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnAlignInsertBefore() == (object)value) {
+    if (this.get_OnAlignInsertBefore() == value) {
 
       this.set_OnAlignInsertBefore(null);
     }
@@ -4034,7 +4034,7 @@ protected internal event TAlignPositionEvent OnAlignPosition {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnAlignPosition() == (object)value) {
+    if (this.get_OnAlignPosition() == value) {
 
       this.set_OnAlignPosition(null);
     }
@@ -4065,7 +4065,7 @@ protected internal event TDockDropEvent OnDockDrop {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnDockDrop() == (object)value) {
+    if (this.get_OnDockDrop() == value) {
 
       this.set_OnDockDrop(null);
     }
@@ -4096,7 +4096,7 @@ protected internal event TDockOverEvent OnDockOver {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnDockOver() == (object)value) {
+    if (this.get_OnDockOver() == value) {
 
       this.set_OnDockOver(null);
     }
@@ -4127,7 +4127,7 @@ protected internal event TNotifyEvent OnEnter {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnEnter() == (object)value) {
+    if (this.get_OnEnter() == value) {
 
       this.set_OnEnter(null);
     }
@@ -4158,7 +4158,7 @@ protected internal event TNotifyEvent OnExit {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnExit() == (object)value) {
+    if (this.get_OnExit() == value) {
 
       this.set_OnExit(null);
     }
@@ -4189,7 +4189,7 @@ protected internal event TGetSiteInfoEvent OnGetSiteInfo {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnGetSiteInfo() == (object)value) {
+    if (this.get_OnGetSiteInfo() == value) {
 
       this.set_OnGetSiteInfo(null);
     }
@@ -4220,7 +4220,7 @@ protected internal event TKeyEvent OnKeyDown {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnKeyDown() == (object)value) {
+    if (this.get_OnKeyDown() == value) {
 
       this.set_OnKeyDown(null);
     }
@@ -4251,7 +4251,7 @@ protected internal event TKeyPressEvent OnKeyPress {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnKeyPress() == (object)value) {
+    if (this.get_OnKeyPress() == value) {
 
       this.set_OnKeyPress(null);
     }
@@ -4282,7 +4282,7 @@ protected internal event TKeyEvent OnKeyUp {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnKeyUp() == (object)value) {
+    if (this.get_OnKeyUp() == value) {
 
       this.set_OnKeyUp(null);
     }
@@ -4313,7 +4313,7 @@ protected internal event TUnDockEvent OnUnDock {
   [MethodImpl(MethodImplOptions.Synchronized)]
   remove {
 
-    if ((object)this.get_OnUnDock() == (object)value) {
+    if (this.get_OnUnDock() == value) {
 
       this.set_OnUnDock(null);
     }

@@ -138,7 +138,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (object.ReferenceEquals(get_OnChange(), value))
+				if (object.Equals(get_OnChange(), value))
 				{
 					set_OnChange(null);
 				};

@@ -590,7 +590,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if ((object)get_OnChange() == (object)value)
+                if (get_OnChange() == value)
                 {
                     set_OnChange(null);
                 }

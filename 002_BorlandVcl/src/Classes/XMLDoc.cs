@@ -968,7 +968,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (ReferenceEquals(get_OnHostChildNotify(), value))
+				if (object.Equals(get_OnHostChildNotify(), value))
 					set_OnHostChildNotify(null);
 			}
 		}
@@ -998,7 +998,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (ReferenceEquals(get_OnHostAttrNotify(), value))
+				if (object.Equals(get_OnHostAttrNotify(), value))
 					set_OnHostAttrNotify(null);
 			}
 		}

@@ -2081,7 +2081,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnCanResize() == (object)value)
+				if (get_OnCanResize() == value)
 					set_OnCanResize(null);
 			}
 		}
@@ -2113,7 +2113,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnClick() == (object)value)
+				if (get_OnClick() == value)
 					set_OnClick(null);
 			}
 		}
@@ -2139,7 +2139,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnConstrainedResize() == (object)value)
+				if (get_OnConstrainedResize() == value)
 					set_OnConstrainedResize(null);
 			}
 		}
@@ -2165,7 +2165,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnContextPopup() == (object)value)
+				if (get_OnContextPopup() == value)
 					set_OnContextPopup(null);
 			}
 		}
@@ -2191,7 +2191,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnDblClick() == (object)value)
+				if (get_OnDblClick() == value)
 					set_OnDblClick(null);
 			}
 		}
@@ -2217,7 +2217,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnDragDrop() == (object)value)
+				if (get_OnDragDrop() == value)
 					set_OnDragDrop(null);
 			}
 		}
@@ -2243,7 +2243,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnDragOver() == (object)value)
+				if (get_OnDragOver() == value)
 					set_OnDragOver(null);
 			}
 		}
@@ -2269,7 +2269,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnEndDock() == (object)value)
+				if (get_OnEndDock() == value)
 					set_OnEndDock(null);
 			}
 		}
@@ -2295,7 +2295,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnEndDrag() == (object)value)
+				if (get_OnEndDrag() == value)
 					set_OnEndDrag(null);
 			}
 		}
@@ -2321,7 +2321,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseActivate() == (object)value)
+				if (get_OnMouseActivate() == value)
 					set_OnMouseActivate(null);
 			}
 		}
@@ -2347,7 +2347,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseDown() == (object)value)
+				if (get_OnMouseDown() == value)
 					set_OnMouseDown(null);
 			}
 		}
@@ -2373,7 +2373,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseEnter() == (object)value)
+				if (get_OnMouseEnter() == value)
 					set_OnMouseEnter(null);
 			}
 		}
@@ -2399,7 +2399,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseLeave() == (object)value)
+				if (get_OnMouseLeave() == value)
 					set_OnMouseLeave(null);
 			}
 		}
@@ -2425,7 +2425,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseMove() == (object)value)
+				if (get_OnMouseMove() == value)
 					set_OnMouseMove(null);
 			}
 		}
@@ -2451,7 +2451,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseUp() == (object)value)
+				if (get_OnMouseUp() == value)
 					set_OnMouseUp(null);
 			}
 		}
@@ -2477,7 +2477,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseWheel() == (object)value)
+				if (get_OnMouseWheel() == value)
 					set_OnMouseWheel(null);
 			}
 		}
@@ -2503,7 +2503,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseWheelDown() == (object)value)
+				if (get_OnMouseWheelDown() == value)
 					set_OnMouseWheelDown(null);
 			}
 		}
@@ -2529,7 +2529,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnMouseWheelUp() == (object)value)
+				if (get_OnMouseWheelUp() == value)
 					set_OnMouseWheelUp(null);
 			}
 		}
@@ -2555,7 +2555,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnResize() == (object)value)
+				if (get_OnResize() == value)
 					set_OnResize(null);
 			}
 		}
@@ -2581,7 +2581,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnStartDock() == (object)value)
+				if (get_OnStartDock() == value)
 					set_OnStartDock(null);
 			}
 		}
@@ -2607,7 +2607,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnStartDrag() == (object)value)
+				if (get_OnStartDrag() == value)
 					set_OnStartDrag(null);
 			}
 		}
@@ -3563,7 +3563,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_WindowProc() == (object)value)
+				if (get_WindowProc() == value)
 					set_WindowProc(null);
 			}
 		}

@@ -284,7 +284,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if ((object)this.get_OnChange() == (object)value)
+                if (this.get_OnChange() == value)
                 {
                     this.set_OnChange(null);
                 }
@@ -316,7 +316,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if ((object)this.get_OnProgress() == (object)value)
+                if (this.get_OnProgress() == value)
                 {
                     this.set_OnProgress(null);
                 }

@@ -1847,7 +1847,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnAdvancedCustomDraw(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnAdvancedCustomDraw() == (object)value) set_OnAdvancedCustomDraw(null); }
+         remove { if (get_OnAdvancedCustomDraw() == value) set_OnAdvancedCustomDraw(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1868,7 +1868,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnAdvancedCustomDrawItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnAdvancedCustomDrawItem() == (object)value) set_OnAdvancedCustomDrawItem(null); }
+         remove { if (get_OnAdvancedCustomDrawItem() == value) set_OnAdvancedCustomDrawItem(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1889,7 +1889,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnAdvancedCustomDrawSubItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnAdvancedCustomDrawSubItem() == (object)value) set_OnAdvancedCustomDrawSubItem(null); }
+         remove { if (get_OnAdvancedCustomDrawSubItem() == value) set_OnAdvancedCustomDrawSubItem(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1910,7 +1910,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnChange(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnChange() == (object)value) set_OnChange(null); }
+         remove { if (get_OnChange() == value) set_OnChange(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1931,7 +1931,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnChanging(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnChanging() == (object)value) set_OnChanging(null); }
+         remove { if (get_OnChanging() == value) set_OnChanging(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1952,7 +1952,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnColumnClick(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnColumnClick() == (object)value) set_OnColumnClick(null); }
+         remove { if (get_OnColumnClick() == value) set_OnColumnClick(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1973,7 +1973,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnColumnDragged(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnColumnDragged() == (object)value) set_OnColumnDragged(null); }
+         remove { if (get_OnColumnDragged() == value) set_OnColumnDragged(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -1994,7 +1994,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnColumnRightClick(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnColumnRightClick() == (object)value) set_OnColumnRightClick(null); }
+         remove { if (get_OnColumnRightClick() == value) set_OnColumnRightClick(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2015,7 +2015,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnCompare(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnCompare() == (object)value) set_OnCompare(null); }
+         remove { if (get_OnCompare() == value) set_OnCompare(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2036,7 +2036,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnCustomDraw(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnCustomDraw() == (object)value) set_OnCustomDraw(null); }
+         remove { if (get_OnCustomDraw() == value) set_OnCustomDraw(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2057,7 +2057,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnCustomDrawItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnCustomDrawItem() == (object)value) set_OnCustomDrawItem(null); }
+         remove { if (get_OnCustomDrawItem() == value) set_OnCustomDrawItem(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2078,7 +2078,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnCustomDrawSubItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnCustomDrawSubItem() == (object)value) set_OnCustomDrawSubItem(null); }
+         remove { if (get_OnCustomDrawSubItem() == value) set_OnCustomDrawSubItem(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2099,7 +2099,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnData(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnData() == (object)value) set_OnData(null); }
+         remove { if (get_OnData() == value) set_OnData(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2120,7 +2120,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnDataFind(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnDataFind() == (object)value) set_OnDataFind(null); }
+         remove { if (get_OnDataFind() == value) set_OnDataFind(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2141,7 +2141,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnDataHint(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnDataHint() == (object)value) set_OnDataHint(null); }
+         remove { if (get_OnDataHint() == value) set_OnDataHint(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2162,7 +2162,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnDataStateChange(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnDataStateChange() == (object)value) set_OnDataStateChange(null); }
+         remove { if (get_OnDataStateChange() == value) set_OnDataStateChange(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2183,7 +2183,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnDeletion(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnDeletion() == (object)value) set_OnDeletion(null); }
+         remove { if (get_OnDeletion() == value) set_OnDeletion(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2204,7 +2204,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnDrawItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnDrawItem() == (object)value) set_OnDrawItem(null); }
+         remove { if (get_OnDrawItem() == value) set_OnDrawItem(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2225,7 +2225,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnEdited(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnEdited() == (object)value) set_OnEdited(null); }
+         remove { if (get_OnEdited() == value) set_OnEdited(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2246,7 +2246,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnEditing(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnEditing() == (object)value) set_OnEditing(null); }
+         remove { if (get_OnEditing() == value) set_OnEditing(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2267,7 +2267,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnInfoTip(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnInfoTip() == (object)value) set_OnInfoTip(null); }
+         remove { if (get_OnInfoTip() == value) set_OnInfoTip(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2288,7 +2288,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnInsert(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnInsert() == (object)value) set_OnInsert(null); }
+         remove { if (get_OnInsert() == value) set_OnInsert(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2309,7 +2309,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnGetImageIndex(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnGetImageIndex() == (object)value) set_OnGetImageIndex(null); }
+         remove { if (get_OnGetImageIndex() == value) set_OnGetImageIndex(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2330,7 +2330,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnGetSubItemImage(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnGetSubItemImage() == (object)value) set_OnGetSubItemImage(null); }
+         remove { if (get_OnGetSubItemImage() == value) set_OnGetSubItemImage(null); }
       }
 
       [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2351,7 +2351,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnSelectItem(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnSelectItem() == (object)value) set_OnSelectItem(null); }
+         remove { if (get_OnSelectItem() == value) set_OnSelectItem(null); }
       }
 
       protected internal bool ShowColumnHeaders
@@ -2409,7 +2409,7 @@ namespace Borland.Vcl
          [MethodImpl(MethodImplOptions.Synchronized)]
          add { set_OnCreateItemClass(value); }
          [MethodImpl(MethodImplOptions.Synchronized)]
-         remove { if ((object)get_OnCreateItemClass() == (object)value) set_OnCreateItemClass(null); }
+         remove { if (get_OnCreateItemClass() == value) set_OnCreateItemClass(null); }
       }
 
       public TCustomListView(System.ComponentModel.Component AOwner) : base(AOwner)

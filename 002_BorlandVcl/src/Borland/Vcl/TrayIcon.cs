@@ -473,7 +473,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnClick(), value))
+                if (object.Equals(get_OnClick(), value))
                 {
                     set_OnClick(null);
                 }
@@ -501,7 +501,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnDblClick(), value))
+                if (object.Equals(get_OnDblClick(), value))
                 {
                     set_OnDblClick(null);
                 }
@@ -529,7 +529,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnMouseMove(), value))
+                if (object.Equals(get_OnMouseMove(), value))
                 {
                     set_OnMouseMove(null);
                 }
@@ -557,7 +557,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnMouseUp(), value))
+                if (object.Equals(get_OnMouseUp(), value))
                 {
                     set_OnMouseUp(null);
                 }
@@ -585,7 +585,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnMouseDown(), value))
+                if (object.Equals(get_OnMouseDown(), value))
                 {
                     set_OnMouseDown(null);
                 }
@@ -613,7 +613,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                if (object.ReferenceEquals(get_OnAnimate(), value))
+                if (object.Equals(get_OnAnimate(), value))
                 {
                     set_OnAnimate(null);
                 }

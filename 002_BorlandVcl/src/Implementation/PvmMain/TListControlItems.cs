@@ -206,7 +206,7 @@ namespace Borland.Vcl
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				if(object.ReferenceEquals(get_OnCompare(), value))
+				if(object.Equals(get_OnCompare(), value))
 				{
 					set_OnCompare( null );
 				}

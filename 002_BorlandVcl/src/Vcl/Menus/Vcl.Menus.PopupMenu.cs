@@ -228,7 +228,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnPopup() == (object)value)
+				if (get_OnPopup() == value)
 				{
 					set_OnPopup(null);
 				}

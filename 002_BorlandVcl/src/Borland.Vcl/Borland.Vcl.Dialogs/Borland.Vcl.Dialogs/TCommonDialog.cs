@@ -306,7 +306,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (object.ReferenceEquals(get_OnClose(), value))
+				if (object.Equals(get_OnClose(), value))
 				{
 					set_OnClose(null);
 				}
@@ -333,7 +333,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if (object.ReferenceEquals(get_OnShow(), value))
+				if (object.Equals(get_OnShow(), value))
 				{
 					set_OnShow(null);
 				}

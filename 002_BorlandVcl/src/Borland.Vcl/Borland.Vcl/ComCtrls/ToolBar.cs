@@ -4211,7 +4211,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnAdvancedCustomDraw(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnAdvancedCustomDraw() == (object)value) set_OnAdvancedCustomDraw(null); }
+			remove { if (get_OnAdvancedCustomDraw() == value) set_OnAdvancedCustomDraw(null); }
 		} // OnAdvancedCustomDraw
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4232,7 +4232,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnAdvancedCustomDrawButton(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnAdvancedCustomDrawButton() == (object)value) set_OnAdvancedCustomDrawButton(null); }
+			remove { if (get_OnAdvancedCustomDrawButton() == value) set_OnAdvancedCustomDrawButton(null); }
 		} // OnAdvancedCustomDrawButton
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4302,7 +4302,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomDraw(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomDraw() == (object)value) set_OnCustomDraw(null); }
+			remove { if (get_OnCustomDraw() == value) set_OnCustomDraw(null); }
 		} // OnCustomDraw
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4323,7 +4323,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomDrawButton(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomDrawButton() == (object)value) set_OnCustomDrawButton(null); }
+			remove { if (get_OnCustomDrawButton() == value) set_OnCustomDrawButton(null); }
 		} // OnCustomDrawButton
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4344,7 +4344,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeAdded(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeAdded() == (object)value) set_OnCustomizeAdded(null); }
+			remove { if (get_OnCustomizeAdded() == value) set_OnCustomizeAdded(null); }
 		} // OnCustomizeAdded
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4365,7 +4365,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeCanInsert(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeCanInsert() == (object)value) set_OnCustomizeCanInsert(null); }
+			remove { if (get_OnCustomizeCanInsert() == value) set_OnCustomizeCanInsert(null); }
 		} // OnCustomizeCanInsert
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4386,7 +4386,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeCanDelete(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeCanDelete() == (object)value) set_OnCustomizeCanDelete(null); }
+			remove { if (get_OnCustomizeCanDelete() == value) set_OnCustomizeCanDelete(null); }
 		} // OnCustomizeCanDelete
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4407,7 +4407,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomized(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomized() == (object)value) set_OnCustomized(null); }
+			remove { if (get_OnCustomized() == value) set_OnCustomized(null); }
 		} // OnCustomized
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4428,7 +4428,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeDelete(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeDelete() == (object)value) set_OnCustomizeDelete(null); }
+			remove { if (get_OnCustomizeDelete() == value) set_OnCustomizeDelete(null); }
 		} // OnCustomizeDelete
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4449,7 +4449,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizing(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizing() == (object)value) set_OnCustomizing(null); }
+			remove { if (get_OnCustomizing() == value) set_OnCustomizing(null); }
 		} // OnCustomizing
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4470,7 +4470,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeNewButton(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeNewButton() == (object)value) set_OnCustomizeNewButton(null); }
+			remove { if (get_OnCustomizeNewButton() == value) set_OnCustomizeNewButton(null); }
 		} // OnCustomizeNewButton
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -4491,7 +4491,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add { set_OnCustomizeReset(value); }
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { if ((object)get_OnCustomizeReset() == (object)value) set_OnCustomizeReset(null); }
+			remove { if (get_OnCustomizeReset() == value) set_OnCustomizeReset(null); }
 		} // OnCustomizeReset
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -763,7 +763,7 @@ namespace Borland.Vcl {
             }
             [MethodImplAttribute(MethodImplOptions.Synchronized)]
             remove {
-                if (object.ReferenceEquals(this.get_OnDrawPanel(), value)) {
+                if (object.Equals(this.get_OnDrawPanel(), value)) {
                     this.set_OnDrawPanel(null);
                 }
             }

@@ -3215,7 +3215,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnActivate() == (object)value)
+				if (get_OnActivate() == value)
 					set_OnActivate(null);
 			}
 		}
@@ -3327,7 +3327,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnClose() == (object)value)
+				if (get_OnClose() == value)
 					set_OnClose(null);
 			}
 		}
@@ -3365,7 +3365,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnCloseQuery() == (object)value)
+				if (get_OnCloseQuery() == value)
 					set_OnCloseQuery(null);
 			}
 		}
@@ -3403,7 +3403,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnCreate() == (object)value)
+				if (get_OnCreate() == value)
 					set_OnCreate(null);
 			}
 		}
@@ -3478,7 +3478,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnDestroy() == (object)value)
+				if (get_OnDestroy() == value)
 					set_OnDestroy(null);
 			}
 		}
@@ -3516,7 +3516,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnDeactivate() == (object)value)
+				if (get_OnDeactivate() == value)
 					set_OnDeactivate(null);
 			}
 		}
@@ -3620,7 +3620,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnHelp() == (object)value)
+				if (get_OnHelp() == value)
 					set_OnHelp(null);
 			}
 		}
@@ -3658,7 +3658,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnHide() == (object)value)
+				if (get_OnHide() == value)
 					set_OnHide(null);
 			}
 		}
@@ -3955,7 +3955,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnPaint() == (object)value)
+				if (get_OnPaint() == value)
 					set_OnPaint(null);
 			}
 		}
@@ -4022,7 +4022,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnShortCut() == (object)value)
+				if (get_OnShortCut() == value)
 					set_OnShortCut(null);
 			}
 		}
@@ -4060,7 +4060,7 @@ namespace Borland.Vcl
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				if ((object)get_OnShow() == (object)value)
+				if (get_OnShow() == value)
 					set_OnShow(null);
 			}
 		}

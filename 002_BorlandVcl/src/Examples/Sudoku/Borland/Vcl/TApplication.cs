@@ -2164,7 +2164,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnActionExecute(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnActionExecute(), value)) set_OnActionExecute(null); }
+            remove { if (object.Equals(get_OnActionExecute(), value)) set_OnActionExecute(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2179,7 +2179,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnActionUpdate(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnActionUpdate(), value)) set_OnActionUpdate(null); }
+            remove { if (object.Equals(get_OnActionUpdate(), value)) set_OnActionUpdate(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2194,7 +2194,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnActivate(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnActivate(), value)) set_OnActivate(null); }
+            remove { if (object.Equals(get_OnActivate(), value)) set_OnActivate(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2209,7 +2209,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnDeactivate(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnDeactivate(), value)) set_OnDeactivate(null); }
+            remove { if (object.Equals(get_OnDeactivate(), value)) set_OnDeactivate(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2224,7 +2224,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnException(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnException(), value)) set_OnException(null); }
+            remove { if (object.Equals(get_OnException(), value)) set_OnException(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2239,7 +2239,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnGetActiveFormHandle(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnGetActiveFormHandle(), value)) set_OnGetActiveFormHandle(null); }
+            remove { if (object.Equals(get_OnGetActiveFormHandle(), value)) set_OnGetActiveFormHandle(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2254,7 +2254,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnGetMainFormHandle(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnGetMainFormHandle(), value)) set_OnGetMainFormHandle(null); }
+            remove { if (object.Equals(get_OnGetMainFormHandle(), value)) set_OnGetMainFormHandle(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2269,7 +2269,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnIdle(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnIdle(), value)) set_OnIdle(null); }
+            remove { if (object.Equals(get_OnIdle(), value)) set_OnIdle(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2284,7 +2284,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnHelp(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnHelp(), value)) set_OnHelp(null); }
+            remove { if (object.Equals(get_OnHelp(), value)) set_OnHelp(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2299,7 +2299,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnHint(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnHint(), value)) set_OnHint(null); }
+            remove { if (object.Equals(get_OnHint(), value)) set_OnHint(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2314,7 +2314,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnMessage(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnMessage(), value)) set_OnMessage(null); }
+            remove { if (object.Equals(get_OnMessage(), value)) set_OnMessage(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2329,7 +2329,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnMinimize(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnMinimize(), value)) set_OnMinimize(null); }
+            remove { if (object.Equals(get_OnMinimize(), value)) set_OnMinimize(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2344,7 +2344,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnModalBegin(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnModalBegin(), value)) set_OnModalBegin(null); }
+            remove { if (object.Equals(get_OnModalBegin(), value)) set_OnModalBegin(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2359,7 +2359,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnModalEnd(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnModalEnd(), value)) set_OnModalEnd(null); }
+            remove { if (object.Equals(get_OnModalEnd(), value)) set_OnModalEnd(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2374,7 +2374,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnRestore(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnRestore(), value)) set_OnRestore(null); }
+            remove { if (object.Equals(get_OnRestore(), value)) set_OnRestore(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2389,7 +2389,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnShowHint(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnShowHint(), value)) set_OnShowHint(null); }
+            remove { if (object.Equals(get_OnShowHint(), value)) set_OnShowHint(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2404,7 +2404,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnShortCut(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnShortCut(), value)) set_OnShortCut(null); }
+            remove { if (object.Equals(get_OnShortCut(), value)) set_OnShortCut(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2419,7 +2419,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnShutDown(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnShutDown(), value)) set_OnShutDown(null); }
+            remove { if (object.Equals(get_OnShutDown(), value)) set_OnShutDown(null); }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -2434,7 +2434,7 @@ namespace Borland.Vcl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add { set_OnSettingChange(value); }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { if (ReferenceEquals(get_OnSettingChange(), value)) set_OnSettingChange(null); }
+            remove { if (object.Equals(get_OnSettingChange(), value)) set_OnSettingChange(null); }
         }
 
         [return: TComponentName]
