@@ -1,33 +1,57 @@
+using System;
+using System.ComponentModel;
 using Borland.Delphi;
-using Borland.Delphi.Units;
+using Borland.Vcl;
+using Borland.Vcl.Units;
 
-namespace AboutUnit.Units {
-	
-	public sealed class AboutUnit {
-		public static global::AboutUnit.TfrmAbout frmAbout;
+namespace AboutUnit
+{
+	[Borland.Delphi.TUnitNameAttribute("AboutUnit")]
+	public 	class TfrmAbout : Borland.Vcl.TForm
+	{
+		public Borland.Vcl.TLabel lblVersion;
+		
 
-		static AboutUnit()
+		public TfrmAbout(System.ComponentModel.Component AOwner) : base ( AOwner )
 		{
-			// Dependencies 
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Windows).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Messages).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Variants).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Classes).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Graphics).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Controls).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Forms).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.StdCtrls).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.ExtCtrls).TypeHandle);
-		
-			InitializeAbout();
 		}
 		
-		#region Codigo original de Delphi
+		[Borland.Delphi.TIdentifierAttribute("CreateNew")]
+		public TfrmAbout(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] System.Int32 Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(Borland.Vcl.TCustomForm.CreateOptions))] Borland.Vcl.TCustomForm.CreateOptions Dummy2)   : base ( AOwner , Dummy , Dummy2 )
+		{
+		}
+		static TfrmAbout()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AboutUnit.Units.AboutUnit).TypeHandle);
+		}
 
-		#endregion
-		public static void InitializeAbout() {
+		[System.Runtime.InteropServices.ComVisibleAttribute(false), System.CLSCompliantAttribute(false)]
+		public class AboutFormFactory : Borland.Vcl.TForm.FormFactory
+		{
+			public static AboutFormFactory Instance;
+			static AboutFormFactory()
+			{
+				Instance = new AboutUnit.TfrmAbout.AboutFormFactory();
+				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(AboutUnit.TfrmAbout).TypeHandle);
+			}
+			public AboutFormFactory()
+			{
+				FInstanceTypeHandle = typeof(AboutUnit.TfrmAbout).TypeHandle;
+				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+			}
+			public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
+			{
+				System.Object Result = null;
+				Result = new AboutUnit.TfrmAbout(AOwner);
+				return Result;
+			}
+			public override System.Object CreateFormWithOptions(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.DefaultParameterValue(0)] System.Int32 Dummy, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.DefaultParameterValue(default(Borland.Vcl.TCustomForm.CreateOptions))] Borland.Vcl.TCustomForm.CreateOptions Dummy2)
+			{
+				System.Object Result = null;
+				Result = new AboutUnit.TfrmAbout(AOwner, Dummy, Dummy2);
+				return Result;
+			}
 		}
+
 	}
 }
