@@ -32,18 +32,18 @@ internal void SetState(TCheckBoxState Value)
         }
     }
 }
-[MessageMethod(5)]
+[MessageMethod(Borland.Vcl.Units.Messages.WM_SIZE)]
 public virtual void WMSize(ref TWMSize Message)
 {
     base.WMSize(ref Message);
     Invalidate();
 }
-[MessageMethod(45072)]
+[MessageMethod(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 public virtual void CMCtl3DChanged(ref TMessage Message)
 {
     RecreateWnd();
 }
-[MessageMethod(45062)]
+[MessageMethod(Borland.Vcl.Units.Messages.CM_DIALOGCHAR)]
 public virtual void CMDialogChar(ref TWMKey Message)
 {
     if (Forms.IsAccel(Message.CharCode, Caption) && CanFocus())
@@ -58,7 +58,7 @@ public virtual void CMDialogChar(ref TWMKey Message)
         base.CMDialogChar(ref Message);
     }
 }
-[MessageMethod(48401)]
+[MessageMethod(Borland.Vcl.Units.Messages.CN_COMMAND)]
 public virtual void CNCommand(ref TWMCommand Message)
 {
     if (Message.NotifyCode == 0)

@@ -205,7 +205,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 		}
 	}
 	
-	[MessageMethodAttribute(45069)]
+	[MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_COLORCHANGED)]
 	public virtual void CMColorChanged(ref TMessage Message)
 	{
 		base.CMColorChanged(ref Message);
@@ -220,7 +220,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 		}
 	}
 	
-	[MessageMethodAttribute(45065)]
+	[MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_PARENTCOLORCHANGED)]
 	public virtual void CMParentColorChanged(ref TMessage Message)
 	{
 		base.CMParentColorChanged(ref Message);
@@ -296,7 +296,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 			}
 		}
 		if (Vcl.Units.Controls.NewStyleControls && FEditHandle != 0) {
-			Vcl.Units.ComCtrls.SendMessage(FEditHandle, 211, 3, 0);
+			Vcl.Units.ComCtrls.SendMessage(FEditHandle, Borland.Vcl.Units.Messages.EM_SETMARGINS, 3, 0);
 		}
 		if (FMemStream != null) {
 			((TCollection)(ItemsEx)).BeginUpdate();
@@ -391,7 +391,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 		}
 	}
 	
-	[MessageMethodAttribute(513)]
+	[MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_LBUTTONDOWN)]
 	public virtual void WMLButtonDown(ref TWMMouse Message)
 	{
 		if (DragMode == TDragMode.dmAutomatic && Style == TComboBoxExStyle.csExDropDownList && Message.XPos < Width - Vcl.Units.Windows.GetSystemMetrics(21)) {

@@ -218,7 +218,7 @@ namespace Borland.Vcl
 	[TUnitName("Borland.Vcl.Menus")]
 	public class TMainMenu : TMenu
 	{
-		private const int CM_MENUCHANGED = 0xB000 + 21;
+		private const int CM_MENUCHANGED = Messages.CM_BASE + 21;
 
 		private bool FAutoMerge;
 

@@ -186,7 +186,7 @@ namespace Borland.Vcl
         }
       }
     }
-    [MessageMethod(45116)]
+    [MessageMethod(Borland.Vcl.Units.Messages.CM_BIDIMODECHANGED)]
     public virtual void CMBiDiModeChanged(ref TMessage Message)
     {
       base.CMBiDiModeChanged(ref Message);
@@ -210,13 +210,13 @@ namespace Borland.Vcl
         }
       }
     }
-    [MessageMethod(45069)]
+    [MessageMethod(Borland.Vcl.Units.Controls.CM_COLORCHANGED)]
     public virtual void CMColorChanged(ref TMessage Message)
     {
       base.CMColorChanged(ref Message);
       this.RecreateWnd();
     }
-    [MessageMethod(45320)]
+    [MessageMethod(Borland.Vcl.Units.Controls.CM_PARENTFONTCHANGED)]
     public virtual void CMParentFontChanged(ref TCMParentFontChanged Message)
     {
       base.CMParentFontChanged(ref Message);
@@ -225,7 +225,7 @@ namespace Borland.Vcl
         this.FUseSystemFont = false;
       }
     }
-    [MessageMethod(45092)]
+    [MessageMethod(Borland.Vcl.Units.Messages.CM_SYSCOLORCHANGE)]
     public virtual void CMSysColorChange(ref TMessage Message)
     {
       base.CMSysColorChange(ref Message);
@@ -240,13 +240,13 @@ namespace Borland.Vcl
         this.SyncToSystemFont();
       }
     }
-    [MessageMethod(45109)]
+    [MessageMethod(Borland.Vcl.Units.Controls.CM_SYSFONTCHANGED)]
     public virtual void CMSysFontChanged(ref TMessage Message)
     {
       base.CMSysFontChanged(ref Message);
       this.SyncToSystemFont();
     }
-    [MessageMethod(48171)]
+    [MessageMethod(Borland.Vcl.Units.Messages.CN_DRAWITEM)]
     public virtual void CNDrawItem(ref TWMDrawItem Message)
     {
       tagDRAWITEMSTRUCT draw = Message.DrawItemStruct;
@@ -268,7 +268,7 @@ namespace Borland.Vcl
       }
       Message.Result = 1;
     }
-    [MessageMethod(20)]
+    [MessageMethod(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
     public virtual void WMEraseBkGnd(ref TWMEraseBkgnd Message)
     {
       if (Borland.Vcl.Units.Themes.ThemeServices().ThemesEnabled)
@@ -282,18 +282,18 @@ namespace Borland.Vcl
         base.WMEraseBkgnd(ref Message);
       }
     }
-    [MessageMethod(14)]
+    [MessageMethod(Borland.Vcl.Units.Messages.WM_GETTEXTLENGTH)]
     public virtual void WMGetTextLength(ref TWMNoParams Message)
     {
       Message.Result = this.FSimpleText != null ? this.FSimpleText.Length : 0;
     }
-    [MessageMethod(15)]
+    [MessageMethod(Borland.Vcl.Units.Messages.WM_PAINT)]
     public virtual void WMPaint(ref TWMPaint Message)
     {
       this.UpdatePanels(false, true);
       base.WMPaint(ref Message);
     }
-    [MessageMethod(5)]
+    [MessageMethod(Borland.Vcl.Units.Messages.WM_SIZE)]
     public virtual void WMSize(ref TWMSize Message)
     {
       if (((int)TComponentHelper.get_ComponentState(this) & 1) == 0)

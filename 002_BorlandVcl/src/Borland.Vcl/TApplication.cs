@@ -409,7 +409,7 @@ namespace Borland.Vcl
         {
             if (ControlsUnit.NewStyleControls)
             {
-                FormsUnit.SendMessage(Handle, 128u, 1, (int)GetIconHandle());
+                FormsUnit.SendMessage(Handle, Borland.Vcl.Units.Messages.WM_SETICON, 1, (int)GetIconHandle());
                 WinApi.SetClassLong(Handle, -14, (int)GetIconHandle());
             }
             else if (WinApi.IsIconic(Handle) != (LongBool)0)
@@ -501,7 +501,7 @@ namespace Borland.Vcl
         {
             switch (Message.Msg)
             {
-                case 17:
+                case Borland.Vcl.Units.Messages.WM_QUERYENDSESSION:
                     Message.Result = 1;
                     break;
                 case 45129:
@@ -567,7 +567,7 @@ namespace Borland.Vcl
                 FBiDiMode = Value;
                 for (int i = 0; i < FormsUnit.Screen.FormCount; i++)
                 {
-                    FormsUnit.Screen.get_Forms(i).Perform(45117u, 0, 0);
+                    FormsUnit.Screen.get_Forms(i).Perform(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED, 0, 0);
                 }
             }
         }
@@ -764,7 +764,7 @@ namespace Borland.Vcl
                         Message.Result = (int)GetIconHandle();
                         break;
                     case 7:
-                        WinApi.PostMessage(Handle, 45082u, 0, 0);
+                        WinApi.PostMessage(Handle, Borland.Vcl.Units.Controls.CM_ENTER, 0, 0);
                         DefaultHandler(ref Message);
                         break;
                     case 28:
@@ -1261,7 +1261,7 @@ namespace Borland.Vcl
                 hintInfo.HintData = null;
                 TCMHintInfo hintMessage = new TCMHintInfo();
                 hintMessage.HintInfo = hintInfo;
-                bool canShow = FHintControl.Perform(45360u, (TCMObjectMsg)hintMessage) == 0;
+                bool canShow = FHintControl.Perform(Borland.Vcl.Units.Controls.CM_HINTSHOW, (TCMObjectMsg)hintMessage) == 0;
                 hintInfo = hintMessage.HintInfo;
                 if (canShow && FOnShowHint != null)
                 {
@@ -1415,7 +1415,7 @@ namespace Borland.Vcl
                 WinApi.SetWindowLong(Handle, -4, FResources.FObjectInstance);
                 if (ControlsUnit.NewStyleControls)
                 {
-                    FormsUnit.SendMessage(Handle, 128u, 1, (int)GetIconHandle());
+                    FormsUnit.SendMessage(Handle, Borland.Vcl.Units.Messages.WM_SETICON, 1, (int)GetIconHandle());
                     WinApi.SetClassLong(Handle, -14, (int)GetIconHandle());
                 }
                 uint systemMenu = WinApi.GetSystemMenu(Handle, (LongBool)0);

@@ -750,7 +750,7 @@ namespace Borland.Vcl
 			}
 			if (Message.Result == 0)
 			{
-				if ((Message.Msg == 7) && (this.FFormHandle != 0))
+				if ((Message.Msg == Borland.Vcl.Units.Messages.WM_SETFOCUS) && (this.FFormHandle != 0))
 				{
 					Message.Result = Windows.SendMessage((uint)this.FFormHandle, 7u, Message.WParam, Message.LParam);
 				}

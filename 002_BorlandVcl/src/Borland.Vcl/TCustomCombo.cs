@@ -56,17 +56,17 @@ namespace Borland.Vcl {
     [Borland.Delphi.MessageMethod(45316)]
     public virtual void CMCancelMode(ref TCMCancelMode Message) {
       if ((object)Message.Sender != (object)this)
-        Perform(335u, 0, 0);
+        Perform(Borland.Vcl.Units.Messages.CB_SHOWDROPDOWN, 0, 0);
     }
 
-    [Borland.Delphi.MessageMethod(45072)]
+    [Borland.Delphi.MessageMethod(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
     public virtual void CMCtl3DChanged(ref TMessage Message) {
       if (Borland.Vcl.Units.Controls.NewStyleControls)
         RecreateWnd();
       base.CMCtl3DChanged(ref Message);
     }
 
-    [Borland.Delphi.MessageMethod(48401)]
+    [Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.CN_COMMAND)]
     public virtual void CNCommand(ref TWMCommand Message) {
       switch (Message.NotifyCode) {
         case 2:
@@ -82,7 +82,7 @@ namespace Borland.Vcl {
           if (FFocusChanged) {
             Borland.Vcl.Units.Windows.PostMessage(Handle, 31u, 0, 0);
             if (!FIsFocused)
-              Borland.Vcl.Units.Windows.PostMessage(Handle, 335u, 0, 0);
+              Borland.Vcl.Units.Windows.PostMessage(Handle, Borland.Vcl.Units.Messages.CB_SHOWDROPDOWN, 0, 0);
           }
           break;
         case 1:
@@ -108,14 +108,14 @@ namespace Borland.Vcl {
       }
     }
 
-    [Borland.Delphi.MessageMethod(43)]
+    [Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_DRAWITEM)]
     public virtual void WMDrawItem(ref TWMDrawItem Message) {
       object msg = Message;
       DefaultHandler(ref msg);
       Message = msg as TWMDrawItem;
     }
 
-    [Borland.Delphi.MessageMethod(44)]
+    [Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_MEASUREITEM)]
     public virtual void WMMeasureItem(ref TWMMeasureItem Message) {
       object msg = Message;
       DefaultHandler(ref msg);
@@ -129,7 +129,7 @@ namespace Borland.Vcl {
       Message = msg as TWMDeleteItem;
     }
 
-    [Borland.Delphi.MessageMethod(135)]
+    [Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_GETDLGCODE)]
     public virtual void WMGetDlgCode(ref TWMNoParams Message) {
       object msg = Message;
       DefaultHandler(ref msg);
@@ -157,21 +157,21 @@ namespace Borland.Vcl {
       try {
         bool handled = false;
         switch (Message.Msg) {
-          case 7: {
+          case Borland.Vcl.Units.Messages.WM_SETFOCUS: {
             TCustomForm form = Borland.Vcl.Units.Forms.GetParentForm(this, true);
             handled = (object)form != null && !form.SetFocusedControl(this);
             break;
           }
-          case 8:
+          case Borland.Vcl.Units.Messages.WM_KILLFOCUS:
             handled = (ControlState & TControlState.csFocusing) != 0;
             break;
-          case 135:
+          case Borland.Vcl.Units.Messages.WM_GETDLGCODE:
             if (DroppedDown) {
               Message.Result = 4;
               handled = true;
             }
             break;
-          case 132:
+          case Borland.Vcl.Units.Messages.WM_NCHITTEST:
             if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) {
               Message.Result = -1;
               handled = true;
@@ -199,10 +199,10 @@ namespace Borland.Vcl {
             handled = DoKeyUp(ref key);
             break;
           }
-          case 512:
+          case Borland.Vcl.Units.Messages.WM_MOUSEMOVE:
             Borland.Vcl.Units.Forms.Application.HintMouseMessage(this, ref Message);
             break;
-          case 517:
+          case Borland.Vcl.Units.Messages.WM_RBUTTONUP:
             if (Borland.Vcl.Units.StdCtrls.HasPopup(this)) {
               TWMMouse mouse = new TWMMouse(Message);
               TPoint point = default(TPoint);
@@ -225,7 +225,7 @@ namespace Borland.Vcl {
         if (handled)
           return;
         Message.Result = Borland.Vcl.Units.Windows.CallWindowProc(ComboProc, ComboWnd, (uint)Message.Msg, Message.WParam, Message.LParam);
-        if (Message.Msg == 515 && (ControlStyle & TControlStyle.csDoubleClicks) != 0)
+        if (Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK && (ControlStyle & TControlStyle.csDoubleClicks) != 0)
           DblClick();
       } catch (Exception e) {
         object error = e is RuntimeWrappedException ? ((RuntimeWrappedException)e).WrappedException : e;
@@ -254,28 +254,28 @@ namespace Borland.Vcl {
       }
       ComboWndProc(ref Message, FEditHandle, FDefEditProc);
       switch (Message.Msg) {
-        case 513:
-        case 515:
+        case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN:
+        case Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK:
           if (DragMode == TDragMode.dmAutomatic) {
             TPoint point;
             Borland.Vcl.Units.Windows.GetCursorPos(out point);
-            Borland.Vcl.Units.StdCtrls.SendMessage(FEditHandle, 514u, 0, Borland.Vcl.Units.WinUtils.PointToLParam(ScreenToClient(point)));
+            Borland.Vcl.Units.StdCtrls.SendMessage(FEditHandle, Borland.Vcl.Units.Messages.WM_LBUTTONUP, 0, Borland.Vcl.Units.WinUtils.PointToLParam(ScreenToClient(point)));
             BeginDrag(false, -1);
           }
           break;
-        case 512:
+        case Borland.Vcl.Units.Messages.WM_MOUSEMOVE:
           Perform((uint)Message.Msg, Message.WParam, Message.LParam);
           break;
-        case 48:
+        case Borland.Vcl.Units.Messages.WM_SETFONT:
           if (Borland.Vcl.Units.Controls.NewStyleControls)
-            Borland.Vcl.Units.StdCtrls.SendMessage(FEditHandle, 211u, 3, 0);
+            Borland.Vcl.Units.StdCtrls.SendMessage(FEditHandle, Borland.Vcl.Units.Messages.EM_SETMARGINS, 3, 0);
           break;
       }
     }
 
     protected internal override void WndProc(ref TMessage Message) {
       if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) {
-        if ((Message.Msg == 513 || Message.Msg == 515) && !Dragging() && DragMode == TDragMode.dmAutomatic) {
+        if ((Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDOWN || Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK) && !Dragging() && DragMode == TDragMode.dmAutomatic) {
           TWMMouse mouse = new TWMMouse(Message);
           if (!IsControlMouseMsg(ref mouse)) {
             ControlState |= TControlState.csLButtonDown;
@@ -287,7 +287,7 @@ namespace Borland.Vcl {
         }
       }
       switch (Message.Msg) {
-        case 5:
+        case Borland.Vcl.Units.Messages.WM_SIZE:
           if (FDroppingDown) {
             object msg = Message;
             DefaultHandler(ref msg);
@@ -406,7 +406,7 @@ namespace Borland.Vcl {
     }
 
     protected internal void SetDroppedDown(bool Value) {
-      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, 335u, Value ? 1 : 0, 0);
+      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, Borland.Vcl.Units.Messages.CB_SHOWDROPDOWN, Value ? 1 : 0, 0);
       TRect rect = ClientRect;
       Borland.Vcl.Units.Windows.InvalidateRect(Handle, ref rect, unchecked((Borland.Delphi.LongBool)(-1)));
     }
@@ -416,7 +416,7 @@ namespace Borland.Vcl {
       SendGetEditSel(ref selection.StartPos, ref selection.EndPos);
       selection.EndPos = selection.StartPos + Value;
       int lParam = (ushort)selection.StartPos | (ushort)selection.EndPos << 16;
-      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, 322u, 0, lParam);
+      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, Borland.Vcl.Units.Messages.CB_SETEDITSEL, 0, lParam);
     }
 
     protected internal void SetSelStart(int Value) {
@@ -424,7 +424,7 @@ namespace Borland.Vcl {
       selection.StartPos = Value;
       selection.EndPos = Value;
       int lParam = (ushort)selection.StartPos | (ushort)selection.EndPos << 16;
-      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, 322u, 0, lParam);
+      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, Borland.Vcl.Units.Messages.CB_SETEDITSEL, 0, lParam);
     }
 
     protected internal void SetMaxLength(int Value) {
@@ -445,7 +445,7 @@ namespace Borland.Vcl {
       if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) != 0)
         FItemIndex = Value;
       else if (GetItemIndex() != Value)
-        Borland.Vcl.Units.StdCtrls.SendMessage(Handle, 334u, Value, 0);
+        Borland.Vcl.Units.StdCtrls.SendMessage(Handle, Borland.Vcl.Units.Messages.CB_SETCURSEL, Value, 0);
     }
 
     protected internal virtual void SetItems(TStrings Value) {
@@ -661,7 +661,7 @@ namespace Borland.Vcl {
     }
 
     public override void SelectAll() {
-      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, 322u, 0, -65536);
+      Borland.Vcl.Units.StdCtrls.SendMessage(Handle, Borland.Vcl.Units.Messages.CB_SETEDITSEL, 0, -65536);
     }
 
     [Browsable(false)]

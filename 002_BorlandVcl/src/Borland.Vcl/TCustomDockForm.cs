@@ -57,12 +57,12 @@ namespace Borland.Vcl
 			Message = Msg as TCMDockNotification;
 			switch (Message.NotifyRec.ClientMsg)
 			{
-				case 45067:
+				case Borland.Vcl.Units.Controls.CM_VISIBLECHANGED:
 				{
 					Visible = Message.Client.Visible;
 					break;
 				}
-				case 12:
+				case Borland.Vcl.Units.Messages.WM_SETTEXT:
 				{
 					S = Message.Client.GetText();
 					int I = (S == null) ? -1 : S.IndexOfAny(new char[] { '\n', '\r' });

@@ -101,7 +101,7 @@ namespace Borland.Vcl
 			PS.__Initialize__();
 			switch (Message.Msg)
 			{
-				case 20:
+				case Borland.Vcl.Units.Messages.WM_ERASEBKGND:
 					Erase = new TWMEraseBkgnd(Message);
 					R = ((TCustomForm)(this)).ClientRect;
 					Windows.FillRect(Erase.DC, ref R, ((TCustomForm)(this)).Brush.Handle);
@@ -118,7 +118,7 @@ namespace Borland.Vcl
 						Forms.ShowMDIClientEdge((Int32)(((TCustomForm)(this)).ClientHandle),
 							!(((TCustomForm)(this)).MDIChildCount != 0 && IsMDIChildMaximized(this)));
 					break;
-				case 15:
+				case Borland.Vcl.Units.Messages.WM_PAINT:
 					MsgPaint = new TWMPaint(Message);
 					DC = MsgPaint.DC;
 					if (DC == 0u)
@@ -139,7 +139,7 @@ namespace Borland.Vcl
 							Windows.EndPaint(((TCustomForm)(this)).ClientHandle, ref PS);
 					}
 					break;
-				case 132:
+				case Borland.Vcl.Units.Messages.WM_NCHITTEST:
 					CallDefClientProc(this, ref Message);
 					if (Message.Result == 1)
 						Message.Result = -1;
@@ -656,7 +656,7 @@ namespace Borland.Vcl
 			{
 				Windows.SetWindowPos(((TCustomForm)(this)).Handle, 0u, 0, 0, 0, 0, 55u);
 				((TCustomForm)(this)).Perform(133u, 0, 0);
-				((TCustomForm)(this)).Perform(15u, 0, 0);
+				((TCustomForm)(this)).Perform(Borland.Vcl.Units.Messages.WM_PAINT, 0, 0);
 			}
 		}
 
@@ -860,7 +860,7 @@ namespace Borland.Vcl
 			return Result;
 		}
 
-		[MessageMethod(15)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_PAINT)]
 		public virtual void WMPaint(ref TWMPaint Message)
 		{
 			UInt32 DC;
@@ -888,7 +888,7 @@ namespace Borland.Vcl
 				((TCustomForm)(this)).FDesigner.PaintMenu();
 		}
 
-		[MessageMethod(20)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
 		public virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message)
 		{
 			if (Windows.IsIconic(((TCustomForm)(this)).Handle) == (LongBool)(0))
@@ -939,7 +939,7 @@ namespace Borland.Vcl
 				AdjustSystemMenu(this);
 		}
 
-		[MessageMethod(132)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_NCHITTEST)]
 		public virtual void WMNCHitTest(ref TWMPosition Message)
 		{
 			if ((TComponentHelper.get_ComponentState((Component)this) & TComponentState.csDesigning) != 0 && (((TCustomForm)(this)).Parent != null))
@@ -952,7 +952,7 @@ namespace Borland.Vcl
 				base.WMNCHitTest(ref Message);
 		}
 
-		[MessageMethod(161)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_NCLBUTTONDOWN)]
 		public virtual void WMNCLButtonDown(ref TWMNCHitMessage Message)
 		{
 			if ((Message.HitTest == 2) && (((TCustomForm)(this)).DragKind == TDragKind.dkDock) && (TComponentHelper.get_ComponentState((Component)this) & TComponentState.csDesigning) == 0 && (Windows.IsIconic(((TCustomForm)(this)).Handle) == (LongBool)(0)))
@@ -1016,7 +1016,7 @@ namespace Borland.Vcl
 			base.WMDestroy(ref Message);
 		}
 
-		[MessageMethod(273)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_COMMAND)]
 		public virtual void WMCommand(ref TWMCommand Message)
 		{
 			if (Message.Ctl != 0u || (((TCustomForm)(this)).Menu == null) || (!((TCustomForm)(this)).Menu.DispatchCommand(Message.ItemID)))
@@ -1092,7 +1092,7 @@ namespace Borland.Vcl
 			((TCustomForm)(this)).Close();
 		}
 
-		[MessageMethod(17)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_QUERYENDSESSION)]
 		public virtual void WMQueryEndSession(ref TWMQueryEndSession Message)
 		{
 			((TWMNoParams)(Message)).Result = (((TCustomForm)(this)).CloseQuery()) ? 1 : 0;
@@ -1320,7 +1320,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(45116)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_BIDIMODECHANGED)]
 		public virtual void CMBiDiModeChanged(ref TMessage Message)
 		{
 			UInt32 ExStyle;
@@ -1339,7 +1339,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(45061)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_DIALOGKEY)]
 		public virtual void CMDialogKey(ref TWMKey Message)
 		{
 			if (Windows.GetKeyState(18) >= 0)
@@ -1368,7 +1368,7 @@ namespace Borland.Vcl
 			base.CMDialogKey(ref Message);
 		}
 
-		[MessageMethod(45069)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_COLORCHANGED)]
 		public virtual void CMColorChanged(ref TMessage Message)
 		{
 			base.CMColorChanged(ref Message);
@@ -1376,7 +1376,7 @@ namespace Borland.Vcl
 				((TCustomForm)(this)).FCanvas.Brush.Color = ((TCustomForm)(this)).Color;
 		}
 
-		[MessageMethod(45072)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 		public virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			base.CMCtl3DChanged(ref Message);
@@ -1390,7 +1390,7 @@ namespace Borland.Vcl
 					((TCustomForm)(this)).Color = ((TCustomForm)(this)).NormalColor();
 		}
 
-		[MessageMethod(45070)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
 		public virtual void CMFontChanged(ref TMessage Message)
 		{
 			base.CMFontChanged(ref Message);
@@ -1418,7 +1418,7 @@ namespace Borland.Vcl
 			((TCustomForm)(this)).Free();
 		}
 
-		[MessageMethod(45074)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			base.CMTextChanged(ref Message);
@@ -1432,7 +1432,7 @@ namespace Borland.Vcl
 			((TCustomForm)(this)).DefaultHandler(ref Message);
 		}
 
-		[MessageMethod(45117)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED)]
 		public virtual void CMParentBiDiModeChanged(ref TMessage Message)
 		{
 			if (((TCustomForm)(this)).FInCMParentBiDiModeChanged == false)
@@ -1456,7 +1456,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(45320)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_PARENTFONTCHANGED)]
 		public virtual void CMParentFontChanged(ref TCMParentFontChanged Message)
 		{
 			if (((TCustomForm)(this)).ParentFont)
@@ -2308,7 +2308,7 @@ namespace Borland.Vcl
 					((TCustomForm)(this)).ScaleScrollBars(1, 1);
 					((TCustomForm)(this)).ScaleControls(1, 1);
 				}
-				((TCustomForm)(this)).Perform(45117u, 0, 0);
+				((TCustomForm)(this)).Perform(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED, 0, 0);
 			}
 			finally
 			{
@@ -2354,7 +2354,7 @@ namespace Borland.Vcl
 			{
 				base.SetParentBiDiMode(Value);
 				if (((TCustomForm)(this)).Parent == null)
-					((TCustomForm)(this)).Perform(45117u, 0, 0);
+					((TCustomForm)(this)).Perform(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED, 0, 0);
 			}
 		}
 
@@ -2497,7 +2497,7 @@ namespace Borland.Vcl
 					if (((TCustomForm)(this)).HostDockSite != null)
 						((TCustomForm)(this)).Deactivate();
 					break;
-				case 45082: 
+				case Borland.Vcl.Units.Controls.CM_ENTER: 
 					if (((TCustomForm)(this)).HostDockSite != null)
 						((TCustomForm)(this)).Activate();
 					break;
@@ -2629,11 +2629,11 @@ namespace Borland.Vcl
 					if (Message.Msg == Forms.RM_TaskbarCreated)
 					{
 						((TCustomForm)(this)).Perform(45093u, 0, 0);
-						((TCustomForm)(this)).Perform(45092u, 0, 0);
-						((TCustomForm)(this)).Perform(45109u, 0, 0);
-						((TCustomForm)(this)).Perform(45065u, 0, 0);
-						((TCustomForm)(this)).Perform(45320u, 0, 0);
-						((TCustomForm)(this)).Perform(45117u, 0, 0);
+						((TCustomForm)(this)).Perform(Borland.Vcl.Units.Messages.CM_SYSCOLORCHANGE, 0, 0);
+						((TCustomForm)(this)).Perform(Borland.Vcl.Units.Controls.CM_SYSFONTCHANGED, 0, 0);
+						((TCustomForm)(this)).Perform(Borland.Vcl.Units.Messages.CM_PARENTCOLORCHANGED, 0, 0);
+						((TCustomForm)(this)).Perform(Borland.Vcl.Units.Controls.CM_PARENTFONTCHANGED, 0, 0);
+						((TCustomForm)(this)).Perform(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED, 0, 0);
 					}
 					break;
 			}
@@ -4244,7 +4244,7 @@ namespace Borland.Vcl
 			if (((TCustomForm)(this)).ClientHandle != 0u)
 			{
 				Msg = Messages.UnwrapMessage(Message);
-				if (Msg.Msg == 5)
+				if (Msg.Msg == Borland.Vcl.Units.Messages.WM_SIZE)
 					Msg.Result = Forms.DefWindowProc(((TCustomForm)(this)).Handle, (UInt32)(Msg.Msg), Msg.WParam, Msg.LParam);
 				else
 					Msg.Result = Windows.DefFrameProc(((TCustomForm)(this)).Handle, ((TCustomForm)(this)).ClientHandle, (UInt32)(Msg.Msg), Msg.WParam, Msg.LParam);
@@ -4387,7 +4387,7 @@ namespace Borland.Vcl
 		public override void MouseWheelHandler(ref TMessage Message)
 		{
 			if ((((TCustomForm)(this)).FFocusedControl != null))
-				Message.Result = ((TCustomForm)(this)).FFocusedControl.Perform(45123u, Message.WParam, Message.LParam);
+				Message.Result = ((TCustomForm)(this)).FFocusedControl.Perform(Borland.Vcl.Units.Controls.CM_MOUSEWHEEL, Message.WParam, Message.LParam);
 			else
 				base.MouseWheelHandler(ref Message);
 		}

@@ -1211,7 +1211,7 @@ namespace Borland.Vcl
 			CancelMode();
 		}
 
-		[MessageMethod(45070)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
 		public virtual void CMFontChanged(ref TMessage Message)
 		{
 			if (FInplaceEdit != null)
@@ -1221,14 +1221,14 @@ namespace Borland.Vcl
 			base.CMFontChanged(ref Message);
 		}
 
-		[MessageMethod(45072)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 		public virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			base.CMCtl3DChanged(ref Message);
 			RecreateWnd();
 		}
 
-		[MessageMethod(45084)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_DESIGNHITTEST)]
 		public virtual void CMDesignHitTest(ref TWMMouse Msg)
 		{
 			Msg.Result = Sizing(Msg.Pos.X, Msg.Pos.Y) ? -1 : 0;
@@ -1280,7 +1280,7 @@ namespace Borland.Vcl
 			CancelMode();
 		}
 
-		[MessageMethod(273)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_COMMAND)]
 		public virtual void WMCommand(ref TWMCommand Message)
 		{
 			if ((FInplaceEdit != null) && Message.Ctl == FInplaceEdit.Handle)
@@ -1294,7 +1294,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(135)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_GETDLGCODE)]
 		public virtual void WMGetDlgCode(ref TWMNoParams Msg)
 		{
 			Msg.Result = Borland.Vcl.Units.Windows.DLGC_WANTARROWS;
@@ -1311,13 +1311,13 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(276)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_HSCROLL)]
 		public virtual void WMHScroll(ref TWMScroll Msg)
 		{
 			ModifyScrollBar(Borland.Vcl.Units.Windows.SB_HORZ, (uint)Msg.ScrollCode, (uint)Msg.Pos, true);
 		}
 
-		[MessageMethod(8)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_KILLFOCUS)]
 		public virtual void WMKillFocus(ref TWMKillFocus Msg)
 		{
 			base.WMKillFocus(ref Msg);
@@ -1329,7 +1329,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(513)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_LBUTTONDOWN)]
 		public virtual void WMLButtonDown(ref TWMMouse Message)
 		{
 			base.WMLButtonDown(ref Message);
@@ -1339,7 +1339,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(132)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_NCHITTEST)]
 		public virtual void WMNCHitTest(ref TWMPosition Msg)
 		{
 			object Message = Msg;
@@ -1394,7 +1394,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(7)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_SETFOCUS)]
 		public virtual void WMSetFocus(ref TWMSetFocus Msg)
 		{
 			base.WMSetFocus(ref Msg);
@@ -1406,7 +1406,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(5)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_SIZE)]
 		public virtual void WMSize(ref TWMSize Msg)
 		{
 			base.WMSize(ref Msg);
@@ -1496,7 +1496,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(277)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_VSCROLL)]
 		public virtual void WMVScroll(ref TWMScroll Msg)
 		{
 			ModifyScrollBar(Borland.Vcl.Units.Windows.SB_VERT, (uint)Msg.ScrollCode, (uint)Msg.Pos, true);

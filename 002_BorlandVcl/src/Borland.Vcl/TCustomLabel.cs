@@ -85,19 +85,19 @@ namespace Borland.Vcl
                         }
                 }
                 
-                [Borland.Delphi.MessageMethodAttribute(45074)]
+                [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
                 public virtual void CMTextChanged([In,Out] ref Borland.Vcl.TMessage  Message) {
                         ((Borland.Vcl.TCustomLabel)(this)) . Invalidate();
                         ((Borland.Vcl.TCustomLabel)(this)) . AdjustBounds();
                 }
                 
-                [Borland.Delphi.MessageMethodAttribute(45070)]
+                [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
                 public virtual void CMFontChanged([In,Out] ref Borland.Vcl.TMessage  Message) {
                         base.CMFontChanged(ref Message);
                         ((Borland.Vcl.TCustomLabel)(this)) . AdjustBounds();
                 }
                 
-                [Borland.Delphi.MessageMethodAttribute(45062)]
+                [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_DIALOGCHAR)]
                 public virtual void CMDialogChar([In,Out] ref Borland.Vcl.TWMKey  Message) {
                         if ((((object)( ((Borland.Vcl.TCustomLabel)(this)) . FFocusControl)) != null) && ((Borland.Vcl.TCustomLabel)(this)) . Enabled && ((Borland.Vcl.TCustomLabel)(this)) . ShowAccelChar && Borland.Vcl.Units.Forms.IsAccel(Message.CharCode, ((Borland.Vcl.TCustomLabel)(this)) . Caption)) {
                                 { Borland.Vcl.TWinControl __with1 = ((Borland.Vcl.TCustomLabel)(this)) . FFocusControl;

@@ -487,7 +487,7 @@ namespace Borland.Vcl
          {
             switch (Message.Msg)
             {
-               case 132:
+               case Borland.Vcl.Units.Messages.WM_NCHITTEST:
                {
                   TWMPosition Position = new TWMPosition(Message);
                   if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0)
@@ -965,7 +965,7 @@ namespace Borland.Vcl
             int LParam = (ushort)(short)ClientPos.X | (ushort)(short)ClientPos.Y << 16;
             if (!Dragging())
             {
-               Perform(514u, 0, LParam);
+               Perform(Borland.Vcl.Units.Messages.WM_LBUTTONUP, 0, LParam);
                FClicked = false;
             }
             else
@@ -1740,7 +1740,7 @@ namespace Borland.Vcl
       protected internal override void WndProc(ref Borland.Vcl.TMessage Message)
       {
          if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0
-            && (Message.Msg == 513 || Message.Msg == 515)
+            && (Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDOWN || Message.Msg == Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK)
             && !Dragging() && DragMode == TDragMode.dmAutomatic)
          {
             TWMMouse Mouse = new TWMMouse(Message);

@@ -24,13 +24,13 @@ namespace Borland.Vcl
 			Invalidate();
 		}
 
-		[MessageMethodAttribute(45074)]
+		[MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			Invalidate();
 		}
 
-		[MessageMethodAttribute(45072)]
+		[MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 		public virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			if (Borland.Vcl.Units.Controls.NewStyleControls && (FBorderStyle == TBorderStyle.bsSingle)) {
@@ -47,7 +47,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethodAttribute(71)]
+		[MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_WINDOWPOSCHANGED)]
 		public virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message)
 		{
 			int BevelSize;

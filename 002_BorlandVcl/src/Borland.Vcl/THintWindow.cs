@@ -15,7 +15,7 @@ namespace Borland.Vcl
 		internal bool FActivating;
 		internal uint FLastActive;
 
-		[MessageMethod(132)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_NCHITTEST)]
 		public virtual void WMNCHitTest(ref TWMPosition Message)
 		{
 			((TWMNoParams)Message).Result = -1;
@@ -36,7 +36,7 @@ namespace Borland.Vcl
 			}
 		}
 
-		[MessageMethod(45074)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			base.CMTextChanged(ref Message);
@@ -90,7 +90,7 @@ namespace Borland.Vcl
 			Windows.DrawText(Canvas.Handle, Caption, -1, ref R, (UInt32)(16 | 2048 | DrawTextBiDiModeFlagsReadingOnly()));
 		}
 
-		[MessageMethod(791)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_PRINT)]
 		public virtual void WMPrint(ref TMessage Message)
 		{
 			PaintTo((UInt32)Message.WParam, 0, 0);

@@ -65,7 +65,7 @@ namespace Borland.Vcl {
       [Borland.Delphi.MessageMethodAttribute(45081)]
       public virtual void CMShowingChanged(ref TMessage Message) {
       }
-      [Borland.Delphi.MessageMethodAttribute(135)]
+      [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_GETDLGCODE)]
       public virtual void WMGetDlgCode(ref TWMNoParams Message) {
          object Msg = Message;
          DefaultHandler(ref Msg);
@@ -74,19 +74,19 @@ namespace Borland.Vcl {
             Message.Result = Message.Result | 2 /* DLGC_WANTTAB */;
          }
       }
-      [Borland.Delphi.MessageMethodAttribute(770)]
+      [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_PASTE)]
       public virtual void WMPaste(ref TMessage Message) {
          if (EditCanModify()) {
             base.WMPaste(ref Message);
          }
       }
-      [Borland.Delphi.MessageMethodAttribute(768)]
+      [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_CUT)]
       public virtual void WMCut(ref TMessage Message) {
          if (EditCanModify()) {
             base.WMCut(ref Message);
          }
       }
-      [Borland.Delphi.MessageMethodAttribute(771)]
+      [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_CLEAR)]
       public virtual void WMClear(ref TMessage Message) {
          if (EditCanModify()) {
             object Msg = Message;
@@ -288,14 +288,14 @@ namespace Borland.Vcl {
       }
       protected internal override void WndProc(ref TMessage Message) {
          switch (Message.Msg) {
-            case 7: /*WM_SETFOCUS*/
+            case Borland.Vcl.Units.Messages.WM_SETFOCUS: /*WM_SETFOCUS*/
                if (Borland.Vcl.Units.Forms.GetParentForm(this, true) == null || Borland.Vcl.Units.Forms.GetParentForm(this, true).SetFocusedControl(Grid)) {
                   object Msg = Message;
                   Dispatch(ref Msg);
                   Message = Msg as TMessage;
                }
                return;
-            case 513: /*WM_LBUTTONDOWN*/
+            case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN: /*WM_LBUTTONDOWN*/
                if (unchecked((uint)(Borland.Vcl.Units.Windows.GetMessageTime() - FClickTime)) < Borland.Vcl.Units.Windows.GetDoubleClickTime()) {
                   Message.Msg = 515; /*WM_LBUTTONDBLCLK*/
                }

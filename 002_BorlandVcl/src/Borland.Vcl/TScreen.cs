@@ -730,7 +730,7 @@ namespace Borland.Vcl
                         if (loc8)
                         {
                             loc9 = loc6;
-                            loc10 = Borland.Vcl.Units.Forms.SendMessage(loc9, 132u, 0, Borland.Vcl.Units.WinUtils.PointToLParam(loc5));
+                            loc10 = Borland.Vcl.Units.Forms.SendMessage(loc9, Borland.Vcl.Units.Messages.WM_NCHITTEST, 0, Borland.Vcl.Units.WinUtils.PointToLParam(loc5));
                             Borland.Vcl.Units.Forms.SendMessage(loc9, 32u, (int)loc6, ((ushort)loc10 | 33554432));
                             return;
                         }

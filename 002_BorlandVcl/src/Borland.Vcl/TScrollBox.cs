@@ -24,7 +24,7 @@ namespace Borland.Vcl
             }
         }
 
-        [MessageMethod(132)]
+        [MessageMethod(Borland.Vcl.Units.Messages.WM_NCHITTEST)]
         public virtual void WMNCHitTest(ref TWMPosition Message)
         {
             object Msg = Message;

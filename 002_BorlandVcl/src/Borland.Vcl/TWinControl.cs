@@ -521,7 +521,7 @@ internal void SetCtl3D(bool Value) {
 
     this.FCtl3D = Value;
     this.FParentCtl3D = false;
-    this.Perform(0xb010u, 0, 0);
+    this.Perform(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED, 0, 0);
   }
 }
 
@@ -800,7 +800,7 @@ internal bool IsMenuKey(ref TWMKey Message) {
   return true;
 }
 
-[Borland.Delphi.MessageMethodAttribute(273)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_COMMAND)]
 public virtual void WMCommand(ref TWMCommand Message) {
 
   uint Ctl = Message.Ctl;
@@ -834,10 +834,10 @@ public virtual void WMNotify(ref TWMNotify Message) {
 public virtual void WMSysColorChange(ref TWMNoParams Message) {
 
   Borland.Vcl.Units.Graphics.PaletteChanged();
-  this.Perform(0xb024u, 0, 0);
+  this.Perform(Borland.Vcl.Units.Messages.CM_SYSCOLORCHANGE, 0, 0);
 }
 
-[Borland.Delphi.MessageMethodAttribute(276)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_HSCROLL)]
 public virtual void WMHScroll(ref TWMScroll Message) {
 
   uint Ctl = Message.ScrollBar;
@@ -852,7 +852,7 @@ public virtual void WMHScroll(ref TWMScroll Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(277)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_VSCROLL)]
 public virtual void WMVScroll(ref TWMScroll Message) {
 
   uint Ctl = Message.ScrollBar;
@@ -897,7 +897,7 @@ public virtual void WMDeleteItem(ref TWMDeleteItem Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(43)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_DRAWITEM)]
 public virtual void WMDrawItem(ref TWMDrawItem Message) {
 
   uint Ctl = Message.DrawItemStruct.hwndItem;
@@ -912,7 +912,7 @@ public virtual void WMDrawItem(ref TWMDrawItem Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(44)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_MEASUREITEM)]
 public virtual void WMMeasureItem(ref TWMMeasureItem Message) {
 
   uint Ctl = Message.IDCtl;
@@ -927,7 +927,7 @@ public virtual void WMMeasureItem(ref TWMMeasureItem Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(20)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
 public virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) {
 
   TThemeServices ThemeServices = Borland.Vcl.Units.Themes.ThemeServices();
@@ -951,7 +951,7 @@ public virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) {
   Message.Result = 1;
 }
 
-[Borland.Delphi.MessageMethodAttribute(71)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_WINDOWPOSCHANGED)]
 public virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message) {
 
   tagWINDOWPOS P = Message.WindowPos;
@@ -993,7 +993,7 @@ public virtual void WMWindowPosChanging(ref TWMWindowPosMsg Message) {
   Message = DefMsg as TWMWindowPosMsg;
 }
 
-[Borland.Delphi.MessageMethodAttribute(5)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_SIZE)]
 public virtual void WMSize(ref TWMSize Message) {
 
   this.UpdateBounds();
@@ -1255,7 +1255,7 @@ public virtual void WMNCDestroy(ref TWMNoParams Message) {
   this.FShowing = false;
 }
 
-[Borland.Delphi.MessageMethodAttribute(132)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_NCHITTEST)]
 public virtual void WMNCHitTest(ref TWMPosition Message) {
 
   if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) && (this.FParent != null)) {
@@ -1318,7 +1318,7 @@ public virtual void WMNCCalcSize(ref TWMNCCalcSize Message) {
 
 // A window with graphic children or custom painting paints through PaintHandler (PaintWindow, then
 // the children); a double-buffered one paints into a memory bitmap first and copies it to the screen.
-[Borland.Delphi.MessageMethodAttribute(15)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_PAINT)]
 public virtual void WMPaint(ref TWMPaint Message) {
 
   if (!this.FDoubleBuffered || (Message.DC != 0)) {
@@ -1345,7 +1345,7 @@ public virtual void WMPaint(ref TWMPaint Message) {
       tagPAINTSTRUCT PS = default(tagPAINTSTRUCT);
       PS.__Initialize__();
       DC = Borland.Vcl.Units.Windows.BeginPaint(this.Handle, out PS);
-      this.Perform(20u, (int)MemDC, (int)MemDC);
+      this.Perform(Borland.Vcl.Units.Messages.WM_ERASEBKGND, (int)MemDC, (int)MemDC);
       Message.DC = MemDC;
       // The most derived WM_PAINT handler paints the bitmap, as Delphi's dynamic WMPaint call does.
       object PaintMsg = Message;
@@ -1477,7 +1477,7 @@ public virtual void WMTimeChange(ref TMessage Message) {
   this.Perform(0xb027u, 0, 0);
 }
 
-[Borland.Delphi.MessageMethodAttribute(7)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_SETFOCUS)]
 public virtual void WMSetFocus(ref TWMSetFocus Message) {
 
   object DefMsg = Message;
@@ -1487,7 +1487,7 @@ public virtual void WMSetFocus(ref TWMSetFocus Message) {
   this.InvalidateDockHostSite(false);
 }
 
-[Borland.Delphi.MessageMethodAttribute(8)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_KILLFOCUS)]
 public virtual void WMKillFocus(ref TWMKillFocus Message) {
 
   object DefMsg = Message;
@@ -1515,7 +1515,7 @@ public virtual void WMIMEEndComp(ref TMessage Message) {
   Message = DefMsg as TMessage;
 }
 
-[Borland.Delphi.MessageMethodAttribute(123)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_CONTEXTMENU)]
 public virtual void WMContextMenu(ref TWMContextMenu Message) {
 
   if (Message.Result == 0) {
@@ -1527,7 +1527,7 @@ public virtual void WMContextMenu(ref TWMContextMenu Message) {
     TControl C = this.ControlAtPos(this.ScreenToClient(P), false, false, false);
     if (C != null) {
 
-      Message.Result = C.Perform(123u, 0, Message.OriginalMessage.LParam);
+      Message.Result = C.Perform(Borland.Vcl.Units.Messages.WM_CONTEXTMENU, 0, Message.OriginalMessage.LParam);
     }
     if (Message.Result == 0) {
 
@@ -1536,7 +1536,7 @@ public virtual void WMContextMenu(ref TWMContextMenu Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45111)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_CHANGED)]
 public virtual void CMChanged(ref TCMChanged Message) {
 
   if (this.FParent != null) {
@@ -1557,7 +1557,7 @@ public virtual void CMChildKey(ref TCMChildKey Message) {
   Message.Result = M.Result;
 }
 
-[Borland.Delphi.MessageMethodAttribute(45061)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_DIALOGKEY)]
 public virtual void CMDialogKey(ref TWMKey Message) {
 
   object Msg = Message;
@@ -1565,7 +1565,7 @@ public virtual void CMDialogKey(ref TWMKey Message) {
   Message = Msg as TWMKey;
 }
 
-[Borland.Delphi.MessageMethodAttribute(45062)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_DIALOGCHAR)]
 public virtual void CMDialogChar(ref TWMKey Message) {
 
   object Msg = Message;
@@ -1573,7 +1573,7 @@ public virtual void CMDialogChar(ref TWMKey Message) {
   Message = Msg as TWMKey;
 }
 
-[Borland.Delphi.MessageMethodAttribute(45067)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_VISIBLECHANGED)]
 public virtual void CMVisibleChanged(ref TMessage Message) {
 
   if (!this.FVisible && (this.Parent != null)) {
@@ -1586,7 +1586,7 @@ public virtual void CMVisibleChanged(ref TMessage Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45068)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_ENABLEDCHANGED)]
 public virtual void CMEnabledChanged(ref TMessage Message) {
 
   if (!this.Enabled && (this.Parent != null)) {
@@ -1599,7 +1599,7 @@ public virtual void CMEnabledChanged(ref TMessage Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45069)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_COLORCHANGED)]
 public virtual void CMColorChanged(ref TMessage Message) {
 
   base.CMColorChanged(ref Message);
@@ -1607,13 +1607,13 @@ public virtual void CMColorChanged(ref TMessage Message) {
   this.NotifyControls(45065);
 }
 
-[Borland.Delphi.MessageMethodAttribute(45070)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
 public virtual void CMFontChanged(ref TMessage Message) {
 
   base.CMFontChanged(ref Message);
   if (this.HandleAllocated()) {
 
-    this.Perform(48u, (int)this.FFont.Handle, 0);
+    this.Perform(Borland.Vcl.Units.Messages.WM_SETFONT, (int)this.FFont.Handle, 0);
   }
   this.NotifyControls(45320);
 }
@@ -1634,7 +1634,7 @@ public virtual void CMBorderChanged(ref TMessage Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45071)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_CURSORCHANGED)]
 public virtual void CMCursorChanged(ref TMessage Message) {
 
   if (Borland.Vcl.Units.Windows.GetCapture() == 0) {
@@ -1648,7 +1648,7 @@ public virtual void CMCursorChanged(ref TMessage Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45072)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 public virtual void CMCtl3DChanged(ref TMessage Message) {
 
   if (((this.ControlStyle & TControlStyle.csFramed) != 0) && (this.Parent != null) && this.HandleAllocated() && (Borland.Vcl.Units.Windows.IsWindowVisible(this.WindowHandle) != (Borland.Delphi.LongBool)0)) {
@@ -1681,7 +1681,7 @@ public virtual void CMShowingChanged(ref TMessage Message) {
   Borland.Vcl.Units.Windows.SetWindowPos(this.WindowHandle, 0u, 0, 0, 0, 0, ShowFlagTable.ShowFlags[this.FShowing ? 1 : 0]);
 }
 
-[Borland.Delphi.MessageMethodAttribute(45090)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_SHOWHINTCHANGED)]
 public virtual void CMShowHintChanged(ref TMessage Message) {
 
   object DefMsg = Message;
@@ -1690,7 +1690,7 @@ public virtual void CMShowHintChanged(ref TMessage Message) {
   this.NotifyControls(45091);
 }
 
-[Borland.Delphi.MessageMethodAttribute(45082)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_ENTER)]
 public virtual void CMEnter(ref TWMNoParams Message) {
 
   if (Borland.Vcl.Units.SysUtils.SysLocale.MiddleEast) {
@@ -1716,7 +1716,7 @@ public virtual void CMExit(ref TWMNoParams Message) {
   this.DoExit();
 }
 
-[Borland.Delphi.MessageMethodAttribute(45084)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_DESIGNHITTEST)]
 public virtual void CMDesignHitTest(ref TWMMouse Message) {
 
   if (!this.IsControlMouseMsg(ref Message)) {
@@ -1725,7 +1725,7 @@ public virtual void CMDesignHitTest(ref TWMMouse Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45092)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_SYSCOLORCHANGE)]
 public virtual void CMSysColorChange(ref TMessage Message) {
 
   object Msg = Message;
@@ -1733,7 +1733,7 @@ public virtual void CMSysColorChange(ref TMessage Message) {
   Message = Msg as TMessage;
 }
 
-[Borland.Delphi.MessageMethodAttribute(45109)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Controls.CM_SYSFONTCHANGED)]
 public virtual void CMSysFontChanged(ref TMessage Message) {
 
   base.CMSysFontChanged(ref Message);
@@ -1823,7 +1823,7 @@ public virtual void CNKeyDown(ref TWMKey Message) {
           DlgCode = 4;
           break;
       }
-      if ((DlgCode != 0) && (this.Perform(45086u, (int)Message.CharCode, 0) == 0) && ((this.Perform(135u, 0, 0) & DlgCode) == 0) && (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(45061u, (int)Message.CharCode, Message.KeyData) != 0)) {
+      if ((DlgCode != 0) && (this.Perform(45086u, (int)Message.CharCode, 0) == 0) && ((this.Perform(Borland.Vcl.Units.Messages.WM_GETDLGCODE, 0, 0) & DlgCode) == 0) && (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(Borland.Vcl.Units.Messages.CM_DIALOGKEY, (int)Message.CharCode, Message.KeyData) != 0)) {
 
         return;
       }
@@ -1859,7 +1859,7 @@ public virtual void CNChar(ref TWMKey Message) {
   if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) {
 
     Message.Result = 1;
-    if (((this.Perform(135u, 0, 0) & 128) != 0) || (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(45062u, (int)Message.CharCode, Message.KeyData) == 0)) {
+    if (((this.Perform(Borland.Vcl.Units.Messages.WM_GETDLGCODE, 0, 0) & 128) != 0) || (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(Borland.Vcl.Units.Messages.CM_DIALOGCHAR, (int)Message.CharCode, Message.KeyData) == 0)) {
 
       Message.Result = 0;
     }
@@ -1872,7 +1872,7 @@ public virtual void CNSysKeyDown(ref TWMKey Message) {
   Message.Result = 1;
   if (!this.IsMenuKey(ref Message)) {
 
-    if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) || ((this.Perform(45102u, (int)Message.CharCode, (int)this.Handle) == 0) && (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(45061u, (int)Message.CharCode, Message.KeyData) == 0))) {
+    if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) != 0) || ((this.Perform(45102u, (int)Message.CharCode, (int)this.Handle) == 0) && (Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(Borland.Vcl.Units.Messages.CM_DIALOGKEY, (int)Message.CharCode, Message.KeyData) == 0))) {
 
       Message.Result = 0;
     }
@@ -1884,11 +1884,11 @@ public virtual void CNSysChar(ref TWMKey Message) {
 
   if (((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0) && (Message.CharCode != 32)) {
 
-    Message.Result = Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(45062u, (int)Message.CharCode, Message.KeyData);
+    Message.Result = Borland.Vcl.Units.Forms.GetParentForm(this, true).Perform(Borland.Vcl.Units.Messages.CM_DIALOGCHAR, (int)Message.CharCode, Message.KeyData);
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45107)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_RECREATEWND)]
 public virtual void CMRecreateWnd(ref TMessage Message) {
 
   bool FocusHandle = this.Focused();
@@ -1933,7 +1933,7 @@ public virtual void CMInvalidate(ref TMessage Message) {
   }
 }
 
-[Borland.Delphi.MessageMethodAttribute(45116)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_BIDIMODECHANGED)]
 public virtual void CMBiDiModeChanged(ref TMessage Message) {
 
   base.CMBiDiModeChanged(ref Message);
@@ -1944,7 +1944,7 @@ public virtual void CMBiDiModeChanged(ref TMessage Message) {
   this.NotifyControls(45117);
 }
 
-[Borland.Delphi.MessageMethodAttribute(45074)]
+[Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
 public virtual void CMTextChanged(ref TMessage Message) {
 
   object DefMsg = Message;
@@ -1983,7 +1983,7 @@ public override string GetTextPiece(int Size) {
   if (this.WindowHandle != 0) {
 
     string p = null;
-    this.Perform(13u, Size + 1, ref p, (uint)(Size + 1), true);
+    this.Perform(Borland.Vcl.Units.Messages.WM_GETTEXT, Size + 1, ref p, (uint)(Size + 1), true);
     Result = p;
   }
   else
@@ -1996,7 +1996,7 @@ public override int GetTextLen() {
   int Result;
   if (this.WindowHandle != 0) {
 
-    Result = this.Perform(14u, 0, 0);
+    Result = this.Perform(Borland.Vcl.Units.Messages.WM_GETTEXTLENGTH, 0, 0);
   }
   else
     Result = (this.FText) == null ? 0 : this.FText.Length;
@@ -2009,11 +2009,11 @@ public override void SetText([In] [TCaption] string Value) {
 
     if (this.WindowHandle != 0) {
 
-      this.Perform(12u, 0, Value);
+      this.Perform(Borland.Vcl.Units.Messages.WM_SETTEXT, 0, Value);
     }
     else
       this.FText = Value;
-    this.Perform(0xb012u, 0, 0);
+    this.Perform(Borland.Vcl.Units.Messages.CM_TEXTCHANGED, 0, 0);
   }
 }
 
@@ -2515,7 +2515,7 @@ protected internal virtual void CreateWnd() {
   }
   this.FText = null;
   this.UpdateBounds();
-  this.Perform(48u, (int)this.FFont.Handle, 1);
+  this.Perform(Borland.Vcl.Units.Messages.WM_SETFONT, (int)this.FFont.Handle, 1);
   if (this.AutoSize) {
 
     this.AdjustSize();
@@ -2652,7 +2652,7 @@ protected internal virtual void DoFlipChildren() {
     }
     for (int i = 0; i < List.Count; i++) {
 
-      (List.get_Items(i) as TControl).Perform(0xb03eu, 0, 0);
+      (List.get_Items(i) as TControl).Perform(Borland.Vcl.Units.Messages.CM_ALLCHILDRENFLIPPED, 0, 0);
     }
   }
   finally {
@@ -2735,12 +2735,12 @@ protected internal bool DoKeyUp(ref TWMKey Message) {
 
 protected internal override void DoMouseEnter() {
 
-  this.FParent.Perform(45075u, 2, this.FParent.FWinControls.IndexOf(this));
+  this.FParent.Perform(Borland.Vcl.Units.Messages.CM_MOUSEENTER, 2, this.FParent.FWinControls.IndexOf(this));
 }
 
 protected internal override void DoMouseLeave() {
 
-  this.FParent.Perform(45076u, 2, this.FParent.FWinControls.IndexOf(this));
+  this.FParent.Perform(Borland.Vcl.Units.Messages.CM_MOUSELEAVE, 2, this.FParent.FWinControls.IndexOf(this));
 }
 
 protected internal virtual void DoRemoveDockClient(TControl Client) {
@@ -3052,14 +3052,14 @@ protected internal bool IsControlActivateMsg(ref TWMMouseActivate Message, [Defa
     switch (Message.MouseMsg) {
       case 164:
       case 165:
-      case 516:
-      case 517:
+      case Borland.Vcl.Units.Messages.WM_RBUTTONDOWN:
+      case Borland.Vcl.Units.Messages.WM_RBUTTONUP:
         MA.Button = TMouseButton.mbRight;
         break;
       case 167:
       case 168:
-      case 519:
-      case 520:
+      case Borland.Vcl.Units.Messages.WM_MBUTTONDOWN:
+      case Borland.Vcl.Units.Messages.WM_MBUTTONUP:
         MA.Button = TMouseButton.mbMiddle;
         break;
       default:
@@ -3071,7 +3071,7 @@ protected internal bool IsControlActivateMsg(ref TWMMouseActivate Message, [Defa
     TCMMouseActivate Msg = new TCMMouseActivate();
     Msg.Msg = 45131u;
     Msg.MouseActivateRec = MA;
-    Message.Result = Control.Perform(45131u, (TCMObjectMsg)Msg);
+    Message.Result = Control.Perform(Borland.Vcl.Units.Controls.CM_MOUSEACTIVATE, (TCMObjectMsg)Msg);
     Result = true;
   }
   else
@@ -3234,7 +3234,7 @@ protected internal void PaintControls([HDC] uint DC, TControl First) {
         int SaveIndex = Borland.Vcl.Units.Windows.SaveDC(DC);
         Borland.Vcl.Units.Controls.MoveWindowOrg(DC, Control.Left, Control.Top);
         Borland.Vcl.Units.Windows.IntersectClipRect(DC, 0, 0, Control.Width, Control.Height);
-        Control.Perform(15u, (int)DC, 0);
+        Control.Perform(Borland.Vcl.Units.Messages.WM_PAINT, (int)DC, 0);
         Borland.Vcl.Units.Windows.RestoreDC(DC, SaveIndex);
         Control.FControlState = Control.FControlState & ~TControlState.csPaintCopy;
       }
@@ -3308,7 +3308,7 @@ protected internal void RecreateWnd() {
 
   if (this.WindowHandle != 0) {
 
-    this.Perform(0xb033u, 0, 0);
+    this.Perform(Borland.Vcl.Units.Messages.CM_RECREATEWND, 0, 0);
   }
 }
 
@@ -3628,7 +3628,7 @@ protected internal override void WndProc(ref TMessage Message) {
   else if ((Msg >= 512) && (Msg <= 522)) {
 
     TWMMouse MouseMessage = new TWMMouse(Message);
-    if (Message.Msg == 512) {
+    if (Message.Msg == Borland.Vcl.Units.Messages.WM_MOUSEMOVE) {
 
       TPoint P = this.ClientToScreen(Borland.Vcl.Units.Types.Point((int)MouseMessage.XPos, (int)MouseMessage.YPos));
       Borland.Vcl.Units.Controls.CaptureControl = Borland.Vcl.Units.Controls.GetCaptureControl();
@@ -3644,7 +3644,7 @@ protected internal override void WndProc(ref TMessage Message) {
         TControl Capture = Borland.Vcl.Units.Controls.CaptureControl;
         if (((this.FMouseControl != null) && (Capture == null)) || ((Capture != null) && object.Equals(this.FMouseControl, Capture)) || ((Capture != null) && object.Equals(Capture.Parent, this.FMouseControl))) {
 
-          this.FMouseControl.Perform(45076u, 0, 0);
+          this.FMouseControl.Perform(Borland.Vcl.Units.Messages.CM_MOUSELEAVE, 0, 0);
         }
         if (this.FMouseControl != null) {
 
@@ -3657,7 +3657,7 @@ protected internal override void WndProc(ref TMessage Message) {
         }
         if (((this.FMouseControl != null) && (Capture == null)) || ((Capture != null) && object.Equals(this.FMouseControl, Capture))) {
 
-          this.FMouseControl.Perform(45075u, 0, 0);
+          this.FMouseControl.Perform(Borland.Vcl.Units.Messages.CM_MOUSEENTER, 0, 0);
         }
       }
       if (!this.FMouseInClient) {
@@ -3683,7 +3683,7 @@ protected internal override void WndProc(ref TMessage Message) {
   else {
 
     switch (Msg) {
-      case 7: {
+      case Borland.Vcl.Units.Messages.WM_SETFOCUS: {
 
         TCustomForm Form = Borland.Vcl.Units.Forms.GetParentForm(this, true);
         if ((Form != null) && !Form.SetFocusedControl(this)) {
@@ -3692,7 +3692,7 @@ protected internal override void WndProc(ref TMessage Message) {
         }
         break;
       }
-      case 8:
+      case Borland.Vcl.Units.Messages.WM_KILLFOCUS:
         if ((this.ControlState & TControlState.csFocusing) != 0) {
 
           return;
@@ -3717,7 +3717,7 @@ protected internal override void WndProc(ref TMessage Message) {
         }
         break;
       }
-      case 132: {
+      case Borland.Vcl.Units.Messages.WM_NCHITTEST: {
 
         base.WndProc(ref Message);
         if (Message.Result == -1) {
@@ -3746,11 +3746,11 @@ protected internal override void WndProc(ref TMessage Message) {
         this.FMouseInClient = false;
         if (this.FMouseControl != null) {
 
-          this.FMouseControl.Perform(45076u, 0, 0);
+          this.FMouseControl.Perform(Borland.Vcl.Units.Messages.CM_MOUSELEAVE, 0, 0);
         }
         else {
 
-          this.Perform(45076u, 0, 0);
+          this.Perform(Borland.Vcl.Units.Messages.CM_MOUSELEAVE, 0, 0);
         }
         this.FMouseControl = null;
         break;
@@ -4489,7 +4489,7 @@ public override void DefaultHandler(ref object Message) {
   if (this.WindowHandle != 0) {
 
     TMessage Msg = Borland.Vcl.Units.Messages.UnwrapMessage(Message);
-    if ((Msg.Msg == 123) && (this.Parent != null)) {
+    if ((Msg.Msg == Borland.Vcl.Units.Messages.WM_CONTEXTMENU) && (this.Parent != null)) {
 
       Msg.Result = this.Parent.Perform((uint)Msg.Msg, Msg.WParam, Msg.LParam);
       if (Msg.Result != 0) {
@@ -4512,7 +4512,7 @@ public override void DefaultHandler(ref object Message) {
 
       Msg.Result = Borland.Vcl.Units.Controls.CallWindowProc(this.FDefWndProc, this.WindowHandle, (uint)Msg.Msg, Msg.WParam, Msg.LParam);
     }
-    if (Msg.Msg == 12) {
+    if (Msg.Msg == Borland.Vcl.Units.Messages.WM_SETTEXT) {
 
       this.SendDockNotification((uint)Msg.Msg, Msg.WParam, Msg.LParam);
     }
@@ -4730,10 +4730,10 @@ public void InsertControl(TControl AControl) {
   this.Insert(AControl);
   if ((TComponentHelper.get_ComponentState(AControl) & TComponentState.csReading) == 0) {
 
-    AControl.Perform(45065u, 0, 0);
-    AControl.Perform(45320u, 0, 0);
-    AControl.Perform(45091u, 0, 0);
-    AControl.Perform(45117u, 0, 0);
+    AControl.Perform(Borland.Vcl.Units.Messages.CM_PARENTCOLORCHANGED, 0, 0);
+    AControl.Perform(Borland.Vcl.Units.Controls.CM_PARENTFONTCHANGED, 0, 0);
+    AControl.Perform(Borland.Vcl.Units.Controls.CM_PARENTSHOWHINTCHANGED, 0, 0);
+    AControl.Perform(Borland.Vcl.Units.Controls.CM_PARENTBIDIMODECHANGED, 0, 0);
     if (AControl is TWinControl) {
 
       AControl.Perform(45073u, 0, 0);
@@ -4781,8 +4781,8 @@ public unsafe void PaintTo([HDC] uint DC, int X, int Y) {
       Borland.Vcl.Units.Controls.MoveWindowOrg(DC, R.Left, R.Top);
       Borland.Vcl.Units.Windows.IntersectClipRect(DC, 0, 0, R.Right - R.Left, R.Bottom - R.Top);
     }
-    this.Perform(20u, (int)DC, 0);
-    this.Perform(15u, (int)DC, 0);
+    this.Perform(Borland.Vcl.Units.Messages.WM_ERASEBKGND, (int)DC, 0);
+    this.Perform(Borland.Vcl.Units.Messages.WM_PAINT, (int)DC, 0);
     if (this.FWinControls != null) {
 
       for (int I = 0; I < this.FWinControls.Count; I++) {
@@ -5320,7 +5320,7 @@ private static bool GetControlAtPos([In] ref HitTestArgs Args, TControl AControl
   bool Designing = (TComponentHelper.get_ComponentState(AControl) & TComponentState.csDesigning) != 0;
   bool Result = Borland.Vcl.Units.Types.PtInRect(AControl.ClientRect, Args.P)
     && ((Designing && (AControl.Visible || ((AControl.ControlStyle & TControlStyle.csNoDesignVisible) == 0)))
-      || (AControl.Visible && (AControl.Enabled || Args.AllowDisabled) && (AControl.Perform(45066u, 0, Borland.Vcl.Units.WinUtils.PointToLParam(Args.P)) != 0)));
+      || (AControl.Visible && (AControl.Enabled || Args.AllowDisabled) && (AControl.Perform(Borland.Vcl.Units.Controls.CM_HITTEST, 0, Borland.Vcl.Units.WinUtils.PointToLParam(Args.P)) != 0)));
   if (Result) {
 
     Args.LControl = AControl;

@@ -1296,7 +1296,7 @@ namespace Borland.Vcl
 				CancelMenu();
 		} // WMCaptureChanged
 
-		[Borland.Delphi.MessageMethod(20)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
 		public virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message)
 		{
 			if (!(Transparent))
@@ -1311,14 +1311,14 @@ namespace Borland.Vcl
 			}
 		} // WMEraseBkgnd
 
-		[Borland.Delphi.MessageMethod(135)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_GETDLGCODE)]
 		public virtual void WMGetDlgCode(ref TWMNoParams Message)
 		{
 			if (FInMenuLoop)
 				Message.Result = 1;
 		} // WMGetDlgCode
 
-		[Borland.Delphi.MessageMethod(13)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_GETTEXT)]
 		public virtual void WMGetText(ref TWMGetText Message)
 		{
 			System.String S = FCaption;
@@ -1336,7 +1336,7 @@ namespace Borland.Vcl
 			Message.Result = (S != null) ? S.Length : 0;
 		} // WMGetText
 
-		[Borland.Delphi.MessageMethod(14)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_GETTEXTLENGTH)]
 		public virtual void WMGetTextLength(ref TWMNoParams Message)
 		{
 			TWMNoParams _TmpVarWith1 = Message;
@@ -1384,13 +1384,13 @@ namespace Borland.Vcl
 			Message.Result = Borland.Vcl.Units.ComCtrls.DefWindowProc(Handle, Message.Msg, (int)Message.From, Message.Command);
 		} // WMNotifyFormat
 
-		[Borland.Delphi.MessageMethod(12)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_SETTEXT)]
 		public virtual void WMSetText(ref TWMSetText Message)
 		{
 			FCaption = Message.Text;
 		} // WMSetText
 
-		[Borland.Delphi.MessageMethod(5)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_SIZE)]
 		public virtual void WMSize(ref TWMSize Message)
 		{
 			base.WMSize(ref Message);
@@ -1447,7 +1447,7 @@ namespace Borland.Vcl
 			}
 		} // WMSysCommand
 
-		[Borland.Delphi.MessageMethod(71)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.WM_WINDOWPOSCHANGED)]
 		public virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message)
 		{
 			uint R1;
@@ -1495,14 +1495,14 @@ namespace Borland.Vcl
 			base.WMWindowPosChanging(ref Message);
 		} // WMWindowPosChanging
 
-		[Borland.Delphi.MessageMethod(45069)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Controls.CM_COLORCHANGED)]
 		public virtual void CMColorChanged(ref TMessage Message)
 		{
 			base.CMColorChanged(ref Message);
 			RecreateWnd();
 		} // CMColorChanged
 
-		[Borland.Delphi.MessageMethod(45062)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.CM_DIALOGCHAR)]
 		public virtual void CMDialogChar(ref TWMKey Message)
 		{
 			TToolButton Button;
@@ -1537,7 +1537,7 @@ namespace Borland.Vcl
 			base.CMDialogChar(ref Message);
 		} // CMDialogChar
 
-		[Borland.Delphi.MessageMethod(45068)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.CM_ENABLEDCHANGED)]
 		public virtual void CMEnabledChanged(ref TMessage Message)
 		{
 			base.CMEnabledChanged(ref Message);
@@ -1546,14 +1546,14 @@ namespace Borland.Vcl
 			Message = TmpX as TMessage;
 		} // CMEnabledChanged
 
-		[Borland.Delphi.MessageMethod(45070)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.CM_FONTCHANGED)]
 		public virtual void CMFontChanged(ref TMessage Message)
 		{
 			if (HandleAllocated())
 			{
 				if (FShowCaptions || FAllowTextButtons)
 				{
-					Perform(48U, (int)Font.Handle, 0);
+					Perform(Borland.Vcl.Units.Messages.WM_SETFONT, (int)Font.Handle, 0);
 					if (((int)TComponentHelper.get_ComponentState(this) & 1) == 0)
 						RecreateWnd();
 				}
@@ -1561,7 +1561,7 @@ namespace Borland.Vcl
 			NotifyControls(45320);
 		} // CMFontChanged
 
-		[Borland.Delphi.MessageMethod(45065)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Messages.CM_PARENTCOLORCHANGED)]
 		public virtual void CMParentColorChanged(ref TMessage Message)
 		{
 			base.CMParentColorChanged(ref Message);
@@ -1575,7 +1575,7 @@ namespace Borland.Vcl
 		public virtual void CNChar(ref TWMKey Message)
 		{
 			if (FInMenuLoop && ((int)TComponentHelper.get_ComponentState(this) & 16) == 0 && 
-				Perform(45062U, (int)Message.CharCode, Message.KeyData) != 0)
+				Perform(Borland.Vcl.Units.Messages.CM_DIALOGCHAR, (int)Message.CharCode, Message.KeyData) != 0)
 			{
 				Message.Result = 1;
 			}
@@ -1591,7 +1591,7 @@ namespace Borland.Vcl
 			}
 		} // CNSysKeyDown
 
-		[Borland.Delphi.MessageMethod(45109)]
+		[Borland.Delphi.MessageMethod(Borland.Vcl.Units.Controls.CM_SYSFONTCHANGED)]
 		public virtual void CMSysFontChanged(ref TMessage Message)
 		{
 			base.CMSysFontChanged(ref Message);
@@ -2181,7 +2181,7 @@ namespace Borland.Vcl
 			SmallPos.X = (short)ClientPos.X;
 			SmallPos.Y = (short)ClientPos.Y;
 			int Pos = (ushort)SmallPos.X | ((ushort)SmallPos.Y << 16);
-			Borland.Vcl.Units.Windows.PostMessage(Handle, 513U, 1, Pos);
+			Borland.Vcl.Units.Windows.PostMessage(Handle, Borland.Vcl.Units.Messages.WM_LBUTTONDOWN, 1, Pos);
 		} // ClickButton
 
 		protected internal override void CreateParams(ref TCreateParams Params)
@@ -2688,7 +2688,7 @@ namespace Borland.Vcl
 			{
 				switch (Message.Msg)
 				{
-					case 512:
+					case Borland.Vcl.Units.Messages.WM_MOUSEMOVE:
 					{
 						TheMessage = new TWMMouse(Message);
 						if (FindMouseControl(ref CI, this, ref TheMessage))
@@ -2708,7 +2708,7 @@ namespace Borland.Vcl
 						}
 						break;
 					}
-					case 514:
+					case Borland.Vcl.Units.Messages.WM_LBUTTONUP:
 					{
 						TheMessage = new TWMMouse(Message);
 						if (FindMouseControl(ref CI, this, ref TheMessage))
@@ -2734,8 +2734,8 @@ namespace Borland.Vcl
 						}
 						break;
 					}
-					case 513:
-					case 515:
+					case Borland.Vcl.Units.Messages.WM_LBUTTONDOWN:
+					case Borland.Vcl.Units.Messages.WM_LBUTTONDBLCLK:
 					{
 						TheMessage = new TWMMouse(Message);
 						if (FindMouseControl(ref CI, this, ref TheMessage))

@@ -25,7 +25,7 @@ namespace Borland.Vcl
             return result != 0;
         }
         
-        [Borland.Delphi.MessageMethodAttribute(48440)]
+        [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.CN_CTLCOLORSTATIC)]
         public virtual void CNCtlColorStatic(ref TWMCtlColor Message)
         {
             TThemeServices ThemeServices = Units.Themes.ThemeServices();
@@ -50,7 +50,7 @@ namespace Borland.Vcl
             }
         }
         
-        [Borland.Delphi.MessageMethodAttribute(20)]
+        [Borland.Delphi.MessageMethodAttribute(Borland.Vcl.Units.Messages.WM_ERASEBKGND)]
         public virtual void WMEraseBkGnd(ref TWMEraseBkgnd Message)
         {
             if (Units.Themes.ThemeServices().ThemesEnabled)

@@ -19,7 +19,7 @@ namespace Borland.Vcl
 		#endregion
 
 		#region Methods
-		[MessageMethod(45062)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_DIALOGCHAR)]
 		public virtual void CMDialogChar(ref TWMKey Message)
 		{
 			if (Forms.IsAccel(Message.CharCode, Caption) && CanFocus())
@@ -33,14 +33,14 @@ namespace Borland.Vcl
 			}
 		}
 		
-		[MessageMethod(45074)]
+		[MessageMethod(Borland.Vcl.Units.Messages.CM_TEXTCHANGED)]
 		public virtual void CMTextChanged(ref TMessage Message)
 		{
 			Invalidate();
 			Realign();
 		}
 		
-		[MessageMethod(45072)]
+		[MessageMethod(Borland.Vcl.Units.Controls.CM_CTL3DCHANGED)]
 		public virtual void CMCtl3DChanged(ref TMessage Message)
 		{
 			base.CMCtl3DChanged(ref Message);
@@ -48,7 +48,7 @@ namespace Borland.Vcl
 			Realign();
 		}
 		
-		[MessageMethod(5)]
+		[MessageMethod(Borland.Vcl.Units.Messages.WM_SIZE)]
 		public virtual void WMSize(ref TWMSize Message)
 		{
 			base.WMSize(ref Message);

@@ -37,7 +37,7 @@ namespace UdpThreadUnit
         private const string msgGameStart = "SudokuGameStart";
         private const string msgGameCancel = "SudokuGameCancel";
         private const string msgPiecePlaced = "SudokuGamePiecePlaced";
-        private const uint WM_UDPDATAGRAM = 0x0400 + 1; // WM_USER + 1
+        private const uint WM_UDPDATAGRAM = Messages.WM_USER + 1;
 
         public TGameStartNotification OnGameStartEvent;
         public TGameCancelNotification OnGameCancelEvent;
