@@ -449,8 +449,7 @@ namespace Borland.Vcl
 		public static string GetNamePath(object Self)
 		{
 			MarshalByRefObject Owner = Self is IPersistent ? ((IPersistent)Self).GetOwner() : null;
-			string Path = Owner == null ? "" : Owner is Component ? TComponentHelper.GetNamePath(Owner) : GetNamePath(Owner);
-			return Path;
+			return Owner == null ? "" : Owner is Component ? TComponentHelper.GetNamePath(Owner) : GetNamePath(Owner);
 		}
 	}
 

@@ -51,7 +51,7 @@ namespace Borland.Vcl
 		[MessageMethod(45056)]
 		public virtual void CMActivate(ref TMessage Message)
 		{
-			if ((TComponentHelper.get_ComponentState((Component)this) & TComponentState.csReading) == 0)
+			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csReading) == 0)
 				Activate();
 			else
 				FFormState |= TFormState.fsActivated;

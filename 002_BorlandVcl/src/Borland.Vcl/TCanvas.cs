@@ -44,26 +44,26 @@ namespace Borland.Vcl {
     internal void BrushChanged(object ABrush) {
       if ((this.State & TCanvasState.csBrushValid) != 0) {
         this.State &= ~TCanvasState.csBrushValid;
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockBrush));
+        Windows.SelectObject(this.FHandle, Graphics.StockBrush);
       }
     }
     internal void FontChanged(object AFont) {
       if ((this.State & TCanvasState.csFontValid) != 0) {
         this.State &= ~TCanvasState.csFontValid;
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockFont));
+        Windows.SelectObject(this.FHandle, Graphics.StockFont);
       }
     }
     internal void PenChanged(object APen) {
       if ((this.State & TCanvasState.csPenValid) != 0) {
         this.State &= ~TCanvasState.csPenValid;
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockPen));
+        Windows.SelectObject(this.FHandle, Graphics.StockPen);
       }
     }
     internal void DeselectHandles() {
       if ((this.FHandle != 0) && ((byte)(this.State & ~(TCanvasState.csPenValid | TCanvasState.csBrushValid | TCanvasState.csFontValid))) != ((byte)(this.State))) {
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockPen));
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockBrush));
-        Windows.SelectObject((uint)(this.FHandle), (uint)(Graphics.StockFont));
+        Windows.SelectObject(this.FHandle, Graphics.StockPen);
+        Windows.SelectObject(this.FHandle, Graphics.StockBrush);
+        Windows.SelectObject(this.FHandle, Graphics.StockFont);
         this.State = (TCanvasState)(this.State & ~(TCanvasState.csPenValid | TCanvasState.csBrushValid | TCanvasState.csFontValid));
       }
     }

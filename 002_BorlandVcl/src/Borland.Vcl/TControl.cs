@@ -715,7 +715,7 @@ namespace Borland.Vcl
 		{
 			this.RestoreWndProc();
 		}
-		[MessageMethod((uint)(Messages.WM_NCLBUTTONDOWN))]
+		[MessageMethod(Messages.WM_NCLBUTTONDOWN)]
 		public virtual void WMNCLButtonDown(ref TWMNCHitMessage Message)
 		{
 			SendCancelMode(this);
@@ -723,7 +723,7 @@ namespace Borland.Vcl
 			DefaultHandler(ref LocalMessage);
 			Message = LocalMessage as TWMNCHitMessage;
 		}
-		[MessageMethod((uint)(Messages.WM_LBUTTONDOWN))]
+		[MessageMethod(Messages.WM_LBUTTONDOWN)]
 		public virtual void WMLButtonDown(ref TWMMouse Message)
 		{
 			SendCancelMode(this);
@@ -737,7 +737,7 @@ namespace Borland.Vcl
 			DoMouseDown(ref Message, TMouseButton.mbLeft, (TShiftState)0);
 		}
 		// A click is a left button pressed and released over the control.
-		[MessageMethod((uint)(Messages.WM_LBUTTONUP))]
+		[MessageMethod(Messages.WM_LBUTTONUP)]
 		public virtual void WMLButtonUp(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -763,12 +763,12 @@ namespace Borland.Vcl
 			{
 				MouseCapture = false;
 				if ((ControlState & TControlState.csLButtonDown) != 0)
-					Perform((uint)Messages.WM_LBUTTONUP, 0, -1);
+					Perform(Messages.WM_LBUTTONUP, 0, -1);
 			}
 			else
 				FControlState &= ~TControlState.csLButtonDown;
 		}
-		[MessageMethod((uint)(Messages.WM_RBUTTONDOWN))]
+		[MessageMethod(Messages.WM_RBUTTONDOWN)]
 		public virtual void WMRButtonDown(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -776,7 +776,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseDown(ref Message, TMouseButton.mbRight, (TShiftState)0);
 		}
-		[MessageMethod((uint)(Messages.WM_MBUTTONDOWN))]
+		[MessageMethod(Messages.WM_MBUTTONDOWN)]
 		public virtual void WMMButtonDown(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -784,7 +784,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseDown(ref Message, TMouseButton.mbMiddle, (TShiftState)0);
 		}
-		[MessageMethod((uint)(Messages.WM_LBUTTONDBLCLK))]
+		[MessageMethod(Messages.WM_LBUTTONDBLCLK)]
 		public virtual void WMLButtonDblClk(ref TWMMouse Message)
 		{
 			SendCancelMode(this);
@@ -797,7 +797,7 @@ namespace Borland.Vcl
 				DblClick();
 			DoMouseDown(ref Message, TMouseButton.mbLeft, TShiftState.ssDouble);
 		}
-		[MessageMethod((uint)(Messages.WM_RBUTTONDBLCLK))]
+		[MessageMethod(Messages.WM_RBUTTONDBLCLK)]
 		public virtual void WMRButtonDblClk(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -805,7 +805,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseDown(ref Message, TMouseButton.mbRight, TShiftState.ssDouble);
 		}
-		[MessageMethod((uint)(Messages.WM_MBUTTONDBLCLK))]
+		[MessageMethod(Messages.WM_MBUTTONDBLCLK)]
 		public virtual void WMMButtonDblClk(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -813,7 +813,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseDown(ref Message, TMouseButton.mbMiddle, TShiftState.ssDouble);
 		}
-		[MessageMethod((uint)(Messages.WM_MOUSEMOVE))]
+		[MessageMethod(Messages.WM_MOUSEMOVE)]
 		public virtual void WMMouseMove(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -830,7 +830,7 @@ namespace Borland.Vcl
 					MouseMove(Forms.KeysToShiftState((ushort)Message.Keys), Message.XPos, Message.YPos);
 			}
 		}
-		[MessageMethod((uint)(Messages.WM_RBUTTONUP))]
+		[MessageMethod(Messages.WM_RBUTTONUP)]
 		public virtual void WMRButtonUp(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -838,7 +838,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseUp(ref Message, TMouseButton.mbRight);
 		}
-		[MessageMethod((uint)(Messages.WM_MBUTTONUP))]
+		[MessageMethod(Messages.WM_MBUTTONUP)]
 		public virtual void WMMButtonUp(ref TWMMouse Message)
 		{
 			object LocalMessage = Message;
@@ -846,7 +846,7 @@ namespace Borland.Vcl
 			Message = LocalMessage as TWMMouse;
 			DoMouseUp(ref Message, TMouseButton.mbMiddle);
 		}
-		[MessageMethod((uint)(Messages.WM_MOUSEWHEEL))]
+		[MessageMethod(Messages.WM_MOUSEWHEEL)]
 		public virtual void WMMouseWheel(ref TWMMouseWheel Message)
 		{
 			if (!Controls.Mouse.WheelPresent)
@@ -864,7 +864,7 @@ namespace Borland.Vcl
 				Message = BoxedMessage as TWMMouseWheel;
 			}
 		}
-		[MessageMethod((uint)(Messages.WM_WINDOWPOSCHANGED))]
+		[MessageMethod(Messages.WM_WINDOWPOSCHANGED)]
 		public virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message)
 		{
 			object LocalMessage = Message;
@@ -1044,7 +1044,7 @@ namespace Borland.Vcl
 				M.Result = Parent.Perform(Controls.CM_MOUSEWHEEL, M.WParam, M.LParam);
 			}
 		}
-		[MessageMethod((uint)(Messages.WM_CONTEXTMENU))]
+		[MessageMethod(Messages.WM_CONTEXTMENU)]
 		public virtual void WMContextMenu(ref TWMContextMenu Message)
 		{
 			if (Message.Result == 0)
@@ -1217,7 +1217,7 @@ namespace Borland.Vcl
 		}
 		protected internal void Changed()
 		{
-			this.Perform((uint)(Controls.CM_CHANGED), 0, this.GetHashCode());
+			this.Perform(Controls.CM_CHANGED, 0, this.GetHashCode());
 		}
 		protected internal virtual void ChangeScale(int M, int D)
 		{
@@ -4140,7 +4140,7 @@ namespace Borland.Vcl
 				FScalingFlags |= TScalingFlags.sfFont;
 				FFontHeight = Font.Height;
 			}
-			this.Perform((uint)(Controls.CM_FONTCHANGED), 0, 0);
+			this.Perform(Controls.CM_FONTCHANGED, 0, 0);
 		}
 		protected internal virtual void SetAction(TBasicAction Value)
 		{

@@ -4555,8 +4555,8 @@ namespace Borland.Vcl
 		{
 			Int32 Result;
 			Borland.Vcl.Units.Controls.CancelDrag();
-			if (((TCustomForm)(this)).Visible || !((TCustomForm)(this)).Enabled || (((TCustomForm)(this)).FFormState & TFormState.fsModal) != 0 ||
-				((TCustomForm)(this)).FormStyle == TFormStyle.fsMDIChild)
+			if (Visible || !Enabled || (FFormState & TFormState.fsModal) != 0 ||
+				FormStyle == TFormStyle.fsMDIChild)
 				throw new EInvalidOperation(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SCannotShowModal"));
 			if (Windows.GetCapture() != 0u)
 				Forms.SendMessage(Windows.GetCapture(), 31u, 0, 0);
@@ -4564,11 +4564,11 @@ namespace Borland.Vcl
 			Forms.Application.ModalStarted();
 			try
 			{
-				((TCustomForm)(this)).FFormState |= TFormState.fsModal;
-				if (((TCustomForm)(this)).PopupMode == TPopupMode.pmNone && Forms.Application.ModalPopupMode != TPopupMode.pmNone)
+				FFormState |= TFormState.fsModal;
+				if (PopupMode == TPopupMode.pmNone && Forms.Application.ModalPopupMode != TPopupMode.pmNone)
 				{
-					((TCustomForm)(this)).RecreateWnd();
-					((TCustomForm)(this)).HandleNeeded();
+					RecreateWnd();
+					HandleNeeded();
 				}
 				UInt32 ActiveWindow = Windows.GetActiveWindow();
 				Int32 SaveFocusState = Forms.SaveFocusState();
@@ -4580,29 +4580,29 @@ namespace Borland.Vcl
 				Object WindowList = Forms.DisableTaskWindows(0u);
 				try
 				{
-					((TCustomForm)(this)).Show();
+					Show();
 					try
 					{
-						Forms.SendMessage(((TCustomForm)(this)).Handle, 45056u, 0, 0);
-						((TCustomForm)(this)).ModalResult = (TModalResult)(0);
+						Forms.SendMessage(Handle, 45056u, 0, 0);
+						ModalResult = (TModalResult)(0);
 						do
 						{
 							Forms.Application.HandleMessage();
 							if (Forms.Application.Terminated)
-								((TCustomForm)(this)).ModalResult = TModalResult.mrCancel;
+								ModalResult = TModalResult.mrCancel;
 							else
-								if (((TCustomForm)(this)).ModalResult != (TModalResult)(0))
-									((TCustomForm)(this)).CloseModal();
+								if (ModalResult != (TModalResult)(0))
+									CloseModal();
 						}
-						while (((TCustomForm)(this)).ModalResult == (TModalResult)(0));
-						Result = (Int32)(((TCustomForm)(this)).ModalResult);
-						Forms.SendMessage(((TCustomForm)(this)).Handle, 45057u, 0, 0);
-						if (Windows.GetActiveWindow() != ((TCustomForm)(this)).Handle)
+						while (ModalResult == (TModalResult)(0));
+						Result = (Int32)(ModalResult);
+						Forms.SendMessage(Handle, 45057u, 0, 0);
+						if (Windows.GetActiveWindow() != Handle)
 							ActiveWindow = 0u;
 					}
 					finally
 					{
-						((TCustomForm)(this)).Hide();
+						Hide();
 					}
 				}
 				finally
@@ -4622,7 +4622,7 @@ namespace Borland.Vcl
 					if (ActiveWindow != 0u)
 						Windows.SetActiveWindow(ActiveWindow);
 					Forms.RestoreFocusState(SaveFocusState);
-					((TCustomForm)(this)).FFormState &= ~TFormState.fsModal;
+					FFormState &= ~TFormState.fsModal;
 				}
 			}
 			finally
@@ -5169,12 +5169,12 @@ namespace Borland.Vcl
 		internal void UpdateRecreatingFlag(Boolean Recreating)
 		{
 			if (Recreating)
-				((TCustomForm)(this)).ControlState = ((TCustomForm)(this)).ControlState | TControlState.csRecreating;
+				ControlState = ControlState | TControlState.csRecreating;
 			else
-				((TCustomForm)(this)).ControlState = ((TCustomForm)(this)).ControlState & ~TControlState.csRecreating;
-			if (((TCustomForm)(this)).FPopupChildren != null)
-				for (Int32 I = 0; I <= ((TCustomForm)(this)).FPopupChildren.Count - 1; I++)
-					(((TCustomForm)(this)).FPopupChildren.get_Items(I) as TCustomForm).UpdateRecreatingFlag(Recreating);
+				ControlState = ControlState & ~TControlState.csRecreating;
+			if (FPopupChildren != null)
+				for (Int32 I = 0; I <= FPopupChildren.Count - 1; I++)
+					(FPopupChildren.get_Items(I) as TCustomForm).UpdateRecreatingFlag(Recreating);
 		}
 
 		private static Boolean ControlHasHelp([In] TWinControl Control)

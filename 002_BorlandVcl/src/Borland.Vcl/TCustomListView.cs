@@ -984,7 +984,7 @@ namespace Borland.Vcl
 
       // CN_NOTIFY, the list view's own notifications: LVN_ITEMCHANGED raises OnChange, and OnSelectItem when the
       // item's selection changed; LVN_GETDISPINFO gives the text of an item or sub-item (LPSTR_TEXTCALLBACK).
-      [Borland.Delphi.MessageMethod((System.UInt32)(48206))]
+      [Borland.Delphi.MessageMethod(48206)]
       public virtual void CNNotify(ref Borland.Vcl.TWMNotifyLV Message)
       {
          if (Message.NMHdr.code == -101 && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0)

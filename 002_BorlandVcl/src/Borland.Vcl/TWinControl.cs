@@ -1278,23 +1278,23 @@ public virtual void WMNCCalcSize(ref TWMNCCalcSize Message) {
   object DefMsg = Message;
   this.DefaultHandler(ref DefMsg);
   Message = DefMsg as TWMNCCalcSize;
-  if (((uint)this.BorderWidth == 0) && (this.BevelKind == TBevelKind.bkNone)) {
+  if ((this.BorderWidth == 0) && (this.BevelKind == TBevelKind.bkNone)) {
 
     return;
   }
   System.IntPtr P = (System.IntPtr)Message.LParam;
   TRect R = (TRect)Marshal.PtrToStructure(P, typeof(TRect));
-  Borland.Vcl.Units.Windows.InflateRect(ref R, -(int)(uint)this.BorderWidth, -(int)(uint)this.BorderWidth);
+  Borland.Vcl.Units.Windows.InflateRect(ref R, -(int)this.BorderWidth, -(int)this.BorderWidth);
   if (this.BevelKind != TBevelKind.bkNone) {
 
     int EdgeSize = 0;
     if (this.BevelInner != TBevelCut.bvNone) {
 
-      EdgeSize = EdgeSize + (int)(uint)this.BevelWidth;
+      EdgeSize = EdgeSize + (int)this.BevelWidth;
     }
     if (this.BevelOuter != TBevelCut.bvNone) {
 
-      EdgeSize = EdgeSize + (int)(uint)this.BevelWidth;
+      EdgeSize = EdgeSize + (int)this.BevelWidth;
     }
     if ((this.BevelEdges & TBevelEdges.beLeft) != 0) {
 
@@ -1378,7 +1378,7 @@ public virtual void WMNCPaint(ref TWMNCPaint Message) {
       Borland.Vcl.Units.Types.OffsetRect(ref R, -WinR.Left, -WinR.Top);
       Borland.Vcl.Units.Windows.ExcludeClipRect(DC, R.Left, R.Top, R.Right, R.Bottom);
       TRect R2 = WinR;
-      Borland.Vcl.Units.Windows.InflateRect(ref R, (int)(uint)this.BorderWidth, (int)(uint)this.BorderWidth);
+      Borland.Vcl.Units.Windows.InflateRect(ref R, (int)this.BorderWidth, (int)this.BorderWidth);
       WinR = R;
       int Style = Borland.Vcl.Units.Windows.GetWindowLong(this.Handle, -16);
       if ((Style & 0x200000) != 0) {
@@ -1394,11 +1394,11 @@ public virtual void WMNCPaint(ref TWMNCPaint Message) {
         int I = 0;
         if (this.BevelInner != TBevelCut.bvNone) {
 
-          I = I + (int)(uint)this.BevelWidth;
+          I = I + (int)this.BevelWidth;
         }
         if (this.BevelOuter != TBevelCut.bvNone) {
 
-          I = I + (int)(uint)this.BevelWidth;
+          I = I + (int)this.BevelWidth;
         }
         if ((this.BevelEdges & TBevelEdges.beLeft) != 0) {
 
