@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Sudoku.Tests
 {
-    // The Daily Sudoku job's decoding step: a board image in, the game as INI text out.
+    // Decoding the Daily Sudoku: a board image in, the game as INI text out.
     public class DailySudokuDecoderTests
     {
         // Digit shapes whose corner pixels (black pixels with two black neighbours) are the

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Sudoku.Tests
 {
-    // Rules the playing jobs rest on (new game, design validation, solve): the solver (TfrmMain.SolveIt) rates a
+    // Rules that new game, design validation and solve rest on: the solver (TfrmMain.SolveIt) rates a
     // puzzle by the techniques it needs: singles (Very Easy, Easy beyond 40 empty cells), hidden singles (Medium),
     // box/line and naked sets (Hard), hidden pairs and the custom difficulty's techniques (Very Hard). It refuses a
     // puzzle its logic cannot complete within the level asked: too hard, or with more than one solution.

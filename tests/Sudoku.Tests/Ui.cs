@@ -64,7 +64,7 @@ namespace Sudoku.Tests
         // one tick of Timer1, as the stand-in delivers it to the timer's window
         protected void Tick() { SendMessage((uint)Field(F.Timer1, "FWindowHandle"), WM_TIMER, 1, 0); }
 
-        // The main menu's item, chosen as Windows sends it (posted: the job may show a modal form).
+        // The main menu's item, chosen as Windows sends it (posted: the command may show a modal form).
         protected void Choose(string MenuItem)
         {
             uint main = 0;

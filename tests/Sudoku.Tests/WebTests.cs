@@ -12,7 +12,7 @@ using S = StringConstsUnit.Units.StringConstsUnit;
 
 namespace Sudoku.Tests
 {
-    // The jobs that talk to the puzzle web site: the Daily Sudoku download, the published games and publishing a
+    // What talks to the puzzle web site: the Daily Sudoku download, the published games and publishing a
     // completed game. Each test starts the site's stand-in (stubs/sudoku-web) on a free port of 127.0.0.1, points
     // the preferences at it, and starts from, and leaves, an empty design grid.
     [Collection("Program")]
@@ -112,8 +112,8 @@ namespace Sudoku.Tests
                     Assert.True(Until(() => File.ReadAllText(shell).Contains("http://www.dailysudoku.com/sudoku/index.shtml")), "the link is opened");
                     PostMessage(ok, BM_CLICK, 0, 0);
                     Assert.True(Until(() => !form.Visible), "OK closes the form");
-                    // the job ends giving back the default cursor (its grid drawing lets messages through before)
-                    Assert.True(Until(() => Borland.Vcl.Units.Forms.Screen.Cursor == TCursor.crDefault), "the job ends");
+                    // the download ends giving back the default cursor (its grid drawing lets messages through before)
+                    Assert.True(Until(() => Borland.Vcl.Units.Forms.Screen.Cursor == TCursor.crDefault), "the download ends");
                     program.Run(() => { grid = GridText(); state = F.StatusBar1.Panels[3].Text; });
                 }
                 finally { Environment.SetEnvironmentVariable("WIN32_STANDIN_SHELL_LOG", null); NewDesignGrid(); }
@@ -161,7 +161,7 @@ namespace Sudoku.Tests
         }
 
         // Published games: "Easy" chosen in the form's difficulty box (Inside then runs in the form's modal loop), a
-        // click on the game in row Row, Play. Waits for the job's last step, which shows the game's best time (its grid
+        // click on the game in row Row, Play. Waits until the game's best time is shown (its grid
         // drawing lets messages through before).
         void PlayPublished(int Row, int BestTime, Action Inside)
         {
@@ -186,7 +186,7 @@ namespace Sudoku.Tests
         }
 
         // In the game complete form's modal loop: the name typed, then a click on Publish or OK. Returns the form's
-        // text and whether Publish was enabled; waits until the form is closed and the job has kept the name.
+        // text and whether Publish was enabled; waits until the form is closed and the name is kept.
         string Answer(string Name, string Button, out bool PublishEnabled)
         {
             var form = GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete;
