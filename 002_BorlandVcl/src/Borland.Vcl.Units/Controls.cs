@@ -56,7 +56,7 @@ namespace Borland.Vcl.Units {
 
         static Controls() {
             SupportsAnimateWindow = false;
-            DefaultDockTreeClass = Borland.Vcl.TDockTree.DockTreeClassRef.afd;
+            DefaultDockTreeClass = Borland.Vcl.TDockTree.DockTreeClassRef.Instance;
             InitProcDelegate = new Borland.Vcl.TFNWndProc(InitWndProc);
             WindowProcDelegate = new Borland.Vcl.TFNWndProc(Windows.DefWindowProc);
             AnchorAlign = new Borland.Vcl.TAnchors[] {

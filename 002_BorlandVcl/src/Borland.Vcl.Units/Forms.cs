@@ -35,7 +35,7 @@ namespace Borland.Vcl.Units
 		
 		static Forms()
 		{
-			HintWindowClass = global::Borland.Vcl.THintWindow.HintWindowFactory.ajx;
+			HintWindowClass = global::Borland.Vcl.THintWindow.HintWindowFactory.Instance;
 			SupportsLayeredWindowAttributes = false;
 			FocusMessages = true;
 			FocusCount = 0;

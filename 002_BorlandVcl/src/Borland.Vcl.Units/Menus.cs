@@ -573,7 +573,7 @@ namespace Borland.Vcl.Units
 
 		public static void InitializeMenus()
 		{
-			Borland.Vcl.Units.Classes.RegisterClass(Borland.Vcl.TMenuItem.MenuItemMetaclass.agm);
+			Borland.Vcl.Units.Classes.RegisterClass(Borland.Vcl.TMenuItem.MenuItemMetaclass.Instance);
 			CommandPool = new Borland.Vcl.TBits();
 			PopupList = new Borland.Vcl.TPopupList();
 			ShortCutItems = new Borland.Vcl.TMenuItemStack();

@@ -43,7 +43,7 @@ namespace Borland.Vcl.Units
 
 		static Themes()
 		{
-			ThemeServicesClass = Borland.Vcl.TThemeServices.hi.agk;
+			ThemeServicesClass = Borland.Vcl.TThemeServices.ThemeServicesClassRef.Instance;
 			InitializeThemes();
 		}
 

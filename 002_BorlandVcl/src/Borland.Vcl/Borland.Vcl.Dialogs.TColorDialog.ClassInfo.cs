@@ -12,8 +12,8 @@ internal TColorDialogOptions FOptions;
 [CLSCompliant(false), ComVisible(false)]
 public class ColorDialogClassInfo : TCommonDialog.CommonDialogClass
 {
-    // The class reference of TColorDialog (obfuscated name).
-    public static ColorDialogClassInfo asr;
+    // The class reference of TColorDialog.
+    public static ColorDialogClassInfo Instance;
 
     public ColorDialogClassInfo()
         : base()
@@ -28,7 +28,7 @@ public class ColorDialogClassInfo : TCommonDialog.CommonDialogClass
 
     static ColorDialogClassInfo()
     {
-        asr = new ColorDialogClassInfo();
+        Instance = new ColorDialogClassInfo();
         RuntimeHelpers.RunClassConstructor(typeof(TColorDialog).TypeHandle);
     }
 }

@@ -155,7 +155,7 @@ namespace Borland.Vcl
 			public CopyableFormFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(ClipboardCopyForm).TypeHandle;
-				FClassParent = TForm.FormFactory.agv;
+				FClassParent = TForm.FormFactory.Instance;
 			}
 			static CopyableFormFactory()
 			{

@@ -857,8 +857,8 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public class OpenDialogFactory : TCommonDialog.CommonDialogClass
     {
-      // The class reference of TOpenDialog (obfuscated name).
-      public static OpenDialogFactory aor;
+      // The class reference of TOpenDialog.
+      public static OpenDialogFactory Instance;
 
       public OpenDialogFactory()
       {
@@ -868,7 +868,7 @@ namespace Borland.Vcl
 
       static OpenDialogFactory()
       {
-        aor = new OpenDialogFactory();
+        Instance = new OpenDialogFactory();
       }
 
       public override object CreateInstance(Component AOwner)

@@ -7,7 +7,7 @@ namespace Borland.Vcl
 [CLSCompliant(false), ComVisible(false)]
 public class CheckBoxClassInfo : TButtonControl.ButtonControlClassFactory
 {
-    public static CheckBoxClassInfo aso; // the TCustomCheckBox metaclass instance
+    public static new CheckBoxClassInfo Instance; // the TCustomCheckBox metaclass instance
     public CheckBoxClassInfo()
         : base()
     {
@@ -21,7 +21,7 @@ public class CheckBoxClassInfo : TButtonControl.ButtonControlClassFactory
 
     static CheckBoxClassInfo()
     {
-        aso = new CheckBoxClassInfo();
+        Instance = new CheckBoxClassInfo();
         RuntimeHelpers.RunClassConstructor(typeof(TCustomCheckBox).TypeHandle);
     }
 }

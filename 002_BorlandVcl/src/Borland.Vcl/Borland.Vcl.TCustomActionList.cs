@@ -26,7 +26,7 @@ namespace Borland.Vcl
         static TCustomActionList()
         {
             RuntimeHelpers.RunClassConstructor(typeof(ActnList).TypeHandle);
-            Classes.GroupDescendentsWith(TCustomActionList.MetaClass.Instance2, TControl.ControlClass.agi);
+            Classes.GroupDescendentsWith(TCustomActionList.MetaClass.Instance2, TControl.ControlClass.Instance);
         }
 
         internal TContainedAction GetAction(int Index)

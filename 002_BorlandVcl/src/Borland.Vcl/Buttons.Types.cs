@@ -72,7 +72,7 @@ namespace Borland.Vcl
 			public SpeedButtonActionLinkFactory()
 			{
 				FInstanceTypeHandle = typeof(TSpeedButtonActionLink).TypeHandle;
-				FClassParent = TControlActionLink.ActionLinkClassRef.agj;
+				FClassParent = TControlActionLink.ActionLinkClassRef.Instance;
 			}
 
 			static SpeedButtonActionLinkFactory()

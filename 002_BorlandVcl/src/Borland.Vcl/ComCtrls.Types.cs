@@ -456,8 +456,8 @@ public class TComboExItem : TListControlItem
 	[CLSCompliant(false)]
 	public partial class ComboExItemFactory : TCollectionItem.ItemClassReference
 	{
-		// The class reference of TComboExItem (its name in the first commit is obfuscated).
-		public static ComboExItemFactory ark;
+		// The class reference of TComboExItem.
+		public static new ComboExItemFactory Instance;
 
 		public ComboExItemFactory()
 		{
@@ -466,7 +466,7 @@ public class TComboExItem : TListControlItem
 
 		static ComboExItemFactory()
 		{
-			ark = new ComboExItemFactory();
+			Instance = new ComboExItemFactory();
 		}
 	}
 }
@@ -540,17 +540,17 @@ public class TToolButtonActionLink : TControlActionLink
 	[CLSCompliant(false)]
 	public class ToolButtonActionLinkFactory : TControlActionLink.ActionLinkClassRef
 	{
-		public static ToolButtonActionLinkFactory akf; // the TToolButtonActionLink metaclass instance
+		public static new ToolButtonActionLinkFactory Instance; // the TToolButtonActionLink metaclass instance
 
 		public ToolButtonActionLinkFactory()
 		{
 			FInstanceTypeHandle = typeof(TToolButtonActionLink).TypeHandle;
-			FClassParent = TControlActionLink.ActionLinkClassRef.agj;
+			FClassParent = TControlActionLink.ActionLinkClassRef.Instance;
 		}
 
 		static ToolButtonActionLinkFactory()
 		{
-			akf = new ToolButtonActionLinkFactory();
+			Instance = new ToolButtonActionLinkFactory();
 		}
 
 		public override object CreateInstance(object AClient)
@@ -638,7 +638,7 @@ public class TComboBoxExActionLink : TListActionLink
 	[CLSCompliant(false)]
 	public class ComboBoxExActionLinkFactory : TWinControlActionLink.WinControlActionLinkFactory
 	{
-		public static ComboBoxExActionLinkFactory arm; // the TComboBoxExActionLink metaclass instance
+		public static new ComboBoxExActionLinkFactory Instance; // the TComboBoxExActionLink metaclass instance
 
 		public ComboBoxExActionLinkFactory()
 		{
@@ -648,7 +648,7 @@ public class TComboBoxExActionLink : TListActionLink
 
 		static ComboBoxExActionLinkFactory()
 		{
-			arm = new ComboBoxExActionLinkFactory();
+			Instance = new ComboBoxExActionLinkFactory();
 		}
 
 		public override object CreateInstance(object AClient)
@@ -667,7 +667,7 @@ public class TComboBoxExStrings : TCustomComboBoxStrings
 
 	public TComboBoxExStrings(TCustomComboBoxEx Owner)
 	{
-		FItems = TComboExItems.ComboExItemsClassFactory.arj.CreateInstance(Owner, TComboExItem.ComboExItemFactory.ark) as TComboExItems;
+		FItems = TComboExItems.ComboExItemsClassFactory.Instance.CreateInstance(Owner, TComboExItem.ComboExItemFactory.Instance) as TComboExItems;
 	}
 
 	public override int Count
@@ -764,7 +764,7 @@ public class TComboBoxExStrings : TCustomComboBoxStrings
 	[CLSCompliant(false)]
 	public class ComboBoxExStringsFactory : TCustomComboBoxStrings.ComboBoxStringsFactory
 	{
-		public static ComboBoxExStringsFactory arn; // the TComboBoxExStrings metaclass instance
+		public static ComboBoxExStringsFactory Instance; // the TComboBoxExStrings metaclass instance
 
 		public ComboBoxExStringsFactory()
 		{
@@ -774,7 +774,7 @@ public class TComboBoxExStrings : TCustomComboBoxStrings
 
 		static ComboBoxExStringsFactory()
 		{
-			arn = new ComboBoxExStringsFactory();
+			Instance = new ComboBoxExStringsFactory();
 		}
 	}
 }

@@ -344,7 +344,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	protected internal override void DestroyWnd()
 	{
 		if (((TCollection)(ItemsEx)).Count > 0 && FMemStream == null && (ControlState & TControlState.csRecreating) != 0) {
-			FMemStream = new TCollection((TCollectionItem.ItemClassReference) TComboExItem.ComboExItemFactory.ark);
+			FMemStream = new TCollection((TCollectionItem.ItemClassReference) TComboExItem.ComboExItemFactory.Instance);
 			FMemStream.Assign((MarshalByRefObject)(ItemsEx));
 			FSaveIndex = ItemIndex;
 		}
@@ -353,13 +353,13 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	
 	protected internal override TControlActionLink.ActionLinkClassRef GetActionLinkClass()
 	{
-		TControlActionLink.ActionLinkClassRef b = TComboBoxExActionLink.ComboBoxExActionLinkFactory.arm;
+		TControlActionLink.ActionLinkClassRef b = TComboBoxExActionLink.ComboBoxExActionLinkFactory.Instance;
 		return b;
 	}
 	
 	protected internal override TCustomComboBoxStrings.ComboBoxStringsFactory GetItemsClass()
 	{
-		TCustomComboBoxStrings.ComboBoxStringsFactory b = TComboBoxExStrings.ComboBoxExStringsFactory.arn;
+		TCustomComboBoxStrings.ComboBoxStringsFactory b = TComboBoxExStrings.ComboBoxExStringsFactory.Instance;
 		return b;
 	}
 	
@@ -670,7 +670,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	[System.CLSCompliantAttribute(false)]
 	public partial class ComboBoxExClassFactory : TCustomCombo.ComboFactory
 	{
-		public static ComboBoxExClassFactory arh; // the TCustomComboBoxEx metaclass instance
+		public static new ComboBoxExClassFactory Instance; // the TCustomComboBoxEx metaclass instance
 
 		public ComboBoxExClassFactory()
 		: base()
@@ -681,7 +681,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 		
 		static ComboBoxExClassFactory()
 		{
-			arh = new TCustomComboBoxEx.ComboBoxExClassFactory();
+			Instance = new TCustomComboBoxEx.ComboBoxExClassFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.TCustomComboBoxEx).TypeHandle);
 		}
 		
@@ -816,18 +816,18 @@ public partial class TComboExItems : TListControlItems
 	[System.CLSCompliantAttribute(false)]
 	public partial class ComboExItemsClassFactory : TListControlItems.ListControlItemsClass
 	{
-		public static ComboExItemsClassFactory arj; // the TComboExItems metaclass instance
+		public static new ComboExItemsClassFactory Instance; // the TComboExItems metaclass instance
 
 		public ComboExItemsClassFactory()
 		: base()
 		{
 			FInstanceTypeHandle = typeof(Borland.Vcl.TComboExItems).TypeHandle;
-			FClassParent = TListControlItems.ListControlItemsClass.are;
+			FClassParent = TListControlItems.ListControlItemsClass.Instance;
 		}
 		
 		static ComboExItemsClassFactory()
 		{
-			arj = new TComboExItems.ComboExItemsClassFactory();
+			Instance = new TComboExItems.ComboExItemsClassFactory();
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.TComboExItems).TypeHandle);
 		}
 		

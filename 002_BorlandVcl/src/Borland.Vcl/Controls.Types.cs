@@ -394,7 +394,7 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public class BaseDragControlObjectFactory : ClassReference
 		{
-			public static BaseDragControlObjectFactory aiw;
+			public static BaseDragControlObjectFactory Instance;
 
 			public BaseDragControlObjectFactory()
 			{
@@ -404,7 +404,7 @@ namespace Borland.Vcl
 
 			static BaseDragControlObjectFactory()
 			{
-				aiw = new BaseDragControlObjectFactory();
+				Instance = new BaseDragControlObjectFactory();
 			}
 
 			public virtual object CreateInstance(TControl AControl)
@@ -533,7 +533,7 @@ namespace Borland.Vcl
 			public GraphicControlFactory()
 			{
 				FInstanceTypeHandle = typeof(TGraphicControl).TypeHandle;
-				FClassParent = TControl.ControlClass.agi;
+				FClassParent = TControl.ControlClass.Instance;
 			}
 
 			static GraphicControlFactory()
@@ -644,7 +644,7 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public class ActionLinkClassRef : ClassReference
 		{
-			public static ActionLinkClassRef agj;
+			public static ActionLinkClassRef Instance;
 
 			public ActionLinkClassRef()
 			{
@@ -654,7 +654,7 @@ namespace Borland.Vcl
 
 			static ActionLinkClassRef()
 			{
-				agj = new ActionLinkClassRef();
+				Instance = new ActionLinkClassRef();
 			}
 
 			public virtual object CreateInstance(object AClient)
@@ -680,7 +680,7 @@ namespace Borland.Vcl
 			public WinControlActionLinkFactory()
 			{
 				FInstanceTypeHandle = typeof(TWinControlActionLink).TypeHandle;
-				FClassParent = TControlActionLink.ActionLinkClassRef.agj;
+				FClassParent = TControlActionLink.ActionLinkClassRef.Instance;
 			}
 
 			static WinControlActionLinkFactory()
@@ -1388,7 +1388,7 @@ namespace Borland.Vcl
 		public class DockTreeClassRef : ClassReference
 		{
 			// The class reference of TDockTree.
-			public static DockTreeClassRef afd;
+			public static DockTreeClassRef Instance;
 
 			public DockTreeClassRef()
 			{
@@ -1397,7 +1397,7 @@ namespace Borland.Vcl
 
 			static DockTreeClassRef()
 			{
-				afd = new DockTreeClassRef();
+				Instance = new DockTreeClassRef();
 			}
 
 			public virtual object CreateInstance(TWinControl DockSite)

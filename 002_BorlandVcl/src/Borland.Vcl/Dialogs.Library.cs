@@ -284,8 +284,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false)]
 		public class PrintDialogFactory : TCommonDialog.CommonDialogClass
 		{
-			// The class reference of TPrintDialog (obfuscated name).
-			public static PrintDialogFactory asm;
+			// The class reference of TPrintDialog.
+			public static PrintDialogFactory Instance;
 
 			public PrintDialogFactory() : base()
 			{
@@ -295,7 +295,7 @@ namespace Borland.Vcl
 
 			static PrintDialogFactory()
 			{
-				asm = new TPrintDialog.PrintDialogFactory();
+				Instance = new TPrintDialog.PrintDialogFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TPrintDialog).TypeHandle);
 			}
 

@@ -20,9 +20,8 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public partial class GraphicClass: Borland.Delphi.ClassReference
         {
-            // The class reference of TGraphic (obfuscated name).
-            public static TGraphic.GraphicClass afg;
-            public static TGraphic.GraphicClass Instance { get { return afg; } }
+            // The class reference of TGraphic.
+            public static TGraphic.GraphicClass Instance;
 
             public virtual object CreateInstance()
             {
@@ -36,7 +35,7 @@ namespace Borland.Vcl
             /// Static Constructor for VCL.Graphics.TGraphic.GraphicClass
             static GraphicClass()
             {
-                afg = new TGraphic.GraphicClass();
+                Instance = new TGraphic.GraphicClass();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TGraphic).TypeHandle);
             }
         }

@@ -1974,11 +1974,11 @@ namespace Borland.Vcl
     [ComVisible(false)]
     public class ListViewClassFactory : TCustomListView.ClassFactory
     {
-      public static ListViewClassFactory aqm; // the TListView metaclass instance
+      public static new ListViewClassFactory Instance; // the TListView metaclass instance
 
       static ListViewClassFactory()
       {
-        aqm = new TListView.ListViewClassFactory();
+        Instance = new TListView.ListViewClassFactory();
         RuntimeHelpers.RunClassConstructor(typeof(TListView).TypeHandle);
       }
       

@@ -19,19 +19,18 @@ namespace Borland.Vcl
         [System.CLSCompliant(false)]
         public partial class MetafileClassInfo : TGraphic.GraphicClass
         {
-            // The class reference of TMetafile (obfuscated name).
-            public static TMetafile.MetafileClassInfo aff;
-            public static new TMetafile.MetafileClassInfo Instance { get { return aff; } }
+            // The class reference of TMetafile.
+            public static new TMetafile.MetafileClassInfo Instance;
 
             public MetafileClassInfo() : base()
             {
                 FInstanceTypeHandle = typeof(TMetafile).TypeHandle;
-                FClassParent = TGraphic.GraphicClass.afg;
+                FClassParent = TGraphic.GraphicClass.Instance;
             }
 
             static MetafileClassInfo()
             {
-                TMetafile.MetafileClassInfo.aff = new TMetafile.MetafileClassInfo();
+                TMetafile.MetafileClassInfo.Instance = new TMetafile.MetafileClassInfo();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TMetafile).TypeHandle);
             }
 

@@ -49,8 +49,8 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public class PrinterCanvasFactory : TCanvas.CanvasClassRef
         {
-            // The class reference of PrinterCanvas (obfuscated name).
-            public static PrinterCanvas.PrinterCanvasFactory aia;
+            // The class reference of PrinterCanvas.
+            public static PrinterCanvas.PrinterCanvasFactory Instance;
 
             public PrinterCanvasFactory()
             {
@@ -60,7 +60,7 @@ namespace Borland.Vcl
  
             static PrinterCanvasFactory()
             {
-                aia = new PrinterCanvas.PrinterCanvasFactory();
+                Instance = new PrinterCanvas.PrinterCanvasFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(PrinterCanvas).TypeHandle);
             }
  

@@ -22,7 +22,7 @@ namespace Borland.Vcl
 		{
 			public static SpinEditFactory Instance;
 			static SpinEditFactory() { Instance = new SpinEditFactory(); RuntimeHelpers.RunClassConstructor(typeof(TSpinEdit).TypeHandle); }
-			public SpinEditFactory() { FInstanceTypeHandle = typeof(TSpinEdit).TypeHandle; FClassParent = TEdit.EditFactory.aql; }
+			public SpinEditFactory() { FInstanceTypeHandle = typeof(TSpinEdit).TypeHandle; FClassParent = TEdit.EditFactory.Instance; }
 			public override object CreateInstance(System.ComponentModel.Component AOwner) { return new TSpinEdit(AOwner); }
 		}
 

@@ -1175,7 +1175,7 @@ namespace Borland.Vcl
         [ComVisible(false), CLSCompliant(false)]
         public class EditFactory : TCustomEdit.CustomEditFactory
         {
-            public static EditFactory aql; // the TEdit metaclass instance
+            public static new EditFactory Instance; // the TEdit metaclass instance
 
             public EditFactory()
             {
@@ -1185,7 +1185,7 @@ namespace Borland.Vcl
 
             static EditFactory()
             {
-                aql = new TEdit.EditFactory();
+                Instance = new TEdit.EditFactory();
                 RuntimeHelpers.RunClassConstructor(typeof(TEdit).TypeHandle);
             }
 

@@ -1364,7 +1364,7 @@ namespace Borland.Vcl
         public void CreateForm([TAliasType(typeof(ClassReference))] ClassReference InstanceClass, ref object Reference)
         {
             Component instance = null;
-            if (TObjectHelper.InheritsFrom(InstanceClass, TControl.ControlClass.agi))
+            if (TObjectHelper.InheritsFrom(InstanceClass, TControl.ControlClass.Instance))
             {
                 instance = (InstanceClass as TControl.ControlClass).CreateInstance(this) as TControl;
             }

@@ -1409,7 +1409,7 @@ namespace Borland.Vcl
             public BitmapFactory()
             {
                 this.FInstanceTypeHandle = typeof(TBitmap).TypeHandle;
-                this.FClassParent = TGraphic.GraphicClass.afg;
+                this.FClassParent = TGraphic.GraphicClass.Instance;
             }
             
             static BitmapFactory()

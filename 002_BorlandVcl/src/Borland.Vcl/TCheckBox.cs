@@ -668,7 +668,7 @@ namespace Borland.Vcl
       public CheckBoxFactory()
       {
         FInstanceTypeHandle = typeof(TCheckBox).TypeHandle;
-        FClassParent = TCustomCheckBox.CheckBoxClassInfo.aso;
+        FClassParent = TCustomCheckBox.CheckBoxClassInfo.Instance;
       }
 
       static CheckBoxFactory()

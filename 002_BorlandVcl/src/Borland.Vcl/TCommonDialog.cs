@@ -808,7 +808,7 @@ namespace Borland.Vcl
 			public SaveDialogClass()
 			{
 				this.FInstanceTypeHandle = typeof(TSaveDialog).TypeHandle;
-				this.FClassParent = TOpenDialog.OpenDialogFactory.aor;
+				this.FClassParent = TOpenDialog.OpenDialogFactory.Instance;
 			}
 			static SaveDialogClass()
 			{

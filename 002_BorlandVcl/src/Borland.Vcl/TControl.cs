@@ -1465,7 +1465,7 @@ namespace Borland.Vcl
 		}
 		protected internal virtual TControlActionLink.ActionLinkClassRef GetActionLinkClass()
 		{
-			TControlActionLink.ActionLinkClassRef Result = TControlActionLink.ActionLinkClassRef.agj;
+			TControlActionLink.ActionLinkClassRef Result = TControlActionLink.ActionLinkClassRef.Instance;
 			return Result;
 		}
 		protected internal virtual TPoint GetClientOrigin()
@@ -2634,7 +2634,7 @@ namespace Borland.Vcl
 			FParentBiDiMode = true;
 			FIsControl = false;
 			FDragCursor = TCursor.crDrag;
-			FFloatingDockSiteClass = TCustomDockForm.CustomDockFormClass.ahc;
+			FFloatingDockSiteClass = TCustomDockForm.CustomDockFormClass.Instance;
 			FHelpType = THelpType.htContext;
 		}
 		public virtual void Dispose()
@@ -4203,7 +4203,7 @@ namespace Borland.Vcl
 		public partial class ControlClass : Borland.Delphi.ClassReference
 		{
 			// The class reference of TControl.
-			public static ControlClass agi;
+			public static ControlClass Instance;
 			public ControlClass()
 				: base()
 			{
@@ -4211,7 +4211,7 @@ namespace Borland.Vcl
 			}
 			static ControlClass()
 			{
-				agi = new TControl.ControlClass();
+				Instance = new TControl.ControlClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TControl).TypeHandle);
 			}
 			public virtual object CreateInstance(Component AOwner)

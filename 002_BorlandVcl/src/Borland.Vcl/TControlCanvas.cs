@@ -122,8 +122,8 @@ namespace Borland.Vcl
 		[ComVisibleAttribute(false), CLSCompliantAttribute(false)]
 		public partial class ControlCanvasClass : global::Borland.Vcl.TCanvas.CanvasClassRef
 		{
-			// The class reference of TControlCanvas (obfuscated name).
-			public static TControlCanvas.ControlCanvasClass ahg;
+			// The class reference of TControlCanvas.
+			public static TControlCanvas.ControlCanvasClass Instance;
 
 			public ControlCanvasClass() : base()
 			{
@@ -133,7 +133,7 @@ namespace Borland.Vcl
 
 			static ControlCanvasClass()
 			{
-				ahg = new global::Borland.Vcl.TControlCanvas.ControlCanvasClass();
+				Instance = new global::Borland.Vcl.TControlCanvas.ControlCanvasClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TControlCanvas).TypeHandle);
 			}
 

@@ -113,7 +113,7 @@ namespace Borland.Vcl
 		public partial class CustomControlClass : global::Borland.Vcl.TWinControl.WinControlFactory
 		{
 			// The class reference of TCustomControl.
-			public static CustomControlClass ahf;
+			public static new CustomControlClass Instance;
 
 			public CustomControlClass() : base()
 			{
@@ -123,7 +123,7 @@ namespace Borland.Vcl
 
 			static CustomControlClass()
 			{
-				ahf = new global::Borland.Vcl.TCustomControl.CustomControlClass();
+				Instance = new global::Borland.Vcl.TCustomControl.CustomControlClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomControl).TypeHandle);
 			}
 

@@ -237,7 +237,7 @@ namespace Borland.Vcl
 		public partial class CustomDockFormClass : global::Borland.Vcl.TCustomForm.FormClassFactory
 		{
 			// The class reference of TCustomDockForm.
-			public static CustomDockFormClass ahc;
+			public static new CustomDockFormClass Instance;
 
 			public CustomDockFormClass() : base()
 			{
@@ -247,7 +247,7 @@ namespace Borland.Vcl
 
 			static CustomDockFormClass()
 			{
-				ahc = new global::Borland.Vcl.TCustomDockForm.CustomDockFormClass();
+				Instance = new global::Borland.Vcl.TCustomDockForm.CustomDockFormClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomDockForm).TypeHandle);
 			}
 

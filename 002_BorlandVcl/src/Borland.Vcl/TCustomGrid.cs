@@ -4058,7 +4058,7 @@ namespace Borland.Vcl
 			public GridFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomGrid).TypeHandle;
-				FClassParent = TCustomControl.CustomControlClass.ahf;
+				FClassParent = TCustomControl.CustomControlClass.Instance;
 			}
 		}
 	}

@@ -397,14 +397,14 @@ namespace Borland.Vcl
                 [CLSCompliant(false)]
                 [ComVisible(false)]
                 public class LabelFactory : Borland.Vcl.TGraphicControl.GraphicControlFactory {
-                        public static LabelFactory apd; // the TCustomLabel metaclass instance
+                        public static new LabelFactory Instance; // the TCustomLabel metaclass instance
                         public LabelFactory() {
                                 FInstanceTypeHandle = typeof(Borland.Vcl.TCustomLabel).TypeHandle;
                                 FClassParent = Borland.Vcl.TGraphicControl.GraphicControlFactory.BaseClassInfo;
                         }
                         static LabelFactory()
                         {
-                            apd = new Borland.Vcl.TCustomLabel.LabelFactory();
+                            Instance = new Borland.Vcl.TCustomLabel.LabelFactory();
                             RuntimeHelpers.RunClassConstructor(typeof(TCustomLabel).TypeHandle);
                         }
                         public override System.Object CreateInstance( System.ComponentModel.Component  AOwner) {

@@ -138,18 +138,18 @@ namespace Borland.Vcl
 		public class PanelClassFactory : TCustomControl.CustomControlClass
 		{
 			// The class reference of TCustomPanel.
-			public static PanelClassFactory aow;
+			public static new PanelClassFactory Instance;
 
 			static PanelClassFactory()
 			{
-				aow = new PanelClassFactory();
+				Instance = new PanelClassFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TCustomPanel).TypeHandle);
 			}
 
 			public PanelClassFactory()
 			{
 				FInstanceTypeHandle = typeof(TCustomPanel).TypeHandle;
-				FClassParent = TCustomControl.CustomControlClass.ahf;
+				FClassParent = TCustomControl.CustomControlClass.Instance;
 			}
 
 			public override object CreateInstance(global::System.ComponentModel.Component AOwner)

@@ -22,17 +22,17 @@ namespace Borland.Vcl
 		public partial class CustomPanningWindowClass : TCustomControl.CustomControlClass
 		{
 			// The class reference of TCustomPanningWindow.
-			public static CustomPanningWindowClass ahe;
+			public static new CustomPanningWindowClass Instance;
 
 			public CustomPanningWindowClass() : base()
 			{
 				FInstanceTypeHandle = typeof(TCustomPanningWindow).TypeHandle;
-				FClassParent = TCustomControl.CustomControlClass.ahf;
+				FClassParent = TCustomControl.CustomControlClass.Instance;
 			}
 
 			static CustomPanningWindowClass()
 			{
-				ahe = new global::Borland.Vcl.TCustomPanningWindow.CustomPanningWindowClass();
+				Instance = new global::Borland.Vcl.TCustomPanningWindow.CustomPanningWindowClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TCustomPanningWindow).TypeHandle);
 			}
 

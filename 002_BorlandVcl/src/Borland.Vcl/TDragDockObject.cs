@@ -230,17 +230,17 @@ namespace Borland.Vcl
 		public partial class DragDockObjectFactory : TBaseDragControlObject.BaseDragControlObjectFactory
 		{
 			// The class reference of TDragDockObject.
-			public static DragDockObjectFactory aiv;
+			public static new DragDockObjectFactory Instance;
 
 			public DragDockObjectFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(TDragDockObject).TypeHandle;
-				FClassParent = TBaseDragControlObject.BaseDragControlObjectFactory.aiw;
+				FClassParent = TBaseDragControlObject.BaseDragControlObjectFactory.Instance;
 			}
 
 			static DragDockObjectFactory()
 			{
-				aiv = new DragDockObjectFactory();
+				Instance = new DragDockObjectFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TDragDockObject).TypeHandle);
 			}
 

@@ -665,16 +665,16 @@ namespace Borland.Vcl
 		[ComVisible(false), CLSCompliant(false)]
 		public class GroupBoxClass : TCustomGroupBox.GroupBoxFactory
 		{
-			public static GroupBoxClass ase; // the TGroupBox metaclass instance
+			public static new GroupBoxClass Instance; // the TGroupBox metaclass instance
 
 			public GroupBoxClass()
 			{
 				FInstanceTypeHandle = typeof(TGroupBox).TypeHandle;
-				FClassParent = TCustomGroupBox.GroupBoxFactory.asf;
+				FClassParent = TCustomGroupBox.GroupBoxFactory.Instance;
 			}
 			static GroupBoxClass()
 			{
-				ase = new TGroupBox.GroupBoxClass();
+				Instance = new TGroupBox.GroupBoxClass();
 				RuntimeHelpers.RunClassConstructor(typeof(TGroupBox).TypeHandle);
 			}
 			public override object CreateInstance(Component AOwner)

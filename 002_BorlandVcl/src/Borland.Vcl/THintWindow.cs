@@ -313,17 +313,17 @@ namespace Borland.Vcl
 		public partial class HintWindowFactory : TCustomControl.CustomControlClass
 		{
 			// The class reference of THintWindow.
-			public static HintWindowFactory ajx;
+			public static new HintWindowFactory Instance;
 
 			public HintWindowFactory() : base()
 			{
 				FInstanceTypeHandle = typeof(THintWindow).TypeHandle;
-				FClassParent = TCustomControl.CustomControlClass.ahf;
+				FClassParent = TCustomControl.CustomControlClass.Instance;
 			}
 
 			static HintWindowFactory()
 			{
-				ajx = new HintWindowFactory();
+				Instance = new HintWindowFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(THintWindow).TypeHandle);
 			}
 

@@ -220,8 +220,8 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class IconOptionsClass : ClassReference
 		{
-			// The class reference of TIconOptions (obfuscated name).
-			public static TIconOptions.IconOptionsClass aqx;
+			// The class reference of TIconOptions.
+			public static TIconOptions.IconOptionsClass Instance;
 
 			public IconOptionsClass() : base()
 			{
@@ -230,7 +230,7 @@ namespace Borland.Vcl
 			
 			static IconOptionsClass()
 			{
-				aqx = new TIconOptions.IconOptionsClass();
+				Instance = new TIconOptions.IconOptionsClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TIconOptions).TypeHandle);
 			}
 			

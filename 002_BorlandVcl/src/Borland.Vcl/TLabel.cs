@@ -18,7 +18,7 @@ namespace Borland.Vcl
             public LabelClass()
             {
                 FInstanceTypeHandle = typeof(TLabel).TypeHandle;
-                FClassParent = TCustomLabel.LabelFactory.apd;
+                FClassParent = TCustomLabel.LabelFactory.Instance;
             }
 
 

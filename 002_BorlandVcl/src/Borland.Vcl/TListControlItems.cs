@@ -222,7 +222,7 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class ListControlItemsClass : TOwnedCollection.OwnedCollectionClass
 		{
-			public static ListControlItemsClass are; // the TListControlItems metaclass instance
+			public static new ListControlItemsClass Instance; // the TListControlItems metaclass instance
 
 			public ListControlItemsClass() : base()
 			{
@@ -232,7 +232,7 @@ namespace Borland.Vcl
 			
 			static ListControlItemsClass()
 			{
-				are = new TListControlItems.ListControlItemsClass();
+				Instance = new TListControlItems.ListControlItemsClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TListControlItems).TypeHandle);
 			}
 			

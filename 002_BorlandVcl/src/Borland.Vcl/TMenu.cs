@@ -1309,8 +1309,8 @@ namespace Borland.Vcl
         [CLSCompliant(false), ComVisible(false)]
         public class MenuClass : ClassReference
         {
-            // The class reference of TMenu (obfuscated name).
-            public static MenuClass aif;
+            // The class reference of TMenu.
+            public static MenuClass Instance;
 
             public MenuClass()
                 : base()
@@ -1320,7 +1320,7 @@ namespace Borland.Vcl
 
             static MenuClass()
             {
-                aif = new TMenu.MenuClass();
+                Instance = new TMenu.MenuClass();
                 RuntimeHelpers.RunClassConstructor(typeof(TMenu).TypeHandle);
             }
 

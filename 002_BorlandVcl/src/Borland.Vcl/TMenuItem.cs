@@ -2950,8 +2950,6 @@ namespace Borland.Vcl
     public class MenuItemMetaclass : ClassReference
     {
       public static MenuItemMetaclass Instance;
-      // The class reference of TMenuItem under its obfuscated name (Instance).
-      public static MenuItemMetaclass agm { get { return Instance; } }
 
       public MenuItemMetaclass()
       {

@@ -90,7 +90,7 @@ namespace Borland.Vcl
 		public partial class PaddingFactory : TMargins.MarginsClass
 		{
 			// The class reference of TPadding.
-			public static PaddingFactory aiu;
+			public static PaddingFactory Instance;
 
 			public PaddingFactory() : base()
 			{
@@ -100,7 +100,7 @@ namespace Borland.Vcl
 
 			static PaddingFactory()
 			{
-				aiu = new PaddingFactory();
+				Instance = new PaddingFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TPadding).TypeHandle);
 			}
 

@@ -15,13 +15,13 @@ public class TPanel : TCustomPanel {
     [CLSCompliant(false)]
     public class PanelFactory : TCustomPanel.PanelClassFactory {
         // The class reference of TPanel.
-        public static PanelFactory aov;
+        public static new PanelFactory Instance;
         public PanelFactory() {
             FInstanceTypeHandle = typeof(TPanel).TypeHandle;
-            FClassParent = PanelClassFactory.aow;
+            FClassParent = PanelClassFactory.Instance;
         }
         static PanelFactory() {
-            aov = new PanelFactory();
+            Instance = new PanelFactory();
             RuntimeHelpers.RunClassConstructor(typeof(TPanel).TypeHandle);
         }
         public override object CreateInstance(Component AOwner) {

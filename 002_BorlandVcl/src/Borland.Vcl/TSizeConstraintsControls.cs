@@ -318,7 +318,7 @@ namespace Borland.Vcl
 		public partial class SizeConstraintsClass : global::Borland.Delphi.ClassReference
 		{
 			// The class reference of TSizeConstraints.
-			public static SizeConstraintsClass ahb;
+			public static SizeConstraintsClass Instance;
 
 			public SizeConstraintsClass()
 			{
@@ -327,7 +327,7 @@ namespace Borland.Vcl
 
 			static SizeConstraintsClass()
 			{
-				ahb = new SizeConstraintsClass();
+				Instance = new SizeConstraintsClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSizeConstraints).TypeHandle);
 			}
 

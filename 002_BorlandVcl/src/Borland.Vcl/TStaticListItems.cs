@@ -103,17 +103,17 @@ namespace Borland.Vcl
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class StaticListItemsClass : TListControlItems.ListControlItemsClass
 		{
-			public static StaticListItemsClass ard; // the TStaticListItems metaclass instance
+			public static new StaticListItemsClass Instance; // the TStaticListItems metaclass instance
 
 			public StaticListItemsClass() : base()
 			{
 				FInstanceTypeHandle = typeof( TStaticListItems ).TypeHandle;
-				FClassParent = TListControlItems.ListControlItemsClass.are;
+				FClassParent = TListControlItems.ListControlItemsClass.Instance;
 			}
 			
 			static StaticListItemsClass()
 			{
-				ard = new TStaticListItems.StaticListItemsClass();
+				Instance = new TStaticListItems.StaticListItemsClass();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TStaticListItems).TypeHandle);
 			}
 			

@@ -5417,7 +5417,7 @@ public partial class WinControlFactory : TControl.ControlClass {
   public WinControlFactory() {
 
     this.FInstanceTypeHandle = typeof(TWinControl).TypeHandle;
-    this.FClassParent = TControl.ControlClass.agi;
+    this.FClassParent = TControl.ControlClass.Instance;
   }
 
   static WinControlFactory() {

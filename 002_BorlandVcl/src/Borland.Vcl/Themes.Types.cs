@@ -195,18 +195,18 @@ namespace Borland.Vcl
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class hi : ClassReference
+		public class ThemeServicesClassRef : ClassReference
 		{
-			public static hi agk;
+			public static ThemeServicesClassRef Instance;
 
-			public hi()
+			public ThemeServicesClassRef()
 			{
 				FInstanceTypeHandle = typeof(TThemeServices).TypeHandle;
 			}
 
-			static hi()
+			static ThemeServicesClassRef()
 			{
-				agk = new hi();
+				Instance = new ThemeServicesClassRef();
 			}
 
 			public override object CreateInstance()
@@ -222,6 +222,6 @@ namespace Borland.Vcl.Units
 	public sealed partial class Themes
 	{
 		// The class ThemeServices() creates its object of.
-		public static Borland.Vcl.TThemeServices.hi ThemeServicesClass;
+		public static Borland.Vcl.TThemeServices.ThemeServicesClassRef ThemeServicesClass;
 	}
 }

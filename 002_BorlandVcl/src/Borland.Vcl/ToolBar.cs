@@ -81,20 +81,20 @@ namespace Borland.Vcl
 		#region Define TToolBar.ToolBarFactory
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public class ToolBarFactory : TToolWindow.lf
+		public class ToolBarFactory : TToolWindow.ToolWindowFactory
 		{
-			public static ToolBarFactory akb; // the TToolBar metaclass instance
+			public static new ToolBarFactory Instance; // the TToolBar metaclass instance
 
 			#region Constructors
 			public ToolBarFactory(): base()
 			{
 				this.FInstanceTypeHandle = typeof(TToolBar).TypeHandle;
-				this.FClassParent = TToolWindow.lf.akc;
+				this.FClassParent = TToolWindow.ToolWindowFactory.Instance;
 			} // Create
 
 			static ToolBarFactory()
 			{
-				akb = new TToolBar.ToolBarFactory();
+				Instance = new TToolBar.ToolBarFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TToolBar).TypeHandle);
 			} // Create
 			#endregion Constructors
@@ -2927,7 +2927,7 @@ namespace Borland.Vcl
 			TmpD.Height = 1;
 			TmpD.Canvas.Brush.Color = Borland.Vcl.Units.Graphics.clBtnFace;
 			TmpD.Canvas.FillRect(Borland.Vcl.Units.Types.Rect(0, 0, 1, 1));
-			FloatingDockSiteClass = TToolDockForm.lg.akd;
+			FloatingDockSiteClass = TToolDockForm.ToolDockFormClass.Instance;
 			FTransparent = Borland.Vcl.Units.Themes.ThemeServices().ThemesEnabled;
 			FBitmap = new TBitmap();
 			GradientStartColor = Borland.Vcl.Units.Graphics.clWindow;

@@ -393,7 +393,7 @@ namespace Borland.Vcl
 
     protected internal override TControlActionLink.ActionLinkClassRef GetActionLinkClass() 
     {
-      TControlActionLink.ActionLinkClassRef result = TToolButtonActionLink.ToolButtonActionLinkFactory.akf;
+      TControlActionLink.ActionLinkClassRef result = TToolButtonActionLink.ToolButtonActionLinkFactory.Instance;
       return result;
     }
 
@@ -1424,7 +1424,7 @@ namespace Borland.Vcl
     [CLSCompliant(false)]
     public class ToolButtonFactory : TGraphicControl.GraphicControlFactory
     {
-      public static ToolButtonFactory ajz; // the TToolButton metaclass instance
+      public static new ToolButtonFactory Instance; // the TToolButton metaclass instance
 
       public ToolButtonFactory() 
       {
@@ -1434,7 +1434,7 @@ namespace Borland.Vcl
 
       static ToolButtonFactory() 
       {
-        ajz = new TToolButton.ToolButtonFactory();
+        Instance = new TToolButton.ToolButtonFactory();
         RuntimeHelpers.RunClassConstructor(typeof(TToolButton).TypeHandle);
       }
 

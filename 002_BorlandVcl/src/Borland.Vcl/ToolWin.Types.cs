@@ -115,19 +115,19 @@ namespace Borland.Vcl
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class lf : TWinControl.WinControlFactory
+		public class ToolWindowFactory : TWinControl.WinControlFactory
 		{
-			public static lf akc;
+			public static new ToolWindowFactory Instance;
 
-			public lf()
+			public ToolWindowFactory()
 			{
 				FInstanceTypeHandle = typeof(TToolWindow).TypeHandle;
 				FClassParent = TWinControl.WinControlFactory.DefaultInstance;
 			}
 
-			static lf()
+			static ToolWindowFactory()
 			{
-				akc = new lf();
+				Instance = new ToolWindowFactory();
 			}
 
 			public override object CreateInstance(Component AOwner)
@@ -157,19 +157,19 @@ namespace Borland.Vcl
 
 		[ComVisible(false)]
 		[CLSCompliant(false)]
-		public class lg : TCustomDockForm.CustomDockFormClass
+		public class ToolDockFormClass : TCustomDockForm.CustomDockFormClass
 		{
-			public static lg akd; // the TToolDockForm metaclass instance
+			public static new ToolDockFormClass Instance; // the TToolDockForm metaclass instance
 
-			public lg()
+			public ToolDockFormClass()
 			{
 				FInstanceTypeHandle = typeof(TToolDockForm).TypeHandle;
-				FClassParent = TCustomDockForm.CustomDockFormClass.ahc;
+				FClassParent = TCustomDockForm.CustomDockFormClass.Instance;
 			}
 
-			static lg()
+			static ToolDockFormClass()
 			{
-				akd = new lg();
+				Instance = new ToolDockFormClass();
 			}
 
 			public override object CreateInstance(System.ComponentModel.Component AOwner)

@@ -377,7 +377,7 @@ namespace Borland.Vcl
 			public TPopupMenuFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TPopupMenu).TypeHandle;
-				this.FClassParent = TMenu.MenuClass.aif;
+				this.FClassParent = TMenu.MenuClass.Instance;
 			}
 			static TPopupMenuFactory()
 			{

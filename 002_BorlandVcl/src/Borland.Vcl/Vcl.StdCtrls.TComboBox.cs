@@ -1306,11 +1306,11 @@ namespace Borland.Vcl
 		[System.Runtime.InteropServices.ComVisibleAttribute(false)]
 		public partial class ComboBoxFactory : TCustomComboBox.ComboBoxFactory
 		{
-			public static ComboBoxFactory ape; // the TComboBox metaclass instance
+			public static new ComboBoxFactory Instance; // the TComboBox metaclass instance
 
 			static ComboBoxFactory()
 			{
-				Borland.Vcl.TComboBox.ComboBoxFactory.ape = new Borland.Vcl.TComboBox.ComboBoxFactory();
+				Borland.Vcl.TComboBox.ComboBoxFactory.Instance = new Borland.Vcl.TComboBox.ComboBoxFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.TComboBox).TypeHandle);
 			}
 			

@@ -15,7 +15,7 @@ namespace Borland.Vcl
 		#region Types
 		/// <summary>Type metadata</summary>
 		[ComVisible(false), CLSCompliant(false)]
-		public class GroupBoxFactory : TCustomControl.CustomControlClass { public static GroupBoxFactory asf; public GroupBoxFactory() { FInstanceTypeHandle = typeof(CustomGroupBox).TypeHandle; FClassParent = TCustomControl.CustomControlClass.ahf; } static GroupBoxFactory() { asf = new GroupBoxFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CustomGroupBox).TypeHandle); } public override object CreateInstance(System.ComponentModel.Component AOwner) { object t = new CustomGroupBox(AOwner); return t; } }
+		public class GroupBoxFactory : TCustomControl.CustomControlClass { public static new GroupBoxFactory Instance; public GroupBoxFactory() { FInstanceTypeHandle = typeof(CustomGroupBox).TypeHandle; FClassParent = TCustomControl.CustomControlClass.Instance; } static GroupBoxFactory() { Instance = new GroupBoxFactory(); System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(CustomGroupBox).TypeHandle); } public override object CreateInstance(System.ComponentModel.Component AOwner) { object t = new CustomGroupBox(AOwner); return t; } }
 		#endregion
 
 		#region Methods

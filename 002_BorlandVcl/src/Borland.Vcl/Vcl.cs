@@ -1853,7 +1853,7 @@ namespace Borland.Vcl
         [System.CLSCompliantAttribute(false)]
         public class FormFactory : TCustomForm.FormClassFactory
         {
-            public static FormFactory agv; // the TForm metaclass instance
+            public static new FormFactory Instance; // the TForm metaclass instance
 
             public FormFactory()
             {
@@ -1864,7 +1864,7 @@ namespace Borland.Vcl
             // static constructor
             static FormFactory()
             {
-                agv = new Borland.Vcl.TForm.FormFactory();
+                Instance = new Borland.Vcl.TForm.FormFactory();
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TForm).TypeHandle);
             }
 

@@ -37,7 +37,7 @@ namespace AboutUnit
 			public AboutFormFactory()
 			{
 				FInstanceTypeHandle = typeof(AboutUnit.TfrmAbout).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+				FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
 			}
 			public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
 			{

@@ -68,7 +68,7 @@ namespace CustomDifficultyUnit
         public CustomDifficultyFormInfo()
         {
             FInstanceTypeHandle = typeof(TfrmCustomDifficulty).TypeHandle;
-            FClassParent = TForm.FormFactory.agv;
+            FClassParent = TForm.FormFactory.Instance;
         }
         static CustomDifficultyFormInfo()
         {

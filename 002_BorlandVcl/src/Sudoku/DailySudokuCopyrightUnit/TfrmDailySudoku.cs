@@ -56,7 +56,7 @@ namespace DailySudokuCopyrightUnit
         public DailySudokuClassInfo()
         {
             FInstanceTypeHandle = typeof(TfrmDailySudoku).TypeHandle;
-            FClassParent = TForm.FormFactory.agv;
+            FClassParent = TForm.FormFactory.Instance;
         }
         static DailySudokuClassInfo()
         {

@@ -237,7 +237,7 @@ namespace GameCompleteUnit
 			public GameCompleteFormFactory()
 			{
 				FInstanceTypeHandle = typeof(GameCompleteUnit.TfrmGameComplete).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+				FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
 			}
 			public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
 			{

@@ -372,7 +372,7 @@ namespace MainUnit
       public TfrmMainFactory()
       {
         FInstanceTypeHandle = typeof(TfrmMain).TypeHandle;
-        FClassParent = TForm.FormFactory.agv;
+        FClassParent = TForm.FormFactory.Instance;
       }
 
       public override object CreateInstance( Component AOwner)

@@ -536,7 +536,7 @@ namespace MultiPlayerSetupUnit
       public MultiplayerSetupFactory() : base()
       {
         FInstanceTypeHandle = typeof(TfrmMultiplayerSetup).TypeHandle;
-        FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+        FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
       }
       static MultiplayerSetupFactory()
       {

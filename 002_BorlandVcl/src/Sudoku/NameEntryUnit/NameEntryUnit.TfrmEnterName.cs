@@ -58,7 +58,7 @@ namespace NameEntryUnit
         public EnterNameFormClass()
         {
             FInstanceTypeHandle = typeof(TfrmEnterName).TypeHandle;
-            FClassParent = TForm.FormFactory.agv;
+            FClassParent = TForm.FormFactory.Instance;
         }
         static EnterNameFormClass()
         {

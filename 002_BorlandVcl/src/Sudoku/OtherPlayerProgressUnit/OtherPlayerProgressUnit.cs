@@ -128,7 +128,7 @@ namespace OtherPlayerProgressUnit
       public OtherPlayerProgressFormClass() : base()
       {
         FInstanceTypeHandle = typeof(TfrmOtherPlayerProgress).TypeHandle;
-        FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+        FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
       }
       static OtherPlayerProgressFormClass()
       {

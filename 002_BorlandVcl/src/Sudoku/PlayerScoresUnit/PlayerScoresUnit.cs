@@ -81,7 +81,7 @@ namespace PlayerScoresUnit
 			public PlayerScoresFormFactory()
 			{
 				FInstanceTypeHandle = typeof(PlayerScoresUnit.TfrmPlayerScores).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+				FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
 			}
 			public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
 			{

@@ -109,7 +109,7 @@ namespace PrintUnit
 			public PrintFormFactory()
 			{
 				FInstanceTypeHandle = typeof(PrintUnit.TfrmPrint).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+				FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
 			}
 			public override System.Object CreateInstance(System.ComponentModel.Component AOwner)
 			{

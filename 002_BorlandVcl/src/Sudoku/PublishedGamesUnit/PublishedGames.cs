@@ -274,7 +274,7 @@ namespace PublishedGamesUnit
 			
 			public FormClassInfo() {
 				FInstanceTypeHandle = typeof(PublishedGamesUnit.TfrmPublished).TypeHandle;
-				FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+				FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
 			}
 			
 			static FormClassInfo() {

@@ -118,7 +118,7 @@ namespace SetupHostingUnit
       public SetupHostingFormClass() : base()
       {
         FInstanceTypeHandle = typeof(TfrmSetupHosting).TypeHandle;
-        FClassParent = Borland.Vcl.TForm.FormFactory.agv;
+        FClassParent = Borland.Vcl.TForm.FormFactory.Instance;
       }
       static SetupHostingFormClass()
       {

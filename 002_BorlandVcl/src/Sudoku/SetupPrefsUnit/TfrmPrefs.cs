@@ -326,7 +326,7 @@ namespace SetupPrefsUnit
         public PrefsClassInfo()
         {
             FInstanceTypeHandle = typeof(TfrmPrefs).TypeHandle;
-            FClassParent = TForm.FormFactory.agv;
+            FClassParent = TForm.FormFactory.Instance;
         }
         static PrefsClassInfo()
         {
