@@ -1486,7 +1486,6 @@ namespace Borland.Vcl
 		public class OwnedCollectionClass : ClassReference
 		{
 			public static OwnedCollectionClass Instance = new OwnedCollectionClass();
-			public static OwnedCollectionClass __nb235c1e93c71e7796b98d39c = Instance; // the same metaclass under its obfuscated name
 			public OwnedCollectionClass() { FInstanceTypeHandle = typeof(TOwnedCollection).TypeHandle; }
 
 			public virtual object CreateInstance(MarshalByRefObject AOwner, TCollectionItem.ItemClassReference ItemClass) { return new TOwnedCollection(AOwner, ItemClass); }

@@ -368,24 +368,7 @@ namespace Borland.Delphi.Units
 		public static string ResourceStringToString(Type AType, string Key) { return LoadResString(AType, Key); }
 		public static string _GetResString(Type AType, string Key) { return LoadResString(AType, Key); }
 
-		/// <summary>Resource-string loading (LoadResString).</summary>
-		public static string __n1ed976cf218efd4876055e6d(Type AType, string Key) { return LoadResString(AType, Key); }
-
-		/// <summary>String compare, ordinal (CompareStr): 0 when equal.</summary>
-		public static int __n5c13c701d68c16d38d30a747(string S1, string S2) { return CompareStr(S1, S2); }
-
-		/// <summary>Round to the nearest whole number, halves to even (Round).</summary>
-		public static long __nc995c433d07adee8dfab3c3e(double X) { return Round(X); }
-
-		/// <summary>A char as a one-character string.</summary>
-		public static string __n52585a4b315c98648166f32b(char C) { return C.ToString(); }
-
-		/// <summary>Copy(S, Index, Count) with a 1-based index.</summary>
-		public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) { return Copy(S, Index, Count); }
-
 		/// <summary>ConvertSet: a set value moved between element offsets; the sets used here share their offsets.</summary>
-		public static ulong __n6ffda8d2dab056e496fa4ef9(ulong Value, int FromLow, int FromHigh, int ToLow, int ToHigh) { return ConvertSet(Value, FromLow, FromHigh, ToLow, ToHigh); }
-
 		public static ulong ConvertSet(ulong Value, int FromLow, int FromHigh, int ToLow, int ToHigh)
 		{
 			return FromLow >= ToLow ? Value << (FromLow - ToLow) : Value >> (ToLow - FromLow);

@@ -152,13 +152,13 @@ namespace Borland.Vcl.Units {
 					oldSize = Extents[0];
 				}
 				if ((Index < 0) || (oldSize < Index)) {
-					InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+					InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 				}
 				int newSize = oldSize + Amount;
 				if (newSize < 0) {
-					InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:STooManyDeleted"));
+					InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:STooManyDeleted"));
 				} else if (newSize >= 134217726) {
-					InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SGridTooLarge"));
+					InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SGridTooLarge"));
 				}
 				int length = newSize;
 				if (length > 0) {

@@ -35,7 +35,7 @@ public partial class TCustomComboBoxEx : TCustomCombo
 	{
 		string b = "";
 		if (((byte)(FStyle)) < ((byte)(TComboBoxExStyle.csExDropDownList))) {
-			b = Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Text, GetSelStart() + 1, GetSelLength());
+			b = Delphi.Units.System.Copy(Text, GetSelStart() + 1, GetSelLength());
 		}
 		return b;
 	}

@@ -912,8 +912,6 @@ namespace Borland.Vcl
 		{
 			public static ExceptionClassReference Instance = new ExceptionClassReference();
 			public static ExceptionClassReference DefaultInstance = Instance;
-			// The class reference of EInvalidOperation.
-			public static ExceptionClassReference __nb235c1e93c71e7796b98d39c = Instance;
 
 			public ExceptionClassReference()
 			{

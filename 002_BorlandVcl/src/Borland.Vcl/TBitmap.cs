@@ -47,7 +47,7 @@ namespace Borland.Vcl
 
         internal void CopyImage([HBITMAP] uint AHandle, [HPALETTE] uint APalette, tagDIBSECTION DIB)
         {
-            DIB.__nc8d204cec111633a37a5c28c();
+            DIB.CloneArrays();
             FreeContext();
             uint handle = 0u;
             uint palette = 0u;
@@ -149,7 +149,7 @@ namespace Borland.Vcl
             TBitmapImage image = FImage;
             if (Row < 0 || Row >= image.FDIB.dsBm.bmHeight)
             {
-                Borland.Vcl.Units.Graphics.InvalidOperation(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SScanLine"));
+                Borland.Vcl.Units.Graphics.InvalidOperation(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SScanLine"));
             }
             DIBNeeded();
             Borland.Vcl.Units.Windows.GdiFlush();
@@ -312,7 +312,7 @@ namespace Borland.Vcl
                 FreeContext();
                 PaletteNeeded();
                 tagDIBSECTION dib = image.FDIB;
-                dib.__nc8d204cec111633a37a5c28c();
+                dib.CloneArrays();
                 dib.dsBmih.biSize = 0u;
                 bool exclusive = image.FRefCount == 1;
                 if (exclusive)
@@ -552,7 +552,7 @@ namespace Borland.Vcl
         // The bitmap takes a new image of its own, made of these handles and data.
         internal void NewImage([HBITMAP] uint NewHandle, [HPALETTE] uint NewPalette, tagDIBSECTION NewDIB, System.Drawing.Imaging.ImageFormat NewImageFormat, TMemoryStream NewSaveStream)
         {
-            NewDIB.__nc8d204cec111633a37a5c28c();
+            NewDIB.CloneArrays();
             TBitmapImage image = new TBitmapImage();
             image.FHandle = NewHandle;
             image.FPalette = NewPalette;
@@ -584,7 +584,7 @@ namespace Borland.Vcl
                 HandleNeeded();
                 TBitmapImage image = FImage;
                 tagDIBSECTION dib = image.FDIB;
-                dib.__nc8d204cec111633a37a5c28c();
+                dib.CloneArrays();
                 // A DDB: monochrome, or else of the screen's format.
                 dib.dsBmih.biSize = 0u;
                 dib.dsBmih.biPlanes = (ushort)(Value ? 1 : 0);
@@ -654,7 +654,7 @@ namespace Borland.Vcl
             }
             if (Value == TPixelFormat.pfCustom)
             {
-                Borland.Vcl.Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SInvalidPixelFormat"));
+                Borland.Vcl.Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SInvalidPixelFormat"));
             }
             ushort[] bitCounts = new ushort[] { 0, 1, 4, 8, 16, 16, 24, 32 };
             tagDIBSECTION dib = default(tagDIBSECTION);
@@ -897,7 +897,7 @@ namespace Borland.Vcl
                     FreeContext();
                     HandleNeeded();
                     tagDIBSECTION dib = image.FDIB;
-                    dib.__nc8d204cec111633a37a5c28c();
+                    dib.CloneArrays();
                     uint handle = Borland.Vcl.Units.Graphics.CopyBitmap(image.FHandle, image.FPalette, Value, ref dib, null);
                     try
                     {
@@ -1003,7 +1003,7 @@ namespace Borland.Vcl
             SaveToStream(stream);
             stream.Size = stream.Size;
             tagDIBSECTION dib = FImage.FDIB;
-            dib.__nc8d204cec111633a37a5c28c();
+            dib.CloneArrays();
             dib.dsBm.bmBits = System.IntPtr.Zero;
             FreeContext();
             object canvas = FCanvas;
@@ -1072,7 +1072,7 @@ namespace Borland.Vcl
             dib.__Initialize__();
             if (AFormat != ClipboardBitmapFormat || AData == 0)
             {
-                Borland.Vcl.Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SUnknownClipboardFormat"));
+                Borland.Vcl.Units.Graphics.InvalidGraphic(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SUnknownClipboardFormat"));
             }
             FreeContext();
             Borland.Vcl.Units.Windows.GetObject((uint)AData, System.Runtime.InteropServices.Marshal.SizeOf(typeof(tagDIBSECTION)), out dib);
@@ -1203,7 +1203,7 @@ namespace Borland.Vcl
             HandleNeeded();
             TBitmapImage image = FImage;
             tagDIBSECTION dib = image.FDIB;
-            dib.__nc8d204cec111633a37a5c28c();
+            dib.CloneArrays();
             dib.dsBmih.biSize = 0u;
             dib.dsBm.bmBits = System.IntPtr.Zero;
             AData = (int)Borland.Vcl.Units.Graphics.CopyBitmap(image.FHandle, image.FPalette, image.FPalette, ref dib, FCanvas);
@@ -1231,7 +1231,7 @@ namespace Borland.Vcl
             {
                 HandleNeeded();
                 tagDIBSECTION dib = image.FDIB;
-                dib.__nc8d204cec111633a37a5c28c();
+                dib.CloneArrays();
                 dib.dsBm.bmWidth = AWidth;
                 dib.dsBm.bmHeight = AHeight;
                 dib.dsBmih.biWidth = AWidth;

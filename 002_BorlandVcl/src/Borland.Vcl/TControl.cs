@@ -1120,7 +1120,7 @@ namespace Borland.Vcl
 		[return: TCaption]
 		public virtual string GetTextPiece(int Size)
 		{
-			string Result = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FText, 1, Size);
+			string Result = Borland.Delphi.Units.System.Copy(FText, 1, Size);
 			return Result;
 		}
 		public virtual int GetTextLen()
@@ -1131,7 +1131,7 @@ namespace Borland.Vcl
 		}
 		public virtual void SetText([In][TCaption]string Value)
 		{
-			if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(GetText(), Value) != 0)
+			if (Borland.Delphi.Units.System.CompareStr(GetText(), Value) != 0)
 			{
 				FText = Value;
 				this.Perform(Controls.CM_TEXTCHANGED, 0, 0);
@@ -1161,12 +1161,12 @@ namespace Borland.Vcl
 			if (Sender is TCustomAction)
 			{
 				TCustomAction TempAction = Sender as TCustomAction;
-				if (( !CheckDefaults ) || (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Caption, "") == 0) ||
-					(Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Caption, Name) == 0))
+				if (( !CheckDefaults ) || (Borland.Delphi.Units.System.CompareStr(Caption, "") == 0) ||
+					(Borland.Delphi.Units.System.CompareStr(Caption, Name) == 0))
 					Caption = TempAction.Caption;
 				if ( !CheckDefaults || (Enabled == DefaultValue) )
 					Enabled = TempAction.Enabled;
-				if ( !CheckDefaults || (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Hint, "") == 0) )
+				if ( !CheckDefaults || (Borland.Delphi.Units.System.CompareStr(Hint, "") == 0) )
 					Hint = TempAction.Hint;
 				if ( !CheckDefaults || (Visible == DefaultValue) )
 					Visible = TempAction.Visible;
@@ -1260,9 +1260,9 @@ namespace Borland.Vcl
 					NewHeight = FHeight;
 				ScaleConstraints(M, D);
 				SetBounds(NewLeft, NewTop, NewWidth, NewHeight);
-				if (((byte)(TScalingFlags.sfLeft | TScalingFlags.sfWidth) & (byte)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)(byte)Scaling, 1, 0, 1, 0)) != 0)
+				if (((byte)(TScalingFlags.sfLeft | TScalingFlags.sfWidth) & (byte)Borland.Delphi.Units.System.ConvertSet((ulong)(byte)Scaling, 1, 0, 1, 0)) != 0)
 					FOriginalParentSize.X = Windows.MulDiv(FOriginalParentSize.X, M, D);
-				if (((byte)(TScalingFlags.sfTop | TScalingFlags.sfHeight) & (byte)Borland.Delphi.Units.System.__n6ffda8d2dab056e496fa4ef9((ulong)(byte)Scaling, 1, 0, 1, 0)) != 0)
+				if (((byte)(TScalingFlags.sfTop | TScalingFlags.sfHeight) & (byte)Borland.Delphi.Units.System.ConvertSet((ulong)(byte)Scaling, 1, 0, 1, 0)) != 0)
 					FOriginalParentSize.Y = Windows.MulDiv(FOriginalParentSize.Y, M, D);
 				if (( !ParentFont ) && ((Scaling & TScalingFlags.sfFont) != 0))
 					Font.Size = Windows.MulDiv(Font.Size, M, D);
@@ -1472,7 +1472,7 @@ namespace Borland.Vcl
 		{
 			TPoint Result;
 			if (Parent == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
 			Result = Parent.ClientOrigin;
 			Result.X = Result.X + FLeft;
 			Result.Y = Result.Y + FTop;
@@ -1488,7 +1488,7 @@ namespace Borland.Vcl
 		{
 			uint Result;
 			if (Parent == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
 			Result = Parent.GetDeviceContext(ref WindowHandle);
 			Windows.SetViewportOrgEx(Result, Left, Top, IntPtr.Zero);
 			Windows.IntersectClipRect(Result, 0, 0, Width, Height);
@@ -1499,7 +1499,7 @@ namespace Borland.Vcl
 		{
 			uint Result;
 			if (Parent == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
 			Result = Parent.GetDeviceContext(ref WindowHandle);
 			Windows.SetViewportOrgEx(Result, Left, Top, IntPtr.Zero);
 			Windows.IntersectClipRect(Result, 0, 0, Width, Height);
@@ -1754,7 +1754,7 @@ namespace Borland.Vcl
 		protected internal virtual void SetName([In][TComponentName]string Value)
 		{
 			bool SetCaption = ((ControlStyle & TControlStyle.csSetCaption) != 0) && ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0) &&
-				(Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Name, Text) == 0) && ((TComponentHelper.get_Owner(this) == null) || ( !(TComponentHelper.get_Owner(this) is TControl) ) ||
+				(Borland.Delphi.Units.System.CompareStr(Name, Text) == 0) && ((TComponentHelper.get_Owner(this) == null) || ( !(TComponentHelper.get_Owner(this) is TControl) ) ||
 				((TComponentHelper.get_ComponentState(TComponentHelper.get_Owner(this) as TControl) & TComponentState.csLoading) == 0));
 			TComponentHelper.SetName(this, Value);
 			if (SetCaption)
@@ -1770,7 +1770,7 @@ namespace Borland.Vcl
 			if ( !object.Equals(FParent, AParent) )
 			{
 				if (object.Equals(AParent, this))
-					throw (new EInvalidOperation(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SControlParentSetToSelf")));
+					throw (new EInvalidOperation(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SControlParentSetToSelf")));
 				if (FParent != null)
 					FParent.RemoveControl(this);
 				if (AParent != null)
@@ -2666,7 +2666,7 @@ namespace Borland.Vcl
 			if (Controls.Mouse.IsPanning)
 				Controls.Mouse.PanningWindow = null;
 			if ((this is TCustomForm) && (FDragKind != TDragKind.dkDock))
-				throw (new EInvalidOperation(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts), "Borland.Vcl.Consts:SCannotDragForm")));
+				throw (new EInvalidOperation(Borland.Delphi.Units.System.LoadResString(typeof(Consts), "Borland.Vcl.Consts:SCannotDragForm")));
 			CalcDockSizes();
 			if ((Controls.DragControl == null) || object.Equals(Controls.DragControl, Controls.FlagControl))
 			{
@@ -2702,7 +2702,7 @@ namespace Borland.Vcl
 			TWinControl P;
 			TPoint Result;
 			if (AParent == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts),
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts),
 					"Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
 			Result = Point;
 			Result.X = Result.X + FLeft;
@@ -2718,7 +2718,7 @@ namespace Borland.Vcl
 				P = P.Parent;
 			}
 			if (P == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts),
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts),
 					"Borland.Vcl.Consts:SParentGivenNotAParent"), new object[] { Name });
 			return Result;
 		}
@@ -2732,7 +2732,7 @@ namespace Borland.Vcl
 					GetText = new TWMGetText(M);
 					GetText.Result = System.Math.Min((FText != null) ? (FText.Length
 						) : (0), GetText.TextMax - 1);
-					GetText.Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(FText, 1, GetText.Result);
+					GetText.Text = Borland.Delphi.Units.System.Copy(FText, 1, GetText.Result);
 					break;
 				case ((int)(Messages.WM_GETTEXTLENGTH)) :
 					M.Result = ( !(FText != null) ) ? 0 : (FText.Length);
@@ -3077,7 +3077,7 @@ namespace Borland.Vcl
 			TWinControl P;
 			TPoint Result;
 			if (AParent == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts),
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts),
 					"Borland.Vcl.Consts:SParentRequired"), new object[] { Name });
 			Result = Point;
 			Result.X = Result.X - Left;
@@ -3093,7 +3093,7 @@ namespace Borland.Vcl
 				P = P.Parent;
 			}
 			if (P == null)
-				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.__nb235c1e93c71e7796b98d39c, Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Consts),
+				throw EInvalidOperation.CreateFmt(EInvalidOperation.ExceptionClassReference.Instance, Borland.Delphi.Units.System.LoadResString(typeof(Consts),
 					"Borland.Vcl.Consts:SParentGivenNotAParent"), new object[] { Name });
 			return Result;
 		}

@@ -506,7 +506,7 @@ namespace Borland.Vcl
 		{
 			if (ACol < 0 || ARow < 0 || ACol >= ColCount || ARow >= RowCount)
 			{
-				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 			}
 			if (SelectCell(ACol, ARow))
 			{
@@ -904,7 +904,7 @@ namespace Borland.Vcl
 			}
 			if (Index >= ColCount)
 			{
-				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 			}
 			if (Value != FColWidths[Index + 1])
 			{
@@ -967,11 +967,11 @@ namespace Borland.Vcl
 			{
 				if (Value < 0)
 				{
-					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 				}
 				if (Value >= ColCount)
 				{
-					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SFixedColTooBig"));
+					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SFixedColTooBig"));
 				}
 				FFixedCols = Value;
 				Initialize();
@@ -985,11 +985,11 @@ namespace Borland.Vcl
 			{
 				if (Value < 0)
 				{
-					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 				}
 				if (Value >= RowCount)
 				{
-					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SFixedRowTooBig"));
+					Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SFixedRowTooBig"));
 				}
 				FFixedRows = Value;
 				Initialize();
@@ -1074,7 +1074,7 @@ namespace Borland.Vcl
 			}
 			if (Index >= RowCount)
 			{
-				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 			}
 			if (Value != FRowHeights[Index + 1])
 			{
@@ -1111,7 +1111,7 @@ namespace Borland.Vcl
 			}
 			if (Index >= ColCount)
 			{
-				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
+				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:SIndexOutOfRange"));
 			}
 			FTabStops[Index + 1] = Value ? 1 : 0;
 		}
@@ -3101,7 +3101,7 @@ namespace Borland.Vcl
 			int NewCount = Count + MyParam.Amount;
 			if (NewCount < MyParam.Index)
 			{
-				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:STooManyDeleted"));
+				Borland.Vcl.Units.Grids.InvalidOp(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), "Borland.Vcl.Consts:STooManyDeleted"));
 			}
 			if (MyParam.Amount < 0 && Extents != null)
 			{

@@ -141,7 +141,7 @@ namespace Borland.Vcl
                         string Text = default(string) ;
                         Text = ((Borland.Vcl.TCustomLabel)(this)) . GetLabelText();
                         if ((Flags & DT_CALCRECT) != 0) {
-                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text, "") == 0 || (((Borland.Vcl.TCustomLabel)(this)) .  FShowAccelChar && Text[0] == '&' && ((Text != null ? (Text) . Length : 0) == 1))) {
+                                if (Borland.Delphi.Units.System.CompareStr(Text, "") == 0 || (((Borland.Vcl.TCustomLabel)(this)) .  FShowAccelChar && Text[0] == '&' && ((Text != null ? (Text) . Length : 0) == 1))) {
                                         Text = Text + " ";
                                 }
                         }
@@ -172,13 +172,13 @@ namespace Borland.Vcl
                                                                         RemLen = Text != null ? (Text) . Length : 0;
                                                                 }
                                                                 RemLen = RemLen - 1;
-                                                                Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Text, 1, RemLen);
+                                                                Text = Borland.Delphi.Units.System.Copy(Text, 1, RemLen);
                                                                 drawstr1 = Text + "...";
-                                                        } while (!(Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text, "") == 0));
+                                                        } while (!(Borland.Delphi.Units.System.CompareStr(Text, "") == 0));
                                                 }
                                         }
                                 }
-                                if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Text, "") != 0) {
+                                if (Borland.Delphi.Units.System.CompareStr(Text, "") != 0) {
                                         Text = drawstr1;
                                 }
                         }

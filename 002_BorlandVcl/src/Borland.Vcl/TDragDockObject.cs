@@ -30,7 +30,7 @@ namespace Borland.Vcl
 			Int32 HorzAdjust = default(Int32);
 			if (ARect.Left > FDragPos.X || ARect.Right < FDragPos.X)
 			{
-				HorzAdjust = abw(ARect.Left - FDragPos.X, ARect.Right - FDragPos.X);
+				HorzAdjust = AbsMinimum(ARect.Left - FDragPos.X, ARect.Right - FDragPos.X);
 			}
 			else
 			{
@@ -40,7 +40,7 @@ namespace Borland.Vcl
 			Int32 VertAdjust = default(Int32);
 			if (ARect.Top > FDragPos.Y || ARect.Bottom < FDragPos.Y)
 			{
-				VertAdjust = abw(ARect.Top - FDragPos.Y, ARect.Bottom - FDragPos.Y);
+				VertAdjust = AbsMinimum(ARect.Top - FDragPos.Y, ARect.Bottom - FDragPos.Y);
 			}
 			else
 			{
@@ -211,7 +211,7 @@ namespace Borland.Vcl
 			RuntimeHelpers.RunClassConstructor(typeof(Units.Controls).TypeHandle);
 		}
 
-		static Int32 abw(Int32 Value1, Int32 Value2)
+		static Int32 AbsMinimum(Int32 Value1, Int32 Value2)
 		{
 			Int32 result = default(Int32);
 			if (System.Math.Abs(Value1) < System.Math.Abs(Value2))

@@ -155,7 +155,7 @@ namespace Borland.Vcl
 			TPersistentHelper.Create(this);
 			if(AOwner == null)
 			{
-				throw new Exception(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.ComStrs), "Borland.Vcl.ComStrs:sInvalidOwner"));
+				throw new Exception(Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.ComStrs), "Borland.Vcl.ComStrs:sInvalidOwner"));
 			}
 			
 			FListView = AOwner;

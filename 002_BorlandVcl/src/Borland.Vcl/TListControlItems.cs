@@ -227,7 +227,7 @@ namespace Borland.Vcl
 			public ListControlItemsClass() : base()
 			{
 				FInstanceTypeHandle = typeof( TListControlItems ).TypeHandle;
-				FClassParent = TOwnedCollection.OwnedCollectionClass.__nb235c1e93c71e7796b98d39c;
+				FClassParent = TOwnedCollection.OwnedCollectionClass.Instance;
 			}
 			
 			static ListControlItemsClass()

@@ -1526,14 +1526,14 @@ namespace Borland.Vcl
                 }
             }
             Boolean Result;
-            if (Item != null && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Item.Caption, "") != 0)
+            if (Item != null && Borland.Delphi.Units.System.CompareStr(Item.Caption, "") != 0)
             {
                 Int32 CompareString;
-                string FirstLetter = Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(Item.Caption[0]);
-                CompareString = Borland.Vcl.Units.SysUtils.WideCompareText(FirstLetter, Borland.Delphi.Units.System.__n52585a4b315c98648166f32b(C));
+                string FirstLetter = Borland.Delphi.Units.System.CharToString(Item.Caption[0]);
+                CompareString = Borland.Vcl.Units.SysUtils.WideCompareText(FirstLetter, Borland.Delphi.Units.System.CharToString(C));
                 if (CompareString == 0)
                 {
-                    Result = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Borland.Vcl.Units.Menus.GetHotkey(Item.Caption), "") == 0;
+                    Result = Borland.Delphi.Units.System.CompareStr(Borland.Vcl.Units.Menus.GetHotkey(Item.Caption), "") == 0;
                 }
                 else
                 {

@@ -367,7 +367,7 @@ namespace Borland.Vcl
       this.DisableEditUpdate();
       try
       {
-        if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, this[ACol, ARow]) != 0)
+        if (Borland.Delphi.Units.System.CompareStr(Value, this[ACol, ARow]) != 0)
         {
           this[ACol, ARow] = Value;
         }

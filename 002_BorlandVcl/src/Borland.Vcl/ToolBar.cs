@@ -100,12 +100,12 @@ namespace Borland.Vcl
 			#endregion Constructors
 
 			#region Methods
-			public override System.Object __n44d8890f883820620ec58307(System.ComponentModel.Component AOwner)
+			public override System.Object CreateToolWindow(System.ComponentModel.Component AOwner)
 			{
 				System.Object Result = null;
 				Result = new TToolBar(AOwner);
 				return Result;
-			} // __n44d8890f883820620ec58307
+			} // CreateToolWindow
 			#endregion Methods
 		} // ToolBarFactory
 		#endregion Define TToolBar.ToolBarFactory
@@ -238,7 +238,7 @@ namespace Borland.Vcl
 				TToolButtonStyle TmpE1 = TmpBtn.Style;
 				if ((TmpE1 == TToolButtonStyle.tbsSeparator) || (TmpE1 == TToolButtonStyle.tbsDivider))
 				{
-					TmpStr = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Borland.Vcl.Units.Consts), 
+					TmpStr = Borland.Delphi.Units.System.LoadResString(typeof(Borland.Vcl.Units.Consts), 
 						"Borland.Vcl.Consts:SSeparator") + "\0\0";
 				}
 				else

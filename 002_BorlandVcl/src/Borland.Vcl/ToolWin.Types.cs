@@ -132,11 +132,11 @@ namespace Borland.Vcl
 
 			public override object CreateInstance(Component AOwner)
 			{
-				return __n44d8890f883820620ec58307(AOwner);
+				return CreateToolWindow(AOwner);
 			}
 
-			// CreateInstance under the name that TToolBar's factory overrides.
-			public virtual object __n44d8890f883820620ec58307(Component AOwner)
+			// The window CreateInstance makes: TToolBar's factory overrides it.
+			public virtual object CreateToolWindow(Component AOwner)
 			{
 				return new TToolWindow(AOwner);
 			}

@@ -123,14 +123,14 @@ namespace Borland.Vcl
                     {
                         if (!Refresh(Units.ShellAPI.NIM_ADD))
                         {
-                            throw new EOutOfResources(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.Consts), "Borland.Vcl.Consts:STrayIconCreateError"));
+                            throw new EOutOfResources(Borland.Delphi.Units.System.LoadResString(typeof(Units.Consts), "Borland.Vcl.Consts:STrayIconCreateError"));
                         }
                     }
                     else if ((TComponentHelper.get_ComponentState(this) & TComponentState.csLoading) == 0)
                     {
                         if (!Refresh(Units.ShellAPI.NIM_DELETE))
                         {
-                            throw new EOutOfResources(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(Units.Consts), "Borland.Vcl.Consts:STrayIconRemoveError"));
+                            throw new EOutOfResources(Borland.Delphi.Units.System.LoadResString(typeof(Units.Consts), "Borland.Vcl.Consts:STrayIconRemoveError"));
                         }
                     }
                     if (FAnimate)

@@ -428,7 +428,7 @@ namespace Borland.Vcl
 
     protected internal void SetName([In] [TFontName] string Value)
         {
-          if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Value, "") == 0)
+          if (Borland.Delphi.Units.System.CompareStr(Value, "") == 0)
             return;
           TFontData fontData = this.GetFontData();
           fontData.Name = Value;

@@ -433,7 +433,7 @@ namespace Borland.Vcl
 
 		// Delphi for .NET's copy of a record that holds a static array: the code calls it on a copy just
 		// made by value (a local or a value parameter), which must not share dsBitfields with the original.
-		public void __nc8d204cec111633a37a5c28c()
+		public void CloneArrays()
 		{
 			if (dsBitfields != null)
 				dsBitfields = (uint[])dsBitfields.Clone();

@@ -90,14 +90,14 @@ namespace GameCompleteUnit
 			
 			Values.Text = Content;
 			
-			if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Values.get_Strings(0), "1") == 0 && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Values.get_Strings(1), "1") == 0)
+			if (Borland.Delphi.Units.System.CompareStr(Values.get_Strings(0), "1") == 0 && Borland.Delphi.Units.System.CompareStr(Values.get_Strings(1), "1") == 0)
 			{
-			Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srFirstPublishSuccessful"), Borland.Vcl.TMsgDlgType.mtInformation, Borland.Vcl.TMsgDlgButtons.mbOK, 0);
+			Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srFirstPublishSuccessful"), Borland.Vcl.TMsgDlgType.mtInformation, Borland.Vcl.TMsgDlgButtons.mbOK, 0);
 			}
 			else
 			
 			{
-			Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPublishSuccessful"), new System.Object [] { Borland.Vcl.Units.SysUtils.StrToInt(Values.get_Strings(0)), Borland.Vcl.Units.SysUtils.StrToInt(Values.get_Strings(1)) }), Borland.Vcl.TMsgDlgType.mtInformation, Borland.Vcl.TMsgDlgButtons.mbOK, 0);
+			Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPublishSuccessful"), new System.Object [] { Borland.Vcl.Units.SysUtils.StrToInt(Values.get_Strings(0)), Borland.Vcl.Units.SysUtils.StrToInt(Values.get_Strings(1)) }), Borland.Vcl.TMsgDlgType.mtInformation, Borland.Vcl.TMsgDlgButtons.mbOK, 0);
 			}
 			
 			
@@ -107,7 +107,7 @@ namespace GameCompleteUnit
 			{
 			Borland.Delphi.Units.System.LastException = E;
 			
-			throw new Exception(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPublishError") + ": " + E.Message);
+			throw new Exception(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPublishError") + ": " + E.Message);
 			}
 
 			}
@@ -119,11 +119,11 @@ namespace GameCompleteUnit
 		}
 		public void txtNameChange(object Sender)
 		{
-			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(((Borland.Vcl.TEdit) Sender).Text, "") != 0 && fHintCount < 5;
+			btnPublish.Enabled = Borland.Delphi.Units.System.CompareStr(((Borland.Vcl.TEdit) Sender).Text, "") != 0 && fHintCount < 5;
 		}
 		public void NewGameComplete(System.Int32 HintCount, GamePrefsUnit.TGamePrefs GamePrefs, System.Int32 Seconds, ref System.String LastName, ref System.String BestName)
 		{
-			lblMain.Caption = Borland.Vcl.Units.SysUtils.Format(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations2"), new System.Object [] { Borland.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(((System.Double) Seconds)) });
+			lblMain.Caption = Borland.Vcl.Units.SysUtils.Format(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations2"), new System.Object [] { Borland.Delphi.Units.System.Round(((System.Double) Seconds)) });
 			txtName.Text = LastName;
 			fGameTime = Seconds;
 			fGamePrefs = GamePrefs;
@@ -139,7 +139,7 @@ namespace GameCompleteUnit
 			}
 
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
-			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
+			btnPublish.Enabled = Borland.Delphi.Units.System.CompareStr(txtName.Text, "") != 0 && HintCount < 5;
 			
 			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			
@@ -150,12 +150,12 @@ namespace GameCompleteUnit
 			else
 			
 			{
-			BestName = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown");
+			BestName = Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown");
 			}
 		}
 		public void OldGameBestTime(System.Int32 HintCount, GamePrefsUnit.TGamePrefs GamePrefs, System.Int32 Seconds, System.Int32 BestTime, ref System.String LastName, ref System.String BestName)
 		{
-			lblMain.Caption = Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations3"), new System.Object [] { Borland.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(((System.Double) Seconds)), BestTime, BestName });
+			lblMain.Caption = Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations3"), new System.Object [] { Borland.Delphi.Units.System.Round(((System.Double) Seconds)), BestTime, BestName });
 			txtName.Text = LastName;
 			fGameTime = Seconds;
 			fGamePrefs = GamePrefs;
@@ -171,7 +171,7 @@ namespace GameCompleteUnit
 			}
 
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
-			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
+			btnPublish.Enabled = Borland.Delphi.Units.System.CompareStr(txtName.Text, "") != 0 && HintCount < 5;
 			
 			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			
@@ -182,12 +182,12 @@ namespace GameCompleteUnit
 			else
 			
 			{
-			BestName = Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown");
+			BestName = Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown");
 			}
 		}
 		public void OldGameNotBestTime(System.Int32 HintCount, GamePrefsUnit.TGamePrefs GamePrefs, System.Int32 Seconds, System.Int32 BestTime, ref System.String LastName, ref System.String BestName)
 		{
-			lblMain.Caption = Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations4"), new System.Object [] { Borland.Delphi.Units.System.__nc995c433d07adee8dfab3c3e(((System.Double) Seconds)), BestTime, BestName });
+			lblMain.Caption = Borland.Vcl.Units.SysUtils.WideFormat(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations4"), new System.Object [] { Borland.Delphi.Units.System.Round(((System.Double) Seconds)), BestTime, BestName });
 			txtName.Text = LastName;
 			fGameTime = Seconds;
 			fGamePrefs = GamePrefs;
@@ -203,7 +203,7 @@ namespace GameCompleteUnit
 			}
 
 			Borland.Vcl.Units.Windows.SetFocus(txtName.Handle);
-			btnPublish.Enabled = Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(txtName.Text, "") != 0 && HintCount < 5;
+			btnPublish.Enabled = Borland.Delphi.Units.System.CompareStr(txtName.Text, "") != 0 && HintCount < 5;
 			
 			if (ShowModal() == (int)Borland.Vcl.TModalResult.mrOk)
 			

@@ -44,21 +44,21 @@ namespace MainUnit
 						{
 							if (NetMode != TypesUnit.TNetGameType.gtSingle)
 							{
-								Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations1"), new object[] { DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
+								Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srCongratulations1"), new object[] { DelphiSystem.Round(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
 							}
 							else if (BestTime == -1)
 							{
-								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.NewGameComplete(fHintCount, fGamePrefs, (int)DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds), ref LastName, ref BestName);
-								BestTime = (int)DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds);
+								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.NewGameComplete(fHintCount, fGamePrefs, (int)DelphiSystem.Round(Seconds), ref LastName, ref BestName);
+								BestTime = (int)DelphiSystem.Round(Seconds);
 							}
-							else if (DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds) < BestTime)
+							else if (DelphiSystem.Round(Seconds) < BestTime)
 							{
-								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.OldGameBestTime(fHintCount, fGamePrefs, (int)DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds), BestTime, ref LastName, ref BestName);
-								BestTime = (int)DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds);
+								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.OldGameBestTime(fHintCount, fGamePrefs, (int)DelphiSystem.Round(Seconds), BestTime, ref LastName, ref BestName);
+								BestTime = (int)DelphiSystem.Round(Seconds);
 							}
 							else
 							{
-								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.OldGameNotBestTime(fHintCount, fGamePrefs, (int)DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds), BestTime, ref LastName, ref BestName);
+								GameCompleteUnit.Units.GameCompleteUnit.frmGameComplete.OldGameNotBestTime(fHintCount, fGamePrefs, (int)DelphiSystem.Round(Seconds), BestTime, ref LastName, ref BestName);
 							}
 						}
 						else if (NetMode == TypesUnit.TNetGameType.gtBattle)
@@ -72,11 +72,11 @@ namespace MainUnit
 								}
 								if (playerName.Count == 1)
 								{
-									Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGameComplete1"), new object[] { playerName.get_Strings(0), PlayerScoresUnit.Units.PlayerScoresUnit.frmPlayerScores.lvScores.Items[0].SubItems.get_Strings(0), DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
+									Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGameComplete1"), new object[] { playerName.get_Strings(0), PlayerScoresUnit.Units.PlayerScoresUnit.frmPlayerScores.lvScores.Items[0].SubItems.get_Strings(0), DelphiSystem.Round(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
 								}
 								else
 								{
-									Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGameComplete2"), new object[] { playerName.Count, PlayerScoresUnit.Units.PlayerScoresUnit.frmPlayerScores.lvScores.Items[0].SubItems.get_Strings(0), playerName.Text, DelphiSystem.__nc995c433d07adee8dfab3c3e(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
+									Dialogs.MessageDlg(SysUtils.WideFormat(DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGameComplete2"), new object[] { playerName.Count, PlayerScoresUnit.Units.PlayerScoresUnit.frmPlayerScores.lvScores.Items[0].SubItems.get_Strings(0), playerName.Text, DelphiSystem.Round(Seconds) }), TMsgDlgType.mtInformation, TMsgDlgButtons.mbOK, 0);
 								}
 							}
 							finally
@@ -98,54 +98,54 @@ namespace MainUnit
 				try
 				{
 					int num = Math.Min(Printers.Printer().PageWidth, Printers.Printer().PageHeight) / 18;
-					int left = (int)(Printers.Printer().PageWidth / 2 - DelphiSystem.__nc995c433d07adee8dfab3c3e(4.5 * unchecked((double)num)));
-					int top = (int)(Printers.Printer().PageHeight / 2 - DelphiSystem.__nc995c433d07adee8dfab3c3e(4.5 * unchecked((double)num)));
+					int left = (int)(Printers.Printer().PageWidth / 2 - DelphiSystem.Round(4.5 * unchecked((double)num)));
+					int top = (int)(Printers.Printer().PageHeight / 2 - DelphiSystem.Round(4.5 * unchecked((double)num)));
 					Printers.Printer().Canvas.Pen.Color = TColor.clBlack;
 					Printers.Printer().Canvas.Font.Size = 8;
 					Printers.Printer().Canvas.Font.Style = TFontStyles.fsUnderline;
-					string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText2");
+					string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText2");
 					TypesUnit.TDifficulty difficulty = GetDifficulty();
 					switch (difficulty)
 					{
 						case TypesUnit.TDifficulty.diffVeryEasy:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryEasy") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryEasy") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
 						case TypesUnit.TDifficulty.diffEasy:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEasy") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEasy") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
 						case TypesUnit.TDifficulty.diffMedium:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srMedium") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srMedium") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
 						case TypesUnit.TDifficulty.diffHard:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srHard") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srHard") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
 						case TypesUnit.TDifficulty.diffVeryHard:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryHard") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryHard") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
 						default:
 						{
 							string format2 = format;
-							object[] args = new object[1] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown") };
+							object[] args = new object[1] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown") };
 							format = SysUtils.Format(format2, args);
 							break;
 						}
@@ -224,43 +224,43 @@ namespace MainUnit
 							{
 								case TypesUnit.TDifficulty.diffVeryEasy:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryEasy"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryEasy"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
 								case TypesUnit.TDifficulty.diffEasy:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEasy"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEasy"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
 								case TypesUnit.TDifficulty.diffMedium:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srMedium"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srMedium"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
 								case TypesUnit.TDifficulty.diffHard:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srHard"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srHard"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
 								case TypesUnit.TDifficulty.diffVeryHard:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryHard"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srVeryHard"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
 								default:
 								{
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
-									object[] args = new object[3] { DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown"), num2, NumPages };
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srTitleText");
+									object[] args = new object[3] { DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srUnknown"), num2, NumPages };
 									text = SysUtils.Format(format, args);
 									break;
 								}
@@ -276,11 +276,11 @@ namespace MainUnit
 								do
 								{
 									Gen2();
-									StatusBar1.Panels[3].Text = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPrinting");
+									StatusBar1.Panels[3].Text = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPrinting");
 									int left = Printers.Printer().PageWidth / 2 + (num5 % 3 * 11 - 16) * num;
 									int num8 = Printers.Printer().PageHeight / 2 + (num5 / 3 * 11 - 16) * num;
 									Printers.Printer().Canvas.Font.Size = 8;
-									string format = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPuzzleNum");
+									string format = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srPuzzleNum");
 									object[] args = new object[1] { num5 + GridsPerPage * (num2 - 1) + 1 };
 									text = SysUtils.Format(format, args);
 									Printers.Printer().Canvas.TextOut(left, num8 - Printers.Printer().Canvas.TextHeight(text), text);
@@ -355,7 +355,7 @@ namespace MainUnit
 		public void Generate()
 		{
 			panGenerating.Show();
-			StatusBar1.Panels[3].Text = DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGenerating");
+			StatusBar1.Panels[3].Text = DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srGenerating");
 			Forms.Application.ProcessMessages();
 			checked
 			{
@@ -387,7 +387,7 @@ namespace MainUnit
 						num = 81;
 						break;
 					default:
-						throw new Exception(DelphiSystem.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srInvalidDifficulty"));
+						throw new Exception(DelphiSystem.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srInvalidDifficulty"));
 				}
 				try
 				{
@@ -437,8 +437,8 @@ namespace MainUnit
 						do
 						{
 							int index = DelphiSystem.Random(lista.Count);
-							num5 = SysUtils.StrToInt(DelphiSystem.__n52585a4b315c98648166f32b(lista.get_Strings(index)[1 - 1]));
-							num6 = SysUtils.StrToInt(DelphiSystem.__n52585a4b315c98648166f32b(lista.get_Strings(index)[2 - 1]));
+							num5 = SysUtils.StrToInt(DelphiSystem.CharToString(lista.get_Strings(index)[1 - 1]));
+							num6 = SysUtils.StrToInt(DelphiSystem.CharToString(lista.get_Strings(index)[2 - 1]));
 							flag2 = false;
 							sbyte num14 = Grid[num5, num6];
 							Grid[num5, num6] = -1;

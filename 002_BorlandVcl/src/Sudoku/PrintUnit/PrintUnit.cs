@@ -19,7 +19,7 @@ namespace PrintUnit
 		{
 			if (! cbPrintCurrent.Checked && cbPrintCurrent.Enabled == true)
 			{
-			if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.__n1ed976cf218efd4876055e6d(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEndCurrentGame"), Borland.Vcl.TMsgDlgType.mtWarning, Borland.Vcl.TMsgDlgButtons.mbYes | Borland.Vcl.TMsgDlgButtons.mbNo, 0) == (int)Borland.Vcl.TModalResult.mrYes)
+			if (Borland.Vcl.Units.Dialogs.MessageDlg(Borland.Delphi.Units.System.LoadResString(typeof(StringConstsUnit.Units.StringConstsUnit), "StringConstsUnit:srEndCurrentGame"), Borland.Vcl.TMsgDlgType.mtWarning, Borland.Vcl.TMsgDlgButtons.mbYes | Borland.Vcl.TMsgDlgButtons.mbNo, 0) == (int)Borland.Vcl.TModalResult.mrYes)
 			{
 			ModalResult = Borland.Vcl.TModalResult.mrOk;
 			}
