@@ -7,11 +7,16 @@ namespace Borland.Vcl.Units
   /// </summary>
   internal sealed class UxTheme
   {
+      // Whether uxtheme.dll loads (set by InitThemeLibrary).
+      internal static bool ThemeLibraryAvailable;
+      // Whether InitThemeLibrary has looked for uxtheme.dll.
+      internal static bool ThemeLibraryChecked;
+
       internal static int OpenThemeData([Borland.Vcl.HWND()] uint hwnd, string
                 pszClassList)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -29,7 +34,7 @@ namespace Borland.Vcl.Units
       internal static int CloseThemeData(int hTheme)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -51,7 +56,7 @@ namespace Borland.Vcl.Units
                 Borland.Vcl.TRect pRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -74,7 +79,7 @@ namespace Borland.Vcl.Units
       internal static int GetThemeBackgroundContentRect(int hTheme, [Borland.Vcl.HDC()] uint hdc, int iPartId, int iStateId, [System.Runtime.InteropServices.In()] Borland.Vcl.TRect pBoundingRect, out Borland.Vcl.TRect pContentRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               pContentRect = default(Borland.Vcl.TRect);
               result = -2147467263;
@@ -98,7 +103,7 @@ namespace Borland.Vcl.Units
       internal static int DrawThemeBackground(int hTheme, [Borland.Vcl.HDC()] uint hdc, int iPartId, int iStateId, [System.Runtime.InteropServices.In()] Borland.Vcl.TRect pRect, [System.Runtime.InteropServices.In()] Borland.Vcl.TRect pClipRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -117,7 +122,7 @@ namespace Borland.Vcl.Units
       internal static int DrawThemeBackground(int hTheme, [Borland.Vcl.HDC()] uint hdc, int iPartId, int iStateId, [System.Runtime.InteropServices.In()] Borland.Vcl.TRect pRect, System.IntPtr pClipRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -139,7 +144,7 @@ namespace Borland.Vcl.Units
                 Borland.Vcl.TRect pRect, int himl, int iImageIndex)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -160,7 +165,7 @@ namespace Borland.Vcl.Units
       internal static Borland.Delphi.LongBool IsThemeBackgroundPartiallyTransparent(int hTheme, int iPartId, int iStateId)
       {
           Borland.Delphi.LongBool result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = ((Borland.Delphi.LongBool)(0));
               return result;
@@ -180,7 +185,7 @@ namespace Borland.Vcl.Units
       internal static int DrawThemeEdge(int hTheme, [Borland.Vcl.HDC()] uint hdc, int iPartId, int iStateId, [System.Runtime.InteropServices.In()] Borland.Vcl.TRect pDestRect, uint uEdge, uint uFlags, out Borland.Vcl.TRect pContentRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               pContentRect = default(Borland.Vcl.TRect);
               result = -2147467263;
@@ -204,7 +209,7 @@ namespace Borland.Vcl.Units
                 System.IntPtr pContentRect)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -222,7 +227,7 @@ namespace Borland.Vcl.Units
       internal static uint GetThemeSysColor(int hTheme, int iColorId)
       {
           uint result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = 0;
               return result;
@@ -238,7 +243,7 @@ namespace Borland.Vcl.Units
       internal static Borland.Delphi.LongBool GetThemeSysBool(int hTheme, int iBoolId)
       {
           Borland.Delphi.LongBool result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = ((Borland.Delphi.LongBool)(0));
               return result;
@@ -255,7 +260,7 @@ namespace Borland.Vcl.Units
       internal static Borland.Delphi.LongBool IsThemeActive()
       {
           Borland.Delphi.LongBool result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = ((Borland.Delphi.LongBool)(0));
               return result;
@@ -271,7 +276,7 @@ namespace Borland.Vcl.Units
       internal static Borland.Delphi.LongBool IsAppThemed()
       {
           Borland.Delphi.LongBool result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = ((Borland.Delphi.LongBool)(0));
               return result;
@@ -290,7 +295,7 @@ namespace Borland.Vcl.Units
                 [System.Runtime.InteropServices.In()] Borland.Vcl.TRect prc)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -309,7 +314,7 @@ namespace Borland.Vcl.Units
                 hwnd, [Borland.Vcl.HDC()] uint hdc, System.IntPtr prc)
       {
           int result;
-          if (!Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (!ThemeLibraryAvailable)
           {
               result = -2147467263;
               return result;
@@ -328,18 +333,18 @@ namespace Borland.Vcl.Units
       {
           bool result;
           int hModTheme = 0;
-          if (Borland.Vcl.c.Vcl.ab.ThemeLibraryChecked)
+          if (ThemeLibraryChecked)
           {
-              result = Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable;
+              result = ThemeLibraryAvailable;
               return result;
           }
 
-          Borland.Vcl.c.Vcl.ab.ThemeLibraryChecked = true;
+          ThemeLibraryChecked = true;
 
           try
           {
               hModTheme = Windows.LoadLibrary("uxtheme.dll");
-              Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable = hModTheme !=
+              ThemeLibraryAvailable = hModTheme !=
                         0;
           }
           finally
@@ -347,14 +352,14 @@ namespace Borland.Vcl.Units
               Windows.FreeLibrary(hModTheme);
           }
 
-          result = Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable;
+          result = ThemeLibraryAvailable;
           return result;
       }
 
       internal static bool UseThemes()
       {
           bool result;
-          if (Borland.Vcl.e.Vcl.aa.ThemeLibraryAvailable)
+          if (ThemeLibraryAvailable)
           {
               int MyTemp1;
               if (IsAppThemed() == ((Borland.Delphi.LongBool)(0)) || IsThemeActive() == ((Borland.Delphi.LongBool)(0)))
@@ -387,23 +392,5 @@ namespace Borland.Vcl.Units
       internal static void InitializeUxTheme()
       {
       }
-  }
-}
-
-namespace Borland.Vcl.e.Vcl
-{
-  // UxTheme's unit variable under its obfuscated name: whether uxtheme.dll loads (set by InitThemeLibrary).
-  internal static class aa
-  {
-      internal static bool ThemeLibraryAvailable;
-  }
-}
-
-namespace Borland.Vcl.c.Vcl
-{
-  // UxTheme's unit variable under its obfuscated name: whether InitThemeLibrary has looked for uxtheme.dll.
-  internal static class ab
-  {
-      internal static bool ThemeLibraryChecked;
   }
 }

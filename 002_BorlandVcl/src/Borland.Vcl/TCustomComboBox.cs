@@ -192,7 +192,7 @@ namespace Borland.Vcl
 							Canvas.FrameRect(R);
 						}
 						R = ClientRect;
-						Windows.DrawEdge(Canvas.Handle, ref R, (uint)(eb.InnerStyles[(int)BevelInner] | eb.OuterStyles[(int)BevelOuter]), (uint)((int)BevelEdges | eb.EdgeStyles[(int)BevelKind] | eb.Ctl3DStyles[Ctl3D ? 1 : 0] | Windows.BF_ADJUST));
+						Windows.DrawEdge(Canvas.Handle, ref R, (uint)(ComboBoxBevelStyles.InnerStyles[(int)BevelInner] | ComboBoxBevelStyles.OuterStyles[(int)BevelOuter]), (uint)((int)BevelEdges | ComboBoxBevelStyles.EdgeStyles[(int)BevelKind] | ComboBoxBevelStyles.Ctl3DStyles[Ctl3D ? 1 : 0] | Windows.BF_ADJUST));
 						R.Left = R.Right - Windows.GetSystemMetrics(Windows.SM_CXHTHUMB);
 						if(Style != TComboBoxStyle.csSimple)
 						{
@@ -218,7 +218,7 @@ namespace Borland.Vcl
 		{
 			base.CreateParams(ref Params);
 			CreateSubClass(ref Params, "COMBOBOX");
-			Params.Style = Params.Style | Windows.WS_VSCROLL | Windows.CBS_HASSTRINGS | Windows.CBS_AUTOHSCROLL | ec.ComboBoxStyles[(int)FStyle] | ec.Sorts[FSorted ? 1 : 0] | ec.ComboCharCases[(int)FCharCase];
+			Params.Style = Params.Style | Windows.WS_VSCROLL | Windows.CBS_HASSTRINGS | Windows.CBS_AUTOHSCROLL | ComboBoxStyleMap.ComboBoxStyles[(int)FStyle] | ComboBoxStyleMap.Sorts[FSorted ? 1 : 0] | ComboBoxStyleMap.ComboCharCases[(int)FCharCase];
 		}
 		
 		protected internal override void CreateWnd()
@@ -760,7 +760,7 @@ namespace Borland.Vcl
 	}
 
 	// The edge flags TCustomComboBox.WMPaint draws its bevel with (by TBevelCut, TBevelKind and Ctl3D).
-	internal static class eb
+	internal static class ComboBoxBevelStyles
 	{
 		internal static readonly int[] InnerStyles = { 0, 0x8, 0x4, 0 };       // BDR_SUNKENINNER, BDR_RAISEDINNER
 		internal static readonly int[] OuterStyles = { 0, 0x2, 0x1, 0 };       // BDR_SUNKENOUTER, BDR_RAISEDOUTER
@@ -769,7 +769,7 @@ namespace Borland.Vcl
 	}
 
 	// The window styles TCustomComboBox.CreateParams picks by Style, Sorted and CharCase.
-	internal static class ec
+	internal static class ComboBoxStyleMap
 	{
 		// CBS_DROPDOWN, CBS_SIMPLE, CBS_DROPDOWNLIST, and the list owner-drawn with fixed or variable heights
 		internal static readonly uint[] ComboBoxStyles = { 0x2, 0x1, 0x3, 0x3 | 0x10, 0x3 | 0x20 };

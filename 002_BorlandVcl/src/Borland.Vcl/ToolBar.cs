@@ -2189,9 +2189,9 @@ namespace Borland.Vcl
 			FNewStyle = Borland.Vcl.Units.ComCtrls.InitCommonControl(4);
 			base.CreateParams(ref Params);
 			CreateSubClass(ref Params, "ToolbarWindow32");
-			Params.Style = Params.Style | 78U | df.FlatStyles[FFlat ? 1 : 0] | df.ListStyles[FList ? 1 : 0] | 
-				df.TransparentStyles[FTransparent ? 1 : 0] | df.CustomizeStyles[FCustomizable ? 1 : 0] | 
-				df.FlatOnXp[Borland.Vcl.Units.Themes.ThemeServices().ThemesEnabled ? 1 : 0];
+			Params.Style = Params.Style | 78U | ToolBarStyleMap.FlatStyles[FFlat ? 1 : 0] | ToolBarStyleMap.ListStyles[FList ? 1 : 0] | 
+				ToolBarStyleMap.TransparentStyles[FTransparent ? 1 : 0] | ToolBarStyleMap.CustomizeStyles[FCustomizable ? 1 : 0] | 
+				ToolBarStyleMap.FlatOnXp[Borland.Vcl.Units.Themes.ThemeServices().ThemesEnabled ? 1 : 0];
 			if (ShowCaptions || AllowTextButtons)
 			{
 				Params.Style = Params.Style | 32768U;
@@ -4917,7 +4917,7 @@ namespace Borland.Vcl
 	} // TToolBar
 
 	// The window styles TToolBar.CreateParams picks by its properties.
-	internal static class df
+	internal static class ToolBarStyleMap
 	{
 		internal static readonly uint[] FlatStyles = { 0, 0x800 };         // TBSTYLE_FLAT
 		internal static readonly uint[] ListStyles = { 0, 0x1000 };        // TBSTYLE_LIST

@@ -360,7 +360,7 @@ namespace Borland.Vcl
 			FItems.InternalRethinkLines(false);
 			FItems.RebuildHandle();
 			AdjustBiDiBehavior();
-			int flags = bk.Flags[UseRightToLeftAlignment() ? 1 : 0, (int)FAlignment] | bk.Buttons[(int)FTrackButton] | ((int)FMenuAnimation << 10);
+			int flags = PopupTrackFlags.Flags[UseRightToLeftAlignment() ? 1 : 0, (int)FAlignment] | PopupTrackFlags.Buttons[(int)FTrackButton] | ((int)FMenuAnimation << 10);
 			Borland.Vcl.Units.Windows.TrackPopupMenu(FItems.Handle, (uint)flags, X, Y, 0, Borland.Vcl.Units.Menus.PopupList.Window, IntPtr.Zero);
 		}
 
@@ -392,9 +392,9 @@ namespace Borland.Vcl
 		}
 	}
 
-	// Popup's TrackPopupMenu flags (obfuscated name): the alignment (TPM_LEFTALIGN, TPM_RIGHTALIGN, TPM_CENTERALIGN)
+	// Popup's TrackPopupMenu flags: the alignment (TPM_LEFTALIGN, TPM_RIGHTALIGN, TPM_CENTERALIGN)
 	// by right-to-left reading and TPopupAlignment, and the button (TPM_RIGHTBUTTON, TPM_LEFTBUTTON) by TTrackButton.
-	internal static class bk
+	internal static class PopupTrackFlags
 	{
 		internal static readonly int[,] Flags = { { 0x0, 0x8, 0x4 }, { 0x8, 0x0, 0x4 } };
 		internal static readonly int[] Buttons = { 0x2, 0x0 };
