@@ -74,18 +74,18 @@ namespace Borland.Vcl
 						TListActionLink ItemLink = FStaticListAction.Clients.get_Items(I) as TListActionLink;
 						if(ItemLink.FClient is TCustomComboBoxEx)
 						{
-							TListControlItem Tempo = ((Borland.Vcl.TCustomComboBoxEx)ItemLink.FClient).ItemsEx[Item.Index];
-							Tempo.Caption = ((TListControlItem)Item).Caption;
-							Tempo.ImageIndex = ((TListControlItem)Item).ImageIndex;
-							Tempo.Data = ((TListControlItem)Item).Data;
+							TListControlItem ClientItem = ((Borland.Vcl.TCustomComboBoxEx)ItemLink.FClient).ItemsEx[Item.Index];
+							ClientItem.Caption = ((TListControlItem)Item).Caption;
+							ClientItem.ImageIndex = ((TListControlItem)Item).ImageIndex;
+							ClientItem.Data = ((TListControlItem)Item).Data;
 						}
 						else
 							if(ItemLink.FClient is TCustomListView)
 							{
-								TListItem Tempo = ((TCustomListView)ItemLink.FClient).Items[Item.Index];
-								Tempo.Caption = ((TListControlItem)Item).Caption;
-								Tempo.ImageIndex = ((TListControlItem)Item).ImageIndex;
-								Tempo.Data = ((TListControlItem)Item).Data;
+								TListItem ClientItem = ((TCustomListView)ItemLink.FClient).Items[Item.Index];
+								ClientItem.Caption = ((TListControlItem)Item).Caption;
+								ClientItem.ImageIndex = ((TListControlItem)Item).ImageIndex;
+								ClientItem.Data = ((TListControlItem)Item).Data;
 							}
 					}
 				}

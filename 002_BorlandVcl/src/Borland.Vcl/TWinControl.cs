@@ -2981,13 +2981,13 @@ protected internal void InvalidateDockHostSite(bool FocusLost) {
   }
   if (Control != null) {
 
-    System.Runtime.InteropServices.GCHandle Interceptor = System.Runtime.InteropServices.GCHandle.Alloc(this);
+    System.Runtime.InteropServices.GCHandle SelfHandle = System.Runtime.InteropServices.GCHandle.Alloc(this);
     try {
 
-      Control.SendDockNotification(45382u, (int)(System.IntPtr)Interceptor, FocusLost ? 1 : 0);
+      Control.SendDockNotification(45382u, (int)(System.IntPtr)SelfHandle, FocusLost ? 1 : 0);
     }
     finally {
-      Interceptor.Free();
+      SelfHandle.Free();
     }
   }
 }
