@@ -23,7 +23,7 @@
 #endif
 
 #define ARENA_BASE  ((uintptr_t)0x10000000)      /* 256 MiB */
-#define ARENA_LIMIT ((uintptr_t)0x7FF00000)      /* just below 2 GiB */
+#define ARENA_LIMIT ((uintptr_t)0x60000000)      /* 1.5 GiB: Mono keeps JIT code below 2 GiB (MAP_32BIT) */
 #define HDR 16
 #define MIN_SHIFT 5
 #define MAX_SHIFT 31

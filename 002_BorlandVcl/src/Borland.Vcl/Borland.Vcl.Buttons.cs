@@ -1423,12 +1423,12 @@ namespace Borland.Vcl
 						MonoBmp.Mask(FTransparentColor);
 						TmpImage.Canvas.FillRect(IRect);
 						TmpImage.Canvas.Brush.Color = TColor.clBtnHighlight;
-						Windows.SetTextColor(TmpImage.Canvas.Handle, 0);
-						Windows.SetBkColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.SetTextColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.SetBkColor(TmpImage.Canvas.Handle, 0);
 						Windows.BitBlt(TmpImage.Canvas.Handle, 1, 1, IWidth, IHeight, MonoBmp.Canvas.Handle, 0, 0, ROP_DSPDxax);
 						TmpImage.Canvas.Brush.Color = TColor.clBtnShadow;
-						Windows.SetTextColor(TmpImage.Canvas.Handle, 0);
-						Windows.SetBkColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.SetTextColor(TmpImage.Canvas.Handle, 0xFFFFFF);
+						Windows.SetBkColor(TmpImage.Canvas.Handle, 0);
 						Windows.BitBlt(TmpImage.Canvas.Handle, 0, 0, IWidth, IHeight, MonoBmp.Canvas.Handle, 0, 0, ROP_DSPDxax);
 					}
 					finally

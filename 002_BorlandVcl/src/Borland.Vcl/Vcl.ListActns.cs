@@ -132,8 +132,8 @@ namespace Borland.Vcl {
 						}
 					}
 				} // for
-				FItemIndex = Value;
 			}
+			FItemIndex = Value;
 		} // SetItemIndex
 		
 		protected internal TCustomImageList Images {
